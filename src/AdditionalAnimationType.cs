@@ -1,0 +1,5 @@
+public enum AdditionalAnimationType {
+	Image,
+	SpriteRenderer,
+	Null
+}

@@ -1,0 +1,5 @@
+public enum AnimationSprite {
+	Money,
+	Crystals,
+	Fans
+}

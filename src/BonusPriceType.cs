@@ -1,0 +1,8 @@
+public enum BonusPriceType {
+	Advertisement,
+	FixedNumberOfCrystals,
+	EachSubsequentAmountOfCrystalsMultipliedByTwo,
+	EachSubsequentAmountOfCrystalsMultipliedByOneAndAHalf,
+	EachSubsequentAmountOfCrystalsAddedTwo,
+	EachSubsequentAmountOfCrystalsAddedFour
+}

@@ -1,0 +1,6 @@
+public enum BonusType {
+	BonusToEarnings,
+	Integer,
+	Percent,
+	Money
+}

@@ -1,0 +1,28 @@
+using Assets.Scripts.UI.Controllers;
+using Assets.Scripts.UI.MenuPanels.Panels;
+using UnityEngine;
+
+public partial class BuildOrUpgradeStandPanel : MonoBehaviour
+{
+	private sealed partial class mt
+	{
+		internal void CloseUpgradePanelAndStartUpgrading()
+		{
+			Singleton<PanelManager>.Instance.TryToClosePanel(Panel.UpgradeStand);
+			this.A.StartUpgrading();
+		}
+
+		internal void CloseBuildPanelAndStartBuilding()
+		{
+			// Closes the build dialog before building starts.
+			Singleton<PanelManager>.Instance.TryToClosePanel(Panel.BuildStand);
+			this.A.StartBuilding();
+			if (this.A.IsFirstStand())
+			{
+				// Only the first stand hides the build-button hint; later stands leave the
+				// tutorial state untouched.
+				Singleton<Tutorial>.Instance.TryToHide(TutorialStep.BuildButton);
+			}
+		}
+	}
+}

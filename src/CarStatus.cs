@@ -1,0 +1,6 @@
+public enum CarStatus {
+	TooLowPrestige,
+	CanBeDeveloped,
+	DevelopmentInProgress,
+	Developed
+}

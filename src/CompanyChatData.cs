@@ -1,0 +1,3 @@
+public struct CompanyChatData {
+	public int numberOfSeenMessages;
+}

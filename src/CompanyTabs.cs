@@ -1,0 +1,7 @@
+public enum CompanyTabs {
+	Members,
+	Chat,
+	Tasks,
+	Upgrades,
+	Options
+}

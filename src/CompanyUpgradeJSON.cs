@@ -1,0 +1,4 @@
+public struct CompanyUpgradeJSON {
+	public string name;
+	public int level;
+}

@@ -1,0 +1,10 @@
+public enum CompanyUpgradeType {
+	CheaperRawMaterials,
+	FasterCarSelling,
+	SellingCarsAtHigherPrices,
+	LargerCompanysHeadOffice,	
+	MoreFans,	
+	HigherStandAccuracy,	
+	BetterCandidatesForJobs,	
+	FasterManufacturing	
+}	

@@ -1,0 +1,5 @@
+public enum Direction {
+	Left,
+	Right,	
+	Bottom	
+}

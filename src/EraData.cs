@@ -1,0 +1,3 @@
+public struct EraData {
+	public int era;
+}

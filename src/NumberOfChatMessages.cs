@@ -1,0 +1,3 @@
+public struct NumberOfChatMessages {
+  public int count;
+}

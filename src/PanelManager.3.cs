@@ -1,0 +1,11 @@
+using ArabicSupport;
+using Logic;
+using Stores;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+
+public partial class PanelManager : Singleton<PanelManager>
+{
+}

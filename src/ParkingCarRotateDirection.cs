@@ -1,0 +1,5 @@
+public enum ParkingCarRotateDirection {
+	Right,
+	Up,
+	Down
+}

@@ -1,0 +1,7 @@
+public enum ParkingCarState {
+	Init,
+	Ready,
+	Moving,
+	Parked,
+	WaitingToLeave
+}

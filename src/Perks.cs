@@ -1,0 +1,9 @@
+public enum Perks {
+	Speed,
+	SpeedAtOneShift,
+	Strength,	
+	Accuracy,
+	Loyalty,	
+	Outstanding,	
+	Retiree
+}

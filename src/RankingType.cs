@@ -1,0 +1,5 @@
+public enum RankingType {
+	Money,
+	Fans,
+	Company	
+}

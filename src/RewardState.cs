@@ -1,0 +1,5 @@
+public enum RewardState {
+	CantCollectYet,
+	CanCollect,
+	Collected
+}

@@ -1,0 +1,35 @@
+/// <summary>
+/// Names of the game's sound effects. Reordering them changes the numeric values of later members,
+/// so add new names at the end.
+/// </summary>
+public enum SoundName {
+	PrestigeOffer,
+	PrestigeAccepted,
+	PanelClosed,
+	ButtonPressed,	
+	CarSold,
+	PlanePowerUp,
+	OfflineIncomeCounting,	
+	BuildingOrUpgradingStarted,
+	BuildingOrUpgradingFinished,
+	CongratulationsAndAchievement,
+	GnomePowerup,
+	MaterialSold,
+	LastSecondsOfCompanyTask,
+	DisabledButtonPressed,
+	NewMail,
+	NewChatMessage,
+	CompanyTaskError,
+	MaterialBought,
+	CompanyTaskTimeIsOut,
+	DismissCompany,
+	LeaveCompany,
+	KickedOutFromCompany,
+	CarUpgradeBought,
+	TaskCompleted,
+	TaskFailed,	
+	FansBattleResults,
+	Bankrupt,
+	Merchant,
+	PowerUp
+}

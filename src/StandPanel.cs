@@ -1,0 +1,4 @@
+public enum StandPanel {
+	Build,
+	Upgrade
+}

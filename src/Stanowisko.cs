@@ -1,0 +1,312 @@
+using System;
+using States;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Random = UnityEngine.Random;
+
+public class Stanowisko : MonoBehaviour
+{
+    public string typStanowiska;
+    public Text nazwa;
+
+    public int poziomStanowiska;
+    public int id;
+    public GameObject sekcjaPusta;
+    public GameObject sekcjaPracownika;
+    public Text imieNazwiskoPracownika;
+    public Text szkoleniaPracownika;
+    public TextMeshProUGUI wydajnoscPracownika;
+    public Text cechaPracownika;
+    public GameObject ikonaCechy;
+    public Image obrazekCechy;
+    public Image ikonaOsoby;
+    public PracownikDane daneAktywnegoPracownika;
+    Text textCzasDoKoncaSzkolenia;
+    bool PokazujTimer;
+    public DateTime czasSkonczeniaSzkolenia;
+    public Stand standAktualny;
+    public Button button;
+    public Slider sliderPostepu;
+    public Text TekstIloscDniPracy;
+    Text tekstPreferencji;
+    public GameObject upomnienie;
+    bool pobranoIkoneOsoby;
+    public Image ikonaPreferencji;
+    public Button zatrudnij;
+    public Button przeszkol;
+
+    /// <summary>
+    /// The timer label is cleared at start so that no stale text shows before Update fills it.
+    /// </summary>
+    void Start()
+    {
+        nazwa.text = Tlumaczenia.tlumaczenia.Tlumaczenie(typStanowiska, null);
+        gameObject.transform.GetChild(2).GetChild(12).GetChild(2).GetComponent<Text>().text = String.Empty;
+        if (ikonaPreferencji == null)
+            ikonaPreferencji = transform.GetChild(2).GetChild(12).GetChild(0).GetComponent<Image>();
+        zatrudnij = transform.GetChild(2).GetChild(6).GetComponent<Button>();
+        przeszkol = transform.GetChild(2).GetChild(7).GetComponent<Button>();
+    }
+
+    /// <summary>
+    /// The progress slider mirrors postepSzkolenia every frame whenever a worker is shown, even
+    /// when no training is running.
+    /// </summary>
+    void Update()
+    {
+        if (daneAktywnegoPracownika != null)
+        {
+            sliderPostepu.value = daneAktywnegoPracownika.postepSzkolenia;
+        }
+
+        // The timer label is found by child index under child 2/12. Changing the prefab hierarchy
+        // breaks this lookup and the same path in Start.
+        if (textCzasDoKoncaSzkolenia == null)
+            textCzasDoKoncaSzkolenia = gameObject.transform.GetChild(2).GetChild(12).GetChild(2).GetComponent<Text>();
+        if (PokazujTimer)
+        {
+            // czasSkonczeniaSzkolenia is compared against the game clock, not the system clock.
+            TimeSpan trwanieSzkolenia = czasSkonczeniaSzkolenia - PanelLiczniki.panelLiczniki.dateTimeObecnaGry;
+            TimeSpan trwanieSzkoleniaDoPrzedstawienia =
+                TimeSpan.FromSeconds(trwanieSzkolenia.TotalSeconds / PanelLiczniki.panelLiczniki.mnoznikSzybkosci);
+            textCzasDoKoncaSzkolenia.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Trwa szkolenie:", null) + " [ " +
+                                            trwanieSzkoleniaDoPrzedstawienia.Hours.ToString() + "h " +
+                                            trwanieSzkoleniaDoPrzedstawienia.Minutes.ToString("D2") + "m ]";
+            // Shown time is game time divided by mnoznikSzybkosci, so at a multiplier of 4 a
+            // remaining 8h of game time reads as "2h 00m". Hours drops whole days, so 26h shows as
+            // "2h".
+            if (trwanieSzkolenia.Ticks <= 0)
+            {
+                PokazujTimer = false;
+                PlayerPrefs.SetInt("Pracownik Szkolenie " + daneAktywnegoPracownika.idPracownika,
+                    PlayerPrefs.GetInt("Pracownik Szkolenie " + daneAktywnegoPracownika.idPracownika, 0) + 1);
+                PlayerPrefs.SetInt("Reklama szkolenie " + daneAktywnegoPracownika.idPracownika.ToString(), 0);
+                PokazujTimer = false;
+                PlayerPrefs.SetString("Pracownik " + daneAktywnegoPracownika.idPracownika.ToString() + "-KoniecBadania",
+                    String.Empty);
+                PlayerPrefsManager.Save();
+                string szkolenieAktywne = PlayerPrefs.GetString(
+                    "Pracownik " + daneAktywnegoPracownika.idPracownika.ToString() + "-Szkolenie", String.Empty);
+                // The training kind is found by substring in the stored "-Szkolenie" value. One
+                // value can name several kinds, and each kind found adds 5 to its stat.
+                if (szkolenieAktywne.Contains("jakosc"))
+                    daneAktywnegoPracownika.jakosc += 5;
+                if (szkolenieAktywne.Contains("szybkosc"))
+                    daneAktywnegoPracownika.szybkosc += 5;
+                if (szkolenieAktywne.Contains("wytrzymalosc"))
+                    daneAktywnegoPracownika.wytrzymalosc += 5;
+                // The achievement fires only on an exact 100 in all three stats, so it depends on
+                // the stats reaching 100 in steps of 5.
+                if (daneAktywnegoPracownika.jakosc == 100 && daneAktywnegoPracownika.szybkosc == 100 &&
+                    daneAktywnegoPracownika.wytrzymalosc == 100)
+                {
+                    Osiagniecia.osiagniecia.DodajIlosc("Wymaksuj pracownika wybitnego", 1L);
+                }
+
+                // One available training is spent and the worker leaves the course before saving,
+                // so the saved record no longer shows a course in progress.
+                daneAktywnegoPracownika.szkolenie--;
+                daneAktywnegoPracownika.wsKursie = false;
+                daneAktywnegoPracownika.ZapiszPracownikaDoPlayerPrefs();
+                DzialPersonalny.dzialPersonalny.ZmienPracownikowNaStanowiskach();
+                Osiagniecia.osiagniecia.DodajIlosc("Przeszkól pracowników x razy", 1L);
+                DzialPersonalny.dzialPersonalny.ZmienPracownikowNaStanowiskach();
+                // This redraw reads the now-empty "-KoniecBadania" key, which sets PokazujTimer to
+                // false again and refreshes the training count and hours text.
+                WyswietlInformacjePracownika(daneAktywnegoPracownika);
+                Statystyki.statystyki.SzkolenieSkonczone();
+            }
+
+            // While a training timer runs, hiring and training stay disabled. They are re-enabled
+            // every frame once the timer stops.
+            zatrudnij.interactable = false;
+            przeszkol.interactable = false;
+        }
+        else
+        {
+            zatrudnij.interactable = true;
+            przeszkol.interactable = true;
+            textCzasDoKoncaSzkolenia.text = String.Empty;
+        }
+    }
+
+    /// <summary>
+    /// Only the first hired worker whose station type and id both match is shown. If none matches,
+    /// the empty section is shown instead.
+    /// </summary>
+    public void WyswietlStanowisko()
+    {
+        bool znalezionoPracownika = false;
+        foreach (Zatrudniony zatrudniony in DzialPersonalny.dzialPersonalny.zatrudnieni)
+        {
+            if (zatrudniony.typStanowiska == typStanowiska && zatrudniony.idStanowiska == id)
+            {
+                sekcjaPusta.SetActive(false);
+                sekcjaPracownika.SetActive(true);
+                WyswietlInformacjePracownika(zatrudniony.pracownikDane);
+                znalezionoPracownika = true;
+                break;
+            }
+        }
+
+        if (!znalezionoPracownika)
+        {
+            sekcjaPusta.SetActive(true);
+            sekcjaPracownika.SetActive(false);
+            // The hire button on an empty station is disabled while the stand is Broken or
+            // Upgrading. When no stand is assigned, it stays enabled.
+            if (standAktualny != null &&
+                (standAktualny.state == StandState.Broken || standAktualny.state == StandState.Upgrading))
+            {
+                button.interactable = false;
+            }
+            else
+            {
+                button.interactable = true;
+            }
+        }
+    }
+
+    public void WyswietlInformacjePracownika(PracownikDane pracownikDane)
+    {
+        daneAktywnegoPracownika = pracownikDane;
+        imieNazwiskoPracownika.text = pracownikDane.nazwisko;
+        if (typStanowiska == "Konserwator")
+        {
+            szkoleniaPracownika.text = String.Empty;
+        }
+        else
+        {
+            szkoleniaPracownika.text =
+                Tlumaczenia.tlumaczenia.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownikDane.szkolenie.ToString();
+        }
+
+        wydajnoscPracownika.text = pracownikDane.zawodowosc.ToString() + " " + Gra.gra.wydajnoscTekst;
+        // ikonaOsoby is replaced by its own child 1 only on the first call. Running this again
+        // would descend one more level each time.
+        if (!pobranoIkoneOsoby)
+        {
+            pobranoIkoneOsoby = true;
+            ikonaOsoby = ikonaOsoby.transform.GetChild(1).GetComponent<Image>();
+        }
+
+        // The portrait follows the worker's type, while the trait and training texts follow the
+        // station type. The Konserwator check is made on both separately.
+        if (daneAktywnegoPracownika.typPracownika == "Konserwator")
+        {
+            ikonaOsoby.sprite = DzialPersonalny.dzialPersonalny.KonserwatorPortret;
+        }
+        else if (daneAktywnegoPracownika.ktoraCecha == 7)
+        {
+            ikonaOsoby.sprite = DzialPersonalny.dzialPersonalny.EmerytPortret;
+        }
+        else
+        {
+            ikonaOsoby.sprite = DzialPersonalny.dzialPersonalny.MezczyznaPortret;
+        }
+
+        WyswietlCeche(pracownikDane.ktoraCecha, pracownikDane.ktoraIkonaVip);
+        // Working hours are premia plus jakosc/15. For example, premia 2 and jakosc 60 give 2 + 4
+        // = 6h, shown as "[6:0h]". Minutes are not zero-padded, and whole days are dropped.
+        TimeSpan premiaOdSpelnionychCel = TimeSpan.FromHours(pracownikDane.premia +
+                                                             (daneAktywnegoPracownika.jakosc * 0.06666667f));
+        TekstIloscDniPracy.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Może pracować:", null) + " [" +
+                                 premiaOdSpelnionychCel.Hours + ":" +
+                                 premiaOdSpelnionychCel.Minutes + "h]";
+        if (tekstPreferencji == null)
+            tekstPreferencji = cechaPracownika.transform.parent.GetChild(1).GetChild(2).gameObject.GetComponent<Text>();
+        tekstPreferencji.text = pracownikDane.preferowanaCecha + "%";
+
+        // A non-empty "-KoniecBadania" value marks a training in progress. It is parsed as the end
+        // time for the countdown in Update.
+        if (PlayerPrefs.GetString("Pracownik " + daneAktywnegoPracownika.idPracownika.ToString() + "-KoniecBadania") !=
+            string.Empty)
+        {
+            PokazujTimer = true;
+            czasSkonczeniaSzkolenia = Gra.gra.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " +
+                daneAktywnegoPracownika.idPracownika.ToString() + "-KoniecBadania"));
+        }
+        else
+        {
+            PokazujTimer = false;
+        }
+    }
+
+    public void Zatrudnij()
+    {
+        Samouczek.samouczek.WlaczSamouczek("Cecha pracownika oznacza jego mocne strony. Weź je pod uwagę przeglądając listę kandydatów.",
+            9);
+        DzialPersonalny.dzialPersonalny.WlaczZatrudnianie(typStanowiska, poziomStanowiska);
+    }
+
+    /// <summary>
+    /// For trait 2, the text is hidden and an icon is shown, chosen by ktoraIkona: 1 is speed, 2 is
+    /// resistance, and any other value is precision. Trait values not listed fall through to
+    /// Emeryt.
+    /// </summary>
+    void WyswietlCeche(int cecha, int ktoraIkona)
+    {
+        cechaPracownika.gameObject.SetActive(true);
+        ikonaCechy.SetActive(false);
+        if (typStanowiska == "Konserwator")
+        {
+            cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
+                                   Tlumaczenia.tlumaczenia.Tlumaczenie("Konserwator", null);
+            // The upomnienie object is hidden only for Konserwator stations and shown for every
+            // other station type.
+            upomnienie.SetActive(false);
+        }
+        else
+        {
+            upomnienie.SetActive(true);
+            if (cecha == 1)
+            {
+                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Szybkość", null);
+            }
+            else if (cecha == 2)
+            {
+                cechaPracownika.gameObject.SetActive(false);
+                ikonaCechy.SetActive(true);
+                if (ktoraIkona == 1)
+                {
+                    obrazekCechy.sprite = PanelLiczniki.panelLiczniki.IkonaSpeed;
+                }
+                else if (ktoraIkona == 2)
+                {
+                    obrazekCechy.sprite = PanelLiczniki.panelLiczniki.IkonaResistance;
+                }
+                else
+                {
+                    obrazekCechy.sprite = PanelLiczniki.panelLiczniki.IkonaPrecision;
+                }
+            }
+            else if (cecha == 3)
+            {
+                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Wytrzymałość", null);
+            }
+            else if (cecha == 4)
+            {
+                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Precyzyjność", null);
+            }
+            else if (cecha == 5)
+            {
+                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Lojalność", null);
+            }
+            else if (cecha == 6)
+            {
+                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Wybitny", null);
+            }
+            else
+            {
+                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Emeryt", null);
+            }
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public enum SubassemblyState {
+	Moving,	
+	Upgrading
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+using TMPro;
+
+public class SzejkMouseDown : MonoBehaviour
+{
+    /// <summary>
+    /// FormerlySerializedAs keeps panel references saved under the old field name.
+    /// </summary>
+    [FormerlySerializedAs("A")]
+    public GameObject blockingPanel;
+
+    void OnMouseDown()
+    {
+        if (!OfflineIncomeCalculator.Instance.OfflinePanel.activeInHierarchy && !OfflineIncomeCalculator.Instance.OfflineBonusPanel.activeInHierarchy && !Bankrupt.Instance.Panel.activeInHierarchy && !BrakInternetu.Instance.Panel.activeInHierarchy && !blockingPanel.activeInHierarchy)
+        {
+            // Invoke looks the method up by its string name, so renaming WlaczPanel silently stops
+            // the panel from opening after the 0.125 second delay.
+            Invoke("WlaczPanel", 0.125F);
+        }
+    }
+
+    private void WlaczPanel()
+    {
+        FactoryBuyer.Instance.ShowPanel();
+    }
+}

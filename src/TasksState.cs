@@ -1,0 +1,5 @@
+public enum TasksState {
+	NotSelected,
+	Selected,
+	WaitingForNewTask
+}

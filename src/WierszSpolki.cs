@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain data component; fields are public so the Unity inspector and other scripts set them
+/// directly.
+/// </summary>
+public class WierszSpolki : MonoBehaviour
+{
+    public string nazwa_spolki;
+    public int part_spolki;
+    public int procent_spolki;
+    public int ffp_gracza;
+    public string status_notowania;
+    public string procent_spolki_str;
+}
