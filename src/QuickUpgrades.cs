@@ -310,31 +310,3 @@ public class QuickUpgrades : Singleton<QuickUpgrades> {
         return upgrade.title;
     }
 }
-public enum QuickUpgradeType {
-    IncomeMultiplier,
-    PlayersTapingPower,
-    SellTime,
-    ProductionLine,
-    RawMaterialPrices,
-    FinalStandControlTime,
-    SuperPlaneMoney,
-    ComboTime,
-    ComboMultiplier,
-    StandUpgradeTime,
-    ParkingUpgradeTime,
-    StorehouseUpgradeTime,
-    StorehouseWorkTime,
-    SuperPlaneChances,
-    SellMultipleCarsAtOnce,
-    CarDevelopmentTime,
-    CarDevelopmentPrice,
-    Gnome,
-    StorehouseCapacity,
-    PrestigeMoney
-    
-}
-
-public enum QuickUpgradeFeatureType {
-    Integer,
-    Percent
-}

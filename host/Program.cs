@@ -1,0 +1,124 @@
+// The start: does Unity's part (builds the scenes, runs the frame loop) and reads commands from standard
+// input: wait SECONDS, call Type.Method [args], show, quit.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+	public static class Program
+	{
+		/// <summary>Seconds of game time in one frame.</summary>
+		public const float FrameSeconds = 0.1f;
+		static bool quitting;
+
+		public static int Main(string[] args)
+		{
+			Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
+			Start();
+			Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
+			string line;
+			while (!quitting && (line = Console.ReadLine()) != null)
+			{
+				string result = Command(line);
+				if (result != null) Console.WriteLine(result);
+			}
+			Quit();
+			return 0;
+		}
+
+		/// <summary>Starts the game: the first scene, "Loading", and its first frame.</summary>
+		public static void Start()
+		{
+			Application.onQuit = () => quitting = true;
+			SceneManager.sceneBuilder = Scenes.Build;
+			SceneManager.Load("Loading");
+			Scheduler.Frame(FrameSeconds);
+		}
+
+		public static void Wait(float seconds)
+		{
+			for (float t = 0f; t < seconds - 1e-4f && !quitting; t += FrameSeconds) Scheduler.Frame(FrameSeconds);
+		}
+
+		public static string Command(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return null;
+			try
+			{
+				switch (words[0])
+				{
+					case "wait":
+						Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+						return "scene " + SceneManager.GetActiveScene().name;
+					case "call":
+						object result = Call(words[1], words.Skip(2).ToArray());
+						Scheduler.Frame(FrameSeconds);
+						return result == null ? "ok" : "ok " + result;
+					case "show":
+						return Show();
+					case "quit":
+						quitting = true;
+						return null;
+					default:
+						return "unknown command: " + words[0];
+				}
+			}
+			catch (Exception e)
+			{
+				return "error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException.Message : e.Message);
+			}
+		}
+
+		/// <summary>What a button's onClick does: the method on the live instance of the type (or a static one).</summary>
+		public static object Call(string target, string[] args)
+		{
+			int dot = target.LastIndexOf('.');
+			Type type = Scenes.Script(target.Substring(0, dot)) ?? typeof(Application).Assembly.GetType(target.Substring(0, dot));
+			if (type == null) throw new ArgumentException("no type " + target.Substring(0, dot));
+			string name = target.Substring(dot + 1);
+			MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+				.Where(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
+				.OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+			if (method == null) throw new ArgumentException("no method " + target + " for " + args.Length + " arguments");
+			object instance = null;
+			if (!method.IsStatic)
+			{
+				instance = GameObject.all.SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType);
+				if (instance == null) throw new ArgumentException("no live " + type.Name);
+			}
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] values = parameters.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+			return method.Invoke(instance, values);
+		}
+
+		static object Convert(string text, Type type)
+		{
+			if (type == typeof(string)) return text == "\"\"" ? "" : text;
+			if (type.IsEnum) return Enum.Parse(type, text);
+			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>The text of every active Text and TextMesh Pro component: what is on the screen.</summary>
+		public static string Show()
+		{
+			var lines = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
+				.Select(c => c is UnityEngine.UI.Text t && t.enabled ? t.text : c is TMPro.TMP_Text m && m.enabled ? m.text : null)
+				.Where(s => !string.IsNullOrWhiteSpace(s));
+			return "scene " + SceneManager.GetActiveScene().name + Environment.NewLine + string.Join(Environment.NewLine, lines);
+		}
+
+		/// <summary>Unity's quit: OnApplicationQuit on every script, then the objects go.</summary>
+		public static void Quit()
+		{
+			foreach (MonoBehaviour b in GameObject.all.ToArray().SelectMany(g => g.GetComponents<MonoBehaviour>()))
+				Scheduler.Call(b, "OnApplicationQuit");
+			Scheduler.Reset();
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Tests that touch the engine stand-in run one after another, each on a fresh engine and save folder.</summary>
+[CollectionDefinition("engine", DisableParallelization = true)]
+public class EngineCollection { }
+
+public static class Engine
+{
+	public static string Fresh()
+	{
+		Scheduler.Reset();
+		string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		Application.persistentDataPath = folder;
+		return folder;
+	}
+}
