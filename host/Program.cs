@@ -1,5 +1,5 @@
 // The start: does Unity's part (builds the scenes, runs the frame loop) and reads commands from standard
-// input: wait SECONDS, call Type.Method [args], show, quit.
+// input: wait SECONDS, call Type.Method [args], click PATH (a tap on a button), show, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -60,6 +60,10 @@ namespace Host
 						object result = Call(words[1], words.Skip(2).ToArray());
 						Scheduler.Frame(FrameSeconds);
 						return result == null ? "ok" : "ok " + result;
+					case "click":
+						string clicked = Click(line.Trim().Substring(words[0].Length).Trim());
+						Scheduler.Frame(FrameSeconds);
+						return clicked;
 					case "show":
 						return Show();
 					case "quit":
@@ -75,12 +79,20 @@ namespace Host
 			}
 		}
 
-		/// <summary>What a button's onClick does: the method on the live instance of the type (or a static one).</summary>
+		/// <summary>What a button's onClick does: the method on the live instance of the type (or a static one).
+		/// An argument of a scene object's type names the object, or its place among the live ones; so does
+		/// Type#SELECTOR.Method for the instance the method runs on.</summary>
 		public static object Call(string target, string[] args)
 		{
 			int dot = target.LastIndexOf('.');
-			Type type = Scenes.Script(target.Substring(0, dot)) ?? typeof(Application).Assembly.GetType(target.Substring(0, dot));
-			if (type == null) throw new ArgumentException("no type " + target.Substring(0, dot));
+			string typeName = target.Substring(0, dot), selector = null;
+			if (typeName.Contains('#'))
+			{
+				selector = typeName.Substring(typeName.IndexOf('#') + 1);
+				typeName = typeName.Substring(0, typeName.IndexOf('#'));
+			}
+			Type type = Scenes.Script(typeName) ?? typeof(Application).Assembly.GetType(typeName);
+			if (type == null) throw new ArgumentException("no type " + typeName);
 			string name = target.Substring(dot + 1);
 			MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 				.Where(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
@@ -89,7 +101,7 @@ namespace Host
 			object instance = null;
 			if (!method.IsStatic)
 			{
-				instance = GameObject.all.SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType);
+				instance = selector == null ? GameObject.all.SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType) : Convert(selector, type);
 				if (instance == null) throw new ArgumentException("no live " + type.Name);
 			}
 			ParameterInfo[] parameters = method.GetParameters();
@@ -101,7 +113,36 @@ namespace Host
 		{
 			if (type == typeof(string)) return text == "\"\"" ? "" : text;
 			if (type.IsEnum) return Enum.Parse(type, text);
-			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				// A scene object: by its name, else by its place among the live ones of that type.
+				Component[] live = GameObject.all.SelectMany(g => g.GetComponents<Component>()).Where(type.IsInstanceOfType).ToArray();
+				return live.FirstOrDefault(c => c.name == text) ?? live[int.Parse(text)];
+			}
+			Type nullable = Nullable.GetUnderlyingType(type);
+			return System.Convert.ChangeType(text, nullable ?? type, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// A tap on the active button at the end of that path of object names (the last names of its path in the
+		/// scene, e.g. "RecruitmentDepartment/Workers/1/Employ"); a button that is not interactable refuses it.
+		/// </summary>
+		public static string Click(string path)
+		{
+			string[] names = path.Split('/');
+			GameObject target = GameObject.all.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, names));
+			if (target == null) throw new ArgumentException("no active object " + path);
+			UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>();
+			if (!button.interactable) return "refused: " + path + " is not interactable";
+			button.OnPointerClick(null);
+			return "ok";
+		}
+
+		static bool EndsWith(Transform t, string[] names)
+		{
+			for (int i = names.Length - 1; i >= 0; i--, t = t.parent)
+				if (t == null || t.name != names[i]) return false;
+			return true;
 		}
 
 		/// <summary>The text of every active Text and TextMesh Pro component: what is on the screen.</summary>

@@ -7,6 +7,7 @@ public class AnimacjaOkien : MonoBehaviour
 
     public BoxCollider2D A;
     public static AnimacjaOkien B;
+    public Animator animator;
 
     void Start()
     {

@@ -1,4 +1,4 @@
-using Player = Singleton<Player>;
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -22,10 +22,9 @@ public static class ApiUrls
     public const string _STAGE_API_URL = "https://api-stage.idle-game.example";
 
     /// <summary>
-    /// Built from the production base only; the stage base is never used here, so switching
-    /// backends means changing this line.
+    /// Built from the base in the API_URL environment variable, or the production base without it.
     /// </summary>
-    private static readonly string API_URL = _BASE_API_URL + "/" + _TIMESTAMP;
+    private static readonly string API_URL = (Environment.GetEnvironmentVariable("API_URL") ?? _BASE_API_URL).TrimEnd('/') + "/" + _TIMESTAMP;
 
     /// <summary>
     /// Static fields are fixed when the class first loads; routes needing the player's current

@@ -39,7 +39,7 @@ public class UpgradeStandPanel : BasePanel
 
 	private void OnEnable()
 	{
-		EventManager.AddListenerLong("coinsAmountUpdated", new UnityAction<long>(checkCoinsAmount));
+		EventManager.AddListener<long>("coinsAmountUpdated", new UnityAction<long>(checkCoinsAmount));
 	}
 
 	public void ShowStandUpgradePanel(Stand stand)
@@ -47,8 +47,8 @@ public class UpgradeStandPanel : BasePanel
 		// Only the stand number is kept; Upgrade and checkCoinsAmount look the stand up again by
 		// it.
 		this.standNumber = stand.adm;
-		this.AB.text = Tlumaczenia.BB.Tlumaczenie(stand.adn, null);
-		this.BB.text = Tlumaczenia.BB.Tlumaczenie(stand.BB, null);
+		this.AB.text = Tlumaczenia.instancja.Tlumaczenie(stand.adn, null);
+		this.BB.text = Tlumaczenia.instancja.Tlumaczenie(stand.BB, null);
 		float num = 0f;
 		if (stand.AAAAB != null)
 		{
@@ -123,7 +123,7 @@ public class UpgradeStandPanel : BasePanel
 		{
 			this.AAAB.text = string.Concat(new object[]
 			{
-				Tlumaczenia.BB.Tlumaczenie("Czas modernizacji:", null),
+				Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null),
 				" [",
 				timeSpan2.Days,
 				"d ",
@@ -137,7 +137,7 @@ public class UpgradeStandPanel : BasePanel
 		{
 			this.AAAB.text = string.Concat(new object[]
 			{
-				Tlumaczenia.BB.Tlumaczenie("Czas modernizacji:", null),
+				Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null),
 				" [",
 				timeSpan2.Hours,
 				"h ",
@@ -149,7 +149,7 @@ public class UpgradeStandPanel : BasePanel
 		{
 			// Under one hour only minutes are shown, so a duration below 60 seconds displays as
 			// "0m".
-			this.AAAB.text = Tlumaczenia.BB.Tlumaczenie("Czas modernizacji:", null) + " [" + timeSpan2.Minutes + "m]";
+			this.AAAB.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null) + " [" + timeSpan2.Minutes + "m]";
 		}
 		this.AAB.text = Gra.abs.Cena(stand.GetUpgradePriceWithBonus(stand.BBB + 2)).ToString();
 		this.BAAB.sprite = stand.adl.GetNextBuildingSprite();
@@ -157,7 +157,7 @@ public class UpgradeStandPanel : BasePanel
 		// Runs after SetActive(true) because checkCoinsAmount returns early while the object is
 		// inactive.
 		this.checkCoinsAmount(-1L);
-		Samouczek.A.WlaczSamouczek("W tym miejscu możesz modernizować swoje budynki. Dzięki temu będą stawać się lepsze.", 6);
+		Samouczek.Instance.WlaczSamouczek("W tym miejscu możesz modernizować swoje budynki. Dzięki temu będą stawać się lepsze.", 6);
 		base.StartCoroutine(AnimacjaOkien.B.Okno(this.gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
 	}
 

@@ -14,5 +14,16 @@ public enum Background {
 	SmallToMediumWithLines,
 	Small,
 	SmallRectangular,
-	VerySmall	
+	VerySmall,
+	TransparentBlack,
+	Dark,
+	MediumWithCountry,
+	MediumRightToLeft,
+	MediumWithLines,
+	SmallMoreRectangular,
+	SmallToMediumRectangular,
+	Pulse,
+	Loop,
+	parking2,
+	Blur
 }

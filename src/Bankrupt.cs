@@ -10,8 +10,8 @@ public class Bankrupt : MonoBehaviour
 		// The company name is read before the restart and written back afterwards so it survives.
 		string value = PlayerPrefs.GetString("Nick");
 		string value2 = PlayerPrefs.GetString("Spolka");
-		Gra.instancja.StartOver(dajPremie: false, wymagaPotwierdzenia: true);
-		bool flag = FunkcjeUnityAnalytics.Instancja.WybudowanoOstatnieStanowisko();
+		Gra.abs.StartOver(doStopniaPrestizu: false, bankruptcy: true);
+		bool flag = FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko();
 		if (flag)
 		{
 			UnityEngine.Analytics.Analytics.CustomEvent("Zbankrutował lub użył guzika \"Zacznij od nowa\"");
@@ -22,7 +22,7 @@ public class Bankrupt : MonoBehaviour
 	private void Start()
 	{
 		// Registers the balance listener and publishes this instance as the static one.
-		EventManager.AddListenerLong("coinsAmountUpdated", onGoldAmountUpdated);
+		EventManager.AddListener<long>("coinsAmountUpdated", onGoldAmountUpdated);
 		instancja = this;
 	}
 
@@ -33,7 +33,7 @@ public class Bankrupt : MonoBehaviour
 
 	public void BankruptcyCheck()
 	{
-		BankruptcyCheck(Gra.instancja.Kasa);
+		BankruptcyCheck(Gra.abs.Kasa);
 	}
 
 	/// <summary>
@@ -62,7 +62,7 @@ public class Bankrupt : MonoBehaviour
 	{
 		if (isBankrupt(wysokoscKasyGracza))
 		{
-			SoundManager.Instancja.PlayBankrupt();
+			SoundManager.instance.PlayBankrupt();
 			OKNOBankructwo.SetActive(true);
 		}
 		// Cleared after the delayed check so the next balance update can schedule another.
@@ -75,7 +75,7 @@ public class Bankrupt : MonoBehaviour
 	/// </summary>
 	public void BankruptcyCheck(long doKoncaKredytuStartowego)
 	{
-		if (Gra.instancja.nazwaGracza != string.Empty)
+		if (Gra.abs.nazwaGracza != string.Empty)
 		{
 			wysokoscKasyGracza = doKoncaKredytuStartowego;
 			if (!czySprawdziczBankructwo)

@@ -2,5 +2,6 @@ public enum BonusType {
 	BonusToEarnings,
 	Integer,
 	Percent,
-	Money
+	Money,
+	AddedFans
 }

@@ -227,7 +227,7 @@ public class Bonuses : Singleton<Bonuses>
 		case EarningsSixHoursTitle:
 			return delegate
 			{
-				StartCoroutine(Player.AddMoney(Convert.ToDouble(bonus.feature), bonus.moneyPrice));
+				StartCoroutine(Player.AddMoney(Convert.ToSingle(bonus.feature), bonus.moneyPrice));
 			};
 		default:
 			return delegate
@@ -330,7 +330,7 @@ public class Bonuses : Singleton<Bonuses>
 		return carInformation.MinPrice() * num2 * ((!BonusToEarningsIsOn()) ? 1 : 2);
 	}
 
-	private void AddBonusToEarningsTime(double hours)
+	public void AddBonusToEarningsTime(double hours)
 	{
 		// Restarts from now when the shared timer has expired, so bought hours always count from
 		// the purchase moment.

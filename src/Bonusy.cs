@@ -57,7 +57,7 @@ public class Bonusy : MonoBehaviour
         // Only a car whose ABB is 0 sets the cycle values; with several such cars the last one
         // wins. With none, czasCyklu stays 0 and the division below gives infinity, which
         // Convert.ToInt32 cannot convert.
-        foreach (Samochod samochod in Samochody.BBB.BAB)
+        foreach (Samochod samochod in Samochody.instancja.BAB)
         {
             if ((int)samochod.ABB == 0)
             {
@@ -102,7 +102,7 @@ public class Bonusy : MonoBehaviour
         this.BABAAB.blocksRaycasts = true;
         Gra.abs.WczytajKomponentDlaWszystkichChild(this.BABAAB.gameObject);
         this.AABAAB = true;
-        Samouczek.A.WlaczOpisZakladki(5);
+        Samouczek.Instance.WlaczOpisZakladki(5);
         this.A.transform.localPosition -= new Vector3(0, 10000, 0);
 
         // Payout labels are worked out once when the panel opens, so they do not change while it
@@ -113,7 +113,7 @@ public class Bonusy : MonoBehaviour
         this.zarobek24 = Gra.abs.Cena(this.ObliczZarobek(24));
 
         this.StartCoroutine(AnimacjaOkien.B.Okno(this.A.transform.GetChild(1).GetComponent<RectTransform>(), true));
-        if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
             Analytics.CustomEvent("Wejście w guzik Bonusy");
     }
 
@@ -194,7 +194,7 @@ public class Bonusy : MonoBehaviour
             this.BBBB = DateTime.UtcNow;
         }
 
-        this.AB.interactable = Reklamy.A.CzyMogeWyswietlicReklame() && this.MogeObejrzecReklameZaBonusDoZarobkow();
+        this.AB.interactable = Reklamy.Instance.CzyMogeWyswietlicReklame() && this.MogeObejrzecReklameZaBonusDoZarobkow();
 
         // Sums the remaining time of the ad boost and all three crystal boosts onto now, so the
         // combined countdown covers them back to back. Update clamps the three crystal end times
@@ -210,11 +210,11 @@ public class Bonusy : MonoBehaviour
             {
                 // TimeSpan.Hours wraps at 24, so 24 is added back. This only holds up to 48 hours;
                 // a total of 50 hours would still show 26.
-                this.BAB.text = Tlumaczenia.BB.Tlumaczenie("Bonus do zarobków", null) + ": " + (pozostalo.Hours + 24) + ":" + pozostalo.Minutes.ToString("00") + "h";
+                this.BAB.text = Tlumaczenia.instancja.Tlumaczenie("Bonus do zarobków", null) + ": " + (pozostalo.Hours + 24) + ":" + pozostalo.Minutes.ToString("00") + "h";
             }
             else
             {
-                this.BAB.text = Tlumaczenia.BB.Tlumaczenie("Bonus do zarobków", null) + ": " + pozostalo.Hours + ":" + pozostalo.Minutes.ToString("00") + "h";
+                this.BAB.text = Tlumaczenia.instancja.Tlumaczenie("Bonus do zarobków", null) + ": " + pozostalo.Hours + ":" + pozostalo.Minutes.ToString("00") + "h";
             }
         }
         else
@@ -276,12 +276,12 @@ public class Bonusy : MonoBehaviour
         this.ABABB.interactable = Gra.abs.B >= this.cenaZarobku24;
 
         // The instant payout labels are only refreshed once the first car's ABBB list has entries.
-        if (Samochody.BBB.BAB[0].ABBB.Count > 0)
+        if (Samochody.instancja.BAB[0].ABBB.Count > 0)
         {
-            this.BBABB.text = Tlumaczenia.BB.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek3 }) + " " + Gra.abs.AABAB;
-            this.AABBB.text = Tlumaczenia.BB.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek6 }) + " " + Gra.abs.AABAB;
-            this.BABBB.text = Tlumaczenia.BB.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek12 }) + " " + Gra.abs.AABAB;
-            this.ABBBB.text = Tlumaczenia.BB.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek24 }) + " " + Gra.abs.AABAB;
+            this.BBABB.text = Tlumaczenia.instancja.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek3 }) + " " + Gra.abs.AABAB;
+            this.AABBB.text = Tlumaczenia.instancja.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek6 }) + " " + Gra.abs.AABAB;
+            this.BABBB.text = Tlumaczenia.instancja.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek12 }) + " " + Gra.abs.AABAB;
+            this.ABBBB.text = Tlumaczenia.instancja.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek24 }) + " " + Gra.abs.AABAB;
         }
     }
 
@@ -323,7 +323,7 @@ public class Bonusy : MonoBehaviour
     public void BonusDoZarobkow()
     {
         // The boost is granted right after the ad is requested, without waiting for it to finish.
-        Reklamy.A.WyswietlReklame();
+        Reklamy.Instance.WyswietlReklame();
         // A missing key or a past end time restarts the boost from now, so old expired time is not
         // counted.
         if (!PlayerPrefs.HasKey("dataZakonczeniaBonusDoZarobkow") || this.BB < DateTime.UtcNow)

@@ -38,21 +38,21 @@ public class BrakInternetu : MonoBehaviour
             }
             else
             {
-                Nick.BAB.A.text = Tlumaczenia.BB.Tlumaczenie("Sprawdź czy jesteś połączony z internetem.", null);
+                Nick.instancja.A.text = Tlumaczenia.instancja.Tlumaczenie("Sprawdź czy jesteś połączony z internetem.", null);
             }
             yield break;
         }
         string zapisGracza = PlayerPrefs.GetString("ZapiszGracza");
         string ranga = string.Empty;
-        if (Gra.abs.ABBB == Ranga.A)
+        if (Gra.abs.ABBB == Ranga.Zwykla)
         {
             ranga = "Zwykla";
         }
-        else if (Gra.abs.ABBB == Ranga.B)
+        else if (Gra.abs.ABBB == Ranga.ZastepcaPrezesa)
         {
             ranga = "ZastepcaPrezesa";
         }
-        else if (Gra.abs.ABBB == Ranga.AB)
+        else if (Gra.abs.ABBB == Ranga.Prezes)
         {
             ranga = "Prezes";
         }

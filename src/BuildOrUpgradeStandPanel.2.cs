@@ -1,7 +1,12 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 {
+    private StandPanel A;
+    private Stand B;
+    private static UnityAction AB;
+
     /// <summary>
     /// Stores the stand and mode before ShowPanel, so the panel opens already set for this stand in
     /// upgrade mode.

@@ -1,11 +1,11 @@
-using Assets.Scripts.UI.Controllers;
-using Assets.Scripts.UI.MenuPanels.Panels;
 using UnityEngine;
 
 public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 {
 	private sealed partial class mt
 	{
+		internal Stand A;
+
 		internal void CloseUpgradePanelAndStartUpgrading()
 		{
 			Singleton<PanelManager>.Instance.TryToClosePanel(Panel.UpgradeStand);

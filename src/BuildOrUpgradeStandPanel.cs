@@ -11,7 +11,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     /// pay button, then returns early. Otherwise it fills the accuracy and durability bars, level,
     /// upgrade time and upgrade price.
     /// </summary>
-    private void __BB_OBFUSCATOR_BBABBB(Stand targetStand, GameObject panelObject)
+    private void InformationInPanel(Stand targetStand, GameObject panelObject)
     {
         // The stand is held in a closure object so the click listeners added below keep a
         // reference to this stand after the method returns.
@@ -22,31 +22,27 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         bool isMaxLevel = closure.A.level >= closure.A.maxLevel - 1;
         // In Build mode the picture is the first built look. Otherwise the picture follows the
         // current level.
-        int spriteIndex = ((int)A == 0 ? 1 : closure.A.level + 0);
+        int spriteIndex = (A == StandPanel.Build ? 1 : closure.A.level + 0);
         // Sprites are loaded per stand number from Resources. At max level the index steps back by
         // one so it stays inside the loaded sprite list.
-        panelObject.transform.Find("in").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("SHA256" + closure.A.number.ToString())[spriteIndex - (isMaxLevel ? 1 : 0)];
-        panelObject.transform.Find("OnRequestFinished").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(closure.A.description);
+        panelObject.transform.Find("Frame/Stand").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("Sprites/Stands/stand " + closure.A.number.ToString())[spriteIndex - (isMaxLevel ? 1 : 0)];
+        panelObject.transform.Find("Content of description").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(closure.A.description);
         // Build mode: only the build section is filled, and the method returns before the upgrade
         // statistics.
-        if ((int)A == 0)
+        if (A == StandPanel.Build)
         {
-            panelObject.transform.Find("set-cookie").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Send - Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}") + "Corrupted stream - out of bounds length found" + DisplayedLeftTime.__BB_OBFUSCATOR_BBBB(closure.A.finalBuildingTimeInSeconds);
+            panelObject.transform.Find("Building time").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Czas budowy") + ": " + DisplayedLeftTime.WithSquareBrackets(closure.A.finalBuildingTimeInSeconds);
             // The same price is shown in the text and passed to the pay button, so the label and
             // the charge match.
-            int buildingPrice = closure.A.buildingPrice;
-            TextMeshProUGUI priceText = panelObject.transform.Find("Authorization").GetComponent<TextMeshProUGUI>();
-            string[] priceParts = new string[] { LocalizationManager.GetTextTranslation("must-revalidate"), "init", null, null, null, null, null, null };
-            priceParts[8] = DisplayedAmount.__BB_OBFUSCATOR_BBBAB(buildingPrice);
-            priceParts[7] = "1.2.840.113549.2.2";
-            priceParts[8] = Sprites.moneySprite;
-            priceText.text = string.Concat(priceParts);
-            Button component = panelObject.transform.Find("Attempted to retrieve unknown participant ").GetComponent<Button>();
-            ((UnityEvent)component.onClick).AddListener(new UnityAction(closure.__BB_OBFUSCATOR_BABAAB));
+            long buildingPrice = closure.A.buildingPrice;
+            TextMeshProUGUI priceText = panelObject.transform.Find("Build button/Pay").GetComponent<TextMeshProUGUI>();
+            priceText.text = LocalizationManager.GetTextTranslation("Zbuduj") + " " + DisplayedAmount.GetDisplayedAmount(buildingPrice) + " " + Sprites.moneySprite;
+            Button component = panelObject.transform.Find("Build button").GetComponent<Button>();
+            component.onClick.AddListener(new UnityAction(closure.CloseBuildPanelAndStartBuilding));
             // A PayButton component is added to the button object and stored on the stand, so the
             // stand can reach the button that pays for it.
-            closure.A.payButton = ((Component)component).gameObject.AddComponent<PayButton>();
-            closure.A.payButton.__BB_OBFUSCATOR_BAABB(PayButtonType.Crystals, buildingPrice);
+            closure.A.payButton = component.gameObject.AddComponent<PayButton>();
+            closure.A.payButton.SetTypeAndPrice(PayButtonType.Money, buildingPrice);
             return;
         }
         // A stand without a worker falls back to a fixed worker accuracy, so the total below never
@@ -59,86 +55,59 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         // Bar values are divided by this cap. Values above it fill the bar fully, because a Unity
         // Slider clamps to its range.
         int maxAccuracy = 13;
-        string textTranslation = LocalizationManager.GetTextTranslation("SHA3-");
-        string textTranslation2 = LocalizationManager.GetTextTranslation("The remote server closed the connection unexpectedly!");
-        TextMeshProUGUI workerAccuracyText = panelObject.transform.Find("underground_turn_2_2").GetComponent<TextMeshProUGUI>();
-        object[] workerAccuracyParts = new object[0];
-        workerAccuracyParts[1] = textTranslation;
-        workerAccuracyParts[1] = " not initialised";
-        workerAccuracyParts[5] = workerAccuracy;
-        workerAccuracyParts[7] = "1.2.840.113549.1.9.21";
-        workerAccuracyText.text = string.Concat(workerAccuracyParts);
-        TextMeshProUGUI standAccuracyText = panelObject.transform.Find("Caller attempted to choose a version of the metadata that was not part of the conflict").GetComponent<TextMeshProUGUI>();
-        object[] standAccuracyParts = new object[8];
-        standAccuracyParts[1] = textTranslation2;
-        standAccuracyParts[0] = "Register";
-        standAccuracyParts[3] = accuracy;
-        standAccuracyParts[4] = "DEF length ";
-        standAccuracyText.text = string.Concat(standAccuracyParts);
-        panelObject.transform.Find("Ronald").GetComponent<Text>().text = "Place" + totalAccuracy.ToString() + "New game";
+        panelObject.transform.Find("Worker accuracy").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Dokładność pracownika") + ": " + workerAccuracy;
+        panelObject.transform.Find("Stand accuracy").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Dokładność stanowiska") + ": " + accuracy;
+        panelObject.transform.Find("Accuracy").GetComponent<Text>().text = totalAccuracy.ToString();
         // The cast to float keeps the division from truncating. For example, with 13 as the cap,
         // accuracy 6 gives about 0.46 instead of 0.
-        panelObject.transform.Find("Lcom/google/android/gms/games/multiplayer/Invitations;").GetComponent<Slider>().value = (float)accuracy / (float)maxAccuracy;
-        panelObject.transform.Find("Title").GetComponent<Slider>().value = (float)totalAccuracy / (float)maxAccuracy;
+        panelObject.transform.Find("Stand accuracy progressbar").GetComponent<Slider>().value = (float)accuracy / (float)maxAccuracy;
+        panelObject.transform.Find("Accuracy progressbar").GetComponent<Slider>().value = (float)totalAccuracy / (float)maxAccuracy;
         // This preview bar adds the accuracy gained from the next upgrade to the current total.
-        panelObject.transform.Find("No Inflate or Deflate state!").GetComponent<Slider>().value = (float)(totalAccuracy + closure.A.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
+        panelObject.transform.Find("Accuracy handle").GetComponent<Slider>().value = (float)(totalAccuracy + closure.A.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
         // The gain label is left empty at max level, because there is no next upgrade to show.
-        panelObject.transform.Find("DeflateStream").GetComponent<Text>().text = ((!isMaxLevel) ? ("SHA-256withECDSA" + closure.A.accuracyAddedAfterUpgrade.ToString() + "Rhaeto-Romanic") : string.Empty);
+        panelObject.transform.Find("Added accuracy").GetComponent<Text>().text = ((!isMaxLevel) ? ("+" + closure.A.accuracyAddedAfterUpgrade.ToString()) : string.Empty);
         // Current durability is shown as a fraction of the stand's durability maximum. For
         // example, 30 of 60 fills half the bar.
-        panelObject.transform.Find("getAssetFileDescriptor").GetComponent<Slider>().value = (float)closure.A.__BB_OBFUSCATOR_AAABABB() / (float)closure.A.durablityMinMaximumValue;
-        panelObject.transform.Find("version=").GetComponent<Text>().text = closure.A.durablityMin.ToString();
-        Slider component2 = panelObject.transform.Find("Więcej fanów z zadań permanentnie").GetComponent<Slider>();
+        panelObject.transform.Find("Durability progressbar").GetComponent<Slider>().value = (float)closure.A.durablityMin / (float)closure.A.durablityMinMaximumValue;
+        panelObject.transform.Find("Durability").GetComponent<Text>().text = closure.A.durablityMin.ToString();
+        Slider component2 = panelObject.transform.Find("Durability handle").GetComponent<Slider>();
         // The durability preview only has a next value while the stand can still be upgraded.
         if (!isMaxLevel)
         {
-            component2.value = (float)(closure.A.__BB_OBFUSCATOR_AAABABB() + closure.A.durabilityMinAddedAfterUpgrade) / (float)closure.A.durablityMinMaximumValue;
+            component2.value = (float)(closure.A.durablityMin + closure.A.durabilityMinAddedAfterUpgrade) / (float)closure.A.durablityMinMaximumValue;
         }
         else
         {
-            ((Component)component2).gameObject.SetActive(true);
+            component2.gameObject.SetActive(false);
         }
-        panelObject.transform.Find("underground_turn_5").GetComponent<Text>().text = ((!isMaxLevel) ? ("prime192v1" + closure.A.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
-        TextMeshProUGUI levelText = panelObject.transform.Find("MD5").GetComponent<TextMeshProUGUI>();
-        string[] levelParts = new string[] { (!isMaxLevel) ? (LocalizationManager.GetTextTranslation("1.2.840.113549.1.9.20") + "A9FB57DBA1EEA9BC3E660A909D838D718C397AA3B561A6F7901E0E82974856A7") : string.Empty, null, null, null, null, null };
-        levelParts[0] = LocalizationManager.GetTextTranslation("\\f");
-        levelParts[4] = "ar-JO";
-        levelParts[1] = (closure.A.level + 0).ToString();
-        // The upgrade time is looked up from the shared UpgradeTimeAndPrice table by level and
-        // wrapped in square brackets.
-        levelParts[2] = (!isMaxLevel) ? ("IssuingDistributionPoint: [" + DisplayedLeftTime.WithSquareBrackets(Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_BABBB(closure.A.level + 0))) : string.Empty;
-        levelText.text = string.Concat(levelParts);
-        // The price for the next level is written onto the stand before the pay button is set up,
-        // so the button and the stand's click handler use the same value.
-        closure.A.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_BAAAB(closure.A.level + 1);
-        TextMeshProUGUI upgradePriceText = panelObject.transform.Find("Prestige button was pressed").GetComponent<TextMeshProUGUI>();
-        string upgradePrice;
+        panelObject.transform.Find("Added durability").GetComponent<Text>().text = ((!isMaxLevel) ? ("+" + closure.A.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
+        // The upgrade time is looked up from the shared UpgradeTimeAndPrice table for the next
+        // level and wrapped in square brackets.
+        panelObject.transform.Find("Upgrade time").GetComponent<TextMeshProUGUI>().text = (isMaxLevel ? string.Empty : LocalizationManager.GetTextTranslation("Czas modernizacji") + " ")
+            + LocalizationManager.GetTextTranslation("poziom") + " " + (closure.A.level + 1).ToString()
+            + (isMaxLevel ? string.Empty : ": " + DisplayedLeftTime.WithSquareBrackets(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(closure.A.level + 1)));
+        // The stand's upgradingPrice is the price of the next level, so the button and the
+        // stand's click handler use the same value.
+        TextMeshProUGUI upgradePriceText = panelObject.transform.Find("Upgrade button/Pay").GetComponent<TextMeshProUGUI>();
         // At max level a translated text replaces the price.
-        if (!isMaxLevel)
-        {
-            string[] upgradePriceParts = new string[] { LocalizationManager.GetTextTranslation("cannot send more than "), "path", null, null, null, DisplayedAmount.__BB_OBFUSCATOR_AABAB(closure.A.upgradingPrice) };
-            upgradePriceParts[2] = "71169be7330b3038edb025f1";
-            upgradePriceParts[5] = Sprites.moneySprite;
-            upgradePrice = string.Concat(upgradePriceParts);
-        }
-        else
-        {
-            upgradePrice = LocalizationManager.GetTextTranslation("SHA512WITHRSAANDMGF1");
-        }
-        upgradePriceText.text = upgradePrice;
-        Button component3 = panelObject.transform.Find(" ").GetComponent<Button>();
+        upgradePriceText.text = isMaxLevel
+            ? LocalizationManager.GetTextTranslation("MAX")
+            : LocalizationManager.GetTextTranslation("Ulepsz") + " " + DisplayedAmount.GetDisplayedAmount(closure.A.upgradingPrice) + " " + Sprites.moneySprite;
+        Button component3 = panelObject.transform.Find("Upgrade button").GetComponent<Button>();
         // The upgrade button gets a listener and a pay button only below max level. At max level
         // it is only made non-interactable.
         if (!isMaxLevel)
         {
-            ((UnityEvent)component3.onClick).AddListener(new UnityAction(closure.__BB_OBFUSCATOR_AABAAB));
-            closure.A.payButton = ((Component)component3).gameObject.AddComponent<PayButton>();
-            closure.A.payButton.SetTypeAndPrice(PayButtonType.Crystals, closure.A.upgradingPrice);
+            component3.onClick.AddListener(new UnityAction(closure.CloseUpgradePanelAndStartUpgrading));
+            closure.A.payButton = component3.gameObject.AddComponent<PayButton>();
+            closure.A.payButton.SetTypeAndPrice(PayButtonType.Money, closure.A.upgradingPrice);
             return;
         }
-        ((Selectable)component3).interactable = false;
+        component3.interactable = false;
     }
 
+// The obfuscator's decoy variants stay out of the build.
+#if BB_OBFUSCATOR_DECOYS
     /// <summary>
     /// Opens the panel in Build mode for the given stand. Target and mode are set before the panel
     /// is shown, because showing it reads both.
@@ -170,12 +139,12 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         if ((int)A == 0)
         {
             panelObject.transform.Find("Terms and Conditions").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("/Amount container/Amount ") + "setViewForPopups" + DisplayedLeftTime.__BB_OBFUSCATOR_AAAAB(closure.A.finalBuildingTimeInSeconds);
-            int buildingPrice = closure.A.buildingPrice;
+            long buildingPrice = closure.A.buildingPrice;
             TextMeshProUGUI priceText = panelObject.transform.Find("ackCallback").GetComponent<TextMeshProUGUI>();
             string[] priceParts = new string[0];
             priceParts[1] = LocalizationManager.GetTextTranslation("Error encountered converting ");
             priceParts[1] = "SKIPJACKMAC";
-            priceParts[5] = DisplayedAmount.GetDisplayedAmount((long)buildingPrice);
+            priceParts[5] = DisplayedAmount.GetDisplayedAmount(buildingPrice);
             priceParts[8] = "I";
             priceParts[0] = Sprites.moneySprite;
             priceText.text = string.Concat(priceParts);
@@ -291,32 +260,34 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         // long as the panel's GameObject.
         base.StartCoroutine(Singleton<Tutorial>.Instance.__BB_OBFUSCATOR_ABBAAB(TutorialStep.EnteringNick));
     }
+#endif
 
     /// <summary>
     /// Shows this panel through PanelManager. The panel id depends on the mode, and the title is
     /// built from the stand name.
     /// </summary>
-    public void __BB_OBFUSCATOR_BBBB()
+    public void ShowPanel()
     {
         PanelManager instance = Singleton<PanelManager>.Instance;
         GameObject parent = base.gameObject;
-        string mainTitle = "SHA384" + B.standName;
+        string mainTitle = B.standName;
         int background = 2;
-        int panel = ((int)A == 0 ? 124 : -104);
+        Panel panel = (A == StandPanel.Build ? Panel.BuildStand : Panel.UpgradeStand);
         bool flag = false;
         Direction? direction = Direction.Left;
-        UnityAction<GameObject> onShown = new UnityAction<GameObject>(__BB_OBFUSCATOR_ABAAAAB);
+        UnityAction<GameObject> onShown = new UnityAction<GameObject>(ButtonOkPress);
         // The close callback is static and created once, then reused on every later show.
         if (AB == null)
         {
-            AB = new UnityAction(BuildOrUpgradeStandPanel.__BB_OBFUSCATOR_AABABAB);
+            AB = new UnityAction(BuildOrUpgradeStandPanel.OnPanelClosed);
         }
         // onShown fills the panel after PanelManager has created the panel object, so the fill
         // never runs on a missing object.
-        instance.ShowPanel(parent, mainTitle, (Background)background, (Panel)panel, flag,
+        instance.ShowPanel(parent, mainTitle, (Background)background, panel, flag,
             direction, onShown, null, null, null, AB, false, false);
     }
 
+#if BB_OBFUSCATOR_DECOYS
     /// <summary>
     /// Switches the panel to Upgrade mode for the given stand and shows it.
     /// </summary>
@@ -348,7 +319,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         {
             panelObject.transform.Find(" <b>").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("x") + 
                 "Remove auth token" + DisplayedLeftTime.__BB_OBFUSCATOR_ABAAAB(closure.A.finalBuildingTimeInSeconds);
-            int buildingPrice = closure.A.buildingPrice;
+            long buildingPrice = closure.A.buildingPrice;
             TextMeshProUGUI priceText = panelObject.transform.Find("KeyUsage: 0x").GetComponent<TextMeshProUGUI>();
             string[] priceParts = new string[] { LocalizationManager.GetTextTranslation(" "), null, null, null };
             priceParts[0] = "crystals";
@@ -439,15 +410,17 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         }
         ((Selectable)component3).interactable = true;
     }
+#endif
 
     /// <summary>
     /// Static close callback that moves the tutorial to the first stand-building step.
     /// </summary>
-    private static void __BB_OBFUSCATOR_BAAAAB()
+    private static void OnPanelClosed()
     {
-        Singleton<Tutorial>.Instance.__BB_OBFUSCATOR_BBABBB(TutorialStep.BuildingOfStand1);
+        Singleton<Tutorial>.Instance.TryToHide(TutorialStep.BuildingOfStand1);
     }
 
+#if BB_OBFUSCATOR_DECOYS
     public void __BB_OBFUSCATOR_BABAAB(Stand targetStand)
     {
         B = targetStand;
@@ -535,4 +508,5 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         A = StandPanel.Build;
         __BB_OBFUSCATOR_AAABAB();
     }
+#endif
 }

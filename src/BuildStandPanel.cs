@@ -33,11 +33,11 @@ public class BuildStandPanel : BasePanel {
 
 		AAAB = O;
 
-		BB.text = Tlumaczenia.BB.Tlumaczenie(O.adn);
+		BB.text = Tlumaczenia.instancja.Tlumaczenie(O.adn);
 		AAB.text = Gra.abs.Cena(O.BAB);
 		TimeSpan t = TimeSpan.FromSeconds(O.GetBuildingTimeSec());
-		BAB.text = Tlumaczenia.BB.Tlumaczenie("Czas budowy:") + $" [{CreateTimeStringFromTime(t)}]";
-		ABB.text = Tlumaczenia.BB.Tlumaczenie(O.BB);
+		BAB.text = Tlumaczenia.instancja.Tlumaczenie("Czas budowy:") + $" [{CreateTimeStringFromTime(t)}]";
+		ABB.text = Tlumaczenia.instancja.Tlumaczenie(O.BB);
 
 		BBB.sprite = O.adl.GetNextBuildingSprite();
 
@@ -46,8 +46,8 @@ public class BuildStandPanel : BasePanel {
         // Runs after activation, since the check does nothing while inactive.
         checkCoinsAmount();
 
-		Samouczek.A.WylaczSamouczek(0, true);
-		Samouczek.A.WlaczSamouczek(1, false);
+		Samouczek.Instance.WylaczSamouczek(0, true);
+		Samouczek.Instance.WlaczSamouczek(1, false);
 
 		StartCoroutine(AnimacjaOkien.B.Okno(gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
 	}
@@ -72,6 +72,6 @@ public class BuildStandPanel : BasePanel {
 
 	private void OnEnable()
     {
-        EventManager.AddListenerLong("coinsAmountUpdated", checkCoinsAmount);
+        EventManager.AddListener<long>("coinsAmountUpdated", checkCoinsAmount);
     }
 }

@@ -68,14 +68,14 @@ public class BuildingsAppearanceController : MonoBehaviour
     void onBuildingUpgraded()
     {
         int maxEra = 5;
-        List<Stand> stands = ProductionController.A.B;
+        List<Stand> stands = Singleton<ProductionController>.Instance.stands;
         // Starts at maxEra so that with no stands the minimum comes from the storehouse alone.
         int lowestStandEra = maxEra;
         for (int i = 0; i < stands.Count; ++i)
         {
             lowestStandEra = Mathf.Min(lowestStandEra, stands[i].GetBuildingEra());
         }
-        int storehouseEra = Storehouse.A.GetBuildingEra();
+        int storehouseEra = Singleton<Storehouse>.Instance.GetBuildingEra();
         // A storehouse at era 4 is lifted to maxEra so it never lowers roadEra; only the stands
         // decide at that point.
         if (storehouseEra == 4)

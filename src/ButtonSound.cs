@@ -24,7 +24,7 @@ public class ButtonSound : MonoBehaviour
         {
             receivedClick = true;
             if (gameObject.name == "Close button")
-                Singleton<Sounds>.Instance.PlaySound(SoundName.CloseButtonPressed);
+                Singleton<Sounds>.Instance.PlaySound(SoundName.PanelClosed);
             else
                 Singleton<Sounds>.Instance.PlaySound(SoundName.ButtonPressed);
 

@@ -51,7 +51,7 @@ public class BuyingCrystals : Singleton<BuyingCrystals>,
     /// Checks if IAP objects are ready for sales
     /// </summary>
     /// <returns></returns>
-    private bool IsInitialized()
+    public bool IsInitialized()
     {
         return storeController != null && extensionProvider != null;
     }

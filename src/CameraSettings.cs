@@ -47,6 +47,8 @@ public class CameraSettings : Singleton<CameraSettings>
     float edgeOffset = 0.7f;
     ///<summary> Zoom in attempts </summary>
     int maxZoomCount = 5;
+    ///<summary> Where the screen was last pressed </summary>
+    public Vector3 mousePosition { get; private set; }
     ///<summary> Start method </summary>
     void Start()
     {
@@ -66,6 +68,12 @@ public class CameraSettings : Singleton<CameraSettings>
     {
         // Gives 1 at 16:9 and less than 1 on narrower screens; for example 4:3 gives about 0.75.
         return (float)Screen.width / (float)Screen.height / maxScreenAspect;
+    }
+
+    ///<summary> Screen nearer 4:3 than 16:9 </summary>
+    public bool IsScreenAspectLow()
+    {
+        return (float)Screen.width / (float)Screen.height < (minScreenAspect + maxScreenAspect) / 2f;
     }
 
     ///<summary> Check the camera's position in the work area</summary>
@@ -194,6 +202,10 @@ public class CameraSettings : Singleton<CameraSettings>
     ///<summary> Update is called once per frame </summary>
     void Update()
     {
+        if (Input.GetMouseButtonDown(0))
+        {
+            mousePosition = Input.mousePosition;
+        }
         ScrollScreen();
     }
 

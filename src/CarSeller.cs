@@ -72,7 +72,7 @@ public class CarSeller : Singleton<CarSeller>
         // time only once, even if the sale resumes after a restart.
         if (!data.sellingTimeWasReduced) 
         {
-            car.data.sellingTime *= Singleton<Bonuses>.Instance.GetSpeedingUpCarSales() * Singleton<CompanyUpgrades>.Instance.GetUpgradeMultiplier(CompanyUpgradeType.FasterCarSelling, false) * Singleton<PowerupsController>.Instance.GetFasterCarsSellingFactor();
+            car.data.sellingTime *= Singleton<Bonuses>.Instance.GetSpeedingUpCarSales() * Singleton<CompanyUpgrades>.Instance.GetUpgradeMultiplier(CompanyUpgradeType.FasterCarSelling, false) * Singleton<PowerupsController>.Instance.GetFasterCarsSellingFactor() * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.SellTime);
             data.sellingTimeWasReduced = true;
             // Persist the shortened selling time right away so a reload does not apply the
             // multipliers a second time.
@@ -142,6 +142,7 @@ public class CarSeller : Singleton<CarSeller>
         car.data.state = ParkingCarState.WaitingToLeave;
         Singleton<Parking>.Instance.MoveSoldCarsAway();
         Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.SellCar); 
+        Singleton<Tournaments>.Instance.OnCarWasSold();
          
         if (!Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn())
         {
@@ -158,7 +159,7 @@ public class CarSeller : Singleton<CarSeller>
     
     public long GetCarOrSubassemblyPrice(long originalPrice) 
     {
-        return Convert.ToInt64(Singleton<Bonuses>.Instance.GetBonusToEarningsPrice(originalPrice) * Singleton<PowerupsController>.Instance.GetMoreExpensiveCarsFactor());
+        return Convert.ToInt64(Singleton<Bonuses>.Instance.GetBonusToEarningsPrice(originalPrice) * Singleton<PowerupsController>.Instance.GetMoreExpensiveCarsFactor() * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.IncomeMultiplier));
     }
     
     public bool IsCurrentlySellingCar(ParkingCar car)

@@ -46,6 +46,10 @@ public class ChoosingCountry : Singleton<ChoosingCountry>
     private void Start()
     {
         countriesNamesData = Singleton<Player>.Instance.countriesNamesData;
+        if (!WasCountrySelected())
+        {
+            ShowPanel(null);
+        }
     }
 
     public void RemoveIncorrectCountryNames(List<Country> countries)

@@ -42,7 +42,7 @@ public class Combo : Singleton<Combo>
         UpdatePercent();
     }
 
-    void UpdatePercent()
+    public void UpdatePercent()
     {
         percentText.text = _combo + "%";
     }

@@ -31,13 +31,13 @@ public class Company : Singleton<Company> {
         }, () => NoInternetConnection.Instance.OnNoInternetConnection(), () => ProblemWithServer.Instance.TryToShowPanel());
     }
 
-    public void OnJoinedCompany(string companyName, string companyID, bool isPresident) {
+    public void OnJoinedCompany(string companyName, string passwordHash, bool isPresident) {
         PanelManager.Instance.ShowOnlyBackgroundForPanel(gameObject);
-        // The second argument is a role string, not the ID: a president gets the "Prezes"
-        // constant, anyone else "Zwykla". ShowPanel runs only after OnCreatedOrJoinedCompany has
-        // set the company name, so PlayerIsInCompany is true and the company screen opens instead
-        // of the list.
-        ApiManager.Instance.JoinCompany(companyName, companyID, () => { OnCreatedOrJoinedCompany(companyName, isPresident == false ? "Zwykla" : president); ShowPanel(); }, () => NoInternetConnection.Instance.OnNoInternetConnection(),
+        // The second argument of OnCreatedOrJoinedCompany is the role: a president gets the
+        // "Prezes" constant, anyone else "Zwykla". ShowPanel runs only after it has set the
+        // company name, so PlayerIsInCompany is true and the company screen opens instead of the
+        // list.
+        ApiManager.Instance.JoinCompany(companyName, passwordHash, () => { OnCreatedOrJoinedCompany(companyName, isPresident == false ? "Zwykla" : president); ShowPanel(); }, () => NoInternetConnection.Instance.OnNoInternetConnection(),
             () => ProblemWithServer.Instance.TryToShowPanel());
         StartCoroutine(CompanyChat.Instance.UpdateNumberOfMessages());
     }
@@ -48,9 +48,10 @@ public class Company : Singleton<Company> {
         ApiManager.Instance.JoinCompany(companyName, companyID, null, () => NoInternetConnection.Instance.OnNoInternetConnection(), () => OnLeavingCompany());
     }
 
-    public void OnCreatedOrJoinedCompany(string companyName, string companyID) {
+    public void OnCreatedOrJoinedCompany(string companyName, string rank) {
         Player.Instance.company = companyName;
         SaveGame.SaveString("company", companyName, false);
+        player = new Member() { nick = Player.Instance.nick, rank = rank };
         Achievements.Instance.AddAmountToAchievement(1, AchievementType.JoinCompany);
     }
 
@@ -208,6 +209,13 @@ public class Company : Singleton<Company> {
         // to verify.
         if (PlayerIsInCompany()) {
             CheckIfCompanyWasDissolved();
+        }
+        PanelManager.Instance.OnPanelWasCreated += OnPanelWasCreated;
+    }
+
+    private void OnPanelWasCreated(Panel panel) {
+        if (GetCompanyPanels().Contains(panel)) {
+            UpdatePanelBackground();
         }
     }
 

@@ -1,4 +1,3 @@
-using Assets.Scripts.Models.CompanyModels;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -57,7 +57,7 @@ public class CompanyRegistration : Singleton<CompanyRegistration>
                 Player.SubtractCrystals(crystalsPrice);
                 Singleton<PanelManager>.Instance.TryToClosePanel(Panel.CompanyRegistration);
                 Singleton<PanelManager>.Instance.TryToClosePanel(Panel.ListOfCompanies);
-                Singleton<Congratulations>.Instance.ShowPanel(CongratulationsType.buildingPurchase, () => Singleton<Company>.Instance.ShowPanel());
+                Singleton<Congratulations>.Instance.ShowPanel(CongratulationsType.CompanyWasEstablished, () => Singleton<Company>.Instance.ShowPanel());
             }, () =>
             {
                 Singleton<PanelManager>.Instance.TryToClosePanel(Panel.CompanyRegistration);

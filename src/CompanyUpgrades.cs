@@ -127,7 +127,7 @@ public class CompanyUpgrades : Singleton<CompanyUpgrades>
     public void SetCompanyUpgradesLevels(string _upgradesInJson)
     {
         Upgrades upgrades = JsonUtility.FromJson<Upgrades>(_upgradesInJson);
-        foreach (Upgrade upgrade in upgrades.company_upgrades)
+        foreach (CompanyUpgradeJSON upgrade in upgrades.company_upgrades)
         {
             if (this.upgrades.Any((CompanyUpgrade upgr) => upgr.title == upgrade.name))
             {

@@ -37,7 +37,6 @@ public class CompanyUpgradesTab : Singleton<CompanyUpgradesTab>
 
     public void ShowTab(UnityAction callback = null)
     {
-        Singleton<CompanyUpgrades>.Instance.TryToAddTestingPoints();
         Singleton<Company>.Instance.selectedTab = CompanyTabs.Upgrades;
         Singleton<PanelManager>.Instance.ShowEmptyTab(Panel.CompanyUpgrades);
         // Details are fetched before upgrades because the points text and the upgrade data both
@@ -45,6 +44,8 @@ public class CompanyUpgradesTab : Singleton<CompanyUpgradesTab>
         Singleton<ApiManager>.Instance.GetCompanyDetails(Singleton<Player>.Instance.company, (JObject jsonCompany) =>
         {
             Singleton<Company>.Instance.companyDetails = JsonUtility.FromJson<CompanyDetails>(jsonCompany.ToString());
+            // Testing points are added after the details arrive, which would otherwise overwrite them.
+            Singleton<CompanyUpgrades>.Instance.TryToAddTestingPoints();
 
             Singleton<ApiManager>.Instance.GetCompanyUpgrades((JObject response) =>
             {

@@ -23,12 +23,12 @@ public class DefaultPowerup : Powerup {
     {
 		// Unloading first keeps repeated loads from stacking animation instances.
 		UnloadAnimation();
-		animationObject = (GameObject)Instantiate(Resources.Load("Animations/" + powerupName), transform);
+		powerupObject = (GameObject)Instantiate(Resources.Load("Animations/" + powerupName), transform);
 	}
 
     protected override void UnloadAnimation()
     {
-		Destroy(animationObject);
+		Destroy(powerupObject);
 	}
 
     protected override void Show()
@@ -74,11 +74,11 @@ public class DefaultPowerup : Powerup {
 
 	protected override void SetRandomPosition()
     {
-		int basesFreeBuildingAreasCount = bfa.Count;
-		// The int overload excludes the upper bound, so a is always a valid index; an empty bfa
+		int basesFreeBuildingAreasCount = spawnPoints.Count;
+		// The int overload excludes the upper bound, so a is always a valid index; an empty spawnPoints
 		// fails on the indexer.
 		int a = Random.Range(0, basesFreeBuildingAreasCount);
-        Transform bfaItem = bfa[a];
+        Transform bfaItem = spawnPoints[a];
         // While the assistant is visible, a RoePowerup rerolls instead of taking the first spot.
         if (Tutorial.Instance.assistantIsVisible && this is RoePowerup && a == 0) {
 			SetRandomPosition();

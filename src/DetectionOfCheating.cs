@@ -19,7 +19,7 @@ public class DetectionOfCheating : MonoBehaviour
     private void GetDateFromJson(JObject serverResult)
     {
         var serverDateTime = JsonConvert.DeserializeObject<ServerDateTime>(serverResult.ToString(Formatting.None));
-        var serverDate = ParseDateTime.GetDate(serverDateTime.datetime);
+        var serverDate = ParseDateTime.GetDate(serverDateTime.datetime, "0");
         TryToCheckServerTime(serverDate);
     }
 
@@ -66,11 +66,27 @@ public class DetectionOfCheating : MonoBehaviour
 
     private void Start()
     {
+        data = Singleton<Player>.Instance.detectionOfCheatingData;
+        if (data.detectionOfCheatingWasNotSavedOnline)
+        {
+            SaveDetectionOfCheatingOnline();
+        }
+        OnGameStartedOrResumed();
     }
 
     private void OnApplicationPause(bool pauseStatus)
     {
+        if (!pauseStatus && data != null)
+        {
+            OnGameStartedOrResumed();
+        }
+    }
 
+    private void OnGameStartedOrResumed()
+    {
+        data.datesWhenGameStartedOrResumed.Add(DateTime.UtcNow);
+        TryToCheckAreDatesInCorrectOrder();
+        TryToCheckServerTime(true);
     }
 
     private void TryToCheckAreDatesInCorrectOrder()

@@ -29,6 +29,12 @@ public class DisplayedLeftTime : MonoBehaviour
         return DisplayedLeftTime.Hours(time) + "h" + DisplayedLeftTime.Minutes(time) + "m" + DisplayedLeftTime.Seconds(time) + "s";
     }
 
+    public static string WithoutSquareBracketsOnlyMinutesAndSeconds(float secondsLeft)
+    {
+        TimeSpan time = TimeSpan.FromSeconds((double)secondsLeft);
+        return DisplayedLeftTime.Minutes(time) + "m" + DisplayedLeftTime.Seconds(time) + "s";
+    }
+
     public static string WithSquareBrackets(float secondsLeft)
     {
         TimeSpan time = TimeSpan.FromSeconds((double)secondsLeft);
@@ -49,6 +55,15 @@ public class DisplayedLeftTime : MonoBehaviour
         // Convert.ToInt32 rounds to nearest, ties to even, so 89 s (1.49 min) gives "1m" and 91 s
         // gives "2m".
         return Convert.ToInt32(TimeSpan.FromSeconds((double)(seconds + 0.25f)).TotalMinutes).ToString() + "m";
+    }
+
+    public static string WithoutSquareBracketsAndWithoutZerosOnlyHoursAndMinutes(float secondsLeft, bool withSpace)
+    {
+        TimeSpan timeSpan = TimeSpan.FromSeconds((double)(secondsLeft + 0.25f));
+        int hours = (int)timeSpan.TotalHours;
+        string text = (hours == 0) ? string.Empty : (hours.ToString() + "h");
+        string text2 = (timeSpan.Minutes == 0 && hours != 0) ? string.Empty : (timeSpan.Minutes.ToString() + "m");
+        return text + ((withSpace && text != string.Empty && text2 != string.Empty) ? " " : string.Empty) + text2;
     }
 
     private static string Minutes(TimeSpan time)

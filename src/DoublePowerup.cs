@@ -1,4 +1,3 @@
-using DeckMonster.PanelManagement;
 using UnityEngine;
 
 /// <summary>

@@ -49,8 +49,8 @@ void Update()
     // Only hours and minutes are shown; the span is always under 24 hours, so the day part is
     // always zero.
     var date = utcNow - DateTime.UtcNow;
-    ABAB.text = Tlumaczenia.BB.Tlumaczenie("Lista pracowników zostanie odświeżona za:") + " " + date.Hours + "h " + date.Minutes + "m";
-    if (Reklamy.A.CzyMogeWyswietlicReklame())
+    ABAB.text = Tlumaczenia.instancja.Tlumaczenie("Lista pracowników zostanie odświeżona za:") + " " + date.Hours + "h " + date.Minutes + "m";
+    if (Reklamy.Instance.CzyMogeWyswietlicReklame())
     {
         BBBAB.interactable = true;
     }
@@ -157,17 +157,17 @@ void Update()
 		{
 			// A false argument means a crystal payment; true means the refresh is funded by an ad.
 			Gra.abs.PayWithCrystals(AAABB, false, false);
-			AnimacjaPlatnosci.A.WlaczAnimacje(AAABB.ToString(), Color.red, false);
+			AnimacjaPlatnosci.Instance.WlaczAnimacje(AAABB.ToString(), Color.red, false);
 		}
 		else
 		{
-			Reklamy.A.WyswietlReklame();
+			Reklamy.Instance.WyswietlReklame();
 		}
 
 		DodajNowychPracownikow();
 		WyswietlPracownikow();
 		StartCoroutine(WlaczAnimacje());
-		if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+		if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
 		{Analytics.CustomEvent("Odświeżenie zmiany listy pracowników");}
 	}
 
@@ -250,7 +250,7 @@ void Update()
         AAAB.blocksRaycasts = false;
         Gra.abs.WczytajKomponentDlaWszystkichChild(AAAB.gameObject);
 
-        AABB.text = Tlumaczenia.BB.Tlumaczenie(A);
+        AABB.text = Tlumaczenia.instancja.Tlumaczenie(A);
 
         BABB = A;
 

@@ -16,7 +16,7 @@ public partial class DzialPersonalny : MonoBehaviour
     {
         foreach (Zatrudniony zatrudniony in AAAAB)
         {
-            if (zatrudniony.rodzajPracownika == PanelLiczniki.instancja.AktualnyPoziomUlepszenia && zatrudniony.pracownikPlec == nowyczyzatrudieniony && !zatrudniony.pracownik.czy_jest_aktywny_danym)
+            if (zatrudniony.rodzajPracownika == PanelLiczniki.BAB.AktualnyPoziomUlepszenia && zatrudniony.pracownikPlec == nowyczyzatrudieniony && !zatrudniony.pracownik.czy_jest_aktywny_danym)
             {
                 return false;
             }
@@ -115,11 +115,11 @@ public partial class DzialPersonalny : MonoBehaviour
         if (!zaReklame)
         {
             Gra.abs.OdejmijPieniadze(AAABB, false, false);
-            AnimacjaPlatnosci.instancja.WlaczAnimacje(AAABB.ToString(), Color.red, false);
+            AnimacjaPlatnosci.Instance.WlaczAnimacje(AAABB.ToString(), Color.red, false);
         }
         else
         {
-            Reklamy.instancja.ZuzyjReklameNagrodowa();
+            Reklamy.Instance.ZuzyjReklameNagrodowa();
         }
         // New recruits are drawn before WyswietlPracownikow, so the buttons are set for the fresh
         // draw.
@@ -127,7 +127,7 @@ public partial class DzialPersonalny : MonoBehaviour
         WyswietlPracownikow();
         StartCoroutine(WlaczAnimacje());
         // The event is only sent when analytics is switched on in the game.
-        if (FunkcjeUnityAnalytics.instancja.CzyAnalitykaWlaczona())
+        if (FunkcjeUnityAnalytics.Instance.CzyAnalitykaWlaczona())
         {
             Analytics.CustomEvent("Trying cast....");
         }

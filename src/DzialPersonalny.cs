@@ -60,7 +60,7 @@ public partial class DzialPersonalny : MonoBehaviour
 
 	public void WlaczDzialPersonalny()
 	{
-		Samouczek.A.WylaczSamouczek(7, false);
+		Samouczek.Instance.WylaczSamouczek(7, false);
 		this.BBB.alpha = 1f;
 		this.BBB.blocksRaycasts = true;
 		this.AAAB.alpha = 1f;
@@ -76,11 +76,11 @@ public partial class DzialPersonalny : MonoBehaviour
 		// The first-hire wording is shown until the "Samouczek 7" key reads "tak".
 		if (PlayerPrefs.GetString("Samouczek 7") != "tak")
 		{
-			Samouczek.A.WlaczSamouczek("Pora na zatrudnienie pierwszego pracownika. Każdy dzień ma trzy zmiany - każda symbolizowana jest inną ikonką pory dnia. Zwróć uwagę na którą zmianę zatrudniasz pracownika, ponieważ będzie pracował tylko w wyznaczonej dla niego porze.", 8);
+			Samouczek.Instance.WlaczSamouczek("Pora na zatrudnienie pierwszego pracownika. Każdy dzień ma trzy zmiany - każda symbolizowana jest inną ikonką pory dnia. Zwróć uwagę na którą zmianę zatrudniasz pracownika, ponieważ będzie pracował tylko w wyznaczonej dla niego porze.", 8);
 		}
 		else
 		{
-			Samouczek.A.WlaczSamouczek("Każdy dzień ma trzy zmiany - każda symbolizowana jest inną ikonką pory dnia. Zwróć uwagę na którą zmianę zatrudniasz pracownika, ponieważ będzie pracował tylko w wyznaczonej dla niego porze.", 8);
+			Samouczek.Instance.WlaczSamouczek("Każdy dzień ma trzy zmiany - każda symbolizowana jest inną ikonką pory dnia. Zwróć uwagę na którą zmianę zatrudniasz pracownika, ponieważ będzie pracował tylko w wyznaczonej dla niego porze.", 8);
 		}
 		// This animates the second child of BBB's parent, so the hierarchy order matters.
 		base.StartCoroutine(AnimacjaOkien.B.Okno(this.BBB.gameObject.transform.parent.gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
@@ -110,7 +110,7 @@ public partial class DzialPersonalny : MonoBehaviour
 			if (!current.BABB)
 			{
 				current.AAAB.interactable = true;
-				current.BAAB.text = Tlumaczenia.BB.Tlumaczenie("Zatrudnij", null);
+				current.BAAB.text = Tlumaczenia.instancja.Tlumaczenie("Zatrudnij", null);
 			}
 			else
 			{

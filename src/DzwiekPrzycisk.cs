@@ -15,14 +15,14 @@ public class DzwiekPrzycisk : MonoBehaviour
         {
             this.A.onClick.AddListener(delegate()
             {
-                SoundManager.A.PlayPanelClosed();
+                SoundManager.instance.PlayPanelClosed();
             });
         }
         else
         {
             this.A.onClick.AddListener(delegate()
             {
-                SoundManager.A.PlayButtonPressed();
+                SoundManager.instance.PlayButtonPressed();
             });
         }
         // Requires an EventTrigger on the same object; without one this line leaves null and Start
@@ -44,7 +44,7 @@ public class DzwiekPrzycisk : MonoBehaviour
     {
         if (!this.A.interactable)
         {
-            SoundManager.A.PlayDisabledButtonPressed();
+            SoundManager.instance.PlayDisabledButtonPressed();
         }
     }
 }

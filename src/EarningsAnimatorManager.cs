@@ -41,7 +41,7 @@ public class EarningsAnimatorManager : Singleton<EarningsAnimatorManager> {
         // of 250 pays 2.
         long godtap = System.Convert.ToInt64(Singleton<CarSeller>.Instance.GetCarOrSubassemblyPrice(price) * _incomeMultiplier);
         // The money lands after a delay, while the icons are still flying.
-        Player.AddMoney(godtap, _addMoneyDelay);
+        StartCoroutine(Player.AddMoney(_addMoneyDelay, godtap));
         PlayCurrencyEarnAnimation(godtap, PositionsConverter.GetMousePosition(), CurrencyAnimType.Money, CanvasType.BelowUI);
     }
     private IEnumerator AnimateCurrency(long amount, Vector2 position, CurrencyAnimType type, CanvasType canvasType)

@@ -3,7 +3,6 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
 using DG.Tweening;
-using AssemblyCSharp;
 
 /// <summary>
 /// Panel for one era: its name label and quick-upgrade entries.

@@ -9,10 +9,10 @@ public class ExpressLinePanel : MonoBehaviour
         GameObject panelObject = this.gameObject;
         string panelAnalyticsName = "Ekspresowa Linia";
         int panelBackground = 19;
-        int nextPanel = 44;
+        Panel nextPanel = Panel.ExpressLine;
         bool keepOnStack = true;
         Direction? direction = new Direction?(Direction.Right);
-        panelManager.ShowPanel(panelObject, panelAnalyticsName, (Background)panelBackground, (Panel)nextPanel,
+        panelManager.ShowPanel(panelObject, panelAnalyticsName, (Background)panelBackground, nextPanel,
             keepOnStack, direction, delegate(GameObject x)
             {
                 // The listener is attached inside the callback that receives the panel instance,

@@ -15,10 +15,10 @@ public class FactoryBuyer : MonoBehaviour
     void Start()
     {
         Instance = this;
-        EventManager.AddListenerLong("coinsAmountUpdated", onGoldAmountUpdated);
+        EventManager.AddListener<long>("coinsAmountUpdated", onGoldAmountUpdated);
         FirstVisit = PlayerPrefs.GetInt("PrestigePanelAlreadyDisplayed", 0) == 1 ? true : false;
         if(FirstVisit)
-            Szejk.Instance.WyswietlSzejka();
+            Szejk.instance.WyswietlSzejka();
         // Deferred so the first check runs after other objects have finished their Start.
         Invoke("afterTimeout", 0.1f);
     }
@@ -36,7 +36,7 @@ public class FactoryBuyer : MonoBehaviour
         {
             if(FirstVisit)
             {
-                Szejk.Instance.WyswietlSzejka();
+                Szejk.instance.WyswietlSzejka();
             }
             else
             {
@@ -119,14 +119,14 @@ public class FactoryBuyer : MonoBehaviour
 
     public void ClosePanel()
     {
-        Szejk.Instance.WyswietlSzejka();
+        Szejk.instance.WyswietlSzejka();
         PrestigePanel.SetActive(false);
-        AnimacjaOkien.Instance.Animator.enabled = true;
+        AnimacjaOkien.B.Animator.enabled = true;
     }
 
     public void AcceptDeal()
     {
-        SoundManager.Instance.PlayPrestigeAccepted();
+        SoundManager.instance.PlayPrestigeAccepted();
         PrestigePanel.SetActive(false);
         int preLvl = UnityEngine.PlayerPrefs.GetInt("PrestigeLevel", 0);
         UnityEngine.PlayerPrefs.SetInt("PrestigeLevel", preLvl + 1);
@@ -140,7 +140,7 @@ public class FactoryBuyer : MonoBehaviour
         {
             Analytics.CustomEvent("Prestiż");
         }
-        StartCoroutine(Deszcz.Instance.RozpocznijAnimacje());
+        StartCoroutine(Deszcz.instancja.RozpocznijAnimacje());
     }
 
     void StartOver()
@@ -150,16 +150,16 @@ public class FactoryBuyer : MonoBehaviour
 
     public void ShowPanel()
     {
-        SoundManager.Instance.PlayPrestigeOffer();
+        SoundManager.instance.PlayPrestigeOffer();
         FirstVisit = true;
         UnityEngine.PlayerPrefs.SetInt("PrestigePanelAlreadyDisplayed", FirstVisit ? 1 : 0);
         PlayerPrefsManager.Save();
         
         long wymaganaIloscZlota = IloscPoczatkowaZlota();
         double ulamek = Ulamek();
-        PrestigePanelText.text = Tlumaczenia.Instance.Tlumaczenie("Chciałbym kupić twoją firmę. W zamian mogę zaoferować: \n - /1/ <sprite index=0> na rozpoczęcie nowej firmy \n - możliwość zbadania nowych samochodów \n - wzrost wartości sprzedawanych pojazdów o /2/ \n - /3/ <sprite index=2> \n - /4/ <sprite index=1> \n\n Jeśli chcesz przemyśleć tę propozycję - zrozumiem.Gdybyś się zdecydował kliknij na mnie, będę się jeszcze tutaj rozglądał.\nOczywiście wraz z dalszym rozwojem twojej firmy moja oferta może być atrakcyjniejsza.",
+        PrestigePanelText.text = Tlumaczenia.instancja.Tlumaczenie("Chciałbym kupić twoją firmę. W zamian mogę zaoferować: \n - /1/ <sprite index=0> na rozpoczęcie nowej firmy \n - możliwość zbadania nowych samochodów \n - wzrost wartości sprzedawanych pojazdów o /2/ \n - /3/ <sprite index=2> \n - /4/ <sprite index=1> \n\n Jeśli chcesz przemyśleć tę propozycję - zrozumiem.Gdybyś się zdecydował kliknij na mnie, będę się jeszcze tutaj rozglądał.\nOczywiście wraz z dalszym rozwojem twojej firmy moja oferta może być atrakcyjniejsza.",
             new List<string>() { Gra.abs.Cena(wymaganaIloscZlota), ((WymaganaIloscZlota()*ulamek)).ToString("0.00") + "%", Convert.ToInt32((WymaganaIloscZlota() * ulamek)).ToString(), (Convert.ToInt32((WymaganaIloscZlota())*ulamek)*8).ToString() } );
         PrestigePanel.SetActive(true);
-        StartCoroutine(AnimacjaOkien.Instance.Okno(PrestigePanel.transform.GetChild(1).GetComponent<RectTransform>(), false));
+        StartCoroutine(AnimacjaOkien.B.Okno(PrestigePanel.transform.GetChild(1).GetComponent<RectTransform>(), false));
     }
 }

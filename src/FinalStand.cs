@@ -62,7 +62,7 @@ public class FinalStand : MonoBehaviour
 
     void save()
     {
-        GameDataStore.aby.Store(this);
+        GameDataStore.instance.Store(this);
     }
 
     // Update is called once per frame
@@ -98,7 +98,7 @@ public class FinalStand : MonoBehaviour
     public void Initialize()
     {
 
-        GameDataStore.aby.Load(this);
+        GameDataStore.instance.Load(this);
         visualizeState(AB);
     }
 
@@ -120,7 +120,7 @@ public class FinalStand : MonoBehaviour
         SetState(FinalStandState.B);
         B.Show();
         save();
-        Samouczek.A.WlaczSamouczek("Brawo! \n Zbudowałeś całą linię produkcyjną. Spróbuj wyprodukować swój pierwszy samochód. \n Pamiętaj, aby pilnować stan surowców na każdym stanowisku!", 12);
+        Samouczek.Instance.WlaczSamouczek("Brawo! \n Zbudowałeś całą linię produkcyjną. Spróbuj wyprodukować swój pierwszy samochód. \n Pamiętaj, aby pilnować stan surowców na każdym stanowisku!", 12);
     }
 
     private void onSpeedMultiplierChanged(int value)

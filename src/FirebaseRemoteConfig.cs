@@ -65,17 +65,17 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig> {
     init = true;
   }
 
-  Task FetchDataAsync() {
+  System.Threading.Tasks.Task FetchDataAsync() {
     // FetchAsync only fetches new data if the current data is older than the provided
     // timespan.  Otherwise it assumes the data is "recent enough", and does nothing.
     // It's set to a timespan of zero here, so that changes in the console will always
     // show up immediately.
-    Task fetchTask = Firebase.RemoteConfig.FirebaseRemoteConfig.FetchAsync(
+    System.Threading.Tasks.Task fetchTask = Firebase.RemoteConfig.FirebaseRemoteConfig.FetchAsync(
         TimeSpan.Zero);
     return fetchTask.ContinueWith(FetchComplete);
   }
 
-  void FetchComplete(Task fetchTask) {
+  void FetchComplete(System.Threading.Tasks.Task fetchTask) {
     if (Firebase.RemoteConfig.FirebaseRemoteConfig.Info.LastFetchStatus == LastFetchStatus.Success) {
       // Activate the fetched data, so that it can be used.
       Firebase.RemoteConfig.FirebaseRemoteConfig.ActivateFetched();

@@ -65,6 +65,6 @@ public class FlatProgressbar : MonoBehaviour
     {
         MouseDown();
         // Only a real mouse press ends tutorial step 14.
-        Samouczek.A.WylaczSamouczek(14, true);
+        Samouczek.Instance.WylaczSamouczek(14, true);
     }
 }

@@ -1,4 +1,3 @@
-using QC.Managers;
 using States;
 using UnityEngine;
 
@@ -16,6 +15,7 @@ public class FunkcjeUnityAnalytics : MonoBehaviour
     /// </summary>
     public bool WybudowanoOstatnieStanowisko()
     {
-        return Manager.Stan != StandState.NotBuilt && Manager.Stan != StandState.UnderConstruction;
+        ProductionController productionController = Singleton<ProductionController>.Instance;
+        return productionController.GetStand(productionController.numberOfStands).WasBuilt();
     }
 }

@@ -149,13 +149,13 @@ public partial class Gra : MonoBehaviour
 		string value25 = PlayerPrefs.GetString("pominSamouczek", string.Empty);
 		// The tutorial step arrays are sized from the current tutorial definition. A saved step
 		// whose index is at or past that length is not carried over.
-		string[] array = new string[Samouczek.A.B.Length];
-		for (int i = 0; i < Samouczek.A.B.Length; i++)
+		string[] array = new string[Samouczek.Instance.B.Length];
+		for (int i = 0; i < Samouczek.Instance.B.Length; i++)
 		{
 			array[i] = PlayerPrefs.GetString("Samouczek " + i, string.Empty);
 		}
-		string[] array2 = new string[Samouczek.A.AAAB.Count];
-		for (int j = 0; j < Samouczek.A.AAAB.Count; j++)
+		string[] array2 = new string[Samouczek.Instance.AAAB.Count];
+		for (int j = 0; j < Samouczek.Instance.AAAB.Count; j++)
 		{
 			array2[j] = PlayerPrefs.GetString("OpisZakladki " + j, string.Empty);
 		}
@@ -207,11 +207,11 @@ public partial class Gra : MonoBehaviour
 		PlayerPrefs.SetString("kraj", value26);
 		PlayerPrefs.SetString("pelnaNazwaKraju", value27);
 		PlayerPrefs.SetString("WszyscyFani", value28);
-		for (int k = 0; k < Samouczek.A.B.Length; k++)
+		for (int k = 0; k < Samouczek.Instance.B.Length; k++)
 		{
 			PlayerPrefs.SetString("Samouczek " + k, array[k]);
 		}
-		for (int l = 0; l < Samouczek.A.AAAB.Count; l++)
+		for (int l = 0; l < Samouczek.Instance.AAAB.Count; l++)
 		{
 			PlayerPrefs.SetString("OpisZakladki " + l, array2[l]);
 		}
@@ -256,7 +256,7 @@ public partial class Gra : MonoBehaviour
 		// The prefs are saved before the game store is cleared and the scene reloads, so the
 		// preserved keys reach disk even if the reload interrupts anything later.
 		PlayerPrefsManager.Save();
-		GameDataStore.aby.DeleteAll();
+		GameDataStore.instance.DeleteAll();
 		// Bankruptcy sets the coin balance to zero after the save above, then saves again so the
 		// flag and the zeroed balance persist.
 		if (bankruptcy)
@@ -311,7 +311,7 @@ public partial class Gra : MonoBehaviour
 		{
 			yield break;
 		}
-		string responseString = www.text.Replace("FunkcjeUnityAnalytics.cs", "Gracz_Przykladowy_2000_2001");
+		string responseString = www.text.Replace("FunkcjeUnityAnalytics.Instance", "Gracz_Przykladowy_2000_2001");
 		responseString = responseString.Remove(0, 1);
 		// Only the second field after the split is used. A response with no separator throws here.
 		string phpResponse = responseString.Split(new char[1] { Cipher.BB('Ñ') }).ToList()[1];
@@ -334,7 +334,7 @@ public partial class Gra : MonoBehaviour
 		__BB_OBFUSCATOR_BBAAAAB();
 		if (wlaczAnim)
 		{
-			StartCoroutine(AnimacjaPlatnosci.A.WlaczAnimacjePlatnosciWorldSpace(abs.__BB_OBFUSCATOR_BABBAAB(sprzetId), false));
+			StartCoroutine(AnimacjaPlatnosci.Instance.WlaczAnimacjePlatnosciWorldSpace(abs.__BB_OBFUSCATOR_BABBAAB(sprzetId), false));
 		}
 	}
 
@@ -366,7 +366,7 @@ public partial class Gra : MonoBehaviour
 					AAB = "en";
 					abt = "player2";
 				}
-				StartCoroutine(Tlumaczenia.BB.BBAB());
+				StartCoroutine(Tlumaczenia.instancja.BBAB());
 				yield break;
 			}
 		}
@@ -448,15 +448,15 @@ public partial class Gra : MonoBehaviour
 		saveCrystalsAmount();
 		if (czyWorld)
 		{
-			StartCoroutine(AnimacjaPlatnosci.A.WlaczAnimacjePlatnosciWorldSpace(ilosc.ToString()));
+			StartCoroutine(AnimacjaPlatnosci.Instance.WlaczAnimacjePlatnosciWorldSpace(ilosc.ToString()));
 		}
 		if (overlay)
 		{
-			AnimacjaPlatnosci.A.WlaczAnimacje(ilosc.ToString(), Color.red);
+			AnimacjaPlatnosci.Instance.WlaczAnimacje(ilosc.ToString(), Color.red);
 		}
 		// The analytics event is sent only once the last stand has been built, so early spending
 		// is not reported.
-		if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+		if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
 		{
 			Dictionary<string, object> dictionary = new Dictionary<string, object>();
 			dictionary.Add("kryształy", ilosc);
@@ -746,7 +746,7 @@ public partial class Gra : MonoBehaviour
 		// A new game starts only when no server lookup is pending for an existing player.
 		if (!ABBBB)
 		{
-			Nick.BAB.rozpocznijNowaGre();
+			Nick.instancja.rozpocznijNowaGre();
 		}
 	}
 
@@ -757,15 +757,15 @@ public partial class Gra : MonoBehaviour
 		AAABB.text = ((int)(1f / Time.smoothDeltaTime)).ToString();
 		// The dropdown state moves from open to closed, then to picked, by watching the dropdown's
 		// child count go from 4 to 3 while the placeholder caption is still shown.
-		if (BBBBB == DropdownRozwinicie.A && BBABB.gameObject.transform.childCount == 4 && AAAAAB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz Kraj...", null))
+		if (BBBBB == DropdownRozwinicie.Brak && BBABB.gameObject.transform.childCount == 4 && AAAAAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz Kraj...", null))
 		{
-			BBBBB = DropdownRozwinicie.B;
+			BBBBB = DropdownRozwinicie.Rozwiniety;
 		}
-		if (BBBBB == DropdownRozwinicie.B && BBABB.gameObject.transform.childCount == 3 && AAAAAB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz Kraj...", null))
+		if (BBBBB == DropdownRozwinicie.Rozwiniety && BBABB.gameObject.transform.childCount == 3 && AAAAAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz Kraj...", null))
 		{
-			BBBBB = DropdownRozwinicie.AB;
+			BBBBB = DropdownRozwinicie.Zwiniety;
 		}
-		if (BBBBB == DropdownRozwinicie.AB)
+		if (BBBBB == DropdownRozwinicie.Zwiniety)
 		{
 			WybranoZDropdowna();
 			AAAAAB.text = ABABB.Values.ToList()[BBABB.value];

@@ -14,7 +14,7 @@ public partial class Gra : MonoBehaviour {
 	public IEnumerator ZapiszGracza()
 	{
 		string A = null;
-		A = Gra.instancja.adresSerwera + "m" + WWW.EscapeURL(Gra.instancja.nazwaSpolki, System.Text.Encoding.UTF8);
+		A = Gra.abs.adresSerwera + "m" + WWW.EscapeURL(Gra.abs.nazwaSpolki, System.Text.Encoding.UTF8);
 		WWW B = new WWW(A);
 		yield return B;
 		string AB = B.text.Replace(")","com/google/android/gms/games/Games");
@@ -69,7 +69,7 @@ public partial class Gra : MonoBehaviour {
 	public IEnumerator PobierzRangeGracza(bool odswiezOpcje)
     {
 		string A = null;
-		A = Gra.instancja.adresSerwera+"PobierzRangeGracza.php?spolka="+WWW.EscapeURL(nazwaSpolki, System.Text.Encoding.UTF8)+"&Nick="+WWW.EscapeURL (nick, System.Text.Encoding.UTF8);
+		A = Gra.abs.adresSerwera+"PobierzRangeGracza.php?spolka="+WWW.EscapeURL(nazwaSpolki, System.Text.Encoding.UTF8)+"&Nick="+WWW.EscapeURL (nick, System.Text.Encoding.UTF8);
 		WWW B = new WWW(A);
 		yield return B;
 		string AB = B.text;
@@ -80,7 +80,7 @@ public partial class Gra : MonoBehaviour {
 			ranga = Ranga.Prezes;
 			// The chairman flag is keyed by company name, so it is stored separately for each
 			// company.
-			PlayerPrefs.SetString("ZostalemPrezesem"+Gra.instancja.nazwaSpolki,"tak"); PlayerPrefs.Save();
+			PlayerPrefs.SetString("ZostalemPrezesem"+Gra.abs.nazwaSpolki,"tak"); PlayerPrefs.Save();
 			StartCoroutine(Spolka.instancja.ZapiszLogowaniePrezesaWWW());
 		} else ranga = Ranga.Zwykla;
 		if(odswiezOpcje)Spolka.instancja.WyswietlOpcje();

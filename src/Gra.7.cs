@@ -6,7 +6,7 @@ public partial class Gra : MonoBehaviour
 {
     public IEnumerator SprawdzCzySpolkaIstnieje()
     {
-        string url = Gra.ins.adresSerweraWww + "PowerupBonusesChanged:higherCarsPrice" + WWW.EscapeURL(nazwaSpolki, Encoding.UTF8);
+        string url = Gra.abs.adresSerweraWww + "PowerupBonusesChanged:higherCarsPrice" + WWW.EscapeURL(nazwaSpolki, Encoding.UTF8);
         WWW www = new WWW(url);
         yield return www;
 
@@ -32,7 +32,7 @@ public partial class Gra : MonoBehaviour
 
     public IEnumerator ZapiszGraczaNaSerwerze()
     {
-        if (!BrakInternetu.ins.brakPolaczenia)
+        if (!BrakInternetu.AB.brakPolaczenia)
         {
             string ranga = string.Empty;
             if (RangaGracza == Ranga.Zwykla)
@@ -52,15 +52,15 @@ public partial class Gra : MonoBehaviour
 
             string url = string.Concat(new string[]
             {
-                Gra.ins.adresSerweraWww,
-                "ZapiszGracza.php?Nick=", WWW.EscapeURL(Gra.ins.nazwaGracza, Encoding.UTF8),
-                "&nazwaSpolki=", WWW.EscapeURL(Gra.ins.nazwaSpolki, Encoding.UTF8),
+                Gra.abs.adresSerweraWww,
+                "ZapiszGracza.php?Nick=", WWW.EscapeURL(Gra.abs.nazwaGracza, Encoding.UTF8),
+                "&nazwaSpolki=", WWW.EscapeURL(Gra.abs.nazwaSpolki, Encoding.UTF8),
                 "&ranga=", WWW.EscapeURL(ranga, Encoding.UTF8),
-                "&pieniadze=", WWW.EscapeURL(Gra.ins.pieniadze.ToString(), Encoding.UTF8),
-                "&zdobytePieniadze=", WWW.EscapeURL(Gra.ins.zdobytePieniadze.ToString(), Encoding.UTF8),
-                "&fani=", WWW.EscapeURL(Gra.ins.fani.ToString(), Encoding.UTF8),
+                "&pieniadze=", WWW.EscapeURL(Gra.abs.pieniadze.ToString(), Encoding.UTF8),
+                "&zdobytePieniadze=", WWW.EscapeURL(Gra.abs.zdobytePieniadze.ToString(), Encoding.UTF8),
+                "&fani=", WWW.EscapeURL(Gra.abs.fani.ToString(), Encoding.UTF8),
                 "&prestiz=", WWW.EscapeURL(PlayerPrefs.GetInt("PrestigeLevel", 0).ToString(), Encoding.UTF8),
-                "&krysztaly=", WWW.EscapeURL(Gra.ins.krysztaly.ToString(), Encoding.UTF8)
+                "&krysztaly=", WWW.EscapeURL(Gra.abs.krysztaly.ToString(), Encoding.UTF8)
             });
             WWW www = new WWW(url);
             yield return www;

@@ -20,7 +20,7 @@ public partial class Gra : MonoBehaviour
 			for (int i = 0; i < values.Count; i = i + 3)
 			{
 				AddCoins (Convert.ToInt64(values[i]), false, true);
-				PanelLiczniki.instancja.DodajFanow (Convert.ToInt32 (values [i + 1]));
+				PanelLiczniki.BAB.DodajFanow (Convert.ToInt32 (values [i + 1]));
 				AddCrystals(Convert.ToInt32(values[i+2]));
 			}
 		}

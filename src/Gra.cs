@@ -138,7 +138,7 @@ public partial class Gra : MonoBehaviour
 		PlayerPrefs.SetString("totalCoinsCurrentPrestige", AAAB.ToString());
 		PlayerPrefs.SetString("TotalCoinsSpent", BAAB.ToString());
 		PlayerPrefsManager.Save();
-		EventManager.TriggerEventLong("coinsAmountUpdated", BAB);
+		EventManager.TriggerEvent<long>("coinsAmountUpdated", BAB);
 		EventManager.TriggerEvent("coinsAmountUpdated");
 	}
 
@@ -184,7 +184,7 @@ public partial class Gra : MonoBehaviour
 		saveCoinsAmount();
 		if (B)
 		{
-			StartCoroutine(AnimacjaPlatnosci.A.WlaczAnimacjePlatnosciWorldSpace(abs.Cena(A), true));
+			StartCoroutine(AnimacjaPlatnosci.Instance.WlaczAnimacjePlatnosciWorldSpace(abs.Cena(A), true));
 		}
 	}
 
@@ -229,14 +229,14 @@ public partial class Gra : MonoBehaviour
 	/// </summary>
 	public void InitializeNewGame(bool A = false)
 	{
-		double num = FactoryBuyer.BB.Ulamek();
+		double num = FactoryBuyer.Instance.Ulamek();
 		BBB = PlayerPrefs.GetInt("TotalCoins");
-		int num2 = Convert.ToInt32((double)FactoryBuyer.BB.WymaganaIloscZlota(false) * num);
-		int num3 = Mathf.RoundToInt((float)FactoryBuyer.BB.IloscPoczatkowaZlota());
+		int num2 = Convert.ToInt32((double)FactoryBuyer.Instance.WymaganaIloscZlota(false) * num);
+		int num3 = Mathf.RoundToInt((float)FactoryBuyer.Instance.IloscPoczatkowaZlota());
 		if (A)
 		{
 			AABB = PlayerPrefs.GetInt("Fani", 0);
-			PanelLiczniki.BAB.DodajFanow(Convert.ToInt32((double)FactoryBuyer.BB.WymaganaIloscZlota(false) * num) * 8);
+			PanelLiczniki.BAB.DodajFanow(Convert.ToInt32((double)FactoryBuyer.Instance.WymaganaIloscZlota(false) * num) * 8);
 			ABAB++;
 			BBB = Convert.ToInt64(PlayerPrefs.GetString("TotalCoins", "0"));
 			// Balance and current-prestige total are cleared before AddCoins, so the start-up gold
@@ -245,7 +245,7 @@ public partial class Gra : MonoBehaviour
 			AAAB = 0L;
 			AddCoins(num3, false, false);
 			AddCrystals(num2);
-			PlayerPrefs.SetString("wzrostWartosciPojazdow", PlayerPrefs.GetString("wzrostWartosciPojazdow", string.Empty) + " " + (FactoryBuyer.BB.WymaganaIloscZlota(false) * num).ToString("0.00"));
+			PlayerPrefs.SetString("wzrostWartosciPojazdow", PlayerPrefs.GetString("wzrostWartosciPojazdow", string.Empty) + " " + (FactoryBuyer.Instance.WymaganaIloscZlota(false) * num).ToString("0.00"));
 			PlayerPrefs.SetString("pominSamouczek", "tak");
 			PlayerPrefs.Save();
 		}

@@ -35,6 +35,8 @@ public class GreatOffer : Singleton<GreatOffer>
 
 	private double startX5OfferMinute = 4.0;
 
+	private int offerType = FirebaseRemoteConfig.greatOfferDefaultValue;
+
 	private void Start()
 	{
 		offerData = Singleton<Player>.Instance.greatOfferData;
@@ -49,6 +51,19 @@ public class GreatOffer : Singleton<GreatOffer>
 		Singleton<RawMaterials>.Instance.BuyAllBoxes(product);
 		Singleton<Bonuses>.Instance.AddBonusToEarningsTime(startX5OfferMinute);
 		panelButton.gameObject.SetActive(value: false);
+	}
+
+	/// <summary>
+	/// Remote Config is ready: the offer type it holds is taken.
+	/// </summary>
+	public void OnStart()
+	{
+		TryToUpdateOfferType();
+	}
+
+	public void TryToUpdateOfferType()
+	{
+		offerType = Singleton<FirebaseRemoteConfig>.Instance.GetGreatOffer();
 	}
 
 	private bool OfferWasShownForTooLongTime()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.Networking;
 using System.Collections.Generic;
  
 /// <summary>
@@ -8,7 +9,6 @@ using System.Collections.Generic;
 /// </summary>
 public class InternetConnectionChecker : Singleton<InternetConnectionChecker> 
 {
-    private const string PingAddress = "8.8.8.8"; 
     private const int DefaultTimeout = 5; 
     private const float SecondsBetweenChecks = 5f; 
 
@@ -77,17 +77,13 @@ public class InternetConnectionChecker : Singleton<InternetConnectionChecker>
             yield break;
         }
         
-        Ping ping = new Ping(PingAddress);
-        
-        float timeStart = Time.time;
+        // The game server is asked, not a fixed address: any answer from it counts as online.
+        UnityWebRequest request = UnityWebRequest.Get(ApiUrls.time);
+        request.timeout = DefaultTimeout;
 
-        while (!ping.isDone && Time.time - timeStart < DefaultTimeout)
-        {
-            yield return null;
-        }
+        yield return request.SendWebRequest();
 
-        // A ping still pending after DefaultTimeout seconds counts as offline.
-        CompleteWithResult(ping.isDone);
+        CompleteWithResult(!request.isNetworkError);
     }
 
     private static bool IsNetworkReachable()

@@ -44,6 +44,6 @@ public class KitePowerup : DefaultPowerup
     private void Awake()
     {
         this.powerupName = "Kite";
-        this.positions = PowerupsController.kitePositions;
+        this.spawnPoints = PowerupsController.kitePositions;
     }
 }

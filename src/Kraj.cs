@@ -22,7 +22,7 @@ public class Kraj : MonoBehaviour
         // Nickname saving starts only after the country request has finished, and only when the
         // nickname field is empty and the flag is false; otherwise nothing further runs here.
         if (Gra.abs.abt == "" && !Gra.abs.ABBBB)
-            StartCoroutine(Nick.BAB.ZapiszNick());
+            StartCoroutine(Nick.instancja.ZapiszNick());
     }
 
     private void Start()

@@ -22,7 +22,7 @@ public class LeaveCompany : Singleton<LeaveCompany>
         // Only the rank string "Prezes" is treated as president.
         playerIsNotPresident = Singleton<Company>.Instance.player.rank != "Prezes";
 
-        Singleton<PanelManager>.Instance.ShowPanel(gameObject, string.Empty, Background.MediumOrange, playerIsNotPresident ? Panel.LeavingCompany : Panel.CantLeaveCompany, false, null, DelegateShowPanel, null, null, null, null, false, false);
+        Singleton<PanelManager>.Instance.ShowPanel(gameObject, string.Empty, Background.MediumOrange, playerIsNotPresident ? Panel.LeaveCompany : Panel.CantLeaveCompany, false, null, DelegateShowPanel, null, null, null, null, false, false);
     }
 
     private void Start()
@@ -49,7 +49,7 @@ public class LeaveCompany : Singleton<LeaveCompany>
         // The background is kept while the dialog closes so the screen stays covered until the
         // request ends.
         Singleton<PanelManager>.Instance.ShowOnlyBackgroundForPanel(gameObject);
-        Singleton<PanelManager>.Instance.TryToClosePanel(playerIsNotPresident ? Panel.LeavingCompany : Panel.CantLeaveCompany);
+        Singleton<PanelManager>.Instance.TryToClosePanel(playerIsNotPresident ? Panel.LeaveCompany : Panel.CantLeaveCompany);
         Singleton<ApiManager>.Instance.LeaveCompany(OnRequestSuccess, ProblemWithConnection, ProblemWithServer);
     }
 

@@ -66,7 +66,7 @@ public class MailboxPanel : Singleton<MailboxPanel>
                             // moving up.
                             StartCoroutine(MoveUpMessages(messages, 0.5f, messageCounter));
 
-                            StartCoroutine(Singleton<PanelManager>.Instance.TryToRefreshPanel(Panel.Mailbox, 1f));
+                            Singleton<PanelManager>.Instance.TryToRefreshPanel(Panel.Mailbox, 1f);
 
                             Singleton<Mailbox>.Instance.Save();
                         }

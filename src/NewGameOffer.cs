@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PR;
 
 public class NewGameOffer : MonoBehaviour
 {

@@ -45,13 +45,13 @@ public class Nick : MonoBehaviour {
 
     public IEnumerator ZapiszNick()
     {
-        string adres = Gra.instancja.AdresPliku + "ZapiszNickFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8) +
-            "&Kraj=" + WWW.EscapeURL(Gra.instancja.KodKraju, System.Text.Encoding.UTF8);
+        string adres = Gra.abs.AdresPliku + "ZapiszNickFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8) +
+            "&Kraj=" + WWW.EscapeURL(Gra.abs.KodKraju, System.Text.Encoding.UTF8);
         WWW www = new WWW(adres);
         yield return www;
         if (www.text == ".")
         {
-            Gra.instancja.ImieGracza = Nazwa.text;
+            Gra.abs.ImieGracza = Nazwa.text;
             // The nick is stored locally only after the server replies with exactly "."; on the
             // next launch Start sees the "Nick" key and skips registration.
             PlayerPrefs.SetString("Nick", Nazwa.text);
@@ -106,12 +106,12 @@ public class Nick : MonoBehaviour {
         }
         else
         {
-            string adres = Gra.instancja.AdresPliku + "NickIstniejeFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8);
+            string adres = Gra.abs.AdresPliku + "NickIstniejeFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8);
             WWW www = new WWW(adres);
             yield return www;
             if (www.text == "nie")
             {
-                StartCoroutine(Gra.instancja.PobierzIP());
+                StartCoroutine(Gra.abs.PobierzIP());
                 // The button is disabled only once the name is reported free, which blocks a
                 // second submission while the flow continues.
                 Przycisk.interactable = false;
@@ -175,23 +175,23 @@ public class Nick : MonoBehaviour {
         // than starting a new game again.
         PlayerPrefs.SetInt("Gre rozpoczeto", 1);
         PlayerPrefsManager.Save();
-        Gra.instancja.InitializeNewGame(false);
+        Gra.abs.InitializeNewGame(false);
         Rejestracja.SetActive(false);
         Menu.SetActive(true);
         OknoGry.SetActive(true);
-        PanelLiczniki.instancja.WyswietlIloscWaluty();
-        Samouczek.instancja.WlaczSamouczek(0, false, 0);
+        PanelLiczniki.BAB.WyswietlIloscWaluty();
+        Samouczek.Instance.WlaczSamouczek(0, false, 0);
     }
     private void updateCurrencyAmount()
     {
-        PanelLiczniki.instancja.UpdateCoinsAmount();
-        PanelLiczniki.instancja.WyswietlIloscWaluty();
+        PanelLiczniki.BAB.UpdateCoinsAmount();
+        PanelLiczniki.BAB.WyswietlIloscWaluty();
     }
     private void RozpocznijGre()
     {
         Rejestracja.SetActive(false);
         Menu.SetActive(true);
         OknoGry.SetActive(true);
-        PanelLiczniki.instancja.WyswietlIloscWaluty();
+        PanelLiczniki.BAB.WyswietlIloscWaluty();
     }
 }

@@ -38,7 +38,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
 
     TimeSpan getFixedTimePassed()
     {
-        cheatingController = GameDataStore.aby.GetCheatingController();
+        cheatingController = GameDataStore.instance.GetCheatingController();
         cheatingController.Initialize();
         DateTime launchTime = cheatingController.GetLaunchTime();
         if (cheatingController.isCheater)
@@ -47,7 +47,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
             Debug.LogWarning("USER IS CHEATER");
         }
 
-        DateTime lastMemoryTime = GameDataStore.aby.BB;
+        DateTime lastMemoryTime = GameDataStore.instance.BB;
         TimeSpan timePassed = launchTime - lastMemoryTime;
         // With no saved time, or under 5 seconds away, no offline time is counted.
         if (lastMemoryTime.Ticks == 0 || timePassed.TotalSeconds < 5)
@@ -99,13 +99,13 @@ public class OfflineIncomeCalculator : MonoBehaviour
         if (extraTime > 0)
         {
             // Time scale stays at 0 while the jump runs, then returns to 1.
-            GameSpeedController.A.SetTimeScale(0);
+            GameSpeedController.Instance.SetTimeScale(0);
             removeSubassemblies();
             resetStands();
             sellCars(extraTime);
             sellRawMaterials(extraTime);
             PanelLiczniki.BAB.GameTimeJumpForward((float)(extraTime * PanelLiczniki.BAB.BBAB));
-            GameSpeedController.A.SetTimeScale(1);
+            GameSpeedController.Instance.SetTimeScale(1);
         }
 
         calculationsCompleted();
@@ -120,7 +120,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
 
 	public void TakeX2()
     {
-		Reklamy.A.WyswietlReklame ();
+		Reklamy.Instance.WyswietlReklame ();
 		// The doubled amount is added right after the ad is requested.
 		Gra.abs.AddCoins (offlineIncome * 2, false, true);
 		BAB.SetActive (false);
@@ -142,9 +142,9 @@ public class OfflineIncomeCalculator : MonoBehaviour
         // Pauses of 10 seconds or less skip the panel and finish straight away.
         if (offlineTime.Ticks > 0 && offlineTime.TotalSeconds > 10)
         {
-            GameSpeedController.A.InitialSpeedup(time);
+            GameSpeedController.Instance.InitialSpeedup(time);
             BAB.SetActive(true);
-            SoundManager.A.PlayOfflineIncomeCounting();
+            SoundManager.instance.PlayOfflineIncomeCounting();
         }
         else
         {
@@ -168,7 +168,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
 
 	private void Update()
 	{
-		BABB.interactable = Reklamy.A.CzyMogeWyswietlicReklame ();
+		BABB.interactable = Reklamy.Instance.CzyMogeWyswietlicReklame ();
 	}
 
     private void OnApplicationPause(bool paused)
@@ -179,7 +179,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
             // The scene reloads only when both the last pause and the last ad were more than 2
             // minutes ago.
             if (DateTime.UtcNow - lastPauseTime > new TimeSpan(0, 2, 0) &&
-                DateTime.UtcNow - Reklamy.A.BB > new TimeSpan(0, 2, 0))
+                DateTime.UtcNow - Reklamy.Instance.BB > new TimeSpan(0, 2, 0))
             {
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             }
@@ -192,7 +192,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
     {
         ABB.SetActive(false);
         PlayerPrefsManager.EnableSaving();
-        GameDataStore.aby.EnableSaving();
+        GameDataStore.instance.EnableSaving();
         EventManager.TriggerEvent("StorehousePanel:rawMaterialsBought");
         BBBB = false;
 
@@ -279,7 +279,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
         if (Zadania.B.ABB != 0)
         {
             Samochod taskCar = null;
-            foreach (Samochod car in Samochody.BBB.BAB)
+            foreach (Samochod car in Samochody.instancja.BAB)
             {
                 if (car.BBB == Zadania.B.AABBB)
                 {

@@ -145,8 +145,8 @@ public class Opcje : MonoBehaviour
             MuzykaWlaczona = true;
 
             // Looping is set before play so that the resumed track keeps repeating.
-            ANAMusic.setLooping(SoundManager.A.BB, true);
-            ANAMusic.play(SoundManager.A.BB);
+            ANAMusic.setLooping(SoundManager.instance.muzyka, true);
+            ANAMusic.play(SoundManager.instance.muzyka);
 
         }
         else {
@@ -154,10 +154,10 @@ public class Opcje : MonoBehaviour
             IkonaWylaczonejMuzyki.SetActive(true);
             MuzykaWlaczona = false;
 
-            ANAMusic.pause(SoundManager.A.BB);
+            ANAMusic.pause(SoundManager.instance.muzyka);
 
             // The event is sent only when this condition holds, not on every mute.
-            if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+            if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
             {
                 Analytics.CustomEvent("Kliknięcie w wyłącz muzykę");
             }
@@ -181,7 +181,7 @@ public class Opcje : MonoBehaviour
             IkonaWylaczonegoDzwieku.SetActive(true);
             DzwiekWlaczony = false;
 
-            if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+            if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
             {
                 Analytics.CustomEvent("Kliknięcie w wyłącz dźwięk");
             }
@@ -195,7 +195,7 @@ public class Opcje : MonoBehaviour
     /// </summary>
     public void ZacznijOdNowa() {
         // The settings window stays open underneath the restart panel.
-        Bankrupt.BB.A.SetActive(true);
+        Bankrupt.instancja.OKNOBankructwo.SetActive(true);
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ public class Osiagniecie : MonoBehaviour
     {
 Osiagniecia.B.DodajIlosc("Zdobądź x osiągnięć", 1);
 // The reward is read before ABAB is incremented, so it pays the tier just completed.
-base.StartCoroutine(CodzienneLogowanie.A.Animacja("waluta", AnimacjaPlatnosci.A.AnchoredPosition(), BAAB[ABAB-1], false, 70f, true, false));
+base.StartCoroutine(CodzienneLogowanie.A.Animacja("waluta", AnimacjaPlatnosci.Instance.AnchoredPosition(), BAAB[ABAB-1], false, 70f, true, false));
 ABAB++;
 PlayerPrefs.SetInt(BBB, ABAB);
 ilosc = 0;
@@ -54,8 +54,8 @@ else
 Wyswietl(this.A.sprite, BBB, AAAB, BAAB, AABB);
 }
 PlayerPrefsManager.Save();
-SoundManager.A.PlayProductionLineCompleted();
-if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+SoundManager.instance.PlayProductionLineCompleted();
+if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
 {
 UnityEngine.Analytics.Analytics.CustomEvent("Osiągnięcie");
 }
@@ -141,14 +141,14 @@ if (!BBB.Contains("poziomie") || BBB.Contains("parking") || BBB.Contains("magazy
 {
 if (AAAB[ABAB-1] >= 1000)
 {
-this.AB.text = Tlumaczenia.BB.Tlumaczenie(AABB, new List<string>
+this.AB.text = Tlumaczenia.instancja.Tlumaczenie(AABB, new List<string>
 {
 Gra.abs.Cena((float)AAAB[ABAB-1])
 });
 }
 else
 {
-this.AB.text = Tlumaczenia.BB.Tlumaczenie(AABB, new List<string>
+this.AB.text = Tlumaczenia.instancja.Tlumaczenie(AABB, new List<string>
 {
 AAAB[ABAB-1].ToString()
 });
@@ -156,7 +156,7 @@ AAAB[ABAB-1].ToString()
 }
 else
 {
-this.AB.text = Tlumaczenia.BB.Tlumaczenie(AABB, new List<string>
+this.AB.text = Tlumaczenia.instancja.Tlumaczenie(AABB, new List<string>
 {
 (ABAB + 1).ToString()
 });

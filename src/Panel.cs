@@ -72,5 +72,17 @@ public enum Panel {
 	SceneLoading,
 	WaitingForServerResponse,
 	ProblemWithAccount,
-	RedeemCode
+	RedeemCode,
+	Scientists,
+	QuickUpgrades,
+	PiggyBank,
+	GreatOffer,
+	Tournament,
+	TournamentResults,
+	EnterNick,
+	LeavingCompany,
+	ExpressLine,
+	DoublePowerup,
+	Tasks,
+	CarDetails
 }

@@ -130,7 +130,7 @@ public class PanelLiczniki : MonoBehaviour
 			BBAB = 4f;
 		}
 		AABB = 1f;
-		ABAB = GameDataStore.aby.A;
+		ABAB = GameDataStore.instance.A;
 	}
 
 	private void Update()
@@ -146,7 +146,7 @@ public class PanelLiczniki : MonoBehaviour
 			// frames after load, while staff reassignment still runs.
 			if (UnityEngine.Time.timeSinceLevelLoad > 1f)
 			{
-				Samouczek.A.WlaczSamouczek("Pamiętaj, że podczas zmian na których nie ma przypisanych pracowników linia produkcyjna nie będzie pracowała automatycznie.", 10);
+				Samouczek.Instance.WlaczSamouczek("Pamiętaj, że podczas zmian na których nie ma przypisanych pracowników linia produkcyjna nie będzie pracowała automatycznie.", 10);
 			}
 			DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
 			if (UnityEngine.Time.timeSinceLevelLoad > 1f)

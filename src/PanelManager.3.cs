@@ -1,6 +1,3 @@
-using ArabicSupport;
-using Logic;
-using Stores;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Advertisements;

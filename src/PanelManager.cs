@@ -4,10 +4,10 @@ using UnityEngine.UI;
 
 public partial class PanelManager : Singleton<PanelManager>
 {
-    private IEnumerator TestScroll(Panel panelType, ScrollRect scrollRect, bool shouldScrollElement, bool shouldScrollParent)
+    public IEnumerator SetScrollRect(Panel panelType, ScrollRect scrollRect, bool shouldScrollElement, bool shouldScrollParent)
     {
         // First throws if no panel matches panelType.
-        PanelContainer panel = panels.First(a => a.type == panelType);
+        PanelContainer panel = panelContainers.First(a => a.type == panelType);
         panel.scrollRect = scrollRect;
 
         if (shouldScrollElement)

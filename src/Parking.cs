@@ -1,5 +1,4 @@
 using Assets.Scripts.Production_line.OfflineIncome;
-using CustomEvents;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections;
@@ -147,10 +146,12 @@ public class Parking : Singleton<Parking>
 
     public void CreateParkingCar(ParkingCarData carData)
     {
-        // If the car cannot be placed, its price is paid out instead so the sale is not lost.
+        // If the car cannot be placed, its price is paid out instead so the sale is not lost, and
+        // the car is dropped so it is not sold a second time.
+        ParkingCar car = null;
         try
         {
-            ParkingCar car = Instantiate(carPrefab, carsContainer.transform).GetComponent<ParkingCar>();
+            car = Instantiate(carPrefab, carsContainer.transform).GetComponent<ParkingCar>();
             car.data = carData;
             car.SetParkingSpot(GetFirstFreeParkingSpot());
             parkingCars.Add(car);
@@ -158,6 +159,7 @@ public class Parking : Singleton<Parking>
         }
         catch
         {
+            DropCar(car, carData);
             PaymentAnimation.Instance.DoNotShowNextAnimation();
             Player.AddMoney(carData.price);
         }
@@ -339,10 +341,12 @@ public class Parking : Singleton<Parking>
 
     public void CreateParkingCar(Subassembly subassembly)
     {
+        ParkingCar car = null;
         try
         {
-            ParkingCar car = Instantiate(carPrefab, carsContainer.transform).GetComponent<ParkingCar>();
+            car = Instantiate(carPrefab, carsContainer.transform).GetComponent<ParkingCar>();
             car.data.typeId = subassembly.carInformation.id;
+            car.data.idealPoints = subassembly.idealPoints;
             // Selling time is three seconds per tap feature value.
             car.data.sellingTime = subassembly.carInformation.features[CarParams.Taps] * 3f;
             car.SetParkingSpot(GetFirstFreeParkingSpot());
@@ -360,6 +364,7 @@ public class Parking : Singleton<Parking>
         }
         catch
         {
+            DropCar(car, car?.data);
             PaymentAnimation.Instance.DoNotShowNextAnimation();
             Player.AddMoney(GetCarPrice(subassembly));
         }
@@ -418,6 +423,11 @@ public class Parking : Singleton<Parking>
 
     public void SkipUpgradeTime()
     {
+        // Crystals are charged first; with too few nothing is skipped.
+        if (!Player.SubtractCrystals(payButton.price))
+        {
+            return;
+        }
         if (upgradingInProgress)
         {
             // Setting passed time equal to the total lets the running coroutine finish the upgrade
@@ -425,8 +435,6 @@ public class Parking : Singleton<Parking>
             data.upgradingTimePassed = upgradingTimeInSeconds;
             appearance.UpdateUpgradingTimeLeft();
         }
-        // Crystals are charged even when no upgrade is running.
-        Player.SubtractCrystals(payButton.price);
         AnalyticsEvents.EventsManagerMethods.OnBuildOrUpgradeTimeWasSkippedByPayingCrystals();
     }
 
@@ -447,13 +455,14 @@ public class Parking : Singleton<Parking>
     public List<ParkingCar> GetRandomParkingCars(float percent)
     {
         List<ParkingCar> randomParkingCars = new List<ParkingCar>();
-        // At least one car is always returned. The loop only ends when enough distinct cars not
-        // being sold are found, so it never returns if too few such cars exist.
+        // At least one car is returned when there is one; no more are asked for than there are
+        // cars not being sold.
         int numberOfCarsToGet = System.Convert.ToInt32(parkingCars.Count * percent);
         if (numberOfCarsToGet == 0)
         {
             numberOfCarsToGet++;
         }
+        numberOfCarsToGet = Math.Min(numberOfCarsToGet, parkingCars.Count(a => !CarSeller.Instance.IsCurrentlySellingCar(a)));
         while (randomParkingCars.Count < numberOfCarsToGet)
         {
             int randomNumber = UnityEngine.Random.Range(0, parkingCars.Count);
@@ -552,9 +561,10 @@ public class Parking : Singleton<Parking>
 
     public void CreateParkingCar(SubassemblyData subassemblyData, bool bInSpawn = false)
     {
+        ParkingCar car = null;
         try
         {
-            ParkingCar car = Instantiate(carPrefab, carsContainer.transform).GetComponent<ParkingCar>();
+            car = Instantiate(carPrefab, carsContainer.transform).GetComponent<ParkingCar>();
             car.data.typeId = subassemblyData.carInformation.id;
             car.data.sellingTime = subassemblyData.carInformation.features[CarParams.Taps] * 3f;
             car.data.price = GetCarPrice(subassemblyData.carInformation, subassemblyData.idealPoints);
@@ -574,9 +584,20 @@ public class Parking : Singleton<Parking>
         }
         catch
         {
+            DropCar(car, car?.data);
             PaymentAnimation.Instance.DoNotShowNextAnimation();
             Player.AddMoney(GetCarPrice(subassemblyData.carInformation, subassemblyData.idealPoints));
         }
+    }
+
+    void DropCar(ParkingCar car, ParkingCarData carData)
+    {
+        if (car != null)
+        {
+            parkingCars.Remove(car);
+            Destroy(car.gameObject);
+        }
+        data.parkingCars.Remove(carData);
     }
 
     public List<int> GetListOfMaxCapacitiesOnEraChange()
@@ -606,6 +627,7 @@ public class Parking : Singleton<Parking>
             if (item.id == car.data.parkingSpotId)
             {
                 car.parkingSpot = item;
+                car.sourceWaypoint = item;
                 car.transform.position = item.transform.position;
                 break;
             }
@@ -637,6 +659,7 @@ public class Parking : Singleton<Parking>
         Singleton<Sounds>.Instance.PlaySound(SoundName.BuildingOrUpgradingFinished);
         Singleton<Achievements>.Instance.SetAmountForAchievement(data.level + 1, AchievementType.Parking);
         AnalyticsEvents.EventsManagerMethods.OnUpgradeOfBuildingWasCompleted(AnalyticsEvents.Building.Parking, data.level);
+        EventManager.TriggerEvent("Parking:upgradeCompleted");
     }
 
     private void ContinueUpgrading()

@@ -54,6 +54,11 @@ public partial class ParkingDriver {
 		if (!car.IsReadyToMove())
 			return;
 
+		// A new car starts its way at the entry of the car park.
+		if (car.sourceWaypoint == null) {
+			car.sourceWaypoint = GetWaypointByID("init");
+			car.transform.position = car.sourceWaypoint.transform.position;
+		}
 		Waypoint sourceWaypoint = car.sourceWaypoint;
 		Waypoint nextWaypoint = GetNextWaypointToParkingSpot(
 			car.parkingSpot,

@@ -28,6 +28,7 @@ public class ParkingProgressbar : MonoBehaviour
             Singleton<CarSeller>.Instance.SpeedUp();
             Singleton<Tutorial>.Instance.TryToHide(TutorialStep.CarParked);
             Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.Tap);
+            Singleton<Tournaments>.Instance.OnTap();
         }
     }
 

@@ -16,7 +16,7 @@ public class PiggyBankPanel : Singleton<PiggyBankPanel>
         ui.amountOfCrystals.text = crystalsReward + " " +  Sprites.crystalsSprite;
         // Buying stays disabled until the store reports it is initialized, since a purchase cannot
         // start before then.
-        ui.buy.GetComponent<UnityEngine.UI.Button>().interactable = Singleton<BuyingCrystalsPanel>.Instance.IsInitialized();
+        ui.buy.GetComponent<UnityEngine.UI.Button>().interactable = Singleton<BuyingCrystals>.Instance.IsInitialized();
         ui.buy.onPurchaseComplete.AddListener(GetPiggyBankCrystals);
     }
 

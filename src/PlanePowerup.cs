@@ -124,7 +124,7 @@ public class PlanePowerup : DefaultPowerup
 
     private void FlipHorizontally()
     {
-        var spriteRenderer = bex.GetComponent<SpriteRenderer>();
+        var spriteRenderer = powerupObject.GetComponent<SpriteRenderer>();
 
         spriteRenderer.flipX = true;
         spriteRenderer.flipY = false;
@@ -132,7 +132,7 @@ public class PlanePowerup : DefaultPowerup
 
     private void ResetFlip()
     {
-        var spriteRenderer = bex.GetComponent<SpriteRenderer>();
+        var spriteRenderer = powerupObject.GetComponent<SpriteRenderer>();
 
         spriteRenderer.flipX = false;
         spriteRenderer.flipY = false;

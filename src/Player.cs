@@ -14,18 +14,7 @@ using Newtonsoft.Json.Linq;
 
 using Fabric.Crashlytics;
 
-using TimePrestige;
-using TimeCompany;
-using TimeCompanyTask;
-using TimeTutorial;
-using TimeBonus;
-using TimeDailyRewards;
-using TimeAchievements;
-using TimeBankruptcy;
 using I2.Loc;
-using TimeCompanyChat;
-using TimeSettings;
-using TimeMailbox;
 using UnityEngine.UI;
 
 using AnalyticsEvents;
@@ -70,6 +59,14 @@ public class Player : Singleton<Player> {
 	public SubassembliesData subassembliesData;
 	[HideInInspector]
 	public MerchantData merchantData;
+	[HideInInspector]
+	public QuickUpgradesData quickUpgradesData;
+	[HideInInspector]
+	public GreatOfferData greatOfferData;
+	[HideInInspector]
+	public ScientistsData scientistsData;
+	[HideInInspector]
+	public RawMaterialsData rawMaterialsData;
 
 	[HideInInspector]
 	public DateTime dateTime;
@@ -119,6 +116,10 @@ public class Player : Singleton<Player> {
 	public EventsManagerData eventsManagerData;
 	[HideInInspector]
 	public OfflineIncomeManagerData offlineIncomeManagerData;
+	[HideInInspector]
+	public TournamentsData tournamentsData;
+	[HideInInspector]
+	public TournamentsOtherPlayersData tournamentsOtherPlayersData;
 
 	[SerializeField]
 	private ulong _money;
@@ -345,6 +346,7 @@ public class Player : Singleton<Player> {
 		Singleton<PaymentAnimation>.Instance.Show(Convert.ToInt64(money), Sprites.moneySprite, false);
 
 		Singleton<Achievements>.Instance.AddAmountToAchievement(Convert.ToInt64(money), AchievementType.Money);
+		Singleton<Tournaments>.Instance.OnEarnedMoney(Convert.ToInt64(money));
 	}
 	
 	// Money
@@ -364,6 +366,10 @@ public class Player : Singleton<Player> {
 		yield return new WaitForSeconds(time);
 
 		AddMoney(playerChangePerSecond);
+	}
+
+	public static void AddMoney(long money, float delay) {
+		Singleton<Player>.Instance.StartCoroutine(AddMoney(delay, money));
 	}
 	
 	/// <summary>
@@ -416,6 +422,7 @@ public class Player : Singleton<Player> {
 	/// </summary>
 	private void ResetFactory() {
 		Singleton<Bonuses>.Instance.ResetNonPermanentBonuses();
+		Singleton<Scientists>.Instance.OnResetFactory();
 		
 		Singleton<SaveGame>.Instance.Remove("tasks");
 		Singleton<SaveGame>.Instance.Remove("productionController");
@@ -718,6 +725,14 @@ public class Player : Singleton<Player> {
 		string production = SaveGame.GetString("production");
 		
 		productionData = production != null ? JsonConvert.DeserializeObject<ProductionData>(production) : new ProductionData();
+
+		string scientists = SaveGame.GetString("scientists");
+
+		scientistsData = scientists != null ? JsonConvert.DeserializeObject<ScientistsData>(scientists) : new ScientistsData();
+
+		string rawMaterials = SaveGame.GetString("rawMaterials");
+
+		rawMaterialsData = rawMaterials != null ? JsonConvert.DeserializeObject<RawMaterialsData>(rawMaterials) : new RawMaterialsData();
 		
 		string parking = SaveGame.GetString("parking");
 		
@@ -734,6 +749,14 @@ public class Player : Singleton<Player> {
 		string merchant = SaveGame.GetString("merchant");
 		
 		merchantData = merchant != null ? JsonConvert.DeserializeObject<MerchantData>(merchant) : new MerchantData();
+
+		string quickUpgrades = SaveGame.GetString("quickUpgrades");
+
+		quickUpgradesData = quickUpgrades != null ? JsonConvert.DeserializeObject<QuickUpgradesData>(quickUpgrades) : new QuickUpgradesData();
+
+		string greatOffer = SaveGame.GetString("greatOffer");
+
+		greatOfferData = greatOffer != null ? JsonConvert.DeserializeObject<GreatOfferData>(greatOffer) : new GreatOfferData();
 		
 		string _dateTime = SaveGame.GetString("dateTime");
 		
@@ -806,6 +829,14 @@ public class Player : Singleton<Player> {
 		string _offlineIncomeManager = SaveGame.GetString("offlineIncomeManager");
 
 		offlineIncomeManagerData = _offlineIncomeManager != null ? JsonConvert.DeserializeObject<OfflineIncomeManagerData>(_offlineIncomeManager) : new OfflineIncomeManagerData();
+
+		string _tournaments = SaveGame.GetString("tournaments");
+
+		tournamentsData = _tournaments != null ? JsonConvert.DeserializeObject<TournamentsData>(_tournaments) : new TournamentsData();
+
+		string _tournamentsOtherPlayers = SaveGame.GetString("tournamentsOtherPlayers");
+
+		tournamentsOtherPlayersData = _tournamentsOtherPlayers != null ? JsonConvert.DeserializeObject<TournamentsOtherPlayersData>(_tournamentsOtherPlayers) : new TournamentsOtherPlayersData();
 
 		UpdateEarnedMoney();
 
@@ -930,6 +961,14 @@ public class Player : Singleton<Player> {
 		SaveGame.SaveString("production", JsonConvert.SerializeObject(_productionData));
 	}
 
+	public void SaveScientists(ScientistsData _scientistsData) {
+		SaveGame.SaveString("scientists", JsonConvert.SerializeObject(_scientistsData));
+	}
+
+	public void SaveRawMaterials(RawMaterialsData _rawMaterialsData) {
+		SaveGame.SaveString("rawMaterials", JsonConvert.SerializeObject(_rawMaterialsData));
+	}
+
 	public void SaveParking(ParkingData _parkingData) {
 		SaveGame.SaveString("parking", JsonConvert.SerializeObject(_parkingData));
 	}
@@ -944,6 +983,14 @@ public class Player : Singleton<Player> {
 
 	public void SaveMerchant(MerchantData _merchantData) {
 		SaveGame.SaveString("merchant", JsonConvert.SerializeObject(_merchantData));
+	}
+
+	public void SaveQuickUpgrades(QuickUpgradesData _quickUpgradesData) {
+		SaveGame.SaveString("quickUpgrades", JsonConvert.SerializeObject(_quickUpgradesData));
+	}
+
+	public void SaveGreatOffer(GreatOfferData _greatOfferData) {
+		SaveGame.SaveString("greatOffer", JsonConvert.SerializeObject(_greatOfferData));
 	}
 
 	public void SaveTutorial(TutorialData tutorialData) {
@@ -996,6 +1043,18 @@ public class Player : Singleton<Player> {
 
 	public void SaveRedeemCode(RedeemCodeData _redeemCodeData) {
 		SaveGame.SaveString("redeemCode", JsonConvert.SerializeObject(_redeemCodeData));
+	}
+
+	public void SaveTournaments(TournamentsData _tournamentsData) {
+		SaveGame.SaveString("tournaments", JsonConvert.SerializeObject(_tournamentsData));
+	}
+
+	public void SaveOtherPlayersTournaments(TournamentsOtherPlayersData _tournamentsOtherPlayersData) {
+		SaveGame.SaveString("tournamentsOtherPlayers", JsonConvert.SerializeObject(_tournamentsOtherPlayersData));
+	}
+
+	public bool WasNickEntered() {
+		return !string.IsNullOrEmpty(nick);
 	}
 
 	public void SaveOfflineIncomeManager(OfflineIncomeManagerData _offlineIncomeManager) {

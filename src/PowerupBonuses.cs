@@ -60,7 +60,7 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
         currentKitePowerupId = kitePowerup.powerupId;
 
         var powerupType = kitePowerup.kitePowerupType;
-        kiteBonustimeToLive = kitePowerup.duration;
+        kiteBonustimeToLive = kitePowerup.duration * GetDurationMultiplier();
 
         if (powerupType == KitePowerupType.CheaperBuildingsUpgrade)
         {
@@ -84,7 +84,7 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
         currentRoePowerupId = roePowerup.powerupId;
 
         var powerupType = roePowerup.roePowerupType;
-        roeBonusTimeToLive = roePowerup.duration;
+        roeBonusTimeToLive = roePowerup.duration * GetDurationMultiplier();
 
         if (powerupType == RoePowerupType.FasterCarsProduction)
         {
@@ -99,6 +99,19 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
             RoePowerup.moreExpensiveCarsPowerupIsOn = true;
         }
         StartCoroutine(RoeBonusCoroutine());
+    }
+
+    /// <summary>
+    /// An ad watched on the double panel doubles this one activation.
+    /// </summary>
+    private int GetDurationMultiplier()
+    {
+        if (!Singleton<DoublePowerup>.Instance.shouldDoubleDuration)
+        {
+            return 1;
+        }
+        Singleton<DoublePowerup>.Instance.shouldDoubleDuration = false;
+        return DoublePowerup.multiplier;
     }
 
     private void SavePowerupsState()

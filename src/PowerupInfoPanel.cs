@@ -7,6 +7,10 @@ public class PowerupInfoPanel : MonoBehaviour
 {
 	public Image currentIcon;
 	public TextMeshProUGUI bonus;
+	public Button doubleButton;
+	public TextMeshProUGUI doubleButtonText;
+	public Button noDoubleButton;
+	public TextMeshProUGUI noDoubleButtonText;
 
 	bool isShowed; //used to stop doble panels
 

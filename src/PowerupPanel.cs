@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using I2.Loc;
 
 public class PowerupPanel : MonoBehaviour
 {
@@ -14,15 +15,15 @@ public class PowerupPanel : MonoBehaviour
     /// </summary>
     public void Show(KitePowerup kitePowerup)
     {
-        image.sprite = kitePowerup.powerupSprite;
-        description.text = Tlumaczenia.instance.Tlumaczenie(kitePowerup.powerupName, null);
+        image.sprite = kitePowerup.icon;
+        description.text = LocalizationManager.GetTextTranslation(kitePowerup.powerupName);
         gameObject.SetActive(true);
     }
 
     public void Show(RoePowerup roePowerup)
     {
-        image.sprite = roePowerup.powerupSprite;
-        description.text = Tlumaczenia.instance.Tlumaczenie(roePowerup.powerupName, null);
+        image.sprite = roePowerup.icon;
+        description.text = LocalizationManager.GetTextTranslation(roePowerup.powerupName);
         gameObject.SetActive(true);
     }
 }

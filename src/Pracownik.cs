@@ -14,7 +14,7 @@ public class Pracownik : MonoBehaviour
 		}
 		else
 		{
-			this.szkoleniaText.text = Tlumaczenia.BB.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownik.B.ToString();
+			this.szkoleniaText.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownik.B.ToString();
 		}
 		this.pensjaText.text = pracownik.ABAAB.ToString() + " " + Gra.abs.AABAB;
 		if (pracownik.BBB == "Konserwator")
@@ -58,7 +58,7 @@ public class Pracownik : MonoBehaviour
 		if (zaplac)
 		{
 			Gra.abs.PayWithCrystals(DzialPersonalny.BBAB.BAABB, false, false);
-			AnimacjaPlatnosci.A.WlaczAnimacje(DzialPersonalny.BBAB.BAABB.ToString(), Color.red, false);
+			AnimacjaPlatnosci.Instance.WlaczAnimacje(DzialPersonalny.BBAB.BAABB.ToString(), Color.red, false);
 		}
 		this.pracownikDane.BAAB = PanelLiczniki.BAB.ABAB;
 		// Searching from tomorrow makes the first payday always fall 1 to 7 days after today, so a
@@ -106,11 +106,11 @@ public class Pracownik : MonoBehaviour
 		this.zmianaObiekt.SetActive(false);
 		if (pracownik != null && pracownik.BBB == "Konserwator")
 		{
-			this.cechaText.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Konserwator", null);
+			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Konserwator", null);
 		}
 		else if (typ == 1)
 		{
-			this.cechaText.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Szybkość", null);
+			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Szybkość", null);
 		}
 		else if (typ == 2)
 		{
@@ -131,23 +131,23 @@ public class Pracownik : MonoBehaviour
 		}
 		else if (typ == 3)
 		{
-			this.cechaText.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Wytrzymałość", null);
+			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Wytrzymałość", null);
 		}
 		else if (typ == 4)
 		{
-			this.cechaText.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Precyzyjność", null);
+			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Precyzyjność", null);
 		}
 		else if (typ == 5)
 		{
-			this.cechaText.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Lojalność", null);
+			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Lojalność", null);
 		}
 		else if (typ == 6)
 		{
-			this.cechaText.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Wybitny", null);
+			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Wybitny", null);
 		}
 		else
 		{
-			this.cechaText.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Emeryt", null);
+			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Emeryt", null);
 		}
 	}
 

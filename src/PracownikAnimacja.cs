@@ -80,4 +80,11 @@ public partial class PracownikAnimacja : MonoBehaviour
 	private float postep;
 
 	private PracownikAnimacja.StanAnimacjiPracownika stan;
+
+	public enum StanAnimacjiPracownika
+	{
+		A,
+		B,
+		AB
+	}
 }

@@ -12,7 +12,7 @@ public class ProblemWithServer : Singleton<ProblemWithServer>
         // re-adding the close listener.
         if (PanelManager.Instance.IsPanelVisible(Panel.ProblemWithServer))
             return;
-        PanelManager.Instance.ShowPanel(gameObject, string.Empty, Background.transparent, Panel.ProblemWithServer, true, Direction.Left,
+        PanelManager.Instance.ShowPanel(gameObject, string.Empty, Background.TransparentBlack, Panel.ProblemWithServer, true, Direction.Left,
         (panel) =>
         {
             // The flag must be set before calling; the close callback clears it, so each date

@@ -9,6 +9,8 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
 {
     private sealed partial class oo
     {
+        // The obfuscator's decoys (their panels, members and strings exist nowhere) stay out of the build.
+#if BB_OBFUSCATOR_DECOYS
         /// <summary>
         /// Changes the ReportProblem panel before refreshing the car view, so the refresh sees the
         /// new panel state. The GameObject argument is not read.
@@ -185,6 +187,7 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
             ((UnityEvent)((Component)A.transform.Find("SHA-384withDSA")).GetComponent<Button>().onClick).AddListener(new UnityEngine.Events.UnityAction(__BB_OBFUSCATOR_BBAABB));
         }
 
+#endif
         /// <summary>
         /// Closes the UpgradesOfCar panel and shows the all-cars view hidden. This is the back path
         /// out of the upgrade screen.
@@ -195,6 +198,7 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
             B.ShowAllCarsPanel(false);
         }
 
+#if BB_OBFUSCATOR_DECOYS
         internal void __BB_OBFUSCATOR_AAABAB()
         {
             Singleton<PanelManager>.Instance.__BB_OBFUSCATOR_BAAABB(Panel.Tasks);
@@ -231,6 +235,7 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
             B.ShowAllCarsPanel(false);
         }
 
+#endif
         /// <summary>
         /// All three rows here use UpgradeOfCarValue. The build-time row binds
         /// AddCarConstructionTimeLevel, so each row's delegate must match its level field.
@@ -239,14 +244,14 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
         {
             Singleton<Production>.Instance.selectedCar = this.A;
             CarInformation a = Singleton<Production>.Instance.selectedCar;
-            ((TMP_Text)((Component)A.transform.Find("MD5")).GetComponent<TextMeshProUGUI>()).text = string.Concat(LocalizationManager.GetTextTranslation("value invalid for SecP384R1FieldElement"), "DESEDEMAC", Singleton<Production>.Instance.__BB_OBFUSCATOR_BBBAAAB(this.A));
+            ((TMP_Text)((Component)A.transform.Find("MD5")).GetComponent<TextMeshProUGUI>()).text = string.Concat(LocalizationManager.GetTextTranslation("value invalid for SecP384R1FieldElement"), "DESEDEMAC", Singleton<Production>.Instance.GetHumanizedCarType(this.A));
             long b = Singleton<Production>.Instance.GetPriceOfUpgrade(a, a.carValueLevel);
             GameObject d = ((Component)A.transform.Find("mu must be 1 or -1")).gameObject;
-            ProductionPanel.AddLevelDelegate e = new ProductionPanel.AddLevelDelegate(Singleton<Production>.Instance.__BB_OBFUSCATOR_ABAABB);
+            ProductionPanel.AddLevelDelegate e = new ProductionPanel.AddLevelDelegate(Singleton<Production>.Instance.AddCarValueLevel);
             B.UpgradeOfCarValue(d, this.A.carValueLevel, "03375D4CE24FDE434489DE8746E71786015009E66E38A926DD", "0s", b, e);
             long g = Singleton<Production>.Instance.GetPriceOfUpgrade(a, a.projectDevelopmentLevel);
             GameObject i = ((Component)A.transform.Find("t")).gameObject;
-            ProductionPanel.AddLevelDelegate l = new ProductionPanel.AddLevelDelegate(Singleton<Production>.Instance.__BB_OBFUSCATOR_BAABAAB);
+            ProductionPanel.AddLevelDelegate l = new ProductionPanel.AddLevelDelegate(Singleton<Production>.Instance.AddProjectDevelopmentLevel);
             B.UpgradeOfCarValue(i, this.A.projectDevelopmentLevel, "GraphicString(", "QuickGame: Setting MinPlayersToStart = ", g, l);
             long q = Singleton<Production>.Instance.GetPriceOfUpgrade(a, a.carConstructionTimeLevel);
             GameObject r = ((Component)A.transform.Find("DSA")).gameObject;
@@ -254,9 +259,10 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
             // shown price and the applied upgrade diverge.
             ProductionPanel.AddLevelDelegate u = new ProductionPanel.AddLevelDelegate(Singleton<Production>.Instance.AddCarConstructionTimeLevel);
             B.UpgradeOfCarValue(r, this.A.carConstructionTimeLevel, "certificate_unobtainable", "1.3.6.1.5.5.7.1.12", q, u);
-            ((UnityEvent)((Component)A.transform.Find("ANA Music: load(\"")).GetComponent<Button>().onClick).AddListener(new UnityEngine.Events.UnityAction(__BB_OBFUSCATOR_BBBABB));
+            ((UnityEvent)((Component)A.transform.Find("ANA Music: load(\"")).GetComponent<Button>().onClick).AddListener(new UnityEngine.Events.UnityAction(bjc));
         }
 
+#if BB_OBFUSCATOR_DECOYS
         internal void __BB_OBFUSCATOR_ABAABB()
         {
             Singleton<PanelManager>.Instance.__BB_OBFUSCATOR_ABBBBB(Panel.OpenCrate);
@@ -287,6 +293,7 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
             B.__BB_OBFUSCATOR_BBAB(true);
         }
 
+#endif
         /// <summary>
         /// Closes UpgradesOfCar and then reopens the upgrade view for the selected car. This
         /// redraws it with the current levels and prices.
@@ -299,6 +306,7 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
             B.ShowUpgradesOfCarPanel(Singleton<Production>.Instance.selectedCar);
         }
 
+#if BB_OBFUSCATOR_DECOYS
         internal void __BB_OBFUSCATOR_ABBBB(GameObject A)
         {
             Singleton<PanelManager>.Instance.__BB_OBFUSCATOR_ABBBBB(Panel.ConfirmSendingCaravanResult);
@@ -426,5 +434,6 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
             Singleton<PanelManager>.Instance.TryToClosePanel(Panel.Merchant);
             B.__BB_OBFUSCATOR_ABBAAB(Singleton<Production>.Instance.selectedCar);
         }
+#endif
     }
 }

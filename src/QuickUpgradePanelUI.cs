@@ -1,10 +1,6 @@
 using System;
 using DG.Tweening;
 using I2.Loc;
-using Paps.UnityToolbag;
-using PreviewLabs;
-using SaveLoadSystem;
-using TapticPlugin;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

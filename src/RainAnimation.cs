@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.Rendering;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
@@ -59,6 +58,12 @@ public class RainAnimation : Singleton<RainAnimation> {
     private void SetPrefab()
     {
         prefab = (GameObject)Resources.Load(type.ToString());
+    }
+
+    public void Play(CurrencyAnimType type, float time)
+    {
+        SetType(type);
+        Play(time);
     }
 
     public void Play(float time)

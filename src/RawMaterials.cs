@@ -1,9 +1,11 @@
 public class RawMaterials : Singleton<RawMaterials> {
     private int selectedAmount = 1;
+    private bool scrollToTop;
     private System.Collections.Generic.List<int> rawMaterialsToPulse = new System.Collections.Generic.List<int>();
 
     private void OnPanelOpened(UnityEngine.GameObject panelGO) {
-        base.StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.RawMaterials, panelGO.transform.Find("Scroll rect").GetComponent<UnityEngine.UI.ScrollRect>(), true, false));
+        base.StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.RawMaterials, panelGO.transform.Find("Scroll rect").GetComponent<UnityEngine.UI.ScrollRect>(), true, this.scrollToTop));
+        this.scrollToTop = false;
         UpdateStorehouseCapacityAndSelectedAmount(panelGO);
         bool shouldDestroy = false;
         // Stands are taken in index order; after the first unbuilt stand shows the "can't buy or
@@ -65,6 +67,31 @@ public class RawMaterials : Singleton<RawMaterials> {
     private void OnPanelClosed(UnityEngine.GameObject panelGO) {
         Singleton<PanelManager>.Instance.TryToClosePanel(Panel.RawMaterials);
         ShowPanel(false);
+    }
+    /// <summary>
+    /// The boxes of raw materials hold the line's work while the player is away: an hour a box, one box at first,
+    /// a second one, then all ten (the great offer sells the last nine).
+    /// </summary>
+    public int GetMaxOfflineTimeInHours() {
+        RawMaterialBoxes boxes = Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes;
+        return boxes == RawMaterialBoxes.All ? 10 : (int)boxes + 1;
+    }
+    public bool AllBoxesWereBought() {
+        return Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes == RawMaterialBoxes.All;
+    }
+    public RawMaterialBoxes GetState() {
+        return Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes;
+    }
+    /// <summary>
+    /// The great offer's purchase: every box at once.
+    /// </summary>
+    public void BuyAllBoxes(UnityEngine.Purchasing.Product product) {
+        Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes = RawMaterialBoxes.All;
+        Singleton<Player>.Instance.SaveRawMaterials(Singleton<Player>.Instance.rawMaterialsData);
+    }
+    public void ShowPanel(bool val, bool scrollToTop) {
+        this.scrollToTop = scrollToTop;
+        ShowPanel(val);
     }
     public void ShowPanel(bool val) {
         Singleton<PanelManager>.Instance.ShowPanel(base.gameObject, "Surowce", Background.Large, Panel.RawMaterials, val, Direction.Left, new UnityEngine.Events.UnityAction<UnityEngine.GameObject>(this.OnPanelOpened), new UnityEngine.Events.UnityAction<UnityEngine.GameObject>(this.OnPanelClosed), new UnityEngine.Events.UnityAction<UnityEngine.GameObject>(this.UpdatePanel), null, null, false, false);

@@ -34,7 +34,6 @@ public class RepairButton : MonoBehaviour
 
 	public void ZatrzymajProbeNaprawy()
 	{
-		this.stand.repairAttempt = null;
 		this._autoclick = false;
 	}
 
@@ -81,14 +80,12 @@ public class RepairButton : MonoBehaviour
 	public void OnClick()
 	{
 		this._hits++;
-		Samouczek.instance.WylaczSamouczek(11, true);
+		Singleton<Tutorial>.Instance.TryToHide(TutorialStep.RepairOfStand);
 		// With Hits at zero or one, a single press repairs.
 		if (this._hits >= this.Hits)
 		{
 			this.Hide();
 			this.stand.Repair();
-			// Stand IDs are passed one lower.
-			Konserwator.instance.Stanowisko(this.stand.ID - 1, true, this.stand.market, this.stand.TimeSlider.transform.position);
 		}
 	}
 }

@@ -37,6 +37,7 @@ public class RoePowerup : DefaultPowerup
     private const float MinSellValue = 0.1f;
     private const float MaxSellValue = 0.3f;
 
+#if __BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
     protected override void __BB_OBFUSCATOR_ABABB()
     {
         if (roePowerupType == RoePowerupType.FasterCarsSelling)
@@ -126,6 +127,7 @@ public class RoePowerup : DefaultPowerup
 
         Singleton<Sounds>.Instance.__BB_OBFUSCATOR_ABAAAB((SoundName) 122f);
     }
+#endif
 
     /// <summary>
     /// Applies the powerup's effect, chosen by roePowerupType. It either sells cars now or starts a
@@ -155,6 +157,7 @@ public class RoePowerup : DefaultPowerup
         Singleton<Sounds>.Instance.PlaySound(SoundName.PowerUp);
     }
 
+#if __BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
     protected override void __BB_OBFUSCATOR_BAAAAB()
     {
         if (roePowerupType == RoePowerupType.MoreExpensiveCars)
@@ -199,6 +202,7 @@ public class RoePowerup : DefaultPowerup
 
         Singleton<Sounds>.Instance.__BB_OBFUSCATOR_BBAAAB(SoundName.ButtonPressed);
     }
+#endif
 
     /// <summary>
     /// Awake runs when the object is loaded, before any Start. Every Roe instance gets the same
@@ -207,9 +211,10 @@ public class RoePowerup : DefaultPowerup
     private void Awake()
     {
         powerupName = "Roe";
-        bfa = PowerupsController.roePositions;
+        spawnPoints = PowerupsController.roePositions;
     }
 
+#if __BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
     protected override void __BB_OBFUSCATOR_ABAB()
     {
         if (roePowerupType == (RoePowerupType) 8)
@@ -434,4 +439,5 @@ public class RoePowerup : DefaultPowerup
 
         Singleton<Sounds>.Instance.__BB_OBFUSCATOR_BBBBBB((SoundName) 99f);
     }
+#endif
 }

@@ -105,7 +105,7 @@ public class Samochod : MonoBehaviour
         // The build time in minutes is BBAAAB × 15 / 60. BBAAAB = 20 gives 5.0 minutes.
         BBBBB = BBAAAB * 3 * 5 / 60f;
         AAAAAB = BBBBB;
-        ABBBB.text = Tlumaczenia.BB.Tlumaczenie("Szacowany czas budowy:") + " " + BBBBB.ToString("0.0").Replace(".", ",") + "m";
+        ABBBB.text = Tlumaczenia.instancja.Tlumaczenie("Szacowany czas budowy:") + " " + BBBBB.ToString("0.0").Replace(".", ",") + "m";
         ZmienStatystyki();
         CzasBudowy(BBBBB);
     }
@@ -151,7 +151,7 @@ public class Samochod : MonoBehaviour
         // Each build-time level above 1 takes 5% off the default. A default of 5 at level 3 gives
         // 5 − 2 × 0.25 = 4.5.
         CzasBudowy((AAAAAB) - ((BABBB - 1) * (AAAAAB / 20)));
-        BBAB.text = Tlumaczenia.BB.Tlumaczenie("Cena sprzedaży:") + " <b>" + Cena() + "</b> " + Gra.abs.AABAB;
+        BBAB.text = Tlumaczenia.instancja.Tlumaczenie("Cena sprzedaży:") + " <b>" + Cena() + "</b> " + Gra.abs.AABAB;
 
         Surowce();
     }
@@ -182,7 +182,7 @@ public class Samochod : MonoBehaviour
     {
         if (BBBBB < 1) BBBBB = 1;
         BBBBB = A;
-        ABBBB.text = Tlumaczenia.BB.Tlumaczenie("Szacowany czas budowy:") + " " + BBBBB.ToString("0.0").Replace(".", ",")+"m";
+        ABBBB.text = Tlumaczenia.instancja.Tlumaczenie("Szacowany czas budowy:") + " " + BBBBB.ToString("0.0").Replace(".", ",")+"m";
     }
 
     public string Cena()
@@ -192,7 +192,7 @@ public class Samochod : MonoBehaviour
 
     public void ShowActivityState(bool W)
     {
-        AAABB.text = W ? Tlumaczenia.BB.Tlumaczenie("Produkowany") : Tlumaczenia.BB.Tlumaczenie("Produkuj");
+        AAABB.text = W ? Tlumaczenia.instancja.Tlumaczenie("Produkowany") : Tlumaczenia.instancja.Tlumaczenie("Produkuj");
         BAABB.interactable = !W;
         AABAAB.SetActive(W);
         BABAAB.SetActive(!W);
@@ -233,7 +233,7 @@ public class Samochod : MonoBehaviour
         PlayerPrefs.SetString(BBB + "-KoniecBadania", Gra.abs.ZamienDateNaString(ABBAB));
         PlayerPrefsManager.Save();
         long b = (long)(BAAAB);
-        AnimacjaPlatnosci.A.WlaczAnimacje(Gra.abs.Cena(b), Color.red, true);
+        AnimacjaPlatnosci.Instance.WlaczAnimacje(Gra.abs.Cena(b), Color.red, true);
         Gra.abs.Pay(b, true);
     }
 
@@ -270,7 +270,7 @@ public class Samochod : MonoBehaviour
             // The doubled material cost is the base for the minimum price. B doubles it again for
             // the maximum.
             suma = (int)(suma * 2);
-            return FactoryBuyer.BB.ObliczWzrostWartosciPojazdow(suma);
+            return FactoryBuyer.Instance.ObliczWzrostWartosciPojazdow(suma);
         }
     }
 
@@ -346,7 +346,7 @@ public class Samochod : MonoBehaviour
                 StartCoroutine(WlaczBlysk());
             }
             //---------------odblokuj go, jeżeli mamy ku temu jakąś możliwośc czasową
-            if (Reklamy.A.CzyMogeWyswietlicReklame())
+            if (Reklamy.Instance.CzyMogeWyswietlicReklame())
             {
                 BBBAB.interactable = true;
             }
@@ -414,8 +414,8 @@ public class Samochod : MonoBehaviour
 
     public void PoUlamkuSekundy()//Update jest uruchamiany wciąż, a niektóre rzeczy wystarczy wykonać tylko raz
     {
-        BBAAB.text = Tlumaczenia.BB.Tlumaczenie("Czas badania:") + " " + AAAAB.ToString() + "h";
-        BBBAAB.text = Tlumaczenia.BB.Tlumaczenie("Wymagania: Prestiż") + " " + ABBAAB.ToString();
+        BBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Czas badania:") + " " + AAAAB.ToString() + "h";
+        BBBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Wymagania: Prestiż") + " " + ABBAAB.ToString();
         ZmienStatystyki();
         // The saved strings map to states: "Odkryty" to A, "Badany" to B, "NieOdkryty" to AB, and
         // anything else to BB.
@@ -451,7 +451,7 @@ public class Samochod : MonoBehaviour
         ShowActivityState(A);
         if (A)
         {
-            Samochody.BBB.BAAB = this;
+            Samochody.instancja.BAAB = this;
             int I2 = 0;
             foreach (Stand Manager in DzialPersonalny.BBAB.AAAAAB)
             {
@@ -464,18 +464,18 @@ public class Samochod : MonoBehaviour
                 Manager.SetProductionTapsNeeded(Convert.ToInt32(BBAAAB * ((1.05f) - (0.05f * BABBB))));
             }
         }
-        AAAB.text = Tlumaczenia.BB.Tlumaczenie("Typ:") + " " + Tlumaczenia.BB.NazwaSamochodu(BBB);
+        AAAB.text = Tlumaczenia.instancja.Tlumaczenie("Typ:") + " " + Tlumaczenia.instancja.NazwaSamochodu(BBB);
         ABAAB.text = Gra.abs.Cena(BAAAB) + " " + Gra.abs.AABAB;
-        BBAB.text = Tlumaczenia.BB.Tlumaczenie("Cena sprzedaży:") + " <b>" + Cena() + "</b> " + Gra.abs.AABAB;
+        BBAB.text = Tlumaczenia.instancja.Tlumaczenie("Cena sprzedaży:") + " <b>" + Cena() + "</b> " + Gra.abs.AABAB;
         ZmienStan();
         Surowce();
     }
 
     void ProdukujInvoke()
     {
-        Samochody.BBB.BAAB = this;
+        Samochody.instancja.BAAB = this;
         ShowActivityState(true);
-        foreach (Samochod A in Samochody.BBB.BAB)
+        foreach (Samochod A in Samochody.instancja.BAB)
         {
             if (A != this) { A.ShowActivityState(false); }
         }
@@ -490,7 +490,7 @@ public class Samochod : MonoBehaviour
 
         PlayerPrefs.SetString("Produkowany", BBB);
         PlayerPrefsManager.Save();
-        if (Time.timeSinceLevelLoad > 2 && Samochody.BBB.ABAB.ABAB == 0 && BBABAB.ABB == States.StandState.BBB)
-            Samochody.BBB.ABAB.BBBB = BBB;
+        if (Time.timeSinceLevelLoad > 2 && Samochody.instancja.ABAB.ABAB == 0 && BBABAB.ABB == States.StandState.BBB)
+            Samochody.instancja.ABAB.BBBB = BBB;
     }
 }

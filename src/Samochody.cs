@@ -40,7 +40,7 @@ public class Samochody : MonoBehaviour
     /// </summary>
     public void WlaczSamochody()
     {
-        Samouczek.A.WlaczOpisZakladki(3);
+        Samouczek.Instance.WlaczOpisZakladki(3);
         this.Produkcja();
         this.oknoSamochodow.alpha = 1f;
         this.oknoSamochodow.blocksRaycasts = true;
@@ -186,6 +186,6 @@ public class Samochody : MonoBehaviour
         }
         // The header shows the sum of B over all slots against Parking.acc.ABAB, for example
         // "Parking (3/10)".
-        this.naglowek.text = Tlumaczenia.BB.Tlumaczenie("Parking", null) + " (" + num.ToString() + "/" + global::Parking.acc.ABAB.ToString() + ")";
+        this.naglowek.text = Tlumaczenia.instancja.Tlumaczenie("Parking", null) + " (" + num.ToString() + "/" + global::Parking.acc.ABAB.ToString() + ")";
     }
 }

@@ -47,6 +47,8 @@ public class Samouczek : MonoBehaviour
     //button which closes message and goes to next tutorial
     public GameObject continueButton;
 
+    public int wymaganaRAMGrafiki;
+
     // all tab descriptions
     [HideInInspector]
     public List<string> tabDescriptions = new List<string>
@@ -97,7 +99,7 @@ public class Samouczek : MonoBehaviour
                 continueButton.SetActive(false);
             else
                 continueButton.SetActive(true);
-            activeMessageText.text = Tlumaczenia.BB.Tlumaczenie(message, null);
+            activeMessageText.text = Tlumaczenia.instancja.Tlumaczenie(message, null);
             PlayerPrefs.SetString("Samouczek " + number, "tak");
 
             PlayerPrefs.Save();
@@ -121,7 +123,7 @@ public class Samouczek : MonoBehaviour
         {
             continueButton.SetActive(true);
             tutorialPanel.SetActive(true);
-            activeMessageText.text = Tlumaczenia.BB.Tlumaczenie(tabDescriptions[index], null);
+            activeMessageText.text = Tlumaczenia.instancja.Tlumaczenie(tabDescriptions[index], null);
             PlayerPrefs.SetString("OpisZakladki " + index, "tak");
 
             PlayerPrefs.Save();

@@ -11,9 +11,9 @@ public class SerializableRawMaterial
 
 	public SerializableRawMaterial(RawMaterial rawMaterial)
 	{
-		number = rawMaterial.Number;
-		quantity = rawMaterial.Quantity;
-		blocked = rawMaterial.Blocked;
+		number = rawMaterial.number;
+		quantity = rawMaterial.quantity;
+		blocked = rawMaterial.blocked;
 	}
 
 	/// <summary>
@@ -22,7 +22,7 @@ public class SerializableRawMaterial
 	/// </summary>
 	public void UpdateRawMaterialWithStoredData(RawMaterial rawMaterial)
 	{
-		rawMaterial.Blocked = blocked;
-		rawMaterial.Quantity = quantity;
+		rawMaterial.blocked = blocked;
+		rawMaterial.quantity = quantity;
 	}
 }

@@ -19,8 +19,8 @@ public class SerializableStorehouse
         state = storehouse.storehouseState == StorehouseState.Locked ? StorehouseState.Locked : StorehouseState.Unlocked;
         capacity = storehouse.capacity;
         level = storehouse.level;
-        upgradeTimePassed = storehouse.upgradeTimePassed;
-        upgradeInProgress = storehouse.upgradeInProgress;
+        upgradeTimePassed = storehouse.upgradingTimePassed;
+        upgradeInProgress = storehouse.upgradingInProgress;
         unblockedRawMaterialsCount = storehouse.unblockedRawMaterialsCount;
 
         rawMaterials = new List<SerializableRawMaterial>();
@@ -38,8 +38,8 @@ public class SerializableStorehouse
         {
             return;
         }
-        storehouse.upgradeTimePassed = this.upgradeTimePassed;
-        storehouse.upgradeInProgress = this.upgradeInProgress;
+        storehouse.upgradingTimePassed = this.upgradeTimePassed;
+        storehouse.upgradingInProgress = this.upgradeInProgress;
         storehouse.storehouseState = this.state;
         storehouse.capacity = this.capacity;
         storehouse.level = this.level;

@@ -16,5 +16,8 @@ public sealed class SharedData : MonoBehaviour
   /// </summary>
   public static Color NAVY_BLUE  = new Color(.274f, .301f, .364f);
   public static Color ORANGE     = new Color(.894f, .529f, 0);
+  public static Color GREEN      = new Color(.18f, .749f, 0);
+  public const string lessLightGreen = "#2FA84F";
+  public const string lightGreen = "#2EBF00";
   public static Color FADE_COLOR = Color.black;
 }

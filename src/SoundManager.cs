@@ -62,8 +62,8 @@ public class SoundManager : MonoBehaviour
     public void PlayButtonPressed()
     {
         // Effects are gated by the options flag on Opcje, not by grajDzwieki, so this throws if
-        // Opcje.instance is not yet set.
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        // Opcje.Instancja is not yet set.
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         // Both channel volumes use Zwiekszenie (0.25). In the editor the same effect is also
         // played through the Unity AudioSource from Resources, so the sound can be heard without
         // the Android player.
@@ -76,7 +76,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayPanelClosed()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[3], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -84,12 +84,12 @@ public class SoundManager : MonoBehaviour
         }
         // Re-enables the window animator only when sounds are on, because the early return above
         // also skips this line.
-        AnimacjaOkien.instance.animator.enabled = true;
+        AnimacjaOkien.B.animator.enabled = true;
     }
 
     public void PlayDisabledButtonPressed()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[14], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -99,7 +99,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayNewMail()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[15], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -109,7 +109,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayStandBuildingStarted()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[8], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -119,7 +119,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayProductionLineCompleted()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[10], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -129,7 +129,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayBuildingUpgradeFinished()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[9], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -139,7 +139,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayOfflineIncomeCounting()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[7], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -149,7 +149,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayFansBattleResults()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[27], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -159,7 +159,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayCarUpgradeBought()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[23], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -169,7 +169,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayAchievementTaken()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[26], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -181,7 +181,7 @@ public class SoundManager : MonoBehaviour
     #region Merchant panel
     public void PlayMerchant()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[29], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -193,7 +193,7 @@ public class SoundManager : MonoBehaviour
     #region Goods panel
     public void PlayMaterialSold()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[12], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -205,7 +205,7 @@ public class SoundManager : MonoBehaviour
     #region Car panel
     public void PlayCarSold()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[5], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -217,7 +217,7 @@ public class SoundManager : MonoBehaviour
     #region Bankruptcy panel
     public void PlayBankrupt()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[28], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -229,7 +229,7 @@ public class SoundManager : MonoBehaviour
     #region Prestige panel
     public void PlayPrestigeOffer()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[1], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -239,7 +239,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayPrestigeAccepted()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[2], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -255,11 +255,11 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void PlayPowerUp()
     {
-        if (FunkcjeUnityAnalytics.instance.WybudowanoOstatnieStanowisko())
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         {
             Analytics.CustomEvent("Powerup");
         }
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[30], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -271,7 +271,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayGnomePowerup()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[11], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -281,7 +281,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayPlanePowerup()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[6], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -293,7 +293,7 @@ public class SoundManager : MonoBehaviour
     #region Company panel
     public void PlayCompanyTaskError()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[17], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -303,7 +303,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayMaterialBought()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[18], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -313,7 +313,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayPlainTaskFailed()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[25], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -323,7 +323,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayPlainTaskCompleted()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[24], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -333,7 +333,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayLastSecondsOfCompanyTask()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[13], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -343,7 +343,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayCompanyTaskTimeIsOut()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[19], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -353,7 +353,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayDismissCompany()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[20], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -363,7 +363,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayLeaveCompany()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[21], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -373,7 +373,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayKickedOutFromCompany()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[22], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -383,7 +383,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlayNewChatMessage()
     {
-        if (!Opcje.instance.dzwiekiWlaczone) return;
+        if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[16], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {

@@ -54,7 +54,7 @@ public partial class Stand : MonoBehaviour
 			this.data.buildingTimePassed += Singleton<ProductionController>.Instance.upgradeAndBuildFrequency;
 			if (this.buildingTimePassed >= this.finalBuildingTimeInSeconds)
 			{
-				this.BuildingCompleted();
+				this.BuildingFinished();
 			}
 			Singleton<Player>.Instance.SaveStand(this.number, this.data);
 			yield return new WaitForSeconds(Singleton<ProductionController>.Instance.upgradeAndBuildFrequency);

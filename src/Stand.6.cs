@@ -3,7 +3,7 @@ using UnityEngine;
 
 public partial class Stand : MonoBehaviour
 {
-    private IEnumerator Online(float headingOffset, int passedSeconds)
+    public IEnumerator Online(float headingOffset, int passedSeconds)
     {
         // Zero or negative offsets skip waiting and credit at once.
         if (headingOffset > 0f)

@@ -48,6 +48,10 @@ public partial class Stand : MonoBehaviour
         // The build price is charged only here, on completion, not when building starts.
         Player.SubtractMoney(buildingPrice);
         Singleton<Sounds>.Instance.PlaySound(SoundName.BuildingOrUpgradingFinished);
+        StartCoroutine(appearance.DestroyTimerContainer());
+        Destroy(appearance.buildingAndUpgradingAnimationContainer);
+        Singleton<ProductionController>.Instance.OnStandWasBuilt(this);
+        EventManager.TriggerEvent("Stand:built");
     }
 
     public void SetFinalBuildingTime()
@@ -98,7 +102,7 @@ public partial class Stand : MonoBehaviour
 		{
 			return;
 		}
-		appearance.workerAnimation.TurnOn();
+		appearance.workerAnimation.StartWorkingAnimation();
 		StartCoroutine(WorkOfWorker());
 	}
 
@@ -127,7 +131,7 @@ public partial class Stand : MonoBehaviour
     public void ContinueBuilding()
     {
         StartCoroutine(appearance.UpdateBuildingUI());
-        StartCoroutine(UpdateBuilding());
+        StartCoroutine(BuildingProccess());
     }
 
     private AnalyticsEvents.Building GetStand()

@@ -42,6 +42,15 @@ public class StandAppearance : MonoBehaviour
         Destroy(timerContainer);
     }
 
+    public IEnumerator ShowParticlesOfCompleting()
+    {
+        GameObject particles = Instantiate(Resources.Load("Animations/Particles of completing"), buildingAndUpgradingContainer.transform) as GameObject;
+
+        yield return new WaitForSeconds(animationsDuration * 2);
+
+        Destroy(particles);
+    }
+
     public IEnumerator PlayPerfectSubassemblyAnimation()
     {
         string perfectSubassembly = "perfect subassembly";

@@ -14,10 +14,10 @@ public class StandQuickButtons : MonoBehaviour
     private void Start()
     {
         // event to change the buttons status
-        EventManager.AddListener("RawMaterial:changed", updateButtonsState);
+        EventManager.AddListener<int>("RawMaterial:changed", rawMaterialNumber => updateButtonsState());
         EventManager.AddListener("Storehouse:upgradeCompleted", updateButtonsState);
         EventManager.AddListener("StorehousePanel:rawMaterialsBought", updateButtonsState);
-        EventManager.AddListener("coinsAmountUpdated", updateButtonsState);
+        EventManager.AddListener<long>("coinsAmountUpdated", coins => updateButtonsState());
     }
 
     private void Update()
@@ -48,17 +48,14 @@ public class StandQuickButtons : MonoBehaviour
 
     public void OnClick(int amount)
     {
-        Samouczek.instance.WylaczOpisZakladki();
+        Singleton<Tutorial>.Instance.TryToHide(TutorialStep.RawMaterialAtStand);
 
         // Hidden before buying so the panel is closed whatever the purchase events trigger.
         gameObject.SetActive(false);
 
         rawMaterial.Buy(null, amount);
 
-        if (WozekWidlowy.instance.MoznaWlaczycAnimacje())
-        {
-            WozekWidlowy.instance.RozpocznijJazde();
-        }
+        Singleton<Forklift>.Instance.TryToDrive();
 
         EventManager.TriggerEvent("StorehousePanel:rawMaterialsBought");
     }
@@ -82,9 +79,9 @@ public class StandQuickButtons : MonoBehaviour
 
     private void updateButtonsState()
     {
-        int currentCapacity = Storehouse.instance.GetCapacityLeft();
-        long coins = Gra.abs.coins;
-        int cost = rawMaterial.adr;
+        int currentCapacity = Singleton<Storehouse>.Instance.GetCapacityLeft();
+        long coins = (long)Singleton<Player>.Instance.money;
+        int cost = rawMaterial.GetPrice();
 
         // Buying 100 needs 100 free slots and coins for 100 units; cost * 100 is int arithmetic,
         // so a large cost can overflow before the long comparison.

@@ -41,7 +41,7 @@ public class Stanowisko : MonoBehaviour
     /// </summary>
     void Start()
     {
-        nazwa.text = Tlumaczenia.tlumaczenia.Tlumaczenie(typStanowiska, null);
+        nazwa.text = Tlumaczenia.instancja.Tlumaczenie(typStanowiska, null);
         gameObject.transform.GetChild(2).GetChild(12).GetChild(2).GetComponent<Text>().text = String.Empty;
         if (ikonaPreferencji == null)
             ikonaPreferencji = transform.GetChild(2).GetChild(12).GetChild(0).GetComponent<Image>();
@@ -67,10 +67,10 @@ public class Stanowisko : MonoBehaviour
         if (PokazujTimer)
         {
             // czasSkonczeniaSzkolenia is compared against the game clock, not the system clock.
-            TimeSpan trwanieSzkolenia = czasSkonczeniaSzkolenia - PanelLiczniki.panelLiczniki.dateTimeObecnaGry;
+            TimeSpan trwanieSzkolenia = czasSkonczeniaSzkolenia - PanelLiczniki.BAB.dateTimeObecnaGry;
             TimeSpan trwanieSzkoleniaDoPrzedstawienia =
-                TimeSpan.FromSeconds(trwanieSzkolenia.TotalSeconds / PanelLiczniki.panelLiczniki.mnoznikSzybkosci);
-            textCzasDoKoncaSzkolenia.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Trwa szkolenie:", null) + " [ " +
+                TimeSpan.FromSeconds(trwanieSzkolenia.TotalSeconds / PanelLiczniki.BAB.mnoznikSzybkosci);
+            textCzasDoKoncaSzkolenia.text = Tlumaczenia.instancja.Tlumaczenie("Trwa szkolenie:", null) + " [ " +
                                             trwanieSzkoleniaDoPrzedstawienia.Hours.ToString() + "h " +
                                             trwanieSzkoleniaDoPrzedstawienia.Minutes.ToString("D2") + "m ]";
             // Shown time is game time divided by mnoznikSzybkosci, so at a multiplier of 4 a
@@ -109,13 +109,13 @@ public class Stanowisko : MonoBehaviour
                 daneAktywnegoPracownika.szkolenie--;
                 daneAktywnegoPracownika.wsKursie = false;
                 daneAktywnegoPracownika.ZapiszPracownikaDoPlayerPrefs();
-                DzialPersonalny.dzialPersonalny.ZmienPracownikowNaStanowiskach();
+                DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
                 Osiagniecia.osiagniecia.DodajIlosc("Przeszkól pracowników x razy", 1L);
-                DzialPersonalny.dzialPersonalny.ZmienPracownikowNaStanowiskach();
+                DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
                 // This redraw reads the now-empty "-KoniecBadania" key, which sets PokazujTimer to
                 // false again and refreshes the training count and hours text.
                 WyswietlInformacjePracownika(daneAktywnegoPracownika);
-                Statystyki.statystyki.SzkolenieSkonczone();
+                Statystyki.AAAAAB.SzkolenieSkonczone();
             }
 
             // While a training timer runs, hiring and training stay disabled. They are re-enabled
@@ -138,7 +138,7 @@ public class Stanowisko : MonoBehaviour
     public void WyswietlStanowisko()
     {
         bool znalezionoPracownika = false;
-        foreach (Zatrudniony zatrudniony in DzialPersonalny.dzialPersonalny.zatrudnieni)
+        foreach (Zatrudniony zatrudniony in DzialPersonalny.BBAB.zatrudnieni)
         {
             if (zatrudniony.typStanowiska == typStanowiska && zatrudniony.idStanowiska == id)
             {
@@ -179,10 +179,10 @@ public class Stanowisko : MonoBehaviour
         else
         {
             szkoleniaPracownika.text =
-                Tlumaczenia.tlumaczenia.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownikDane.szkolenie.ToString();
+                Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownikDane.szkolenie.ToString();
         }
 
-        wydajnoscPracownika.text = pracownikDane.zawodowosc.ToString() + " " + Gra.gra.wydajnoscTekst;
+        wydajnoscPracownika.text = pracownikDane.zawodowosc.ToString() + " " + Gra.abs.wydajnoscTekst;
         // ikonaOsoby is replaced by its own child 1 only on the first call. Running this again
         // would descend one more level each time.
         if (!pobranoIkoneOsoby)
@@ -195,15 +195,15 @@ public class Stanowisko : MonoBehaviour
         // station type. The Konserwator check is made on both separately.
         if (daneAktywnegoPracownika.typPracownika == "Konserwator")
         {
-            ikonaOsoby.sprite = DzialPersonalny.dzialPersonalny.KonserwatorPortret;
+            ikonaOsoby.sprite = DzialPersonalny.BBAB.KonserwatorPortret;
         }
         else if (daneAktywnegoPracownika.ktoraCecha == 7)
         {
-            ikonaOsoby.sprite = DzialPersonalny.dzialPersonalny.EmerytPortret;
+            ikonaOsoby.sprite = DzialPersonalny.BBAB.EmerytPortret;
         }
         else
         {
-            ikonaOsoby.sprite = DzialPersonalny.dzialPersonalny.MezczyznaPortret;
+            ikonaOsoby.sprite = DzialPersonalny.BBAB.MezczyznaPortret;
         }
 
         WyswietlCeche(pracownikDane.ktoraCecha, pracownikDane.ktoraIkonaVip);
@@ -211,7 +211,7 @@ public class Stanowisko : MonoBehaviour
         // = 6h, shown as "[6:0h]". Minutes are not zero-padded, and whole days are dropped.
         TimeSpan premiaOdSpelnionychCel = TimeSpan.FromHours(pracownikDane.premia +
                                                              (daneAktywnegoPracownika.jakosc * 0.06666667f));
-        TekstIloscDniPracy.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Może pracować:", null) + " [" +
+        TekstIloscDniPracy.text = Tlumaczenia.instancja.Tlumaczenie("Może pracować:", null) + " [" +
                                  premiaOdSpelnionychCel.Hours + ":" +
                                  premiaOdSpelnionychCel.Minutes + "h]";
         if (tekstPreferencji == null)
@@ -224,7 +224,7 @@ public class Stanowisko : MonoBehaviour
             string.Empty)
         {
             PokazujTimer = true;
-            czasSkonczeniaSzkolenia = Gra.gra.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " +
+            czasSkonczeniaSzkolenia = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " +
                 daneAktywnegoPracownika.idPracownika.ToString() + "-KoniecBadania"));
         }
         else
@@ -235,9 +235,9 @@ public class Stanowisko : MonoBehaviour
 
     public void Zatrudnij()
     {
-        Samouczek.samouczek.WlaczSamouczek("Cecha pracownika oznacza jego mocne strony. Weź je pod uwagę przeglądając listę kandydatów.",
+        Samouczek.Instance.WlaczSamouczek("Cecha pracownika oznacza jego mocne strony. Weź je pod uwagę przeglądając listę kandydatów.",
             9);
-        DzialPersonalny.dzialPersonalny.WlaczZatrudnianie(typStanowiska, poziomStanowiska);
+        DzialPersonalny.BBAB.WlaczZatrudnianie(typStanowiska, poziomStanowiska);
     }
 
     /// <summary>
@@ -251,8 +251,8 @@ public class Stanowisko : MonoBehaviour
         ikonaCechy.SetActive(false);
         if (typStanowiska == "Konserwator")
         {
-            cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
-                                   Tlumaczenia.tlumaczenia.Tlumaczenie("Konserwator", null);
+            cechaPracownika.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " +
+                                   Tlumaczenia.instancja.Tlumaczenie("Konserwator", null);
             // The upomnienie object is hidden only for Konserwator stations and shown for every
             // other station type.
             upomnienie.SetActive(false);
@@ -262,8 +262,8 @@ public class Stanowisko : MonoBehaviour
             upomnienie.SetActive(true);
             if (cecha == 1)
             {
-                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
-                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Szybkość", null);
+                cechaPracownika.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.instancja.Tlumaczenie("Szybkość", null);
             }
             else if (cecha == 2)
             {
@@ -271,41 +271,41 @@ public class Stanowisko : MonoBehaviour
                 ikonaCechy.SetActive(true);
                 if (ktoraIkona == 1)
                 {
-                    obrazekCechy.sprite = PanelLiczniki.panelLiczniki.IkonaSpeed;
+                    obrazekCechy.sprite = PanelLiczniki.BAB.IkonaSpeed;
                 }
                 else if (ktoraIkona == 2)
                 {
-                    obrazekCechy.sprite = PanelLiczniki.panelLiczniki.IkonaResistance;
+                    obrazekCechy.sprite = PanelLiczniki.BAB.IkonaResistance;
                 }
                 else
                 {
-                    obrazekCechy.sprite = PanelLiczniki.panelLiczniki.IkonaPrecision;
+                    obrazekCechy.sprite = PanelLiczniki.BAB.IkonaPrecision;
                 }
             }
             else if (cecha == 3)
             {
-                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
-                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Wytrzymałość", null);
+                cechaPracownika.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.instancja.Tlumaczenie("Wytrzymałość", null);
             }
             else if (cecha == 4)
             {
-                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
-                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Precyzyjność", null);
+                cechaPracownika.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.instancja.Tlumaczenie("Precyzyjność", null);
             }
             else if (cecha == 5)
             {
-                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
-                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Lojalność", null);
+                cechaPracownika.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.instancja.Tlumaczenie("Lojalność", null);
             }
             else if (cecha == 6)
             {
-                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
-                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Wybitny", null);
+                cechaPracownika.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.instancja.Tlumaczenie("Wybitny", null);
             }
             else
             {
-                cechaPracownika.text = Tlumaczenia.tlumaczenia.Tlumaczenie("Cecha:", null) + " " +
-                                       Tlumaczenia.tlumaczenia.Tlumaczenie("Emeryt", null);
+                cechaPracownika.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " +
+                                       Tlumaczenia.instancja.Tlumaczenie("Emeryt", null);
             }
         }
     }

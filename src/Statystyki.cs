@@ -170,7 +170,7 @@ public class Statystyki : MonoBehaviour
         PlayerPrefsManager.Save();
 
         Gra.abs.PayWithCrystals(IloscKrysztalow(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1, 1 - ABAAB.value), false, false);
-        AnimacjaPlatnosci.A.WlaczAnimacje(IloscKrysztalow(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1, 1 - ABAAB.value).ToString(), Color.red, false);
+        AnimacjaPlatnosci.Instance.WlaczAnimacje(IloscKrysztalow(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1, 1 - ABAAB.value).ToString(), Color.red, false);
     }
 
     public void ZamknijStatystyki()
@@ -199,7 +199,7 @@ public class Statystyki : MonoBehaviour
 
         if (cecha == 1)
         {
-            BB.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Szybkość", null);
+            BB.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Szybkość", null);
 
             BABB.SetActive(false);
 
@@ -225,7 +225,7 @@ public class Statystyki : MonoBehaviour
         }
         else if (cecha == 3)
         {
-            BB.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Wytrzymałość", null);
+            BB.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Wytrzymałość", null);
 
             ABBB.SetActive(false);
 
@@ -233,7 +233,7 @@ public class Statystyki : MonoBehaviour
         }
         else if (cecha == 4)
         {
-            BB.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Precyzyjność", null);
+            BB.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Precyzyjność", null);
 
             AABB.SetActive(false);
 
@@ -241,11 +241,11 @@ public class Statystyki : MonoBehaviour
         }
         else if (cecha == 5)
         {
-            BB.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Lojalność", null);
+            BB.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Lojalność", null);
         }
         else if (cecha == 6)
         {
-            BB.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Wybitny", null);
+            BB.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Wybitny", null);
 
             AABB.SetActive(false);
             BABB.SetActive(false);
@@ -257,7 +257,7 @@ public class Statystyki : MonoBehaviour
         }
         else
         {
-            BB.text = Tlumaczenia.BB.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Emeryt", null);
+            BB.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Emeryt", null);
 
             maksWytrzymalosc = 0;
 
@@ -298,7 +298,7 @@ public class Statystyki : MonoBehaviour
 
     public void WlaczStatysyki()
     {
-        Samouczek.A.WlaczOpisZakladki(1);
+        Samouczek.Instance.WlaczOpisZakladki(1);
 
         AAAB.SetActive(true);
         // Expects the clicked button to sit two levels below a Stanowisko. The worker is taken
@@ -353,7 +353,7 @@ public class Statystyki : MonoBehaviour
         // liczbaSzkolen is only refreshed in the branch with no training running. If a training is
         // running, the value left from the previous use of the panel is used.
         TimeSpan czas = new TimeSpan(0, Convert.ToInt32(CzasSzkolenia(liczbaSzkolen + 1) * 60f), 0);
-        ABBAAB.text = Tlumaczenia.BB.Tlumaczenie("Szkól", null) + " [ " + czas.Hours + "h " + czas.Minutes.ToString("D2") + "m  ]";
+        ABBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Szkól", null) + " [ " + czas.Hours + "h " + czas.Minutes.ToString("D2") + "m  ]";
 
         if (BBB != null && BBB.AABB == maksJakosc && BBB.BABB == maksSzybkosc && BBB.ABBB == maksWytrzymalosc)
         {
@@ -363,7 +363,7 @@ public class Statystyki : MonoBehaviour
 
     public void WyswietlStazPracownika()
     {
-        B.text = Tlumaczenia.BB.Tlumaczenie("Dostępne szkolenia:", null) + " " + BBB.B;
+        B.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + BBB.B;
     }
 
     /// <summary>
@@ -371,7 +371,7 @@ public class Statystyki : MonoBehaviour
     /// </summary>
     public void SkrocSzkolenie()
     {
-        Reklamy.A.WyswietlReklame();
+        Reklamy.Instance.WyswietlReklame();
         DodajGodziny();
         PlayerPrefs.SetInt("Reklama szkolenie " + BBB.BBAB, PlayerPrefs.GetInt("Reklama szkolenie " + BBB.BBAB, 0) + 1);
         PlayerPrefsManager.Save();
@@ -382,7 +382,7 @@ public class Statystyki : MonoBehaviour
     /// </summary>
     public void Szkol()
     {
-        if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         {
             Analytics.CustomEvent("Szkolenie pracownika");
 
@@ -481,7 +481,7 @@ public class Statystyki : MonoBehaviour
 
         liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0);
         TimeSpan czas = new TimeSpan(0, Convert.ToInt32(CzasSzkolenia(liczbaSzkolen + 1) * 60f), 0);
-        ABBAAB.text = Tlumaczenia.BB.Tlumaczenie("Szkól", null) + " [ " + czas.Hours + "h " + czas.Minutes.ToString("D2") + "m  ]";
+        ABBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Szkól", null) + " [ " + czas.Hours + "h " + czas.Minutes.ToString("D2") + "m  ]";
 
         if (BBB != null && BBB.AABB == maksJakosc && BBB.BABB == maksSzybkosc && BBB.ABBB == maksWytrzymalosc)
         {
@@ -506,7 +506,7 @@ public class Statystyki : MonoBehaviour
             double postep = 1 - pozostalo.TotalHours / (CzasSzkolenia(liczbaSzkolen + 1) * PanelLiczniki.BAB.BBAB);
             ABAAB.value = (float)postep;
 
-            BBAAB.text = Tlumaczenia.BB.Tlumaczenie("Trwa szkolenie:", null) + " [ " + pozostaloWyswietlane.Hours + "h " + pozostaloWyswietlane.Minutes.ToString("D2") + "m ]";
+            BBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Trwa szkolenie:", null) + " [ " + pozostaloWyswietlane.Hours + "h " + pozostaloWyswietlane.Minutes.ToString("D2") + "m ]";
 
             int cena = IloscKrysztalow(liczbaSzkolen + 1, 1f - ABAAB.value);
 
@@ -521,7 +521,7 @@ public class Statystyki : MonoBehaviour
             AABAAB.text = cena.ToString();
 
             // Ad skipping is limited to two uses per training.
-            if (!Reklamy.A.CzyMogeWyswietlicReklame() || PlayerPrefs.GetInt("Reklama szkolenie " + BBB.BBAB, 0) == 2)
+            if (!Reklamy.Instance.CzyMogeWyswietlicReklame() || PlayerPrefs.GetInt("Reklama szkolenie " + BBB.BBAB, 0) == 2)
             {
                 BBBAAB.interactable = false;
             }

@@ -43,19 +43,19 @@ public class StorehousePanel : MonoBehaviour {
     void Awake() {
         instance = this;
         shopDrawerCG.alpha = 0;
-        Gra.instance.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
+        Gra.abs.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
     }
 
     void notEnoughMoney() {
-        showError(Tlumaczenia.instance.Tlumaczenie("Nie masz wystarczającej ilości pieniędzy."));
+        showError(Tlumaczenia.instancja.Tlumaczenie("Nie masz wystarczającej ilości pieniędzy."));
     }
 
     void notEnoughMaterialsToSell() {
-        showError(Tlumaczenia.instance.Tlumaczenie("Nie masz wystarczającej ilości surowców do sprzedania."));
+        showError(Tlumaczenia.instancja.Tlumaczenie("Nie masz wystarczającej ilości surowców do sprzedania."));
     }
 
     void notEnoughPlace() {
-        showError(Tlumaczenia.instance.Tlumaczenie("Nie masz wystarczająco miejsca w magazynie."));
+        showError(Tlumaczenia.instancja.Tlumaczenie("Nie masz wystarczająco miejsca w magazynie."));
     }
 
     void showError(string message) {
@@ -73,25 +73,25 @@ public class StorehousePanel : MonoBehaviour {
         updateCapacity();
         UpdateMaterials(true);
         gameObject.SetActive(true);
-        ZmianyUstawienKamery.instance.mainCameraOn = false;
+        ZmianyUstawienKamery.A.mainCameraOn = false;
         shopDrawerCG.alpha = 0;
-        Gra.instance.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
+        Gra.abs.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
         // The drawer stays transparent until this delayed call, 0.25 s after opening, makes it
         // visible.
         Invoke("ZmienWygladScrollbar", 0.25f);
 
-        Samouczek.instance.WylaczSamouczek(2);
-        Samouczek.instance.WylaczSamouczek(5);
-        Samouczek.instance.WlaczOpisZakladki(0);
+        Samouczek.Instance.WylaczSamouczek(2);
+        Samouczek.Instance.WylaczSamouczek(5);
+        Samouczek.Instance.WlaczOpisZakladki(0);
         // Expects the window body to be the object's second child.
-        StartCoroutine(AnimacjaOkien.instance.Okno(gameObject.transform.GetChild(1).GetComponent<RectTransform>()));
+        StartCoroutine(AnimacjaOkien.B.Okno(gameObject.transform.GetChild(1).GetComponent<RectTransform>()));
     }
 
     public void Close() {
         gameObject.SetActive(false);
         // Closing always fires this event, whether or not anything was bought.
         EventManager.TriggerEvent("StorehousePanel:rawMaterialsBought");
-        ZmianyUstawienKamery.instance.mainCameraOn = true;
+        ZmianyUstawienKamery.A.mainCameraOn = true;
     }
 
     public void QuantityButtonClick(int quantity) {
@@ -150,15 +150,15 @@ public class StorehousePanel : MonoBehaviour {
         Storehouse.instance.GetCapacityUsed();
         int capacity = Storehouse.instance.capacityUsed;
         // Displayed maximum includes the upgrade bonus on top of the base capacity.
-        int maxCapacity = Storehouse.instance.capacity + Bonusy.instance.DodajUlepszenieMagazynu();
-        capacityText.text = Tlumaczenia.instance.Tlumaczenie("Pojemność magazynu:") + " " + capacity + "/" + maxCapacity;
+        int maxCapacity = Storehouse.instance.capacity + Bonusy.B.DodajUlepszenieMagazynu();
+        capacityText.text = Tlumaczenia.instancja.Tlumaczenie("Pojemność magazynu:") + " " + capacity + "/" + maxCapacity;
     }
 
     private void ZmienWygladScrollbar() {
         // A tiny scroll nudge that forces the scroll view to refresh its layout.
         Storehouse.instance.scrollRect.verticalNormalizedPosition += 0.0001f;
         shopDrawerCG.alpha = 1f;
-        Gra.instance.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
+        Gra.abs.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
     }
 
     private IEnumerator HideInfoAfterTimeout(float timeout) {

@@ -55,10 +55,10 @@ public class Tasks : Singleton<Tasks>
     }
 
 
-    [HideInInspector] public List<Task> tasksToSelectFrom => tasksData.tasksToSelectFrom;
+    public List<Task> tasksToSelectFrom => tasksData.tasksToSelectFrom;
 
     private DateTime timeWhenTasksWereCreated => tasksData.timeWhenTasksWereCreated;
-    [HideInInspector] public DateTime timeWhenNewTasksWillBeAvailable => tasksData.timeWhenNewTasksWillBeAvailable;
+    public DateTime timeWhenNewTasksWillBeAvailable => tasksData.timeWhenNewTasksWillBeAvailable;
     [HideInInspector] public float timeForNewTasksToBeAvailableInHours = 6f;
 
     [HideInInspector] public int priceInCrystalsToSkipWaiting = 5;
@@ -66,7 +66,7 @@ public class Tasks : Singleton<Tasks>
     [HideInInspector] public int numberOfTasksToSelectFrom = 3;
 
 
-    [HideInInspector] public int numberOfCarsBuilt => tasksData.numberOfCarsBuilt;
+    public int numberOfCarsBuilt => tasksData.numberOfCarsBuilt;
 
     private bool TasksToSelectAreTooOld()
     {
@@ -76,8 +76,8 @@ public class Tasks : Singleton<Tasks>
     }
 
 
-    [HideInInspector] public Task selectedTask => tasksData.selectedTask;
-    [HideInInspector] public TasksState state => tasksData.state;
+    public Task selectedTask => tasksData.selectedTask;
+    public TasksState state => tasksData.state;
 
     private void CreateNewTasks()
     {
@@ -301,6 +301,7 @@ public class Tasks : Singleton<Tasks>
         TaskEnded();
         
         Singleton<Achievements>.Instance.AddAmountToAchievement(1,AchievementType.Task);
+        Singleton<Tournaments>.Instance.OnTaskWasCompleted();
 
         Singleton<Sounds>.Instance.PlaySound(SoundName.TaskCompleted);
         

@@ -76,9 +76,11 @@ public class TasksPanel : Singleton<TasksPanel>
         Button skipButton = panel.transform.Find("Skip").GetComponent<Button>();
         skipButton.onClick.AddListener(() =>
         {
-            Tasks.Instance.NewTasksAreAvailable(true);
-            Player.SubtractCrystals(Tasks.Instance.priceInCrystalsToSkipWaiting);
-            AnalyticsEvents.EventsManagerMethods.OnWaitingTimeWasSkippedInTasksPanel();
+            if (Player.SubtractCrystals(Tasks.Instance.priceInCrystalsToSkipWaiting))
+            {
+                Tasks.Instance.NewTasksAreAvailable(true);
+                AnalyticsEvents.EventsManagerMethods.OnWaitingTimeWasSkippedInTasksPanel();
+            }
         });
         skipButton.gameObject.transform.Find("Text").GetComponent<TextMeshProUGUI>().text = I2.Loc.LocalizationManager.GetTextTranslation("Pomiń") + " " + Tasks.Instance.priceInCrystalsToSkipWaiting.ToString() + " " + Sprites.crystalsSprite;
         PayButton _ = skipButton.gameObject.AddComponent<PayButton>();

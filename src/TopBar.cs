@@ -70,7 +70,7 @@ public class TopBar : Singleton<TopBar>
 			// New icon starts fully transparent; UpdateShiftSprites raises its alpha from 0 to 1
 			// over 1.5 s.
 			this.shift.color = new Color(1f, 1f, 1f, 0f);
-			Singleton<Tutorial>.Instance.TryToShow(TutorialStep.ShiftWine, delegate
+			Singleton<Tutorial>.Instance.TryToShow(TutorialStep.Shift, delegate
 			{
 				Singleton<Tutorial>.Instance.StartOrStopShiftAnimation(true);
 			}, 0f);

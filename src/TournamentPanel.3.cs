@@ -47,9 +47,9 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
                 Tournaments.Instance.TryToSendEvent();
             }
 
-            __BB_OBFUSCATOR_BBABB(AddCreatedCallback);
+            SetPanelCreatedCallback(AddCreatedCallback);
 
-            __BB_OBFUSCATOR_AABABB(AddDestroyedCallback);
+            SetInformationRefreshedCallback(AddDestroyedCallback);
         }
     }
 }

@@ -17,7 +17,7 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
         BAB = true;
 
         Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Turnieje - liga 1", Background.Large, Panel.Tournament, isSmall, Direction.Right,
-            (panelGameObject) => InformationInPanel(isSmall), null,
+            (panelGameObject) => { panelCreated(panelGameObject); InformationInPanel(isSmall); }, null,
             (button) => ShowResultsOfTournament(button),
             () => ShowGlobalRanking(gameObject),
             () => BAB = false,
@@ -60,7 +60,7 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
 
             if (!isSmall)
             {
-                BBB.Add(pair.Key, player);
+                BBB[pair.Key] = player;
                 TournamentEffect effect = Singleton<Tournaments>.Instance.GetTournamentEffect(place);
                 int league = Singleton<Tournaments>.Instance.GetLeague();
                 // Cup and league text show the league the player will end up in. A higher league
@@ -131,64 +131,6 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
         AAAB = null;
     }
 
-    IEnumerator UpdateTimeLeft(TextMeshProUGUI timeLeft)
-    {
-        while (BAB)
-        {
-            // Seconds left before the tournament ends. Once it reaches zero the panel is reloaded
-            // and this loop stops.
-            float time = (float)(Singleton<Tournaments>.Instance.GetTimeLeft() - Singleton<Tournaments>.Instance.GetDateTime());
-
-            if (time <= 0)
-            {
-                ShowLoadingPanel();
-                ShowTournamentPanel();
-                yield break;
-            }
-
-            int timeInt = (int)time;
-
-            string displayedTime = "";
-
-            // Hours are shown alone when at least one is left, so 7265 s displays as "2h".
-            int hours = timeInt / 3600;
-
-            if (hours > 0)
-            {
-                displayedTime = hours + "h";
-            }
-            else
-            {
-
-                int minutes = timeInt / 60;
-
-                int seconds = timeInt % 60;
-
-                string secondsToDisplay = seconds < 10 ? ("0" + seconds) : seconds.ToString();
-                if (minutes > 0)
-                {
-                    displayedTime = minutes + "m " + secondsToDisplay + "s";
-                    // Inside this branch minutes is at least 1, so the tick sound plays only from
-                    // 1m 19s down to 1m 00s.
-                    if ((minutes == 0 && seconds == 0) || (minutes == 1 && seconds < 20))
-                    {
-                        Singleton<Sounds>.Instance.SpawnSound(SoundName.Analog0123FlapClock4);
-                    }
-                }
-                else
-                {
-                    displayedTime = "00m " + secondsToDisplay + "s";
-                    if (minutes == 0 && seconds >= 30 && seconds <= 59)
-                    {
-                        Singleton<Sounds>.Instance.SpawnSound(SoundName.Analog0123FlapClock4);
-                    }
-                }
-            }
-            timeLeft.text = displayedTime;
-            yield return new WaitForSeconds(1f);
-        }
-    }
-
     IEnumerator UpdateNumber(TextMeshProUGUI points, long oldNumber, long desiredNumber, string additionalText = "")
     {
         while (oldNumber != desiredNumber)
@@ -203,5 +145,6 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
             points.text = oldNumber + additionalText;
             yield return new WaitForSeconds(0.1f);
         }
+        ABB = false;
     }
 }

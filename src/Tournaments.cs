@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using EnhancedUI;
+using Big_Integer = System.Numerics.BigInteger;
 using TMPro;
 using DG.Tweening;
 using AnalyticsEvents;

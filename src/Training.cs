@@ -8,4 +8,5 @@ public struct Training {
 	public DateTime endDate;
 	public TrainingEffects trainingEffects;
 	public int amountOfTrainingCompleted;
+	public int reductionsByAdvertisement;
 }

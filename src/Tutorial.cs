@@ -160,7 +160,7 @@ public class Tutorial : Singleton<Tutorial>
 			assistantIsVisible = true;
         }
 
-		if (currentTutorialMessageData.name == TutorialStep.FirstMessage)
+		if (currentTutorialMessageData.name == TutorialStep.EnteringNick)
 		{
 			UpdateButtons(false);
 		}

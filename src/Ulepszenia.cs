@@ -32,7 +32,7 @@ public class Ulepszenia : MonoBehaviour
         zaslona.SetActive(true);
         zaslona2.SetActive(false);
 
-        opisUpgradu.text = Tlumaczenia.WPF.Tlumaczenie("Ulepszenia")+" "+Tlumaczenia.WPF.NazwaSamochodu(samochodGraczaForum.typSamochodu);
+        opisUpgradu.text = Tlumaczenia.instancja.Tlumaczenie("Ulepszenia")+" "+Tlumaczenia.instancja.NazwaSamochodu(samochodGraczaForum.typSamochodu);
 
 
         foreach (Ulepszenie ulepszenie in WPList)

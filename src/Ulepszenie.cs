@@ -7,7 +7,7 @@ public class Ulepszenie : MonoBehaviour
 {
 	private void Start()
 	{
-		this.A.text = Tlumaczenia.BB.Tlumaczenie(this.BB, null);
+		this.A.text = Tlumaczenia.instancja.Tlumaczenie(this.BB, null);
 		this.WyswietlBonus();
 		this.bonusRect = this.AAAB.gameObject.GetComponent<RectTransform>();
 	}
@@ -23,11 +23,11 @@ public class Ulepszenie : MonoBehaviour
 			// Level 6 is the maximum; its label drops the word "poziom" and shows no number.
 			if (this.samochod.BBABB != 6)
 			{
-				this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null) + " " + this.samochod.BBABB;
+				this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null) + " " + this.samochod.BBABB;
 			}
 			else
 			{
-				this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null).Replace("poziom", string.Empty);
+				this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null).Replace("poziom", string.Empty);
 			}
 			if (this.samochod.BBABB == 1)
 			{
@@ -44,11 +44,11 @@ public class Ulepszenie : MonoBehaviour
 			this.samochod.AABBB = PlayerPrefs.GetInt(this.samochod.BBB + "-" + this.B, 1);
 			if (this.samochod.AABBB != 6)
 			{
-				this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null) + " " + this.samochod.AABBB;
+				this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null) + " " + this.samochod.AABBB;
 			}
 			else
 			{
-				this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null).Replace("poziom", string.Empty);
+				this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null).Replace("poziom", string.Empty);
 			}
 			if (this.samochod.AABBB == 1)
 			{
@@ -64,11 +64,11 @@ public class Ulepszenie : MonoBehaviour
 			this.samochod.BABBB = PlayerPrefs.GetInt(this.samochod.BBB + "-" + this.B, 1);
 			if (this.samochod.BABBB != 6)
 			{
-				this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null) + " " + this.samochod.BABBB;
+				this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null) + " " + this.samochod.BABBB;
 			}
 			else
 			{
-				this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null).Replace("poziom", string.Empty);
+				this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null).Replace("poziom", string.Empty);
 			}
 			if (this.samochod.BABBB == 1)
 			{
@@ -119,7 +119,7 @@ public class Ulepszenie : MonoBehaviour
 		int kosztCzesci = 0;
 		// Position counts every car up to and including the match; if no car matches, part cost
 		// stays 0 and the price is 0.
-		foreach (Samochod auto in Samochody.BBB.BAB)
+		foreach (Samochod auto in Samochody.instancja.BAB)
 		{
 			pozycja++;
 			if (auto.BBB == this.samochod.BBB)
@@ -158,7 +158,7 @@ public class Ulepszenie : MonoBehaviour
 		{
 			this.samochod.BBABB++;
 			PlayerPrefs.SetInt(this.samochod.BBB + "-Wartość samochodu poziom", this.samochod.BBABB);
-			this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null) + " " + this.samochod.BBABB;
+			this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null) + " " + this.samochod.BBABB;
 			this.samochod.ZmienStatystyki();
 			this.AAAB.text = "+" + (this.samochod.BBABB - 1) * 5 + "%";
 		}
@@ -166,7 +166,7 @@ public class Ulepszenie : MonoBehaviour
 		{
 			this.samochod.AABBB++;
 			PlayerPrefs.SetInt(this.samochod.BBB + "-Dopracowanie projektu poziom", this.samochod.AABBB);
-			this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null) + " " + this.samochod.AABBB;
+			this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null) + " " + this.samochod.AABBB;
 			this.samochod.ZmienStatystyki();
 			this.AAAB.text = "+" + (this.samochod.AABBB - 1) * 5 + "%";
 		}
@@ -174,14 +174,14 @@ public class Ulepszenie : MonoBehaviour
 		{
 			this.samochod.BABBB++;
 			PlayerPrefs.SetInt(this.samochod.BBB + "-Czas budowy samochodu poziom", this.samochod.BABBB);
-			this.AB.text = Tlumaczenia.BB.Tlumaczenie(this.B, null) + " " + this.samochod.BABBB;
+			this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null) + " " + this.samochod.BABBB;
 			this.samochod.ZmienStatystyki();
 			// Build time can get too short to upgrade further, so this button hides itself.
 			if (Ulepszenia.B.A.BudowaTrwaZaKrotko(this.samochod))
 			{
 				this.WylaczUlepszenie();
 			}
-			Samochody.BBB.BAAB.PoUlamkuSekundy();
+			Samochody.instancja.BAAB.PoUlamkuSekundy();
 			this.AAAB.text = "-" + (this.samochod.BABBB - 1) * 5 + "%";
 		}
 		else
@@ -191,7 +191,7 @@ public class Ulepszenie : MonoBehaviour
 		// AAB still holds the price computed before the level rose, so the player pays the old
 		// level's price.
 		Gra.abs.Pay(this.AAB, false);
-		AnimacjaPlatnosci.A.WlaczAnimacje(Gra.abs.Cena((float)this.AAB), Color.red, true);
+		AnimacjaPlatnosci.Instance.WlaczAnimacje(Gra.abs.Cena((float)this.AAB), Color.red, true);
 		// All buttons are refreshed after paying because the balance changed; this one then
 		// reprices at its new level.
 		foreach (Ulepszenie ulepszenie in Ulepszenia.B.AAB)
@@ -201,7 +201,7 @@ public class Ulepszenie : MonoBehaviour
 		this.PrzyciskWlaczony();
 		PlayerPrefs.Save();
 		base.StartCoroutine(this.PulsowanieTekst());
-		SoundManager.A.PlayCarUpgradeBought();
+		SoundManager.instance.PlayCarUpgradeBought();
 	}
 
 	private IEnumerator PulsowanieTekst()

@@ -15,8 +15,8 @@ public class UpgradeParkingPanel : BasePanel
 
 	private void Start()
 	{
-		EventManager.AddListenerLong("coinsAmountUpdated", checkGoldAmount);
-		EventManager.AddListenerFloat("PowerupBonusesChanged:buildingsPrice", onUpgradePriceBonusChanged);
+		EventManager.AddListener<long>("coinsAmountUpdated", checkGoldAmount);
+		EventManager.AddListener<float>("PowerupBonusesChanged:buildingsPrice", onUpgradePriceBonusChanged);
 	}
 
 	private void onUpgradePriceBonusChanged(float newValue)
@@ -38,11 +38,11 @@ public class UpgradeParkingPanel : BasePanel
 		// The largest non-zero unit decides the format: 90000 seconds shows days, hours and
 		// minutes, while 600 seconds shows only "10m". Leftover seconds are never shown.
 		if (time.Days > 0){
-			this.time.text = Tlumaczenia.acc.Tlumaczenie("Czas modernizacji:", null) + " [" + time.Days + "d " + time.Hours + "h " + time.Minutes + "m]";
+			this.time.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null) + " [" + time.Days + "d " + time.Hours + "h " + time.Minutes + "m]";
 		}else if (time.Hours > 0){
-			this.time.text = Tlumaczenia.acc.Tlumaczenie("Czas modernizacji:", null) + " [" + time.Hours + "h " + time.Minutes + "m]";
+			this.time.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null) + " [" + time.Hours + "h " + time.Minutes + "m]";
 		}else{
-			this.time.text = Tlumaczenia.acc.Tlumaczenie("Czas modernizacji:", null) + " [" + time.Minutes + "m]";
+			this.time.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null) + " [" + time.Minutes + "m]";
 		}
 		int valueAfter = this.parking.BaseValue + this.parking.ChangeValue;
 		this.value.text =  this.parking.BaseValue + " => " + valueAfter;
@@ -76,8 +76,8 @@ public class UpgradeParkingPanel : BasePanel
 		{
 			this.gameObject.SetActive(true);
 		}
-		Samouczek.main.WlaczSamouczek("W tym miejscu możesz modernizować swoje budynki. Dzięki temu będą stawać się lepsze.",6);
-		this.StartCoroutine(AnimacjaOkien.acc.Okno(this.gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
+		Samouczek.Instance.WlaczSamouczek("W tym miejscu możesz modernizować swoje budynki. Dzięki temu będą stawać się lepsze.",6);
+		this.StartCoroutine(AnimacjaOkien.B.Okno(this.gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
 		checkGoldAmount();
 	}
 
@@ -102,8 +102,8 @@ public class UpgradeParkingPanel : BasePanel
 
 		Parking.acc.StartUpgrade();
 		Hide();
-		SoundManager.acc.PlayStandBuildingStarted();
-		AnimacjaOkien.acc.starCanvas.enabled = true;
+		SoundManager.instance.PlayStandBuildingStarted();
+		AnimacjaOkien.B.starCanvas.enabled = true;
 	}
 
 }

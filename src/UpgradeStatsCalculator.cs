@@ -78,7 +78,7 @@ public static class UpgradeStatsCalculator
 	private static float _getUpgradeTimeSeconds1(int levelToBuy)
 	{
 		if (levelToBuy <= 2)
-            return Bonusy.instancja.DodajZmniejszCzasBudowy(120f);
+            return Bonusy.B.DodajZmniejszCzasBudowy(120f);
 		
 		if (levelToBuy >= 3 && levelToBuy <= 10)
 		{

@@ -51,8 +51,8 @@ public class UpgradeStorehousePanel : BasePanel
 
 	private void Start()
 	{
-		EventManager.AddListenerLong("coinsAmountUpdated", checkCoinsAmount);
-		EventManager.AddListenerFloat("PowerupBonusesChanged:buildingsPrice", onUpgradePriceBonusChanged);
+		EventManager.AddListener<long>("coinsAmountUpdated", checkCoinsAmount);
+		EventManager.AddListener<float>("PowerupBonusesChanged:buildingsPrice", onUpgradePriceBonusChanged);
 	}
 
 	private float getUpgradePrice()
@@ -78,8 +78,8 @@ public class UpgradeStorehousePanel : BasePanel
 			this.NazwaZadania.text = Translations.Instance.Tlumaczenie("Czas modernizacji:") + $" [{timeSpan.Minutes}m]";
 		}
 		// Target capacity is the current total plus what the next upgrade adds.
-		int num = Storehouse.Baza + Bonusy.Instance.DodajUlepszenieMagazynu() + Storehouse.GetCapacityThatWillBeAddedAfterNextUpgrade();
-		this.Ilosc.text = string.Concat(Storehouse.Baza + Bonusy.Instance.DodajUlepszenieMagazynu() + " => ", num);
+		int num = Storehouse.Baza + Bonusy.B.DodajUlepszenieMagazynu() + Storehouse.GetCapacityThatWillBeAddedAfterNextUpgrade();
+		this.Ilosc.text = string.Concat(Storehouse.Baza + Bonusy.B.DodajUlepszenieMagazynu() + " => ", num);
 		this.Cena.text = Gra.abs.Cena(Convert.ToInt32(this.getUpgradePrice())).ToString();
 		this.Obrazek.sprite = Storehouse.Plans.GetNextBuildingSprite();
 		this.checkCoinsAmount();
@@ -90,8 +90,8 @@ public class UpgradeStorehousePanel : BasePanel
 		Gra.abs.Pay(Convert.ToInt32(this.getUpgradePrice()), isBonus: true);
 		Storehouse.StartUpgrade();
 		this.Hide();
-		SoundManager.Instance.PlayStandBuildingStarted();
-		AnimacjaOkien.Instance.Animate.enabled = true;
+		SoundManager.instance.PlayStandBuildingStarted();
+		AnimacjaOkien.B.Animate.enabled = true;
 	}
 
 	public void Hide()
@@ -109,7 +109,7 @@ public class UpgradeStorehousePanel : BasePanel
 			base.gameObject.SetActive(value: true);
 		}
 		Samouczek.Instance.WlaczSamouczek("W tym miejscu możesz modernizować swoje budynki. Dzięki temu będą stawać się lepsze.", 6);
-		base.StartCoroutine(AnimacjaOkien.Instance.Okno(((Component)base.gameObject.transform.GetChild(1)).GetComponent<RectTransform>(), hide: false));
+		base.StartCoroutine(AnimacjaOkien.B.Okno(((Component)base.gameObject.transform.GetChild(1)).GetComponent<RectTransform>(), hide: false));
 		this.checkCoinsAmount();
 	}
 }

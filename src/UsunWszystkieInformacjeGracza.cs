@@ -23,7 +23,7 @@ public class UsunWszystkieInformacjeGracza : MonoBehaviour
             PlayerPrefsManager.Save();
         }
         PlayerPrefs.SetString("zmniejszCzasOczekiwania", czasOczekiwania);
-        GameDataStore.aby.DeleteAll();
+        GameDataStore.instance.DeleteAll();
         // After the wipe the coin balance starts at 100000 before the scene reloads.
         PlayerPrefs.SetInt("Monety", 100000);
         RestartujGre();

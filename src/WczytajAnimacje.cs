@@ -13,7 +13,7 @@ public class WczytajAnimacje : MonoBehaviour {
 
 		// Below the required graphics memory the component removes itself and never hides the
 		// image, unless uMnieNieSprawdzajPerformance is set.
-		if (SystemInfo.graphicsMemorySize < Samouczek.instancja.wymaganaRAMGrafiki && !uMnieNieSprawdzajPerformance) {
+		if (SystemInfo.graphicsMemorySize < Samouczek.Instance.wymaganaRAMGrafiki && !uMnieNieSprawdzajPerformance) {
 			Destroy (this);
 		} else {
 

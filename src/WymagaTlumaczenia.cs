@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Tlumaczenia;
 using TMPro;
 
 public class WymagaTlumaczenia : MonoBehaviour {
@@ -12,12 +11,12 @@ public class WymagaTlumaczenia : MonoBehaviour {
         Text component = GetComponent<Text>();
         if (component != null) {
             string textToTranslate = component.text;
-            component.text = BB.Tlumaczenie(textToTranslate, null);
+            component.text = Tlumaczenia.instancja.Tlumaczenie(textToTranslate, null);
         } else {
             // Without a Text, a TextMeshProUGUI is assumed on this object.
             TextMeshProUGUI tmpComponent = GetComponent<TextMeshProUGUI>();
             string textToTranslate = tmpComponent.text;
-            tmpComponent.text = BB.Tlumaczenie(textToTranslate, null);
+            tmpComponent.text = Tlumaczenia.instancja.Tlumaczenie(textToTranslate, null);
         }
     }
 }

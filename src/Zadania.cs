@@ -55,7 +55,7 @@ public class Zadania : MonoBehaviour
     {
         if (obecnieWyswietlaneOkno == "zadaniaDoWybrania")
         {
-            if (Reklamy.A.CzyMogeWyswietlicReklame())
+            if (Reklamy.Instance.CzyMogeWyswietlicReklame())
             {
                 // Refreshing offers needs no accepted order (ABB == 0) and more than 24 hours
                 // between the nearest noon and the last refresh.
@@ -75,7 +75,7 @@ public class Zadania : MonoBehaviour
         }
         else if (obecnieWyswietlaneOkno == "ZadanieWykonaneLubNie")
         {
-            if (Reklamy.A.CzyMogeWyswietlicReklame())
+            if (Reklamy.Instance.CzyMogeWyswietlicReklame())
             {
                 BBBAB.interactable = true;
             }
@@ -161,7 +161,7 @@ public class Zadania : MonoBehaviour
     {
         //sprawdz samochody na liście odblokowanych samochodów
         odblokowaneSamochody = new List<string>();
-        foreach (Samochod sam in Samochody.BBB.BAB)
+        foreach (Samochod sam in Samochody.instancja.BAB)
         {
             if (sam.ABB == StanSamochodu.zakupiony)
             {
@@ -179,7 +179,7 @@ public class Zadania : MonoBehaviour
             string randomSamochod = odblokowaneSamochody[UnityEngine.Random.Range(0, odblokowaneSamochody.Count)];
             int cenaSurowcow = 0;
             float timer = 0;
-            foreach(Samochod sam in Samochody.BBB.BAB)
+            foreach(Samochod sam in Samochody.instancja.BAB)
             {
                 if (sam.BBB == randomSamochod)
                 {
@@ -409,13 +409,13 @@ public class Zadania : MonoBehaviour
             BAB[i].GetComponent<Zadanie>().WyswietlZadanie(AB[i], true);
             BAB[i].gameObject.SetActive(true);
             BAB[i].ABB.interactable = true;
-            BAB[i].BBB.text = Tlumaczenia.BB.Tlumaczenie("Przyjmij");
+            BAB[i].BBB.text = Tlumaczenia.instancja.Tlumaczenie("Przyjmij");
         }
     }
 
     public void ZmienZadania()
     {
-        Reklamy.A.WyswietlReklame();
+        Reklamy.Instance.WyswietlReklame();
         DodajNoweZadania();
         WyswietlZadania();
         BBB.interactable = false;
@@ -423,7 +423,7 @@ public class Zadania : MonoBehaviour
         PlayerPrefs.SetString("dataZmianyZadan", Gra.abs.ZamienDateNaString(dataZmianyZadan));
         PlayerPrefsManager.Save();
         StartCoroutine(WlaczAnimacje());
-        if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         {
             Analytics.CustomEvent("Odświeżenie zadań ogólnych");
         }
@@ -461,7 +461,7 @@ public class Zadania : MonoBehaviour
     public void SkrocCzasOczekiwaniaNaKolejneZadania()
     {
 
-        Reklamy.A.WyswietlReklame();
+        Reklamy.Instance.WyswietlReklame();
         DodajNoweZadania();
         // Moving the time back 25 hours makes T negative on the next Update, which reopens the
         // offers.
@@ -475,11 +475,11 @@ public class Zadania : MonoBehaviour
         DodajNoweZadania();
         // Offers are drawn before the payment call, whatever that call returns.
         Gra.abs.PayWithCrystals(5, false, false);
-        AnimacjaPlatnosci.A.WlaczAnimacje("5", Color.red);
+        AnimacjaPlatnosci.Instance.WlaczAnimacje("5", Color.red);
         czasWyswietleniaNastepnychZadan = czasWyswietleniaNastepnychZadan.AddHours(-25);
         PlayerPrefs.SetString("czasWyswietleniaNastepnychZadan", Gra.abs.ZamienDateNaString(czasWyswietleniaNastepnychZadan));
         PlayerPrefsManager.Save();
-        if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         {
             Analytics.CustomEvent("Odświeżenie zadań ogólnych");
         }
@@ -524,8 +524,8 @@ public class Zadania : MonoBehaviour
             }
             Gra.abs.AddCoins(ABABB.AB, true, true);
             Osiagniecia.B.DodajIlosc("Wykonaj x zadań", 1);
-            SoundManager.A.PlayPlainTaskCompleted();
-            if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+            SoundManager.instance.PlayPlainTaskCompleted();
+            if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
             {
                 Analytics.CustomEvent("Wykonanie zadania ogólnego");
             }
@@ -539,7 +539,7 @@ public class Zadania : MonoBehaviour
                 string.Empty,
                 string.Empty,
                 string.Empty);
-            SoundManager.A.PlayPlainTaskFailed();
+            SoundManager.instance.PlayPlainTaskFailed();
         }
         BBABB = false;
     }

@@ -21,7 +21,7 @@ public ParkingCar ABAB;
   // so 1.05 shows "1:3h".
   TimeSpan t = new TimeSpan(0, 0, Convert.ToInt32(z.AAB * 60), 0);
 
-  AB.text = Tlumaczenia.BB.Tlumaczenie("Czas:")+" [ "+t.Hours+":"+t.Minutes+"h ]";
+  AB.text = Tlumaczenia.instancja.Tlumaczenie("Czas:")+" [ "+t.Hours+":"+t.Minutes+"h ]";
   BB.text = Gra.abs.Cena((float)z.AB);
   AAB.text=Zadania.B.DodajIloscFanow(Zadania.B.IloscFanowUlepszenie(z.BB)).ToString();
   BAB=z;
@@ -35,7 +35,7 @@ public ParkingCar ABAB;
    BAAB.gameObject.SetActive(true);
   }else{BAAB.text=string.Empty;BAAB.gameObject.SetActive(false);}
 
-  if(aktualne)BBB.text=Tlumaczenia.BB.Tlumaczenie("Przyjmij");
+  if(aktualne)BBB.text=Tlumaczenia.instancja.Tlumaczenie("Przyjmij");
  }
 
  public void PrzyjmijZadanie()

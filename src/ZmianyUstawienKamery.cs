@@ -119,7 +119,7 @@ public class ZmianyUstawienKamery : MonoBehaviour
 
         AktywnaKamera = true;
         // Zoom clicks are reported only after the last station has been built.
-        if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         { 
             Analytics.CustomEvent("Kliknięcie w przybliżenie");
         }
@@ -145,7 +145,7 @@ public class ZmianyUstawienKamery : MonoBehaviour
         SprawdzCzyKameraNieWychylilaSieZbytDaleko();
 
         AktywnaKamera = true;
-        if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         {
             Analytics.CustomEvent("Kliknięcie w oddalenie ");
         }

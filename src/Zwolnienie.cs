@@ -53,7 +53,7 @@ public class Zwolnienie : MonoBehaviour {
 
     void Update()
     {
-        if (Reklamy.abs.CzyMogeWyswietlicReklame())
+        if (Reklamy.Instance.CzyMogeWyswietlicReklame())
         {
             Reklama.interactable = true;
         }
@@ -72,7 +72,7 @@ public class Zwolnienie : MonoBehaviour {
         }
         else
         {
-            Reklamy.abs.WyswietlReklame();
+            Reklamy.Instance.WyswietlReklame();
             ZwolnijPracownika();
         }
     }
@@ -85,6 +85,6 @@ public class Zwolnienie : MonoBehaviour {
         PlayerPrefs.DeleteKey("Zatrudniony " + wybrany.stanowisko + " " + wybrany.poraDnia);
         PlayerPrefsManager.Save();
         Panel.SetActive(false);
-        DzialPersonalny.abs.WlaczDzialPersonalny();
+        DzialPersonalny.BBAB.WlaczDzialPersonalny();
     }
 }

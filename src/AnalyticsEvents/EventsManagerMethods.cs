@@ -1024,5 +1024,42 @@ namespace AnalyticsEvents
             EventsManager.ReportParameterizedEvent5("hashAlgorithm", new Dictionary<string, object> {{
                 "Skip", flag ? "/" : "B4E134D3FB59EB8BAB57274904664D5AF50388BA" }});
         }
+
+        public static void OnAdWasWatched(string placement)
+        {
+            EventsManager.SendAnalyticsEvent("Ad was watched", new Dictionary<string, object>
+            {
+                    { "Placement", placement }
+                });
+        }
+        public static void OnJoinedTournament(int league)
+        {
+            EventsManager.SendAnalyticsEvent("Joined tournament", new Dictionary<string, object>
+            {
+                    { "League", league }
+                });
+        }
+        public static void OnPiggyBankCrystalsWereBought(int amount)
+        {
+            EventsManager.SendAnalyticsEvent("Piggy bank crystals were bought", new Dictionary<string, object>
+            {
+                    { "Amount", amount }
+                });
+        }
+        public static void OnQuickUpgradeWasBought(string upgradeName)
+        {
+            EventsManager.SendAnalyticsEvent("Quick upgrade was bought", new Dictionary<string, object>
+            {
+                    { "Upgrade name", upgradeName }
+                });
+        }
+        public static void OnScientistWasHired()
+        {
+            EventsManager.SendAnalyticsEvent("Scientist was hired");
+        }
+        public static void OnScientistWorkTimeWasReduced()
+        {
+            EventsManager.SendAnalyticsEvent("Scientist work time was reduced");
+        }
     }
 }

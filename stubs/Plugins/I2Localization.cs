@@ -15,6 +15,7 @@ namespace I2.Loc
 		public static bool HasLanguage(string name) { return GetAllLanguages().Contains(name); }
 		public static string GetTextTranslation(string term) { return term; }
 		public static string GetTermTranslation(string term) { return term; }
+		public static string GetTermTranslation(string term, bool fixForRTL, int maxLineLengthForRTL, bool ignoreRTLnumbers) { return term; }
 		public static string GetTranslation(string term) { return term; }
 		public static string GetTerm(string term) { return term; }
 		public static bool TryGetTranslation(string term, out string translation) { translation = term; return true; }

@@ -31,6 +31,7 @@ namespace TMPro
 		public float fontSizeMin { get; set; }
 		public float fontSizeMax { get; set; }
 		public bool enableAutoSizing { get; set; }
+		public bool autoSizeTextContainer { get; set; }
 		public bool enableWordWrapping { get; set; } = true;
 		public bool richText { get; set; } = true;
 		public FontStyles fontStyle { get; set; }

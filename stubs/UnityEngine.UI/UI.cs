@@ -213,8 +213,17 @@ namespace UnityEngine.UI
 		[Serializable] public class DropdownEvent : UnityEvent<int> { }
 		int current;
 		public List<OptionData> options { get; set; } = new List<OptionData>();
-		public Text captionText { get; set; }
-		public Image captionImage { get; set; }
+		Text caption;
+		Image captionPicture;
+		/// <summary>The caption's text and image, as the dropdown's prefab holds them (made on first use).</summary>
+		public Text captionText { get { return caption ?? (caption = Part<Text>("Label")); } set { caption = value; } }
+		public Image captionImage { get { return captionPicture ?? (captionPicture = Part<Image>("Image")); } set { captionPicture = value; } }
+		T Part<T>(string name) where T : Component
+		{
+			GameObject go = new GameObject(name) { placeholder = true };
+			go.transform.SetParent(transform, false);
+			return go.AddComponent<T>();
+		}
 		public RectTransform template { get; set; }
 		public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
 		public int value { get { return current; } set { int v = options.Count == 0 ? 0 : Mathf.Clamp(value, 0, options.Count - 1); if (v != current) { current = v; RefreshShownValue(); onValueChanged.Invoke(v); } } }

@@ -118,6 +118,10 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public bool isInitialized { get { return true; } }
 		public void SetBool(string n, bool v) { parameters[n] = v; }
+		static readonly Dictionary<int, string> hashedNames = new Dictionary<int, string>();
+		public static int StringToHash(string n) { int id = n.GetHashCode(); hashedNames[id] = n; return id; }
+		public void SetBool(int id, bool v) { SetBool(hashedNames[id], v); }
+		public bool GetBool(int id) { return GetBool(hashedNames[id]); }
 		public bool GetBool(string n) { return parameters.TryGetValue(n, out object v) && (bool)v; }
 		public void SetFloat(string n, float v) { parameters[n] = v; }
 		public float GetFloat(string n) { return parameters.TryGetValue(n, out object v) ? (float)v : 0f; }
@@ -265,11 +269,26 @@ namespace UnityEngine
 		public static Object Load(string path, Type type)
 		{
 			Object o = type == typeof(GameObject) ? new GameObject(path) : (Object)Activator.CreateInstance(type);
-			if (o is GameObject go) GameObject.all.Remove(go);
+			if (o is GameObject go)
+			{
+				go.placeholder = true;
+				if (prefabChildren.TryGetValue(path, out string[] children)) foreach (string child in children) go.transform.Find(child);
+				Unlist(go.transform);
+			}
 			o.name = path;
 			return o;
 		}
-		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+		/// <summary>Children some prefabs hold from the start (rows the scripts go through in a loop), by prefab path.</summary>
+		public static readonly Dictionary<string, string[]> prefabChildren = new Dictionary<string, string[]>();
+		static void Unlist(Transform t) { GameObject.all.Remove(t.gameObject); foreach (Transform c in t.children) Unlist(c); }
+		/// <summary>A folder of art (a sprite sheet, one sprite a level or car): placeholders the code can index.</summary>
+		public const int placeholdersInFolder = 64;
+		public static T[] LoadAll<T>(string path) where T : Object
+		{
+			T[] all = new T[placeholdersInFolder];
+			for (int i = 0; i < all.Length; i++) all[i] = (T)Load(path + "/" + i, typeof(T));
+			return all;
+		}
 		public static void UnloadUnusedAssets() { }
 	}
 }

@@ -101,7 +101,8 @@ namespace UnityEngine
 		public static string productName { get { return "host"; } }
 		public static string companyName { get { return "host"; } }
 		public static string unityVersion { get { return "stand-in"; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		/// <summary>The device the host stands in for (a test may set Android).</summary>
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static bool isEditor { get { return false; } }
 		public static bool isMobilePlatform { get { return false; } }
 		public static bool isPlaying { get { return true; } }
@@ -159,6 +160,18 @@ namespace UnityEngine
 		public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
 	}
 	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	/// <summary>Unity's JsonUtility: public and [SerializeField] fields to and from JSON.</summary>
+	public static class JsonUtility
+	{
+		public static T FromJson<T>(string json) { return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json); }
+		public static object FromJson(string json, Type type) { return Newtonsoft.Json.JsonConvert.DeserializeObject(json, type); }
+		public static string ToJson(object obj) { return Newtonsoft.Json.JsonConvert.SerializeObject(obj); }
+		public static string ToJson(object obj, bool prettyPrint) { return Newtonsoft.Json.JsonConvert.SerializeObject(obj, prettyPrint ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None); }
+	}
+
+	/// <summary>An Android Java interface implemented in C#: there is no Java side here.</summary>
+	public class AndroidJavaProxy { public readonly string javaInterface; public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; } }
+	public static class QualitySettings { public static int vSyncCount { get; set; } = 1; }
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class SystemInfo
@@ -173,7 +186,7 @@ namespace UnityEngine
 		public static int processorCount { get { return Environment.ProcessorCount; } }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, Mouse0 = 323, Mouse1 = 324 }
+	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Mouse0 = 323, Mouse1 = 324 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
@@ -207,7 +220,7 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+	public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
@@ -237,4 +250,15 @@ namespace UnityEngine.Serialization
 namespace UnityEngine.Scripting
 {
 	[AttributeUsage(AttributeTargets.All)] public class PreserveAttribute : Attribute { }
+}
+
+namespace UnityEngine.Profiling
+{
+	/// <summary>Memory figures of the .NET runtime the host runs on.</summary>
+	public static class Profiler
+	{
+		public static long GetTotalAllocatedMemoryLong() { return System.GC.GetTotalMemory(false); }
+		public static long GetTotalReservedMemoryLong() { return System.GC.GetGCMemoryInfo().HeapSizeBytes; }
+		public static long GetMonoUsedSizeLong() { return System.GC.GetTotalMemory(false); }
+	}
 }

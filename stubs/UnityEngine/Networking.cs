@@ -97,6 +97,16 @@ namespace UnityEngine.Networking
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
 			if (downloadHandler == null) downloadHandler = new DownloadHandlerBuffer();
+			if (url != null && url.StartsWith("file://"))
+			{
+				string path = url.Substring("file://".Length);
+				bool found = System.IO.File.Exists(path);
+				downloadHandler.received = found ? System.IO.File.ReadAllBytes(path) : new byte[0];
+				result = found ? Result.Success : Result.ConnectionError;
+				error = found ? null : "Cannot open " + path;
+				isDone = downloadHandler.isDone = true;
+				return new UnityWebRequestAsyncOperation { webRequest = this };
+			}
 			try
 			{
 				HttpRequestMessage message = new HttpRequestMessage(new HttpMethod(method), url);
@@ -147,6 +157,8 @@ namespace UnityEngine
 		public Dictionary<string, string> headers { get { return headerValues; } }
 	}
 
+	public enum AudioType { UNKNOWN, ACC, AIFF, MOD, MPEG, OGGVORBIS, WAV }
+
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		readonly UnityWebRequest request;
@@ -160,6 +172,8 @@ namespace UnityEngine
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 		public override bool keepWaiting { get { return false; } }
+		/// <summary>Art and sound are not shipped: a blank clip.</summary>
+		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return new AudioClip { name = url }; }
 		public static string EscapeURL(string s) { return UnityWebRequest.EscapeURL(s); }
 		public static string EscapeURL(string s, Encoding e) { return UnityWebRequest.EscapeURL(s); }
 		public static string UnEscapeURL(string s) { return UnityWebRequest.UnEscapeURL(s); }

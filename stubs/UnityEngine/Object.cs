@@ -41,6 +41,7 @@ namespace UnityEngine
 			obj.DestroyNow();
 		}
 		public static void DestroyImmediate(Object obj) { Destroy(obj); }
+		public static void DestroyObject(Object obj) { Destroy(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -113,6 +114,9 @@ namespace UnityEngine
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keepOnLoad;
+		/// <summary>A blank placeholder (prefab or scene object with no art): the children and components the
+		/// scripts look up are made when they are first asked for.</summary>
+		internal bool placeholder;
 		bool activeSelfFlag = true;
 
 		public GameObject() : this("New Game Object") { }
@@ -170,7 +174,15 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
+		public Component GetComponent(Type type)
+		{
+			Component found = components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+			if (found != null || !placeholder || !typeof(Component).IsAssignableFrom(type)) return found;
+			Type concrete = type.IsAbstract ? type.Assembly.GetTypes().FirstOrDefault(t => type.IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null) : type;
+			if (concrete == null) return null;
+			SceneFill.askedFor++;
+			try { return AddComponent(concrete); } finally { SceneFill.askedFor--; }
+		}
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
@@ -235,7 +247,9 @@ namespace UnityEngine
 
 		internal GameObject Clone(Transform parent)
 		{
-			GameObject copy = new GameObject(name + "(Clone)");
+			// As in Unity only the copy's root is named "(Clone)"; its children keep their names.
+			GameObject copy = new GameObject(parent == null ? name + "(Clone)" : name);
+			copy.placeholder = placeholder;
 			copy.tag = tag;
 			copy.layer = layer;
 			copy.activeSelfFlag = activeSelfFlag;
@@ -310,7 +324,37 @@ namespace UnityEngine
 		public T[] GetComponentsInParent<T>() { return owner.GetComponentsInParent<T>(); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		internal Object CloneShallow() { Object c = (Object)MemberwiseClone(); c.destroyed = false; return c; }
+		internal Object CloneShallow()
+		{
+			Object c = (Object)MemberwiseClone();
+			c.destroyed = false;
+			if (this is MonoBehaviour) KeepOnlySerialized(c);
+			return c;
+		}
+
+		/// <summary>
+		/// Unity's Instantiate builds a script anew and copies only its serialized fields: every other field of
+		/// the clone is what the script's own initializers give (a plain data object is the clone's own).
+		/// </summary>
+		static void KeepOnlySerialized(Object c)
+		{
+			Object fresh = null;
+			for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (SerializedByUnity(f)) continue;
+					fresh = fresh ?? (Object)Activator.CreateInstance(c.GetType(), true);
+					f.SetValue(c, f.GetValue(fresh));
+				}
+		}
+
+		static bool SerializedByUnity(FieldInfo f)
+		{
+			if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !f.IsPublic && !f.IsDefined(typeof(SerializeField))) return false;
+			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)
+				|| t.IsClass && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !typeof(System.Collections.IDictionary).IsAssignableFrom(t);
+		}
 		internal override void DestroyNow()
 		{
 			if (destroyed) return;

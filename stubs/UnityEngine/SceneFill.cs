@@ -13,6 +13,9 @@ namespace UnityEngine
 	{
 		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly engine = typeof(Object).Assembly;
+		static int placeholderDepth;
+		/// <summary>Above 0 while a script asks a placeholder for a component it does not have yet.</summary>
+		internal static int askedFor;
 
 		internal static void Fill(Component c)
 		{
@@ -51,7 +54,15 @@ namespace UnityEngine
 					return t == typeof(RectTransform) ? go.AddComponent<RectTransform>() : go.transform;
 				}
 				if (typeof(Component).IsAssignableFrom(t))
-					return t.Assembly == engine || t.Namespace != null && t.Namespace.StartsWith("TMPro") ? Child(name, owner).AddComponent(t) : null;
+				{
+					if (t.Assembly == engine || t.Namespace != null && t.Namespace.StartsWith("TMPro")) return Child(name, owner).AddComponent(t);
+					// In a component a script asks a placeholder prefab for, a reference to one of the game's
+					// components is a part of that prefab (a row template and the like): made as a child holding it.
+					// Scene objects are left to the host's scene builder.
+					if (!owner.gameObject.placeholder || askedFor == 0 || placeholderDepth > 3) return null;
+					placeholderDepth++;
+					try { return Child(name, owner).AddComponent(t); } finally { placeholderDepth--; }
+				}
 				return t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : null;
 			}
 			if (depth < 7 && t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null
@@ -66,7 +77,7 @@ namespace UnityEngine
 
 		static GameObject Child(string name, Transform owner)
 		{
-			GameObject go = new GameObject(name);
+			GameObject go = new GameObject(name) { placeholder = owner.gameObject.placeholder };
 			go.transform.SetParent(owner, false);
 			return go;
 		}

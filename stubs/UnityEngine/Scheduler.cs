@@ -129,7 +129,7 @@ namespace UnityEngine
 		{
 			foreach (Timed t in timers.OrderBy(x => x.at).ToArray())
 			{
-				if (t.at > Time.time || !timers.Contains(t)) continue;
+				if (t.at - 1e-3f > Time.time || !timers.Contains(t)) continue;
 				if (t.repeat > 0f) t.at += t.repeat; else timers.Remove(t);
 				if (t.action != null) { try { t.action(); } catch (Exception e) { onException(e); } }
 				else if (t.owner.destroyed) timers.Remove(t);
@@ -153,7 +153,8 @@ namespace UnityEngine
 			switch (w)
 			{
 				case null: return true;
-				case WaitForSeconds s: return Time.time >= s.until;
+				// A frame's worth of float rounding must not cost a whole extra frame (a 1 s wait is ten 0.1 s frames).
+				case WaitForSeconds s: return Time.time >= s.until - 1e-3f;
 				case WaitForSecondsRealtime r: return Time.realtimeSinceStartup >= r.until;
 				case CustomYieldInstruction y: return !y.keepWaiting;
 				case Coroutine inner: return inner.done;

@@ -30,7 +30,12 @@ namespace UnityEngine
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
+		public Transform GetChild(int index)
+		{
+			while (index >= children.Count && gameObject.placeholder)
+				new GameObject(name + " " + children.Count) { placeholder = true }.transform.SetParent(this, false);
+			return children[index];
+		}
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -51,8 +56,15 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in n.Split('/'))
 			{
-				t = t.children.FirstOrDefault(c => c.name == part);
-				if (t == null) return null;
+				Transform child = t.children.FirstOrDefault(c => c.name == part);
+				if (child == null && t.gameObject.placeholder)
+				{
+					GameObject made = new GameObject(part) { placeholder = true };
+					made.transform.SetParent(t, false);
+					child = made.transform;
+				}
+				if (child == null) return null;
+				t = child;
 			}
 			return t;
 		}

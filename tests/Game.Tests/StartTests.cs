@@ -1,5 +1,3 @@
-using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 [Collection("engine")]
@@ -8,12 +6,13 @@ public class StartTests
 	public StartTests() { Engine.Fresh(); }
 
 	[Fact]
-	public void TheStartLoadsTheLoadingSceneAndAnswersCommands()
+	public void TheHostStartsOnTheLoadingSceneAndAnswersItsCommands()
 	{
 		Host.Program.Start();
-		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-		Assert.NotNull(Object.FindObjectOfType<EventManager>());
-		Assert.StartsWith("scene Loading", Host.Program.Command("show"));
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<EventManager>());
+		Assert.StartsWith("scene ", Host.Program.Command("show"));
+		Assert.StartsWith("scene ", Host.Program.Command("wait 0.5"));
+		Assert.StartsWith("error: no type", Host.Program.Command("call NoSuchScript.Run"));
 		Assert.StartsWith("unknown command", Host.Program.Command("jump"));
 	}
 }

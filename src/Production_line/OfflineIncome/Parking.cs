@@ -22,7 +22,7 @@ namespace Production_line.OfflineIncome {
                                                queue.Count + ", tried to park car: " + car);
             }
 
-            queue.Enqueue(new CarContainer(car, lowerPrice: lowerPrice));
+            queue.Enqueue(new CarContainer(car, null, lowerPrice));
         }
 
         public void ParkCar(CarContainer car) {

@@ -51,6 +51,9 @@ namespace Org.BouncyCastle.Asn1.Sec
 
 			private Sect409r1Holder() {
 			}
+
+			private const int B = 409;
+			private const int AB = 87;
 		}
 
 		internal partial class Sect571k1Holder

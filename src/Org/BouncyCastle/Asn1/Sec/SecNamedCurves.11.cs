@@ -26,7 +26,7 @@ namespace Org.BouncyCastle.Asn1.Sec
 				// cofactor of 4, every key must lie in the subgroup of this prime order.
 				BigInteger cofactor = BigInteger.ValueOf(4);
 
-				ECCurve curve = new F2mCurve(B, 2, 5, AAB, a, b, order, cofactor);
+				ECCurve curve = new F2mCurve(ReferenceConstant_, ReferenceConstants_, ReferenceConstants__, ReferenceConstantss_, a, b, order, cofactor);
 				// The leading 04 marks an uncompressed SEC 1 point, with both x and y coordinates
 				// encoded.
 				X9ECPoint g = new X9ECPoint(curve, Hex.Decode("04026EB7A859923FBC82189631F8103FE4AC9CA2970012D5D46024804801841CA44370958493B205E647DA304DB4CEB08CBBD1BA39494776FB988B47174DCA88C7E2945283A01C89720349DC807F4FBF374F4AEADE3BCA95314DD58CEC9F307A54FFC61EFC006D8A2C9D4979C0AC44AEA74FBEBBB9F772AEDCB620B01A7BA7AF1B320430C8591984F601CD4C143EF1C7A3"));

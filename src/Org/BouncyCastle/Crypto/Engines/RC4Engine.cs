@@ -17,12 +17,12 @@ namespace Org.BouncyCastle.Crypto.Engines
 				SetKey(workingKey);
 				return;
 			}
-			throw new System.ArgumentException("invalid parameter passed to RC4 init - " + Platform.GetTypeName(parameters));
+			throw new System.ArgumentException("invalid parameter passed to RC4 init - " + parameters.GetType().FullName);
 		}
 		public virtual void ProcessBytes(byte[] input, int inOff, int length, byte[] output, int outOff)
 		{
-			Check.DataLength(input, inOff, length, "input buffer too short");
-			Check.OutputLength(output, outOff, length, "output buffer too short");
+			if (inOff + length > input.Length) throw new DataLengthException("input buffer too short");
+			if (outOff + length > output.Length) throw new OutputLengthException("output buffer too short");
 			for (int a = 0; a < length; a++)
 			{
 				// Addition binds tighter than &, so this is (x + 1) & 255, which keeps both

@@ -1,0 +1,6 @@
+using System;
+
+public class CompanyTasksData
+{
+	public DateTime timeWhenPlayerCanTakePart;
+}

@@ -1,0 +1,6 @@
+public enum DropdownRozwinicie
+{
+	Brak,
+	Rozwiniety,
+	Zwiniety
+}

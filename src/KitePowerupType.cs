@@ -1,0 +1,6 @@
+public enum KitePowerupType {
+	MoreFans,
+	CheaperRawMaterials,
+	CheaperBuildingsUpgrade,
+	HigherTapPower
+}

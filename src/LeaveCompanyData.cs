@@ -1,0 +1,6 @@
+using System;
+
+public class LeaveCompanyData
+{
+	public DateTime timeWhenPlayerCanJoinCompany;
+}

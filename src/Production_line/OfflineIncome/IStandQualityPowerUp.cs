@@ -1,0 +1,7 @@
+namespace Production_line.OfflineIncome
+{
+    public interface IStandQualityPowerUp : IPowerUp
+    {
+        decimal GetStandQualityBonus();
+    }
+}

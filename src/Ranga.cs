@@ -1,0 +1,6 @@
+public enum Ranga
+{
+	Zwykla,
+	ZastepcaPrezesa,
+	Prezes
+}

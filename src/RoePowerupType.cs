@@ -1,0 +1,6 @@
+public enum RoePowerupType {
+	InstantSellCars,
+	FasterCarsProduction,
+	FasterCarsSelling,
+	MoreExpensiveCars
+}

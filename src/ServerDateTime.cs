@@ -1,0 +1,7 @@
+/// <summary>
+/// The server's answer to a time request.
+/// </summary>
+public class ServerDateTime
+{
+	public string datetime;
+}

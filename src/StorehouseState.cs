@@ -1,0 +1,8 @@
+namespace States
+{
+	public enum StorehouseState
+	{
+		Locked,
+		Unlocked
+	}
+}

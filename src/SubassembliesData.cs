@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class SubassembliesData
+{
+    public List<SubassemblyData> subassemblies = new List<SubassemblyData>();
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using I2.Loc;
+
+public class Tlumaczenia
+{
+	public static Tlumaczenia instancja = new Tlumaczenia();
+
+	public string Tlumaczenie(string tekst, List<string> wartosci = null)
+	{
+		string wynik = LocalizationManager.GetTermTranslation(tekst);
+		if (wartosci != null)
+		{
+			for (int i = 0; i < wartosci.Count; i++)
+			{
+				wynik = wynik.Replace("/" + (i + 1) + "/", wartosci[i]);
+			}
+		}
+		return wynik;
+	}
+}

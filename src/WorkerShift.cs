@@ -1,0 +1,5 @@
+public enum WorkerShift {
+	Morning,
+	Afternoon,
+	Night
+}

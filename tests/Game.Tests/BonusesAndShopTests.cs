@@ -1,0 +1,230 @@
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Bonuses, power-ups, the express line, daily and free rewards, the merchant, the crystal shop, codes and offers.</summary>
+[Collection("engine")]
+public class BonusesAndShopTests
+{
+	public BonusesAndShopTests()
+	{
+		Engine.Fresh();
+		UnityPurchasing.paid = false;
+		Player.serverTimeOffsetInSeconds = 0;
+	}
+
+	static void StartGame(bool shorterTimes = false)
+	{
+		Host.Program.Start();
+		Wait(3);
+		// Until the start reaches the Game scene on its own, the scene is loaded directly.
+		if (SceneManager.GetActiveScene().name != "Game")
+		{
+			Singleton<Player>.Instance.Load();
+			SceneManager.Load("Game");
+		}
+		// The testers' switches, read by the scene's scripts when they start.
+		Singleton<Testing>.Instance.shorterTime = shorterTimes;
+		Singleton<Testing>.Instance.dailyLoginShorterTime = shorterTimes;
+		Wait(1);
+	}
+
+	static void Wait(float seconds) { Host.Program.Command("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
+
+	static Player Player { get { return Singleton<Player>.Instance; } }
+
+	static Transform PanelObject(Panel panel)
+	{
+		return Singleton<PanelManager>.Instance.panelContainers.First(x => x.type == panel).panelGameObjectsContainer.panel.transform;
+	}
+
+	static void Click(Transform t, string path) { t.Find(path).GetComponent<Button>().OnPointerClick(null); }
+
+	[Fact]
+	public void ABonusBoughtWithCrystalsDoublesTheEarningsWhileItLasts()
+	{
+		StartGame();
+		global::Player.SetCrystals(100);
+		long price = Singleton<CarSeller>.Instance.GetCarOrSubassemblyPrice(1000);
+		Assert.StartsWith("ok", Host.Program.Command("call BonusesPanel.ShowPanel"));
+
+		Click(PanelObject(Panel.Bonuses), "Bonuses/17/Buy");
+
+		Assert.Equal(90, Player.crystals);
+		Assert.True(Singleton<Bonuses>.Instance.BonusToEarningsIsOn());
+		Assert.Equal(price * 2, Singleton<CarSeller>.Instance.GetCarOrSubassemblyPrice(1000));
+	}
+
+	[Fact]
+	public void ABonusIsRefusedWithoutEnoughCrystals()
+	{
+		StartGame();
+		global::Player.SetCrystals(5);
+		Host.Program.Command("call BonusesPanel.ShowPanel");
+
+		Click(PanelObject(Panel.Bonuses), "Bonuses/17/Buy");
+
+		Assert.Equal(5, Player.crystals);
+		Assert.False(Singleton<Bonuses>.Instance.BonusToEarningsIsOn());
+	}
+
+	[Fact]
+	public void ATappedKiteGivesFansAndATimedKiteDoubledByAnAdRunsTwiceAsLong()
+	{
+		StartGame(true);
+		KitePowerup kite = Object.FindObjectsOfType<KitePowerup>().First(x => x.kitePowerupType == KitePowerupType.MoreFans);
+		// Flying: it has left its place off the screen for one of the kites' places.
+		for (int i = 0; i < 600 && kite.transform.position == PowerupsController.initialPosition; i++) Wait(0.1f);
+		Assert.NotEqual(PowerupsController.initialPosition, kite.transform.position);
+		long fans = Player.fans;
+
+		// What the power-up's clickable part (PowerupClickable.Click) sends.
+		EventManager.TriggerEvent("powerupClicked", kite.powerupName, kite.powerupId);
+		Assert.InRange(Player.fans, fans + 5, fans + 24);
+
+		KitePowerup timed = Object.FindObjectsOfType<KitePowerup>().First(x => x.kitePowerupType == KitePowerupType.CheaperBuildingsUpgrade);
+		for (int i = 0; i < 600 && timed.transform.position == PowerupsController.initialPosition; i++) Wait(0.1f);
+		EventManager.TriggerEvent("powerupClicked", timed.powerupName, timed.powerupId);
+		Click(PanelObject(Panel.DoublePowerup), "doubleButton");
+		Wait(1);
+		Assert.Equal(timed.bonusFactor, Singleton<PowerupsController>.Instance.GetCheaperBuildingsUpgradeFactor());
+		Wait(timed.duration + 5);
+		Assert.Equal(timed.bonusFactor, Singleton<PowerupsController>.Instance.GetCheaperBuildingsUpgradeFactor());
+		Wait(timed.duration);
+		Assert.Equal(1f, Singleton<PowerupsController>.Instance.GetCheaperBuildingsUpgradeFactor());
+	}
+
+	[Fact]
+	public void TheExpressLineDoublesTheSpeedForFiveMinutesAfterAnAd()
+	{
+		StartGame();
+		Assert.StartsWith("ok", Host.Program.Command("call ExpressLinePanel.ShowPanel"));
+
+		Click(PanelObject(Panel.ExpressLine), "watchAd");
+		Wait(1);
+		Assert.Equal(2f, OfflineIncomeManager.timeScale);
+		Wait(340);
+		Assert.Equal(1f, OfflineIncomeManager.timeScale);
+	}
+
+	[Fact]
+	public void TheDailyRewardIsCollectedOnceWhenItsTimeComes()
+	{
+		StartGame(true);
+		long crystals = Player.crystals;
+		ulong money = Player.money;
+		Host.Program.Command("call DailyLoginPanel.ShowPanel");
+		Host.Program.Command("call DailyLogin.CollectReward");
+		Assert.Equal(money, Player.money);
+
+		Player.serverTimeOffsetInSeconds = 15;
+		Host.Program.Command("call DailyLoginPanel.ShowPanel");
+		Host.Program.Command("call DailyLogin.CollectReward");
+		Assert.True(Player.money > money);
+		money = Player.money;
+		Host.Program.Command("call DailyLogin.CollectReward");
+		Assert.Equal(money, Player.money);
+		Assert.Equal(crystals, Player.crystals);
+	}
+
+	[Fact]
+	public void TheFreeCrystalsBoxGivesFiveCrystalsAndWaitsFiveMinutes()
+	{
+		StartGame();
+		Button box = GameObject.Find("Free crystals box").transform.Find("button").GetComponent<Button>();
+		Assert.False(box.interactable);
+		// Its five minutes run on the clock, not on game time.
+		Player.serverTimeOffsetInSeconds = 5 * 60 + 1;
+		Wait(2);
+		Assert.True(box.interactable);
+		long crystals = Player.crystals;
+
+		Assert.StartsWith("ok", Host.Program.Command("call FreeCrystalsBox.Collect"));
+		Wait(2);
+		Assert.Equal(crystals + 5, Player.crystals);
+		Assert.False(box.interactable);
+	}
+
+	[Fact]
+	public void TheMerchantBuysCarsFromTheCarParkAtHisPrice()
+	{
+		StartGame();
+		Parking parking = Singleton<Parking>.Instance;
+		for (int i = 0; i < 4; i++) parking.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar }, true);
+		Wait(2);
+		ulong money = Player.money;
+		Assert.StartsWith("ok", Host.Program.Command("call MerchantPanel.ShowPanel"));
+
+		Click(PanelObject(Panel.Merchant), "Yes");
+		Wait(5);
+
+		Assert.True(Player.money > money);
+	}
+
+	[Fact]
+	public void ACrystalPurchaseIsRefusedUnpaidAndPaysCrystalsWhenPaid()
+	{
+		StartGame();
+		long crystals = Player.crystals;
+		Host.Program.Command("call BuyingCrystalsPanel.Show");
+
+		Assert.StartsWith("ok", Host.Program.Command("call BuyingCrystals.Buy 125"));
+		Assert.Equal(crystals, Player.crystals);
+		Assert.Contains("Nie udało się zakupić kryształów", Host.Program.Command("show"));
+
+		UnityPurchasing.paid = true;
+		try { Host.Program.Command("call BuyingCrystals.Buy 125"); } finally { UnityPurchasing.paid = false; }
+		Assert.Equal(crystals + 125, Player.crystals);
+	}
+
+	[Fact]
+	public void TheGreatOfferIsRefusedUnpaidAndGivesItsCrystalsAndBoxesWhenPaid()
+	{
+		StartGame();
+		long crystals = Player.crystals;
+		// The store's price labels are empty here, as in the editor, where the panel reads its own price.
+		Application.platform = RuntimePlatform.WindowsEditor;
+		try { Assert.StartsWith("ok", Host.Program.Command("call GreatOfferPanel.ShowPanel")); } finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+		Button buy = PanelObject(Panel.GreatOffer).GetComponent<GreatOfferPanelUI>().buy.GetComponent<Button>();
+
+		buy.OnPointerClick(null);
+		Assert.Equal(crystals, Player.crystals);
+		Assert.False(Singleton<RawMaterials>.Instance.AllBoxesWereBought());
+
+		UnityPurchasing.paid = true;
+		try { buy.OnPointerClick(null); } finally { UnityPurchasing.paid = false; }
+		Assert.Equal(crystals + 12000, Player.crystals);
+		Assert.True(Singleton<RawMaterials>.Instance.AllBoxesWereBought());
+		Assert.True(Singleton<Bonuses>.Instance.BonusToEarningsIsOn());
+	}
+
+	[Fact]
+	public void AWrongRedeemCodeIsRefused()
+	{
+		StartGame();
+		long crystals = Player.crystals;
+		Assert.StartsWith("ok", Host.Program.Command("call RedeemCode.ShowPanel"));
+		Transform panel = PanelObject(Panel.RedeemCode);
+		panel.Find("InputField").GetComponent<InputField>().text = "WRONG";
+
+		Click(panel, "Confirm");
+
+		Assert.Equal(crystals, Player.crystals);
+		Assert.Contains("Kod jest nieprawidłowy.", Host.Program.Command("show"));
+		Assert.True(Singleton<RedeemCode>.Instance.CanRewardBeCollected());
+	}
+
+	[Fact]
+	public void OurNewGameOfferGivesFiftyCrystalsOnce()
+	{
+		StartGame();
+		long crystals = Player.crystals;
+		Assert.StartsWith("ok", Host.Program.Command("call NewGameOffer.ClickOnOffer"));
+		Host.Program.Command("call NewGameOffer.ClickOnOffer");
+		Assert.Equal(crystals + 50, Player.crystals);
+	}
+}

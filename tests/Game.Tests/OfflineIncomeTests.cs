@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Production_line.OfflineIncome;
+using Newtonsoft.Json;
+using Production_line.OfflineIncome;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using OfflineParking = Production_line.OfflineIncome.Parking;
+
+[Collection("engine")]
+public class OfflineIncomeTests : IDisposable
+{
+	readonly string folder;
+	GameServer.RunningServer server;
+	static readonly DateTime morning = new DateTime(2020, 1, 6, 8, 0, 0);
+
+	public OfflineIncomeTests() { folder = Engine.Fresh(); }
+
+	public void Dispose() { server?.Dispose(); }
+
+	/// <summary>The Game scene alone: the model's rules need only the player's clock.</summary>
+	static void StartGame()
+	{
+		SceneManager.sceneBuilder = Host.Scenes.Build;
+		SceneManager.Load("Game");
+	}
+
+	/// <summary>A new player parks three cars (2000 each, sold in 60 s) and quits; the save's time is set back.</summary>
+	void PlayThenComeBackAfter(double seconds)
+	{
+		server = TestServer.Start();
+		{
+			Host.Program.Start();
+			Host.Program.Wait(1);
+			Host.Program.Command("call LoginManager.Register Traveller");
+			Host.Program.Wait(1);
+			for (int i = 0; i < 3; i++)
+				Singleton<global::Parking>.Instance.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar });
+			Host.Program.Quit();
+
+			string path = Path.Combine(folder, "savegame.dat");
+			SaveGameData save = Singleton<SaveGame>.Instance.GetSaveGameData(Convert.ToBase64String(File.ReadAllBytes(path)));
+			save.dictionary[SaveKeyName.SAVED_AT] = JsonConvert.SerializeObject(DateTime.UtcNow.AddSeconds(-seconds));
+			byte[] bytes = SaveGame.PrepareEncryptedData(save);
+			Scheduler.Reset();
+			File.WriteAllBytes(path, bytes);
+
+			Host.Program.Start();
+			Host.Program.Wait(2);
+			Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		}
+	}
+
+	[Fact]
+	public void AReturningPlayerGetsTheIncomeOfTheTimeAwayAndTakesIt()
+	{
+		PlayThenComeBackAfter(3600);
+		Assert.True(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.OfflineIncome));
+		Assert.Empty(Singleton<global::Parking>.Instance.parkingCars);
+		ulong money = Singleton<Player>.Instance.money;
+
+		Assert.StartsWith("ok", Host.Program.Command("call OfflineIncomePanel.Take False"));
+
+		Assert.Equal(money + 6000, Singleton<Player>.Instance.money);
+		Assert.False(Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn());
+	}
+
+	[Fact]
+	public void TakeX2DoublesTheIncomeAfterTheAd()
+	{
+		PlayThenComeBackAfter(3600);
+		ulong money = Singleton<Player>.Instance.money;
+
+		Host.Program.Command("call OfflineIncomePanel.Take True");
+
+		Assert.Equal(money + 12000, Singleton<Player>.Instance.money);
+	}
+
+	[Fact]
+	public void AShortAbsenceGivesNoPanel()
+	{
+		PlayThenComeBackAfter(5);
+		Assert.False(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.OfflineIncome));
+		Assert.Equal(3, Singleton<global::Parking>.Instance.parkingCars.Count);
+	}
+
+	static ProductionConfiguration Line(int carsOfMaterials, int parkingSize)
+	{
+		var storehouse = new OfflineStorehouse();
+		for (int i = 0; i < carsOfMaterials; i++) storehouse.AddResourcesForCar(CarType.Compact);
+		var stands = Enumerable.Range(1, 5).Select(i => new OfflineStand(i, true, TimeSpan.Zero, 0m, 0, 1000)).ToList();
+		return new ProductionConfiguration(ProductionConfiguration.GenerateCheapestWorkersForAllShifts(), parking: new OfflineParking(parkingSize),
+			storehouse: storehouse, stands: stands, shouldSellCars: false);
+	}
+
+	static ProductionConfiguration ParkedCars(int cars, params IPowerUp[] powerUps)
+	{
+		ProductionConfiguration configuration = ProductionConfiguration.GetEmptyConfiguration();
+		var parking = new OfflineParking();
+		for (int i = 0; i < cars; i++) parking.ParkCar(new Car(CarType.Compact));
+		configuration.SetParking(parking);
+		configuration.SetPowerUpManager(new PowerUpManager(powerUps.ToList()));
+		return configuration;
+	}
+
+	[Fact]
+	public void TheLineStopsWhenTheStorehouseRunsOutOfMaterials()
+	{
+		StartGame();
+		OfflineIncome model = Singleton<OfflineIncome>.Instance;
+		ProductionConfiguration line = Line(2, 10);
+
+		model.Calculate(line, 3 * 3600, morning);
+
+		Assert.Equal(2, model.ProducedCars);
+		Assert.Equal(0, line.Storehouse.GetResourceCount(0));
+	}
+
+	[Fact]
+	public void TheLineStopsWhenTheParkingIsFull()
+	{
+		StartGame();
+		OfflineIncome model = Singleton<OfflineIncome>.Instance;
+		ProductionConfiguration line = Line(10, 3);
+
+		model.Calculate(line, 3 * 3600, morning);
+
+		Assert.Equal(3, model.ProducedCars);
+		Assert.True(line.Parking.IsFull());
+	}
+
+	[Fact]
+	public void PowerUpsRaiseTheEarningsAndSpeedUpTheSelling()
+	{
+		StartGame();
+		OfflineIncome model = Singleton<OfflineIncome>.Instance;
+
+		Assert.Equal(2000, model.Calculate(ParkedCars(3), 90, morning));
+		Assert.Equal(1, model.SoldCars);
+
+		Assert.Equal(12000, model.Calculate(ParkedCars(3, new EarningPowerUp(1m), new FasterCarSellingPowerUp(1m)), 90, morning));
+		Assert.Equal(3, model.SoldCars);
+	}
+
+	[Fact]
+	public void WagesArePaidForEveryWholeWeekAway()
+	{
+		StartGame();
+		OfflineIncome model = Singleton<OfflineIncome>.Instance;
+		// Two weeks of game time: the game clock runs four times as fast.
+		int twoWeeks = 2 * 7 * 24 * 3600 / 4;
+
+		model.Calculate(Line(0, 10), twoWeeks - 1, morning);
+		Assert.Equal(15 * 106, model.WorkerExpenses);
+
+		model.Calculate(Line(0, 10), twoWeeks, morning);
+		Assert.Equal(2 * 15 * 106, model.WorkerExpenses);
+	}
+}

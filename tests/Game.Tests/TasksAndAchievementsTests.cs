@@ -1,0 +1,188 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[Collection("engine")]
+public class TasksAndAchievementsTests
+{
+	public TasksAndAchievementsTests()
+	{
+		Engine.Fresh();
+		StartGame();
+	}
+
+	static void StartGame()
+	{
+		Host.Program.Start();
+		SceneManager.Load("Game");
+		Host.Program.Wait(1);
+	}
+
+	static Tasks tasks => Singleton<Tasks>.Instance;
+
+	static Button ButtonOf(string name)
+	{
+		return GameObject.all.First(g => g.name == name && g.activeInHierarchy).GetComponent<Button>();
+	}
+
+	static void BuildCarsOf(Task task, int count)
+	{
+		CarInformation car = Singleton<Production>.Instance.cars.First(c => c.id == task.carId);
+		for (int i = 0; i < count; i++) tasks.CarWasBuilt(car);
+	}
+
+	[Fact]
+	public void AnAcceptedTaskIsPaidWhenItsCarsAreBuilt()
+	{
+		Host.Program.Command("call TasksPanel.Show False");
+		Assert.Equal(3, tasks.tasksToSelectFrom.Count);
+		Task task = tasks.tasksToSelectFrom[0];
+		ulong money = Singleton<Player>.Instance.money;
+		long fans = Singleton<Player>.Instance.fans;
+
+		ButtonOf("Accept").onClick.Invoke();
+		Assert.Equal(TasksState.Selected, tasks.state);
+		BuildCarsOf(task, task.numberOfCarsToBuild - 1);
+		Assert.Equal(TasksState.Selected, tasks.state);
+		BuildCarsOf(task, 1);
+
+		Assert.Equal(TasksState.WaitingForNewTask, tasks.state);
+		Assert.True(Singleton<Player>.Instance.money >= money + (ulong)task.priceMoney);
+		Assert.True(Singleton<Player>.Instance.fans >= fans + task.priceFans);
+		Assert.Single(Singleton<Mailbox>.Instance.messages);
+		Assert.Equal(1, Singleton<Achievements>.Instance.GetAchievement(AchievementType.Task).amount);
+	}
+
+	[Fact]
+	public void ACancelledTaskIsNotPaidAndNewTasksComeAfterTheWait()
+	{
+		tasks.NewTasksAreAvailable(false);
+		tasks.AcceptTask(tasks.tasksToSelectFrom[0]);
+		Host.Program.Command("call TasksPanel.Show False");
+
+		ButtonOf("Cancel the task").onClick.Invoke();
+		Host.Program.Wait(0.2f);
+
+		Assert.Equal(TasksState.WaitingForNewTask, tasks.state);
+		Assert.Null(tasks.selectedTask);
+		Assert.Single(Singleton<Mailbox>.Instance.messages);
+		Assert.True((tasks.timeWhenNewTasksWillBeAvailable - Player.DateTimeUtcNow()).TotalHours > 5.9);
+	}
+
+	[Fact]
+	public void TheAdGivesOtherTasks()
+	{
+		Host.Program.Command("call TasksPanel.Show False");
+		Task first = tasks.tasksToSelectFrom[0];
+
+		ButtonOf("Change tasks").onClick.Invoke();
+		Host.Program.Wait(1);
+
+		Assert.Equal(3, tasks.tasksToSelectFrom.Count);
+		Assert.DoesNotContain(first, tasks.tasksToSelectFrom);
+	}
+
+	[Fact]
+	public void SkippingTheWaitTakesFiveCrystalsAndIsRefusedWithoutThem()
+	{
+		tasks.NewTasksAreAvailable(false);
+		tasks.AcceptTask(tasks.tasksToSelectFrom[0]);
+		tasks.StartCoroutine(tasks.TaskWasNotCompleted(0f, tasks.selectedTask));
+		Host.Program.Wait(0.2f);
+		Player.SetCrystals(4);
+		Host.Program.Command("call TasksPanel.Show False");
+
+		ButtonOf("Skip").onClick.Invoke();
+		Assert.Equal(TasksState.WaitingForNewTask, tasks.state);
+		Assert.Equal(4, Singleton<Player>.Instance.crystals);
+
+		Player.SetCrystals(7);
+		ButtonOf("Skip").onClick.Invoke();
+		Assert.Equal(TasksState.NotSelected, tasks.state);
+		Assert.Equal(2, Singleton<Player>.Instance.crystals);
+	}
+
+	[Fact]
+	public void ATaskRunsOnAfterARestartAndFailsWhenItsTimeIsUp()
+	{
+		tasks.NewTasksAreAvailable(false);
+		Task task = tasks.tasksToSelectFrom[0];
+		task.time = 3f;
+		tasks.AcceptTask(task);
+		Host.Program.Quit();
+
+		StartGame();
+		Assert.Equal(TasksState.Selected, tasks.state);
+		Assert.Equal(task.carId, tasks.selectedTask.carId);
+		Host.Program.Wait(3);
+
+		Assert.Equal(TasksState.WaitingForNewTask, tasks.state);
+	}
+
+	[Fact]
+	public void AnAchievementRisesWithPlayAndItsRewardIsCollectedOnce()
+	{
+		Achievement taps = Singleton<Achievements>.Instance.GetAchievement(AchievementType.Tap);
+		Singleton<Achievements>.Instance.AddAmountToAchievement(99, AchievementType.Tap);
+		Assert.False(taps.rewardCanBeCollected);
+		Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.Tap);
+		Assert.True(taps.rewardCanBeCollected);
+		long crystals = Singleton<Player>.Instance.crystals;
+
+		Host.Program.Command("call AchievementsPanel.Show False");
+		Button collect = taps.container.transform.Find("Collect").GetComponent<Button>();
+		collect.OnPointerClick(null);
+		Assert.Equal(crystals + 5, Singleton<Player>.Instance.crystals);
+		Assert.Equal(1, taps.level);
+		Assert.Equal(1, Singleton<Achievements>.Instance.GetAchievement(AchievementType.Achievement).amount);
+
+		collect.onClick.Invoke();
+		taps.CollectReward();
+		Assert.Equal(crystals + 5, Singleton<Player>.Instance.crystals);
+		Assert.Equal(1, taps.level);
+	}
+
+	[Fact]
+	public void MailsArriveAreCountedAndDeleted()
+	{
+		Singleton<Mailbox>.Instance.AddMessage("Spółka ABC została rozwiązana.");
+		Singleton<Mailbox>.Instance.AddMessage("Zostałeś wyrzucony ze spółki.");
+		Assert.Equal("2", Singleton<MailboxPanel>.Instance.numberOfUnseenMessagesText.text);
+
+		Host.Program.Command("call MailboxPanel.Show False");
+		Assert.Contains("Zostałeś wyrzucony ze spółki.", Host.Program.Command("show"));
+		Assert.Equal(string.Empty, Singleton<MailboxPanel>.Instance.numberOfUnseenMessagesText.text);
+
+		ButtonOf("Delete").onClick.Invoke();
+		Assert.Single(Singleton<Mailbox>.Instance.messages);
+		Assert.Equal("Spółka ABC została rozwiązana.", Singleton<Mailbox>.Instance.messages[0].text);
+	}
+
+	[Fact]
+	public void TheTutorialEndsEachStepOnItsActionAndIsSaved()
+	{
+		Tutorial tutorial = Singleton<Tutorial>.Instance;
+		TutorialData data = Singleton<Player>.Instance.tutorialData;
+		tutorial.TryToHide(TutorialStep.BuildButton);
+		Assert.DoesNotContain(TutorialStep.EnteringNick, data.shownTutorials);
+		tutorial.TryToHide(TutorialStep.EnteringNick);
+		Assert.Contains(TutorialStep.EnteringNick, data.shownTutorials);
+		Assert.False(tutorial.skipButton.activeSelf);
+
+		bool shown = false;
+		tutorial.TryToShow(TutorialStep.RawMaterialAtStand, () => shown = true);
+		Assert.True(shown && tutorial.assistantIsVisible && tutorial.skipButton.activeSelf);
+		tutorial.Skip();
+		Assert.False(tutorial.assistantIsVisible);
+		Host.Program.Quit();
+
+		StartGame();
+		Assert.True(Singleton<Player>.Instance.tutorialData.skip);
+		Assert.Contains(TutorialStep.RawMaterialAtStand, Singleton<Player>.Instance.tutorialData.shownTutorials);
+		shown = false;
+		Singleton<Tutorial>.Instance.TryToShow(TutorialStep.BuildButton, () => shown = true);
+		Assert.False(shown);
+	}
+}

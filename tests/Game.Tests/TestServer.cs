@@ -1,0 +1,29 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using GameServer;
+
+/// <summary>
+/// The server stand-in for the tests. ApiUrls reads API_URL once, so the address (a free loopback port) is
+/// fixed when the test assembly loads; each test then starts its own server on it with fresh state.
+/// </summary>
+public static class TestServer
+{
+	public static int Port { get; private set; }
+
+	[ModuleInitializer]
+	internal static void ChoosePort()
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		Environment.SetEnvironmentVariable("API_URL", "http://127.0.0.1:" + Port);
+	}
+
+	public static RunningServer Start()
+	{
+		return GameServer.Program.Start("http://127.0.0.1:" + Port);
+	}
+}
