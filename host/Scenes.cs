@@ -186,7 +186,7 @@ namespace Host
 
 		/// <summary>
 		/// The scene's references between the game's own scripts: a field left empty gets the script of its type
-		/// on the same object, or the live manager of that type; a list of scripts gets every live one, in the
+		/// on the same object, or the live manager of that type, or (a prefab field) a blank prefab with it; a list of scripts gets every live one, in the
 		/// scene's order. Hidden fields are the scripts' own business.
 		/// </summary>
 		static void Link(Component c)
@@ -197,7 +197,8 @@ namespace Host
 					if (f.IsInitOnly || !f.IsPublic && !f.IsDefined(typeof(SerializeField)) || f.IsDefined(typeof(HideInInspector))) continue;
 					Type type = f.FieldType;
 					if (typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly == t.Assembly && (f.GetValue(c) as UnityEngine.Object) == null)
-						f.SetValue(c, c.gameObject.components.FirstOrDefault(type.IsInstanceOfType) ?? (IsSingleton(type) ? UnityEngine.Object.FindObjectOfType(type) : null));
+						f.SetValue(c, c.gameObject.components.FirstOrDefault(type.IsInstanceOfType) ?? (IsSingleton(type) ? UnityEngine.Object.FindObjectOfType(type)
+							: f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 ? Resources.Load<GameObject>(f.Name).AddComponent(type) : null));
 					else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(MonoBehaviour).IsAssignableFrom(type.GetGenericArguments()[0])
 						&& type.GetGenericArguments()[0].Assembly == t.Assembly && f.GetValue(c) is IList list && list.Count == 0)
 						foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(type.GetGenericArguments()[0])) list.Add(o);

@@ -42,7 +42,7 @@ public class Bankrupt : MonoBehaviour
 	/// </summary>
 	private bool isBankrupt(long balance)
 	{
-		if (Storehouse.instancja.IloscSurowcowPocietych > 0)
+		if (Singleton<Storehouse>.Instance.IloscSurowcowPocietych > 0)
 		{
 			return false;
 		}
@@ -50,12 +50,12 @@ public class Bankrupt : MonoBehaviour
 		{
 			return false;
 		}
-		int minimalRawMaterialPrice = Storehouse.instancja.GetMinimalRawMaterialPrice();
+		int minimalRawMaterialPrice = Singleton<Storehouse>.Instance.GetMinimalRawMaterialPrice();
 		if (balance >= minimalRawMaterialPrice)
 		{
 			return false;
 		}
-		return Parking.acc.GetParkingCarsNumber() == 0;
+		return Singleton<Parking>.Instance.GetParkingCarsNumber() == 0;
 	}
 
 	private void _bankruptcyCheck()

@@ -57,7 +57,7 @@ public class Bonusy : MonoBehaviour
         // Only a car whose ABB is 0 sets the cycle values; with several such cars the last one
         // wins. With none, czasCyklu stays 0 and the division below gives infinity, which
         // Convert.ToInt32 cannot convert.
-        foreach (Samochod samochod in Samochody.instancja.BAB)
+        foreach (Samochod samochod in Samochody.instancja.samochody)
         {
             if ((int)samochod.ABB == 0)
             {
@@ -276,7 +276,7 @@ public class Bonusy : MonoBehaviour
         this.ABABB.interactable = Gra.abs.B >= this.cenaZarobku24;
 
         // The instant payout labels are only refreshed once the first car's ABBB list has entries.
-        if (Samochody.instancja.BAB[0].ABBB.Count > 0)
+        if (Samochody.instancja.samochody[0].ABBB.Count > 0)
         {
             this.BBABB.text = Tlumaczenia.instancja.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek3 }) + " " + Gra.abs.AABAB;
             this.AABBB.text = Tlumaczenia.instancja.Tlumaczenie("Natychmiastowe otrzymanie /1/", new List<string>() { this.zarobek6 }) + " " + Gra.abs.AABAB;

@@ -43,7 +43,7 @@ public class CompanyUpgrades : Singleton<CompanyUpgrades>
 
     /// <summary>
     /// Points are deducted and the level raised before the server confirms; the failure callbacks
-    /// roll back only the level, not the points.
+    /// roll both back.
     /// </summary>
     public void AddLevel(CompanyUpgrade _upgrade)
     {
@@ -56,11 +56,13 @@ public class CompanyUpgrades : Singleton<CompanyUpgrades>
         Singleton<ApiManager>.Instance.SaveCompanyUpgrade(_upgrade.level, _upgrade.title, value, () =>
             {
                 _upgrade.level--;
+                Singleton<Company>.Instance.companyDetails.points += value;
                 Singleton<PanelManager>.Instance.TryToClosePanel(Panel.CompanyUpgrades);
                 Singleton<NoInternetConnection>.Instance.OnNoInternetConnection();
             }, () =>
             {
                 _upgrade.level--;
+                Singleton<Company>.Instance.companyDetails.points += value;
                 Singleton<PanelManager>.Instance.TryToClosePanel(Panel.CompanyUpgrades);
                 Singleton<ProblemWithServer>.Instance.TryToShowPanel();
             });

@@ -49,25 +49,25 @@ public class DolaczenieDoSpolki : MonoBehaviour
     private IEnumerator DolaczDoSpolki(string nick)
     {
 
-        string url = Gra.Instancja.UrlForRoot + "ZapiszGracza.php?Nick=" + WWW.EscapeURL(Gra.Instancja.NickGracza, Encoding.UTF8) + "&nazwaSpolki=" + WWW.EscapeURL(nick, Encoding.UTF8) + "&ranga=" + WWW.EscapeURL("Zwykla", Encoding.UTF8) + "&pieniadze=" + WWW.EscapeURL(Gra.Instancja.PracaGracza.ToString(), Encoding.UTF8) + "&zdobytePieniadze=" + WWW.EscapeURL(Gra.Instancja.SredniZarobek.ToString(), Encoding.UTF8) + "&fani=" + WWW.EscapeURL(Gra.Instancja.FaniGracza.ToString(), Encoding.UTF8) + "&prestiz=" + WWW.EscapeURL(Gra.Instancja.ReputacjaGracza.ToString(), Encoding.UTF8) + "&krysztaly=" + WWW.EscapeURL(Gra.Instancja.PlayerCrystals.ToString(), Encoding.UTF8);
+        string url = Gra.abs.UrlForRoot + "ZapiszGracza.php?Nick=" + WWW.EscapeURL(Gra.abs.NickGracza, Encoding.UTF8) + "&nazwaSpolki=" + WWW.EscapeURL(nick, Encoding.UTF8) + "&ranga=" + WWW.EscapeURL("Zwykla", Encoding.UTF8) + "&pieniadze=" + WWW.EscapeURL(Gra.abs.PracaGracza.ToString(), Encoding.UTF8) + "&zdobytePieniadze=" + WWW.EscapeURL(Gra.abs.SredniZarobek.ToString(), Encoding.UTF8) + "&fani=" + WWW.EscapeURL(Gra.abs.FaniGracza.ToString(), Encoding.UTF8) + "&prestiz=" + WWW.EscapeURL(Gra.abs.ReputacjaGracza.ToString(), Encoding.UTF8) + "&krysztaly=" + WWW.EscapeURL(Gra.abs.PlayerCrystals.ToString(), Encoding.UTF8);
         WWW www = new WWW(url);
 
         yield return www;
         if (www.text == ".")
         {
-            Osiagniecia.Instancja.DodajIlosc("Dołącz do spółki", 1);
+            Osiagniecia.instancja.DodajIlosc("Dołącz do spółki", 1);
             PlayerPrefs.SetString("Spolka", nick);
             PlayerPrefsManager.Save();
-            Gra.Instancja.SpolkaGracza = nick;
+            Gra.abs.SpolkaGracza = nick;
             ZamknijDolaczenieDoSpolki();
-            ListaSpolek.Instancja.ZamknijListeSpolek();
-            RangaGracza.Instancja.ZapiszRange(Gra.Instancja.NickGracza, "Zwykla");
-            Gra.Instancja.PlayerRank = Ranga.Zwykla;
+            ListaSpolek.instance.ZamknijListeSpolek();
+            RangaGracza.B.ZapiszRange(Gra.abs.NickGracza, "Zwykla");
+            Gra.abs.PlayerRank = Ranga.Zwykla;
 
             yield return new WaitForSeconds(1f);
-            SpolkaListaCzlonkow.Instancja.Spolka();
-            StartCoroutine(SpolkaUlepszenia.Instancja.PobierzPoziomyUlepszen());
-            PlayerPrefs.SetString("DataDolaczeniaDoSpolki", Gra.Instancja.ZamienDateNaString(DateTime.UtcNow));
+            SpolkaListaCzlonkow.instance.Spolka();
+            StartCoroutine(SpolkaUlepszenia.A.PobierzPoziomyUlepszen());
+            PlayerPrefs.SetString("DataDolaczeniaDoSpolki", Gra.abs.ZamienDateNaString(DateTime.UtcNow));
         }
     }
 
@@ -101,16 +101,16 @@ public class DolaczenieDoSpolki : MonoBehaviour
 
     private IEnumerator WlaczDolaczenieDoSpolkiWWW()
     {
-        if (Gra.Instancja.SpolkaGracza == string.Empty)
+        if (Gra.abs.SpolkaGracza == string.Empty)
         {
             tloPanelu1.SetActive(false);
             ObrazolMap.SetActive(true);
 
             wierszSpolki = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.parent.gameObject.GetComponent<WierszSpolki>();
 
-            textWklejaniaLogow.text = Tlumaczenia.Instancja.Tlumaczenie("Czy chcesz dołączyć do /1/", new List<string> { wierszSpolki.nazwaSpolki }) + "?";
+            textWklejaniaLogow.text = Tlumaczenia.instancja.Tlumaczenie("Czy chcesz dołączyć do /1/", new List<string> { wierszSpolki.nazwaSpolki }) + "?";
 
-            string url = Gra.Instancja.UrlForRoot + "PobierzOpis.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwaSpolki, Encoding.UTF8);
+            string url = Gra.abs.UrlForRoot + "PobierzOpis.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwaSpolki, Encoding.UTF8);
 
             WWW www = new WWW(url);
             yield return www;
@@ -120,7 +120,7 @@ public class DolaczenieDoSpolki : MonoBehaviour
             textWklejaniaLogowww.text = string.Concat(wierszSpolki.czlonkowie, "/", wierszSpolki.maksymalneMiejsca);
             textWklejaniaLogowwwww.text = wierszSpolki.poziomSpolki.ToString();
 
-            string url2 = Gra.Instancja.UrlForRoot + "PobierzHaslo.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwaSpolki, Encoding.UTF8);
+            string url2 = Gra.abs.UrlForRoot + "PobierzHaslo.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwaSpolki, Encoding.UTF8);
 
             WWW www2 = new WWW(url2);
             yield return www2;

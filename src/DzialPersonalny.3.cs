@@ -67,7 +67,7 @@ public partial class DzialPersonalny : MonoBehaviour
         AAAB.alpha = 0f;
         AAAB.blocksRaycasts = false;
         Gra.abs.WczytajKomponentDlaWszystkichChild(AAAB.gameObject);
-        ZmianyUstawienKamery.A.BAB = true;
+        ZmianyUstawienKamery.A.AktywnaKamera = true;
     }
 
     public void ZmienPracownikowNaStanowiskach()
@@ -129,12 +129,12 @@ public partial class DzialPersonalny : MonoBehaviour
                     Gra.abs.Pay(Convert.ToInt32(@float), false);
                     UnityEngine.PlayerPrefs.SetFloat("Pierwsza Wyplata " + item.AB.BBAB, 0f);
                     PlayerPrefsManager.Save();
-                    Osiagniecia.B.DodajIlosc("Wydaj na pensję x pieniędzy", Convert.ToInt32(@float));
+                    Osiagniecia.instancja.DodajIlosc("Wydaj na pensję x pieniędzy", Convert.ToInt32(@float));
                 }
                 else
                 {
                     Gra.abs.Pay(item.AB.ABAAB, false);
-                    Osiagniecia.B.DodajIlosc("Wydaj na pensję x pieniędzy", item.AB.ABAAB);
+                    Osiagniecia.instancja.DodajIlosc("Wydaj na pensję x pieniędzy", item.AB.ABAAB);
                 }
                 item.AB.ABAB = item.AB.ABAB.AddDays(7.0);
                 item.AB.ZapiszPracownikaDoPlayerPrefs();

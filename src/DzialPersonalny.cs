@@ -72,7 +72,7 @@ public partial class DzialPersonalny : MonoBehaviour
 		{
 			current.WyswietlStanowisko();
 		}
-		ZmianyUstawienKamery.A.BAB = false;
+		ZmianyUstawienKamery.A.AktywnaKamera = false;
 		// The first-hire wording is shown until the "Samouczek 7" key reads "tak".
 		if (PlayerPrefs.GetString("Samouczek 7") != "tak")
 		{

@@ -38,12 +38,12 @@ public class FlatProgressbar : MonoBehaviour
         // least two entries.
         fillImage.sprite = fillSprites[1];
         backgroundImage.sprite = backgroundSprites[1];
-        CarSeller.A.SpeedUp();
+        Singleton<CarSeller>.Instance.SpeedUp();
         GameObject obj = Object.Instantiate(clickEffectPrefab, transform, true);
         obj.transform.localEulerAngles = new Vector3(0f, 0f, Random.Range(0f, 360f));
         obj.SetActive(true);
         StartCoroutine(stopAnimation(obj));
-        Osiagniecia.B.DodajIlosc("Tapnij x razy", 1L);
+        Osiagniecia.instancja.DodajIlosc("Tapnij x razy", 1L);
     }
     public void SetValue(float value)
     {

@@ -43,7 +43,7 @@ public class GameDataStore : MonoBehaviour
 
     private void Start()
     {
-        ProductionController.A.Initialize();
+        Singleton<ProductionController>.Instance.Initialize();
     }
 
     public DateTime GameTime

@@ -27,7 +27,7 @@ public partial class Gra : MonoBehaviour
 		{
 			if (zwrotCalegoPlikuDocelowego[i + 1] == "<Opis>" && abt == zwrotCalegoPlikuDocelowego[i])
 			{
-				Poczta.B.DodajWiadomosc("Error retrieving achievements - check the log for more information. Failing signin.");
+				Poczta.instancja.DodajWiadomosc("Error retrieving achievements - check the log for more information. Failing signin.");
 				AAB = string.Empty;
 				PlayerPrefs.SetString("walk", string.Empty);
 				PlayerPrefsManager.__BB_OBFUSCATOR_AAAABB();
@@ -55,7 +55,7 @@ public partial class Gra : MonoBehaviour
 				{
 					if (abt != zwrotCalegoPlikuDocelowego[j])
 					{
-						Poczta.B.DodajWiadomosc("ZadanieWykonaneLubNie", true, true, zwrotCalegoPlikuDocelowego[j]);
+						Poczta.instancja.DodajWiadomosc("ZadanieWykonaneLubNie", true, true, zwrotCalegoPlikuDocelowego[j]);
 					}
 					PlayerPrefs.SetString(klucz, "prepareNextPowerup:roe");
 					PlayerPrefsManager.__BB_OBFUSCATOR_BAAB();
@@ -103,7 +103,7 @@ public partial class Gra : MonoBehaviour
 				{
 					if (abt != zwrotCalegoPlikuDocelowego[j])
 					{
-						Poczta.B.DodajWiadomosc("(Lcom/google/android/gms/common/api/GoogleApiClient$ConnectionCallbacks;)V", true, false, zwrotCalegoPlikuDocelowego[j]);
+						Poczta.instancja.DodajWiadomosc("(Lcom/google/android/gms/common/api/GoogleApiClient$ConnectionCallbacks;)V", true, false, zwrotCalegoPlikuDocelowego[j]);
 					}
 					PlayerPrefs.SetString(klucz, "Duration: ");
 					PlayerPrefsManager.__BB_OBFUSCATOR_AABABAB();
@@ -251,7 +251,7 @@ public partial class Gra : MonoBehaviour
 		// the increment would be overwritten by the saved count.
 		if (doStopniaPrestizu)
 		{
-			Osiagniecia.B.DodajIlosc("Zrób prestiż x razy");
+			Osiagniecia.instancja.DodajIlosc("Zrób prestiż x razy");
 		}
 		// The prefs are saved before the game store is cleared and the scene reloads, so the
 		// preserved keys reach disk even if the reload interrupts anything later.
@@ -527,7 +527,7 @@ public partial class Gra : MonoBehaviour
 		int num2 = PlayerPrefs.GetInt("Skrócenie budowy/modernizacji za kryształy", 54);
 		BABB.text = num2.ToString();
 		// All stands get the same taps-needed value, and the same number is shown in the UI field.
-		foreach (Stand item in ProductionController.A.B)
+		foreach (Stand item in Singleton<ProductionController>.Instance.stands)
 		{
 			item.SetProductionTapsNeeded(num2);
 		}
@@ -620,7 +620,7 @@ public partial class Gra : MonoBehaviour
 		}
 		int num2 = PlayerPrefs.GetInt("Entering internal callback for ", 126);
 		BABB.text = num2.ToString();
-		foreach (Stand item in ProductionController.A.B)
+		foreach (Stand item in Singleton<ProductionController>.Instance.stands)
 		{
 			item.SetProductionTapsNeeded(num2);
 		}
@@ -715,7 +715,7 @@ public partial class Gra : MonoBehaviour
 				// time. Convert.ToInt64 throws on a non-numeric field.
 				if (phpResponse[i] == "Fani moich spółek" && Czas.A.D - System.Convert.ToInt64(phpResponse[i + 1]) < 90)
 				{
-					Poczta.B.DodajWiadomosc("CG_LOBBY" + Supercon5.BB.B.A("url existent.") + "CarControllerHybrid.cs" + Supercon5.BB.B.A("Warunek po lewej musi być konkretem. Np. int, float, double, x, z") + "tourist_class_meals_premade");
+					Poczta.instancja.DodajWiadomosc("CG_LOBBY" + Supercon5.BB.B.A("url existent.") + "CarControllerHybrid.cs" + Supercon5.BB.B.A("Warunek po lewej musi być konkretem. Np. int, float, double, x, z") + "tourist_class_meals_premade");
 					break;
 				}
 			}

@@ -28,7 +28,7 @@ public partial class Gra : MonoBehaviour {
         for (int i = 0; i < opcje.Length; i += 4) {
             if (opcje[1 + i] == "Wyrzucony" && nickGracza == opcje[i]) {
                 // Zostałeś wyrzucony ze spółki
-                Poczta.script.DodajWiadomosc("Zostałeś wyrzucony ze spółki.", false, false, "", "", "", "");
+                Poczta.instancja.DodajWiadomosc("Zostałeś wyrzucony ze spółki.", false, false, "", "", "", "");
                 nazwa = "";
                 PlayerPrefs.SetString("Spolka", "");
                 PlayerPrefsManager.Save();
@@ -53,7 +53,7 @@ public partial class Gra : MonoBehaviour {
                 // only once per company.
                 if (!PlayerPrefs.HasKey(klucz)) {
                     if (nickGracza != opcje[i]) {
-                        Poczta.script.DodajWiadomosc("/1/ został wyrzucony ze spółki.", true, false, opcje[i], "", "", "");
+                        Poczta.instancja.DodajWiadomosc("/1/ został wyrzucony ze spółki.", true, false, opcje[i], "", "", "");
                     }
                     PlayerPrefs.SetString(klucz, "tak");
                     PlayerPrefsManager.Save();

@@ -37,7 +37,7 @@ public partial class Gra : MonoBehaviour
                 // repeat it.
                 if (!PlayerPrefs.HasKey(key))
                 {
-                    Poczta.B.DodajWiadomosc("/1/ opuścił spółkę.", true, false, list[i], string.Empty, string.Empty, string.Empty);
+                    Poczta.instancja.DodajWiadomosc("/1/ opuścił spółkę.", true, false, list[i], string.Empty, string.Empty, string.Empty);
                     PlayerPrefs.SetString(key, "tak");
                     PlayerPrefsManager.Save();
                 }

@@ -20,7 +20,7 @@ string A = abs.BBBAB+ "SpolkaZostalaRozwiazana.php?spolka=" + WWW.EscapeURL(AAB,
 // Only the exact reply "tak" counts; any other text, including an empty reply from a failed
 // request, leaves everything unchanged.
 if (B.text == "tak") 
-{Poczta.B.DodajWiadomosc("Spółka /1/ została rozwiązana.", true, false, AAB, string.Empty, string.Empty, string.Empty); AAB = string.Empty; PlayerPrefs.SetString("Spolka", string.Empty); PlayerPrefsManager.Save();
+{Poczta.instancja.DodajWiadomosc("Spółka /1/ została rozwiązana.", true, false, AAB, string.Empty, string.Empty, string.Empty); AAB = string.Empty; PlayerPrefs.SetString("Spolka", string.Empty); PlayerPrefsManager.Save();
 // Panels are swapped only while the company panel is active.
 if (sprawdz.activeInHierarchy == true)
 {sprawdz.SetActive(false); sprawdz2.SetActive(true);}

@@ -12,7 +12,7 @@ public partial class Gra : MonoBehaviour
 
         if (www.text == "Cecha:")
         {
-            Poczta.ins.DodajWiadomosc("Received an attempt to create a room after the session was already torn down!", true, true, nazwaSpolki, string.Empty, string.Empty, string.Empty);
+            Poczta.instancja.DodajWiadomosc("Received an attempt to create a room after the session was already torn down!", true, true, nazwaSpolki, string.Empty, string.Empty, string.Empty);
             nazwaSpolki = string.Empty;
             PlayerPrefs.SetString("waluta", string.Empty);
             PlayerPrefsManager.ZapiszGracza();

@@ -77,7 +77,7 @@ public partial class Gra : MonoBehaviour
 
 	public void AddCrystals(int A)
 	{
-		Osiagniecia.B.DodajIlosc("Zbierz x kryształów", A);
+		Osiagniecia.instancja.DodajIlosc("Zbierz x kryształów", A);
 		ABB += A;
 		PanelLiczniki.BAB.WyswietlIloscWaluty();
 		StartCoroutine(PanelLiczniki.BAB.RozpocznijPulsowanieText(2, PanelLiczniki.BAB.B.GetComponent<RectTransform>(), PanelLiczniki.BAB.ABAAB));
@@ -97,7 +97,7 @@ public partial class Gra : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("liczbaKlikniec", num);
 				PlayerPrefsManager.Save();
-				foreach (Stand item in ProductionController.A.B)
+				foreach (Stand item in Singleton<ProductionController>.Instance.stands)
 				{
 					item.SetProductionTapsNeeded(num);
 				}
@@ -199,7 +199,7 @@ public partial class Gra : MonoBehaviour
 	/// </summary>
 	public void AddCoins(long A, bool B = false, bool AB = true)
 	{
-		Osiagniecia.B.DodajIlosc("Zbierz x pieniędzy", A);
+		Osiagniecia.instancja.DodajIlosc("Zbierz x pieniędzy", A);
 		BAB += A;
 		BBB += A;
 		if (AB)
@@ -322,7 +322,7 @@ public partial class Gra : MonoBehaviour
 		// the same value.
 		int @int = PlayerPrefs.GetInt("liczbaKlikniec", 10);
 		BABB.text = @int.ToString();
-		foreach (Stand item in ProductionController.A.B)
+		foreach (Stand item in Singleton<ProductionController>.Instance.stands)
 		{
 			item.SetProductionTapsNeeded(@int);
 		}
@@ -342,8 +342,8 @@ public partial class Gra : MonoBehaviour
 		if (AAB != string.Empty)
 		{
 			StartCoroutine(CzyKtosOpuscilSpolke());
-			StartCoroutine(CzyKtosZostalWyrzuconyZeSpolki());
-			StartCoroutine(CzySpolkaZostalaRozwiana());
+			StartCoroutine(WyrzucenieZeSpolki());
+			StartCoroutine(fn());
 			// Upgrade levels are fetched only while the list is still empty.
 			if (SpolkaUlepszenia.A.BAB.Count == 0)
 			{

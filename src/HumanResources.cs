@@ -301,6 +301,7 @@ public class HumanResources : Singleton<HumanResources>
 		data.workers.Add(worker);
 		Save();
 		AssignWorkersToStands();
+		Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.EmployWorker);
 	}
 
 	public void DismissWorker(Worker worker)
@@ -308,6 +309,7 @@ public class HumanResources : Singleton<HumanResources>
 		data.workers.Remove(worker);
 		Save();
 		AssignWorkersToStands();
+		Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.DismissWorker);
 	}
 
 	public bool CanBeTransferred(Worker worker, Stand stand)
@@ -347,6 +349,7 @@ public class HumanResources : Singleton<HumanResources>
 		if (wages > 0)
 		{
 			Save();
+			Singleton<Achievements>.Instance.AddAmountToAchievement(wages, AchievementType.Salary);
 		}
 		return wages;
 	}
@@ -450,6 +453,12 @@ public class HumanResources : Singleton<HumanResources>
 		worker.training.amountOfTrainingCompleted++;
 		worker.trains = false;
 		Save();
+		Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.TrainingOfWorker);
+		Characteristics c = worker.characteristics;
+		if (c.accuracy == 100 && c.speed == 100 && c.strength == 100)
+		{
+			Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.IdealWorker);
+		}
 		Stand stand = Singleton<ProductionController>.Instance.stands.FirstOrDefault(x => x.worker == worker);
 		if (stand != null)
 		{

@@ -166,7 +166,7 @@ public class ListaSpolek : MonoBehaviour {
 					Koszt = Convert.ToInt32 (splittedLista [y + 3]);
 				}catch{
 				}
-				ranga.text = Tlumaczenia.instance.Tlumaczenie ("Prestiż:", null) + " " + Koszt.ToString ();
+				ranga.text = Tlumaczenia.instancja.Tlumaczenie ("Prestiż:", null) + " " + Koszt.ToString ();
 
 				try{
 					naCzym.text = Convert.ToInt32 (splittedLista [y + 5]).ToString ();
@@ -202,7 +202,7 @@ public class ListaSpolek : MonoBehaviour {
 		// back.
 		instance.content.transform.localPosition += new Vector3 (0, 1000, 0);
 		StartCoroutine (PobierzNazwySpolekIOpis());
-		ZmianyUstawienKamery.instance.canZoom = false;
+		ZmianyUstawienKamery.A.canZoom = false;
 	}
 
 	void PoUlamkuSekundy(){
@@ -223,7 +223,7 @@ public class ListaSpolek : MonoBehaviour {
 	void PoUlamkuSekundy2(){
 		RectTransform right = LayoutObj.GetComponent<RectTransform>();
 		right.offsetMin = new Vector2(right.offsetMin.x, right.offsetMin.y - 10);
-		StartCoroutine(AnimacjaOkien.instance.Okno(SpolkaListaCzlonkow.instance.RogOkna, false));
+		StartCoroutine(AnimacjaOkien.B.Okno(SpolkaListaCzlonkow.instance.RogOkna, false));
 	}
 
 	float Wysokosc (){
@@ -237,7 +237,7 @@ public class ListaSpolek : MonoBehaviour {
 
 	public void ZamknijListeSpolek(){
 		content.SetActive (false);
-		ZmianyUstawienKamery.instance.canZoom = true;
+		ZmianyUstawienKamery.A.canZoom = true;
 		SpolkaListaCzlonkow.instance.Fingers.SetActive (false);
 		SpolkaListaCzlonkow.instance.RogOkna.anchoredPosition = new Vector2 (-1200, 0);
 	}

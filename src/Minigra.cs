@@ -60,21 +60,21 @@ public class Minigra : MonoBehaviour {
 
 	//Rozpoczęcie minigry.
 	public void RozpocznijMinigre() {
-		Spolka.Instance.przyciskZakladki1.GetComponent<Button> ().interactable = false;
-		Spolka.Instance.przyciskZakladki2.GetComponent<Button> ().interactable = false;
-		Spolka.Instance.przyciskZakladki3.GetComponent<Button> ().interactable = false;
-		Spolka.Instance.przyciskZakladki4.GetComponent<Button> ().interactable = false;
+		Spolka.instancja.przyciskZakladki1.GetComponent<Button> ().interactable = false;
+		Spolka.instancja.przyciskZakladki2.GetComponent<Button> ().interactable = false;
+		Spolka.instancja.przyciskZakladki3.GetComponent<Button> ().interactable = false;
+		Spolka.instancja.przyciskZakladki4.GetComponent<Button> ().interactable = false;
 		przyciski_cuafc.SetActive (false);
 		czas_slider.SetActive (true);
 		LosujGrafiki ();
 		endTime = DateTime.UtcNow.AddSeconds(30);
 
 		ilosc_punktow = 0;
-		txt_ilosc_punktow.text = Tlumaczenia.Instance.Tlumaczenie("Punkty:", null) + " " + ilosc_punktow;
+		txt_ilosc_punktow.text = Tlumaczenia.instancja.Tlumaczenie("Punkty:", null) + " " + ilosc_punktow;
 		mnoznik = 1;
 		suwak.value = 0;
 		wynik.SetActive (false);
-		Osiagniecia.Instance.DodajIlosc("Weź udział w x zadaniach spółki",1);
+		Osiagniecia.instancja.DodajIlosc("Weź udział w x zadaniach spółki",1);
 		przycisk_losowania.interactable = true;
 		reset_fargusa.interactable = true;
 		kontrolaAlarmu = false;
@@ -91,7 +91,7 @@ public class Minigra : MonoBehaviour {
 			ilosc_punktow += 2 * mnoznik;
 			float stareWartosci = 1f - suwak.value;
 			suwak.value += 0.3333f;
-			txt_ilosc_punktow.text = Tlumaczenia.Instance.Tlumaczenie("Punkty:", null);
+			txt_ilosc_punktow.text = Tlumaczenia.instancja.Tlumaczenie("Punkty:", null);
 			txt_ilosc_punktow.text += " " + ilosc_punktow;
 			if (suwak.value >= 1) {
 				mnoznik++;
@@ -107,7 +107,7 @@ public class Minigra : MonoBehaviour {
 			mnoznik = 1;
 			suwak.value = 0;
 			StartCoroutine (PulsowanieMnoznika ());
-			SoundManager.Instance.PlayCompanyTaskError ();
+			SoundManager.instance.PlayCompanyTaskError ();
 		}
 	}
 
@@ -176,7 +176,7 @@ public class Minigra : MonoBehaviour {
 	}
 
 	IEnumerator ZapiszWykonanieZadania() {
-		string url = Gra.Instance.ad + "ZapiszWykonianieZadaniaSpolka.php?spolka=" + WWW.EscapeURL (Gra.Instance.spolka, System.Text.Encoding.UTF8) + "&data=" + WWW.EscapeURL (Gra.Instance.ZamienDateNaString (DateTime.UtcNow), System.Text.Encoding.UTF8);
+		string url = Gra.abs.ad + "ZapiszWykonianieZadaniaSpolka.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8) + "&data=" + WWW.EscapeURL (Gra.abs.ZamienDateNaString (DateTime.UtcNow), System.Text.Encoding.UTF8);
 		WWW www = new WWW(url);
 
 		yield return www;
@@ -194,7 +194,7 @@ public class Minigra : MonoBehaviour {
 	}
 
 	IEnumerator ZapiszWynik() {
-		string url = Gra.Instance.ad + "ZapiszWynikMinigra.php?spolka=" + WWW.EscapeURL (Gra.Instance.spolka, System.Text.Encoding.UTF8) + "&Nick=" + WWW.EscapeURL (Gra.Instance.nick, System.Text.Encoding.UTF8) + "&wynik=" + WWW.EscapeURL(ilosc_punktow.ToString(),System.Text.Encoding.UTF8)+ "&data=" + WWW.EscapeURL (Gra.Instance.ZamienDateNaString(DateTime.UtcNow), System.Text.Encoding.UTF8);
+		string url = Gra.abs.ad + "ZapiszWynikMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8) + "&Nick=" + WWW.EscapeURL (Gra.abs.nick, System.Text.Encoding.UTF8) + "&wynik=" + WWW.EscapeURL(ilosc_punktow.ToString(),System.Text.Encoding.UTF8)+ "&data=" + WWW.EscapeURL (Gra.abs.ZamienDateNaString(DateTime.UtcNow), System.Text.Encoding.UTF8);
 		WWW www = new WWW(url);
 
 		yield return www;
@@ -202,7 +202,7 @@ public class Minigra : MonoBehaviour {
 		czas_slider.SetActive (false);
 
 		if (SpolkaZadania.Instance.bonusAktywny == false && SpolkaZadania.Instance.ilosc + ilosc_punktow >= SpolkaZadania.Instance.maxIlosc) {
-			string url2 = Gra.Instance.ad + "PobierzWynikiMinigra.php?spolka=" + WWW.EscapeURL (Gra.Instance.spolka, System.Text.Encoding.UTF8);
+			string url2 = Gra.abs.ad + "PobierzWynikiMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8);
 			WWW www2 = new WWW(url2);
 
 			yield return www2;
@@ -220,7 +220,7 @@ public class Minigra : MonoBehaviour {
 					continue;
 				if (list [i] == ".")
 					break;
-				DateTime data = Gra.Instance.ZamienStringNaDate (list [i + 2]);
+				DateTime data = Gra.abs.ZamienStringNaDate (list [i + 2]);
 				TimeSpan diff = DateTime.UtcNow - data;
 				if (diff.TotalDays < 1)
 					wyniki.Add (new Wynik (list [i], Convert.ToInt32 (list [i + 1]), data));
@@ -229,26 +229,26 @@ public class Minigra : MonoBehaviour {
 			}
 
 			//Pobranie zdobytych punktów przez wszystkich członków spółki.
-			string link = Gra.Instance.ad + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.Instance.spolka, System.Text.Encoding.UTF8);
+			string link = Gra.abs.ad + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8);
 			WWW getpointsWWW = new WWW(link);
 			yield return getpointsWWW;
 
-			string link2 = Gra.Instance.ad + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.Instance.spolka, System.Text.Encoding.UTF8);
+			string link2 = Gra.abs.ad + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8);
 			WWW getpointsWWW2 = new WWW(link2);
 			yield return getpointsWWW2;
 
 			SpolkaZadania.Instance.maxIlosc = 800;
 
-			SpolkaUlepszenia.Instance.DodajPunkt ();
+			SpolkaUlepszenia.A.DodajPunkt ();
 			StartCoroutine (ZapiszWykonanieZadania ());
 		} else {
 			SpolkaZadania.Instance.OtworzZakladkeZadania ();
 		}
 
-		Spolka.Instance.przyciskZakladki1.GetComponent<Button> ().interactable = true;
-		Spolka.Instance.przyciskZakladki2.GetComponent<Button> ().interactable = true;
-		Spolka.Instance.przyciskZakladki3.GetComponent<Button> ().interactable = true;
-		Spolka.Instance.przyciskZakladki4.GetComponent<Button> ().interactable = true;
+		Spolka.instancja.przyciskZakladki1.GetComponent<Button> ().interactable = true;
+		Spolka.instancja.przyciskZakladki2.GetComponent<Button> ().interactable = true;
+		Spolka.instancja.przyciskZakladki3.GetComponent<Button> ().interactable = true;
+		Spolka.instancja.przyciskZakladki4.GetComponent<Button> ().interactable = true;
 		przyciski_cuafc.SetActive (true);
 	}
 
@@ -269,13 +269,13 @@ public class Minigra : MonoBehaviour {
 			//Wyświetlenie pozostałego czasu w minigrze oraz ustawienie odpowiedniego wyniku.
 			if (timeRemaining.TotalSeconds > 0) {
 				txt_czas.text = timeRemaining.Seconds + "s";
-				txt_bonus_do_zarobkow.text = Tlumaczenia.Instance.Tlumaczenie("Mnożnik:", null) + " " + mnoznik + "x";
+				txt_bonus_do_zarobkow.text = Tlumaczenia.instancja.Tlumaczenie("Mnożnik:", null) + " " + mnoznik + "x";
 			} else {
 				txt_czas.text = "0s";
 				wynik.SetActive (true);
-				txt_wynik.text = Tlumaczenia.Instance.Tlumaczenie("Koniec czasu.\nTwój wynik to:", null) + " " + ilosc_punktow;
+				txt_wynik.text = Tlumaczenia.instancja.Tlumaczenie("Koniec czasu.\nTwój wynik to:", null) + " " + ilosc_punktow;
 				if (nieDawajDzwiekiMnoznikow == false) {
-					SoundManager.Instance.PlayCompanyTaskTimeIsOut ();
+					SoundManager.instance.PlayCompanyTaskTimeIsOut ();
 					nieDawajDzwiekiMnoznikow = true;
 				}
 			}
@@ -287,7 +287,7 @@ public class Minigra : MonoBehaviour {
 				//Czas ucieka.
 				if (kontrolaAlarmu == false) {
 					kontrolaAlarmu = true;
-					SoundManager.Instance.PlayLastSecondsOfCompanyTask ();
+					SoundManager.instance.PlayLastSecondsOfCompanyTask ();
 				}
 				txt_czas.color = Color.red;
 			}
@@ -298,7 +298,7 @@ public class Minigra : MonoBehaviour {
 	public void ZamknijKoniecCzasu() {
 		StartCoroutine (ZapiszWynik ());
 		SpolkaZadania.Instance.TimeBonusSpolkaTaken = DateTime.UtcNow;
-		PlayerPrefs.SetString ("Ostatnia data minigra", Gra.Instance.ZamienDateNaString (DateTime.UtcNow));
+		PlayerPrefs.SetString ("Ostatnia data minigra", Gra.abs.ZamienDateNaString (DateTime.UtcNow));
 		PlayerPrefsManager.Save ();
 		przycisk_losowania.interactable = false;
 		reset_fargusa.interactable = false;

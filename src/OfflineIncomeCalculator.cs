@@ -212,7 +212,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
 
             if (CzyKupione)
             {
-                foreach (Stand item in ProductionController.A.B)
+                foreach (Stand item in Singleton<ProductionController>.Instance.stands)
                 {
                     if (item.CheckHowBadlyStandIsBroken() != 0)
                         item.Repair();
@@ -230,14 +230,14 @@ public class OfflineIncomeCalculator : MonoBehaviour
         try
         {
             float howManySalesInTotal = seconds / secondsPerSale;
-            // One sale per 120 seconds, capped by Storehouse.A.AABB. For 1200 seconds that is 10
+            // One sale per 120 seconds, capped by Singleton<Storehouse>.Instance.AABB. For 1200 seconds that is 10
             // sales.
-            int limit = Mathf.Min(Mathf.FloorToInt(howManySalesInTotal), Storehouse.A.AABB);
+            int limit = Mathf.Min(Mathf.FloorToInt(howManySalesInTotal), Singleton<Storehouse>.Instance.AABB);
 
             // This coroutine receives the sale count even when no materials qualify.
             StartCoroutine(UzupelnijIloscSamochodowWZadaniu (limit));
 
-            List<RawMaterial> RawMaterials = Storehouse.A.AAB.FindAll(material => !material.AAB && material.BB > 0);
+            List<RawMaterial> RawMaterials = Singleton<Storehouse>.Instance.rawMaterials.FindAll(material => !material.AAB && material.BB > 0);
             if (RawMaterials.Count == 0)
                 return;
 
@@ -279,7 +279,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
         if (Zadania.B.ABB != 0)
         {
             Samochod taskCar = null;
-            foreach (Samochod car in Samochody.instancja.BAB)
+            foreach (Samochod car in Samochody.instancja.samochody)
             {
                 if (car.BBB == Zadania.B.AABBB)
                 {
@@ -313,16 +313,16 @@ public class OfflineIncomeCalculator : MonoBehaviour
         try
         {
             float moneyInDollars = seconds * PanelLiczniki.BAB.BBAB;
-            if (Parking.acc.AAAB == States.ParkingState.AB)
-                moneyInDollars = Math.Max(0F, moneyInDollars - Parking.acc.B);
+            if (Singleton<Parking>.Instance.AAAB == States.ParkingState.AB)
+                moneyInDollars = Math.Max(0F, moneyInDollars - Singleton<Parking>.Instance.B);
             // With no budget left after the parking deduction, nothing is sold and 0 coins are
             // added.
             if (moneyInDollars == 0)
                 return;
 
             float dollarsLimit = moneyInDollars;
-            // The loop runs over a copy because cars are removed from Parking.acc.BBB during it.
-            List<ParkingCar> ParkingCars = new List<ParkingCar>(Parking.acc.BBB);
+            // The loop runs over a copy because cars are removed from Singleton<Parking>.Instance.BBB during it.
+            List<ParkingCar> ParkingCars = new List<ParkingCar>(Singleton<Parking>.Instance.BBB);
             foreach (var ParkingCar in ParkingCars)
             {
                 // Cars are sold in list order while the remaining budget stays above zero. Selling
@@ -331,7 +331,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
                 if (dollarsLimit > 0)
                 {
                     moneyFromCars += ParkingCar.AAAB;
-                    Parking.acc.RemoveCar(ParkingCar);
+                    Singleton<Parking>.Instance.RemoveCar(ParkingCar);
                 }
                 else
                 {
@@ -351,7 +351,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
     {
         try
         {
-            foreach (var Stand in ProductionController.A.B)
+            foreach (var Stand in Singleton<ProductionController>.Instance.stands)
             {
                 if (Stand.ABB == States.StandState.BBB)
                 {

@@ -49,9 +49,11 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
 
     public void CalculateOfflineIncome(int offlineSeconds)
     {
-        ProductionConfiguration configuration = GetProductionConfiguration(offlineSeconds);
+        // The boxes of raw materials hold the line's work for some hours only.
+        int workingSeconds = Math.Min(offlineSeconds, Singleton<RawMaterials>.Instance.GetMaxOfflineTimeInHours() * 3600);
+        ProductionConfiguration configuration = GetProductionConfiguration();
         OfflineIncome offlineIncome = Singleton<OfflineIncome>.Instance;
-        long income = offlineIncome.Calculate(configuration, offlineSeconds, Singleton<Player>.Instance.dateTime);
+        long income = offlineIncome.Calculate(configuration, workingSeconds, Singleton<Player>.Instance.dateTime);
 
         Singleton<Parking>.Instance.OnOfflineIncomeWasCalculated(configuration.Parking);
         Singleton<CarSeller>.Instance.OnOfflineIncomeWasCalculated();
@@ -66,7 +68,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
         {
             Singleton<Tasks>.Instance.CarWasBuilt(producedCar);
         }
-        Singleton<Scientists>.Instance.GetAndAddPointsInOfflineTime(offlineSeconds);
+        Singleton<Scientists>.Instance.GetAndAddPointsInOfflineTime(workingSeconds);
         Singleton<PowerupBonuses>.Instance.AddOfflineTime(offlineSeconds);
         Singleton<Player>.Instance.AddOflineTime(offlineSeconds);
 
@@ -108,7 +110,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
         Singleton<Player>.Instance.SaveOfflineIncomeManager(data);
     }
 
-    private ProductionConfiguration GetProductionConfiguration(int offlineSeconds)
+    private ProductionConfiguration GetProductionConfiguration()
     {
         var parking = new Production_line.OfflineIncome.Parking(Singleton<Parking>.Instance.NumberOfParkingSpots());
         foreach (CarContainer car in Singleton<Parking>.Instance.GetParkingCars())

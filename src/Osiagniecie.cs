@@ -34,7 +34,7 @@ public class Osiagniecie : MonoBehaviour
     }
     public void Odbierz()
     {
-Osiagniecia.B.DodajIlosc("Zdobądź x osiągnięć", 1);
+Osiagniecia.instancja.DodajIlosc("Zdobądź x osiągnięć", 1);
 // The reward is read before ABAB is incremented, so it pays the tier just completed.
 base.StartCoroutine(CodzienneLogowanie.A.Animacja("waluta", AnimacjaPlatnosci.Instance.AnchoredPosition(), BAAB[ABAB-1], false, 70f, true, false));
 ABAB++;
@@ -95,14 +95,14 @@ if (powiadom)
 {
 // animacjaWlaczona keeps one tile from starting the list animation again on each progress update
 // while its claim is pending.
-if (!Osiagniecia.B.BAB.enabled && !animacjaWlaczona)
+if (!Osiagniecia.instancja.animacjaPrzycisku.enabled && !animacjaWlaczona)
 {
 animacjaWlaczona = true;
-base.StartCoroutine(Osiagniecia.B.Animacja());
+base.StartCoroutine(Osiagniecia.instancja.Animacja());
 }
-if (!Osiagniecia.B.A && !Osiagniecia.B.BAB.enabled)
+if (!Osiagniecia.instancja.oknoOtwarte && !Osiagniecia.instancja.animacjaPrzycisku.enabled)
 {
-Osiagniecia.B.WlaczWykrzyknik();
+Osiagniecia.instancja.WlaczWykrzyknik();
 }
 }
 }

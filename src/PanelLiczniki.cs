@@ -170,7 +170,7 @@ public class PanelLiczniki : MonoBehaviour
 			{
 				PlayerPrefs.SetString("czasWGrzeLiczonyDlaOsiagniecia", Gra.abs.ZamienDateNaString(ABAB));
 				PlayerPrefsManager.Save();
-				Osiagniecia.B.DodajIlosc("Graj x dni (czasu w grze)", 1L);
+				Osiagniecia.instancja.DodajIlosc("Graj x dni (czasu w grze)", 1L);
 			}
 		}
 	}
@@ -198,7 +198,7 @@ public class PanelLiczniki : MonoBehaviour
 
 	public void DodajFanow(int A = 0)
 	{
-		Osiagniecia.B.DodajIlosc("Zbierz x fanów", A);
+		Osiagniecia.instancja.DodajIlosc("Zbierz x fanów", A);
 		Gra.abs.AABB += A;
 		BBBB.text = Gra.abs.AABB.ToString();
 		PlayerPrefs.SetInt("Fani", Gra.abs.AABB);
@@ -212,7 +212,7 @@ public class PanelLiczniki : MonoBehaviour
 		{
 			PlayerPrefs.SetString("Data udziału w wojnie", Gra.abs.ZamienDateNaString(DateTime.UtcNow));
 			PlayerPrefsManager.Save();
-			Osiagniecia.B.DodajIlosc("Weź udział w x wojnach", 1L);
+			Osiagniecia.instancja.DodajIlosc("Weź udział w x wojnach", 1L);
 		}
 		StartCoroutine(RozpocznijPulsowanieText(2, BBBB.GetComponent<RectTransform>(), BAB.BBAAB));
 	}

@@ -18,9 +18,11 @@ public partial class PanelManager : Singleton<PanelManager> {
 
 	public void ShowPanel(GameObject caller, string title, Background background, Panel panel, bool hide, Direction? direction,
 		UnityAction<GameObject> setPanel, UnityAction<GameObject> refreshPanel, UnityAction<GameObject> refreshInformationInPanel,
-		UnityAction headerButtonAction, UnityAction onClosePanel, bool blackLayer, bool asChild) {
-		ShowPanel(caller, title, background, panel, hide, direction, setPanel, refreshPanel, refreshInformationInPanel, headerButtonAction, onClosePanel,
+		UnityAction onPanelShown, UnityAction onClosePanel, bool blackLayer, bool asChild) {
+		ShowPanel(caller, title, background, panel, hide, direction, setPanel, refreshPanel, refreshInformationInPanel, null, onClosePanel,
 			blackLayer, asChild, false);
+		if (onPanelShown != null)
+			onPanelShown();
 	}
 
 	public void ShowPanel(GameObject caller, string title, Background background, Panel panel, bool destroyCurrentPanel = false, Direction? direction = null,

@@ -91,7 +91,7 @@ public class Pracownik : MonoBehaviour
 		}
 		this.pracownikDane.ZapiszPracownikaDoPlayerPrefs();
 		PlayerPrefsManager.Save();
-		Osiagniecia.B.DodajIlosc("Posiadaj 15 pracowników", 1L);
+		Osiagniecia.instancja.DodajIlosc("Posiadaj 15 pracowników", 1L);
 		DzialPersonalny.BBAB.ZamknijZatrudnianie();
 		DzialPersonalny.BBAB.DodajNowychPracownikow();
 	}

@@ -21,10 +21,10 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
     public Text ABAB;
     public Button BBAB;
 	private void Update() {
-		if (BAAB == DropdownRozwinicie.A && ABB.gameObject.transform.childCount == 4 && ABAB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz gracza...", null)) {
+		if (BAAB == DropdownRozwinicie.A && ABB.gameObject.transform.childCount == 4 && ABAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
 			BAAB = DropdownRozwinicie.B;
 		}
-		if (BAAB == DropdownRozwinicie.B && ABB.gameObject.transform.childCount == 3 && ABAB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz gracza...", null)) {
+		if (BAAB == DropdownRozwinicie.B && ABB.gameObject.transform.childCount == 3 && ABAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
 			BAAB = DropdownRozwinicie.AB;
 		}
 		if (BAAB == DropdownRozwinicie.AB) {
@@ -141,7 +141,7 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
 	}
 
     IEnumerator WyswietlGlosowanieWWW() {
-        ABAB.text = Tlumaczenia.BB.Tlumaczenie("Wybierz gracza...", null);
+        ABAB.text = Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null);
         string text = Gra.abs.BBBAB + "ListaCzlonkowSpolki.php?spolka=" + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
         WWW www = new WWW(text);
         yield return (object)www;
@@ -174,7 +174,7 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
                 text3 = list[i];
             }
         }
-        AAAB.text = Tlumaczenia.BB.Tlumaczenie("Prezes /1/ był nieobecny przez 7 dni. \n W celu ratowania spółki prosimy o wybór jego następcy:", new System.Collections.Generic.List<string>(){text3});
+        AAAB.text = Tlumaczenia.instancja.Tlumaczenie("Prezes /1/ był nieobecny przez 7 dni. \n W celu ratowania spółki prosimy o wybór jego następcy:", new System.Collections.Generic.List<string>(){text3});
         List<string> list2 = dictionary.Keys.ToList();
         list2.Sort();
         List<string> list3 = list2;

@@ -60,14 +60,14 @@ public class RangaGracza : MonoBehaviour {
     public void Uprawnienia() {
         // "PREZES" is compared without ToUpper to match how that option is added in
         // WlaczWybieranieRangiGracza. The three checks must stay in step with those options.
-        if (BB.options[BB.value].text == Tlumaczenia.BB.Tlumaczenie("Gracz", null).ToUpper()) {
-            BAB.text = Tlumaczenia.BB.Tlumaczenie("- brak", null);
+        if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Gracz", null).ToUpper()) {
+            BAB.text = Tlumaczenia.instancja.Tlumaczenie("- brak", null);
             ABB = Ranga.A;
-        } else if (BB.options[BB.value].text == Tlumaczenia.BB.Tlumaczenie("Prawa ręka", null).ToUpper()) {
-            BAB.text = Tlumaczenia.BB.Tlumaczenie("- rozdaj punkty ulepszeń \n - ustaw opis \n - wyrzuć gracza (z rangą ZWYKŁA)", null);
+        } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper()) {
+            BAB.text = Tlumaczenia.instancja.Tlumaczenie("- rozdaj punkty ulepszeń \n - ustaw opis \n - wyrzuć gracza (z rangą ZWYKŁA)", null);
             ABB = Ranga.B;
-        } else if (BB.options[BB.value].text == Tlumaczenia.BB.Tlumaczenie("PREZES", null)) {
-            BAB.text = Tlumaczenia.BB.Tlumaczenie("- rozwiąż spółkę \n - rozdaj punkty ulepszeń \n - ustaw opis \n - ustaw rangę gracza \n - ustaw wymagania \n - wyrzuć gracza", null);
+        } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("PREZES", null)) {
+            BAB.text = Tlumaczenia.instancja.Tlumaczenie("- rozwiąż spółkę \n - rozdaj punkty ulepszeń \n - ustaw opis \n - ustaw rangę gracza \n - ustaw wymagania \n - wyrzuć gracza", null);
             ABB = Ranga.AB;
         }
         BBAB = true;
@@ -81,11 +81,11 @@ public class RangaGracza : MonoBehaviour {
         // The selected text is always one of AAB's keys, because the options are filled from AAB.
         Ranga ranga = AAB[AB.options[AB.value].text];
         if (ranga == Ranga.A) {
-            BBB.text = Tlumaczenia.BB.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Gracz", null).ToUpper();
+            BBB.text = Tlumaczenia.instancja.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Gracz", null).ToUpper();
         } else if (ranga == Ranga.B) {
-            BBB.text = Tlumaczenia.BB.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.BB.Tlumaczenie("Prawa ręka", null).ToUpper();
+            BBB.text = Tlumaczenia.instancja.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper();
         } else if (ranga == Ranga.AB) {
-            BBB.text = Tlumaczenia.BB.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.BB.Tlumaczenie("PREZES", null);
+            BBB.text = Tlumaczenia.instancja.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("PREZES", null);
         }
 
         if (!ABAB)
@@ -108,9 +108,9 @@ public class RangaGracza : MonoBehaviour {
         BB.options.Clear();
         // The order of these options fixes BB.value: 0 for the player rank, 1 for the right hand,
         // 2 for president.
-        BB.options.Add(new Dropdown.OptionData(Tlumaczenia.BB.Tlumaczenie("Gracz", null).ToUpper()));
-        BB.options.Add(new Dropdown.OptionData(Tlumaczenia.BB.Tlumaczenie("Prawa ręka", null).ToUpper()));
-        BB.options.Add(new Dropdown.OptionData(Tlumaczenia.BB.Tlumaczenie("PREZES", null)));
+        BB.options.Add(new Dropdown.OptionData(Tlumaczenia.instancja.Tlumaczenie("Gracz", null).ToUpper()));
+        BB.options.Add(new Dropdown.OptionData(Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper()));
+        BB.options.Add(new Dropdown.OptionData(Tlumaczenia.instancja.Tlumaczenie("PREZES", null)));
         BBB.text = string.Empty;
         AAAB = DropdownRozwinicie.A;
         BAAB = DropdownRozwinicie.A;
@@ -172,16 +172,16 @@ public class RangaGracza : MonoBehaviour {
         A.SetActive(true);
 
         // Informacja
-        BABB.text = Tlumaczenia.BB.Tlumaczenie("Wybierz gracza...", null);
-        ABBB.text = Tlumaczenia.BB.Tlumaczenie("Wybierz rangę...", null);
+        BABB.text = Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null);
+        ABBB.text = Tlumaczenia.instancja.Tlumaczenie("Wybierz rangę...", null);
         BAB.text = string.Empty;
 
         // Ustaw rangę zgodnie z wybraną opcją
-        if (BB.options[BB.value].text == Tlumaczenia.BB.Tlumaczenie("Gracz", null).ToUpper()) {
+        if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Gracz", null).ToUpper()) {
             ABB = Ranga.A;
-        } else if (BB.options[BB.value].text == Tlumaczenia.BB.Tlumaczenie("Prawa ręka", null).ToUpper()) {
+        } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper()) {
             ABB = Ranga.B;
-        } else if (BB.options[BB.value].text == Tlumaczenia.BB.Tlumaczenie("PREZES", null)) {
+        } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("PREZES", null)) {
             ABB = Ranga.AB;
         }
     }
@@ -246,12 +246,12 @@ public class RangaGracza : MonoBehaviour {
             // The local rank and the company panel buttons are changed right away, without waiting
             // for the second request to finish.
             Gra.abs.ABBB = Ranga.A;
-            Spolka.AABB.BABAB.interactable = false;
-            Spolka.AABB.ABBAB.interactable = false;
-            Spolka.AABB.BBBAB.interactable = true;
-            Spolka.AABB.AAABB.interactable = false;
-            Spolka.AABB.BAABB.interactable = false;
-            Spolka.AABB.ABABB.interactable = false;
+            Spolka.instancja.BABAB.interactable = false;
+            Spolka.instancja.ABBAB.interactable = false;
+            Spolka.instancja.BBBAB.interactable = true;
+            Spolka.instancja.AAABB.interactable = false;
+            Spolka.instancja.BAABB.interactable = false;
+            Spolka.instancja.ABABB.interactable = false;
         }
 
         // The panel is closed only if it is still open, because the request may finish after the
@@ -269,7 +269,7 @@ public class RangaGracza : MonoBehaviour {
         // closes. A → B marks opened, and B → AB marks closed, meaning a choice was made.
         if (AAAB == DropdownRozwinicie.A &&
             AB.gameObject.transform.childCount == 4 &&
-            BABB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz gracza...", null)) {
+            BABB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
             AAAB = DropdownRozwinicie.B;
         }
 
@@ -277,7 +277,7 @@ public class RangaGracza : MonoBehaviour {
         // the panel is reset.
         if (AAAB == DropdownRozwinicie.B &&
             AB.gameObject.transform.childCount == 3 &&
-            BABB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz gracza...", null)) {
+            BABB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
             // Zastosuj wybranego gracza
             AAAB = DropdownRozwinicie.AB;
         }
@@ -292,13 +292,13 @@ public class RangaGracza : MonoBehaviour {
         // ------- Drugi dropdown --------
         if (BAAB == DropdownRozwinicie.A &&
             BB.gameObject.transform.childCount == 4 &&
-            ABBB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz rangę...", null)) {
+            ABBB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz rangę...", null)) {
             BAAB = DropdownRozwinicie.B;
         }
 
         if (BAAB == DropdownRozwinicie.B &&
             BB.gameObject.transform.childCount == 3 &&
-            ABBB.text == Tlumaczenia.BB.Tlumaczenie("Wybierz rangę...", null)) {
+            ABBB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz rangę...", null)) {
             // Zastosuj wybraną rangę
             BAAB = DropdownRozwinicie.AB;
         }

@@ -33,16 +33,16 @@ public class RejestracjaSpolki : MonoBehaviour
         }
         else
         {
-            ListaSpolek.instancja.WlaczZalozylesJuzSpolke();
+            ListaSpolek.instance.WlaczZalozylesJuzSpolke();
         }
     }
     
     public void ZamknijRejestracjeSpolki()
     {
         Rejestracja_spolki_okno.SetActive(false);
-        ListaSpolek.instancja.OkienkoTrescSpolki.SetActive(false);
-        SpolkaListaCzlonkow.instancja.Spolka();
-        SpolkaListaCzlonkow.instancja.PaneltresciSpolki.SetActive(false);
+        ListaSpolek.instance.OkienkoTrescSpolki.SetActive(false);
+        SpolkaListaCzlonkow.instance.Spolka();
+        SpolkaListaCzlonkow.instance.PaneltresciSpolki.SetActive(false);
     }
 
     public void Update()
@@ -138,7 +138,7 @@ public class RejestracjaSpolki : MonoBehaviour
             PlayerPrefsManager.Save();
             Gra.abs.PayWithCrystals(CenaSpolkiInt, false, false);
 
-            AnimacjaPlatnosci.instancja.WlaczAnimacje(CenaSpolkiInt.ToString(), Color.red, false);
+            AnimacjaPlatnosci.Instance.WlaczAnimacje(CenaSpolkiInt.ToString(), Color.red, false);
 
             Gra.abs.NickBezSpacji = Nazwa_Spolki_InputFied.text;
             PowrotDoLogowania.SetActive(false);
@@ -147,9 +147,9 @@ public class RejestracjaSpolki : MonoBehaviour
             PlayerPrefs.SetString("ZostalemPrezesem" + Gra.abs.NickBezSpacji, "tak");
             PlayerPrefs.Save();
 
-            PrzejmowanieSpolki.instancja.ZapiszGraczaJakoPrezesa();
+            PrzejmowanieSpolki.A.ZapiszGraczaJakoPrezesa();
             StartCoroutine(Spolka.instancja.ZapiszLogowaniePrezesaWWW());
-            SoundManager.instancja.PlayProductionLineCompleted();
+            SoundManager.instance.PlayProductionLineCompleted();
 
         }
         else

@@ -25,13 +25,13 @@ public class RozwiazywanieSpolki : MonoBehaviour {
 	public void OtworzRozwiazywanieSpolki()
 	{
 		B.SetActive (true);
-		BB.text = Tlumaczenia.BB.Tlumaczenie ("Czy jesteś pewien, że chcesz rozwiązać spółkę /1/? \n Zostanie ona na stałe usunięta, a bonusy z ulepszeń przestaną oddziałowywać na członków.", new List<string>{ Gra.abs.AAB});
+		BB.text = Tlumaczenia.instancja.Tlumaczenie ("Czy jesteś pewien, że chcesz rozwiązać spółkę /1/? \n Zostanie ona na stałe usunięta, a bonusy z ulepszeń przestaną oddziałowywać na członków.", new List<string>{ Gra.abs.AAB});
 	}
 	public void OtworzOswiadczenie()
 	{
 		B.SetActive(false);
 		AB.SetActive(true);
-		AAB.text = Tlumaczenia.BB.Tlumaczenie("Ja, /1/ rozwiązuję spółkę /2/ z dniem /3/", new List<string> { Gra.abs.abt, Gra.abs.AAB, PanelLiczniki.BAB.ABAB.ToShortDateString() });
+		AAB.text = Tlumaczenia.instancja.Tlumaczenie("Ja, /1/ rozwiązuję spółkę /2/ z dniem /3/", new List<string> { Gra.abs.abt, Gra.abs.AAB, PanelLiczniki.BAB.ABAB.ToShortDateString() });
 	}
 	public void ZamknijRozwiazywanieSpolki()
 	{
@@ -45,7 +45,7 @@ public class RozwiazywanieSpolki : MonoBehaviour {
 	public void RozwiazSpolke()
 	{
 		StartCoroutine(RozwiazSpolkeWWW());
-		SoundManager.A.PlayDismissCompany();
+		SoundManager.instance.PlayDismissCompany();
 	}
 
 	IEnumerator RozwiazSpolkeWWW()
@@ -59,11 +59,11 @@ public class RozwiazywanieSpolki : MonoBehaviour {
 		Gra.abs.AAB = string.Empty;
 		PlayerPrefs.SetString("Spolka", string.Empty);
 		PlayerPrefsManager.Save();
-		Spolka.AABB.ABBB.SetActive(false);
+		Spolka.instancja.ABBB.SetActive(false);
 		ZamknijOswiadczenie();
 		BAB.SetActive(true);
 		ABB.SetActive(false);
-		if (FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+		if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
 		Analytics.CustomEvent("Rozwiązanie spółki");
 	}
 }

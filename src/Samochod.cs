@@ -224,7 +224,7 @@ public class Samochod : MonoBehaviour
 
     public void Wynajdz()
     {
-        ABB = StanSamochodu.B;
+        ABB = StanSamochodu.Badany;
         ZmienStan();
         // The research end is stored as an absolute date on PanelLiczniki's clock, so the
         // countdown keeps running while the game is closed.
@@ -264,7 +264,7 @@ public class Samochod : MonoBehaviour
                 // Entries 0 to 4 of ABBB are paired with raw materials 1 to 5, so ABBB must hold
                 // at least five entries.
                 int A = ABBB[i - 1];//aktualna wartość produkcji dla danego surowca
-                int C = Storehouse.A.GetRawMaterialByNumber(i).GetPrice();//cena surowca
+                int C = Singleton<Storehouse>.Instance.GetRawMaterialByNumber(i).GetPrice();//cena surowca
                 suma += C * A;
             }
             // The doubled material cost is the base for the minimum price. B doubles it again for
@@ -312,15 +312,15 @@ public class Samochod : MonoBehaviour
     {
         // A locked car becomes researchable once ABBAAB is no more than Gra.abs.ABAB. The 0.5 s
         // guard gives PoUlamkuSekundy time to load the saved state first.
-        if (Time.timeSinceLevelLoad > 0.5f && ABB == StanSamochodu.BB && ABBAAB <= Gra.abs.ABAB)
+        if (Time.timeSinceLevelLoad > 0.5f && ABB == StanSamochodu.WymaganiaNieSpelnione && ABBAAB <= Gra.abs.ABAB)
         {
-            ABB = StanSamochodu.AB;
+            ABB = StanSamochodu.NieOdkryty;
             PlayerPrefs.SetString(BBB, "NieOdkryty");
             PlayerPrefsManager.Save();
             ZmienStan();
         }
 
-        if (ABB == StanSamochodu.B)
+        if (ABB == StanSamochodu.Badany)
         {
             //---------------licznik ile pozostało czasu
             TimeSpan I = ABBAB - PanelLiczniki.BAB.ABAB;
@@ -337,7 +337,7 @@ public class Samochod : MonoBehaviour
             // overshoot past the end to its maximum.
             if (AABAB.value == 1)
             {
-                ABB = StanSamochodu.A;
+                ABB = StanSamochodu.Odkryty;
                 ZmienStan();
                 PlayerPrefs.SetString(BBB, "Odkryty");
                 PlayerPrefsManager.Save();
@@ -360,7 +360,7 @@ public class Samochod : MonoBehaviour
             // Research can be bought only when Gra.abs.A covers BAAAB.
             AAABAB.interactable = Gra.abs.A >= BAAAB;
         }
-        if (ABB == StanSamochodu.A)
+        if (ABB == StanSamochodu.Odkryty)
         {
             BAAAAB.gameObject.SetActive(true);
         }
@@ -372,21 +372,21 @@ public class Samochod : MonoBehaviour
 
     void ZmienStan()
     {
-        if (ABB == StanSamochodu.A)
+        if (ABB == StanSamochodu.Odkryty)
         {
             adz.SetActive(true);
             AB.SetActive(false);
             BB.SetActive(false);
             AAB.SetActive(false);
         }
-        else if (ABB == StanSamochodu.B)
+        else if (ABB == StanSamochodu.Badany)
         {
             adz.SetActive(false);
             AB.SetActive(true);
             BB.SetActive(false);
             AAB.SetActive(false);
         }
-        else if (ABB == StanSamochodu.AB)
+        else if (ABB == StanSamochodu.NieOdkryty)
         {
             adz.SetActive(false);
             AB.SetActive(false);
@@ -405,7 +405,7 @@ public class Samochod : MonoBehaviour
     void ZmienAligment()
     {
         ABAAB.alignment = TextAlignmentOptions.Center;
-        if (ABB == StanSamochodu.A)
+        if (ABB == StanSamochodu.Odkryty)
         {
             BBAB.gameObject.SetActive(true);
             BBAB.alignment = TextAlignmentOptions.Center;
@@ -423,11 +423,11 @@ public class Samochod : MonoBehaviour
         // BAB cars count as discovered whatever was saved.
         if (I == "Odkryty" || BAB)
         {
-            ABB = StanSamochodu.A;
+            ABB = StanSamochodu.Odkryty;
         }
         else if (I == "Badany")
         {
-            ABB = StanSamochodu.B;
+            ABB = StanSamochodu.Badany;
             try
             {
                 ABBAB = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString(BBB + "-KoniecBadania", String.Empty));
@@ -440,18 +440,18 @@ public class Samochod : MonoBehaviour
         }
         else if (I == "NieOdkryty")
         {
-            ABB = StanSamochodu.AB;
+            ABB = StanSamochodu.NieOdkryty;
         }
         else
         {
-            ABB = StanSamochodu.BB;
+            ABB = StanSamochodu.WymaganiaNieSpelnione;
         }
         // With nothing saved, "Compact" counts as the car in production.
         bool A = PlayerPrefs.GetString("Produkowany", "Compact") == BBB;
         ShowActivityState(A);
         if (A)
         {
-            Samochody.instancja.BAAB = this;
+            Samochody.instancja.wybranySamochod = this;
             int I2 = 0;
             foreach (Stand Manager in DzialPersonalny.BBAB.AAAAAB)
             {
@@ -473,9 +473,9 @@ public class Samochod : MonoBehaviour
 
     void ProdukujInvoke()
     {
-        Samochody.instancja.BAAB = this;
+        Samochody.instancja.wybranySamochod = this;
         ShowActivityState(true);
-        foreach (Samochod A in Samochody.instancja.BAB)
+        foreach (Samochod A in Samochody.instancja.samochody)
         {
             if (A != this) { A.ShowActivityState(false); }
         }

@@ -35,7 +35,7 @@ public class SamochodNaParkingu : MonoBehaviour {
         ile = 0;
         // Counts only cars of this panel's type among those arriving; ile is reset first so
         // reopening the panel does not accumulate.
-        foreach (ParkingCar ns in Parking.acc.nadjezdzajace_samochody) {
+        foreach (ParkingCar ns in Singleton<Parking>.Instance.nadjezdzajace_samochody) {
 
             if (ns.nazwaPojazdu == samochod.typ) {
 

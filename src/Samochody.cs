@@ -29,7 +29,7 @@ public class Samochody : MonoBehaviour
         this.oknoSamochodow.alpha = 0.0f;
         this.oknoSamochodow.blocksRaycasts = false;
         Gra.abs.WczytajKomponentDlaWszystkichChild(this.oknoSamochodow.gameObject);
-        ZmianyUstawienKamery.A.BAB = true;
+        ZmianyUstawienKamery.A.AktywnaKamera = true;
     }
 
     public void Produkcja() => this.WyswietlProdukcje();
@@ -45,7 +45,7 @@ public class Samochody : MonoBehaviour
         this.oknoSamochodow.alpha = 1f;
         this.oknoSamochodow.blocksRaycasts = true;
         Gra.abs.WczytajKomponentDlaWszystkichChild(this.oknoSamochodow.gameObject);
-        ZmianyUstawienKamery.A.BAB = false;
+        ZmianyUstawienKamery.A.AktywnaKamera = false;
         // Child index 1 of the window is the panel that gets animated, so reordering the children
         // changes what animates.
         this.StartCoroutine(AnimacjaOkien.B.Okno(this.oknoSamochodow.gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
@@ -184,8 +184,8 @@ public class Samochody : MonoBehaviour
             samochodNaParkingu.WlaczParking();
             num += samochodNaParkingu.B;
         }
-        // The header shows the sum of B over all slots against Parking.acc.ABAB, for example
+        // The header shows the sum of B over all slots against Singleton<Parking>.Instance.ABAB, for example
         // "Parking (3/10)".
-        this.naglowek.text = Tlumaczenia.instancja.Tlumaczenie("Parking", null) + " (" + num.ToString() + "/" + global::Parking.acc.ABAB.ToString() + ")";
+        this.naglowek.text = Tlumaczenia.instancja.Tlumaczenie("Parking", null) + " (" + num.ToString() + "/" + global::Singleton<Parking>.Instance.ABAB.ToString() + ")";
     }
 }

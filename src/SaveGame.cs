@@ -98,9 +98,9 @@ public class SaveGame : Singleton<SaveGame>
 				Debug.LogWarning("The save could not be read: " + e.Message);
 			}
 		}
-		timePlayed = GetDouble(SaveKeyName.TIME_PLAYED, 0);
-		string savedAt = GetString(SaveKeyName.SAVED_AT, null);
-		offlineTime = savedAt != null ? Math.Max(0, (DateTime.UtcNow - JsonConvert.DeserializeObject<DateTime>(savedAt)).TotalSeconds) : 0;
+		object value;
+		timePlayed = data.dictionary.TryGetValue(SaveKeyName.TIME_PLAYED, out value) ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : 0;
+		offlineTime = data.dictionary.TryGetValue(SaveKeyName.SAVED_AT, out value) ? Math.Max(0, (DateTime.UtcNow - JsonConvert.DeserializeObject<DateTime>((string)value)).TotalSeconds) : 0;
 	}
 
 	private void Commit()
@@ -192,12 +192,6 @@ public class SaveGame : Singleton<SaveGame>
 		return value == null ? defaultValue : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
 	}
 
-	private static double GetDouble(string key, double defaultValue)
-	{
-		object value = Get(key);
-		return value == null ? defaultValue : Convert.ToDouble(value, CultureInfo.InvariantCulture);
-	}
-
 	public void Remove(string key)
 	{
 		if (Data.dictionary.Remove(key))
@@ -270,7 +264,11 @@ public class SaveGame : Singleton<SaveGame>
 	public void LoadSaveGameFromCloud(byte[] encryptedData)
 	{
 		data = Decrypt(encryptedData);
-		timePlayed = GetDouble(SaveKeyName.TIME_PLAYED, timePlayed);
+		object value;
+		if (data.dictionary.TryGetValue(SaveKeyName.TIME_PLAYED, out value))
+		{
+			timePlayed = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+		}
 		File.WriteAllBytes(FilePath, encryptedData);
 		changed = false;
 	}

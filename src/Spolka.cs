@@ -86,7 +86,7 @@ public class Spolka : MonoBehaviour
         {
             czasOstatniegoKlikniecia = Time.timeSinceLevelLoad;
             ListaCzlonkowiePrzyciski();
-            SpolkaListaCzlonkow.BB.Spolka();
+            SpolkaListaCzlonkow.instance.Spolka();
         }
     }
 
@@ -254,10 +254,10 @@ public class Spolka : MonoBehaviour
             Gra.abs.WczytajKomponentDlaWszystkichChild((Temp).gameObject);
         }
 
-        SpolkaListaCzlonkow.BB.AAAAB.SetActive(false);
+        SpolkaListaCzlonkow.instance.AAAAB.SetActive(false);
 
         // Moves the members panel 1200 units left, off screen, when the company screen closes.
-        SpolkaListaCzlonkow.BB.BBBB.anchoredPosition = new Vector2(-1200, 0);
+        SpolkaListaCzlonkow.instance.BBBB.anchoredPosition = new Vector2(-1200, 0);
     }
 
     public IEnumerator ZapiszLogowaniePrezesaWWW()

@@ -51,13 +51,13 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
         StartCoroutine(PobierzRanking());
         Powerup_Panel_Obiekt.SetActive(true);
         Prawo_Obiekt.size = 0f;
-        Nazwa_Spolki.text = Gra.instance.NazwaSpolki;
+        Nazwa_Spolki.text = Gra.abs.NazwaSpolki;
 
-        string link = Gra.instance.DaneSpolek + "ListaCzlonkowSpolki.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.instance.NazwaSpolki, System.Text.Encoding.UTF8);
+        string link = Gra.abs.DaneSpolek + "ListaCzlonkowSpolki.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.NazwaSpolki, System.Text.Encoding.UTF8);
         WWW www = new WWW(link);
         yield return www;
         if (www.text == "") {
-            BrakInternetu.instance.NieMaInternetu();
+            BrakInternetu.AB.NieMaInternetu();
         } else {
             string PelnaWiadomosc = www.text.Replace("<br/>", "\n");
             PelnaWiadomosc = PelnaWiadomosc.Remove(0, 1);
@@ -89,15 +89,15 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 else DatyOstatniejWiadomosci.Add(DaneLista[b], DaneLista[b + 3]);
             }
 
-            if (Mojarank == false && PlayerPrefs.GetString("ZostalemPrezesem" + Gra.instance.NazwaSpolki) == "tak") {
-                string dane = Gra.instance.DaneSpolek + "ZapiszRangeGracza.php?spolka=" +
-                    UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.instance.NazwaSpolki, System.Text.Encoding.UTF8) +
-                    "&Nick=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.instance.Nick, System.Text.Encoding.UTF8) +
+            if (Mojarank == false && PlayerPrefs.GetString("ZostalemPrezesem" + Gra.abs.NazwaSpolki) == "tak") {
+                string dane = Gra.abs.DaneSpolek + "ZapiszRangeGracza.php?spolka=" +
+                    UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.NazwaSpolki, System.Text.Encoding.UTF8) +
+                    "&Nick=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.Nick, System.Text.Encoding.UTF8) +
                     "&ranga=Prezes";
                 WWW ustawierankprezesa = new WWW(dane);
                 yield return ustawierankprezesa;
                 yield return new WaitForSeconds(0.5f);
-                Gra.instance.RangaGracza = Ranga.Prezes;
+                Gra.abs.RangaGracza = Ranga.Prezes;
                 StartCoroutine(PobierzListeCzlonkowIOpis());
                 yield break;
             }
@@ -109,7 +109,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 
                 Numerowanie += 1;
 
-                if (entry.Key == Gra.instance.Nick) {
+                if (entry.Key == Gra.abs.Nick) {
                     if (entry.Value == 0) AktywnyMenu = true;
                 }
 
@@ -126,9 +126,9 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 else OE = "Prezes";
 
                 Text Type = slot.transform.GetChild(3).gameObject.GetComponent<Text>();
-                if (OE == "Zwykla") Type.text = Tlumaczenia.instance.Tlumaczenie("Gracz", null);
-                else if (OE == "ZastepcaPrezesa") Type.text = Tlumaczenia.instance.Tlumaczenie("Prawa ręka", null);
-                else Type.text = Tlumaczenia.instance.Tlumaczenie("Prezes", null);
+                if (OE == "Zwykla") Type.text = Tlumaczenia.instancja.Tlumaczenie("Gracz", null);
+                else if (OE == "ZastepcaPrezesa") Type.text = Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null);
+                else Type.text = Tlumaczenia.instancja.Tlumaczenie("Prezes", null);
 
                 Text DataDolaczenia = slot.transform.GetChild(5).gameObject.GetComponent<Text>();
                 Text DataWiadomosci = slot.transform.GetChild(4).gameObject.GetComponent<Text>();
@@ -136,7 +136,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 DataDolaczenia.text = DatyDolaczeniaCzlonkow[entry.Key];
                 DataWiadomosci.text = DatyOstatniejWiadomosci[entry.Key];
 
-                if (Nazwa_Gracza_Ranking.text == Gra.instance.Nick) {
+                if (Nazwa_Gracza_Ranking.text == Gra.abs.Nick) {
                     ZmienWygladCzcionki(Numer_Miejsce_Ranking);
                     ZmienWygladCzcionki(Nazwa_Gracza_Ranking);
                     ZmienWygladCzcionki(Type);
@@ -174,7 +174,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
 
             if (!Notifications_Panel_Obiekt.activeInHierarchy) Spolka_OpisZakladkiNapisPanel_Obiekt.SetActive(true);
 
-            link = Gra.instance.DaneSpolek + "PobierzOpis.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.instance.NazwaSpolki, System.Text.Encoding.UTF8);
+            link = Gra.abs.DaneSpolek + "PobierzOpis.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.NazwaSpolki, System.Text.Encoding.UTF8);
             www = new WWW(link);
             yield return www;
 
@@ -195,25 +195,25 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
 
         WyszarzeniePanelu.color = new Color(1, 1, 1, 1);
         if (SpolkaListaCzlonkow.instance.PowerMenu_Panel_Rect.anchoredPosition.x < -1000)
-            StartCoroutine(AnimacjaOkien.instance.Okno(SpolkaListaCzlonkow.instance.PowerMenu_Panel_Rect,false));
+            StartCoroutine(AnimacjaOkien.B.Okno(SpolkaListaCzlonkow.instance.PowerMenu_Panel_Rect,false));
     }
 
     public void Spolka() {
         Restaurant_PrzebieralniaPanel_Obiekt.SetActive(true);
-        Samouczek.instance.WlaczOpisZakladki(2);
+        Samouczek.Instance.WlaczOpisZakladki(2);
 
-        if (Gra.instance.NazwaSpolki == string.Empty) {
+        if (Gra.abs.NazwaSpolki == string.Empty) {
             ListaSpolek.instance.WlaczListeSpolek();
         }
         else {
-            global::Spolka.instance.ListaCzlonkowiePrzyciski();
+            global::Spolka.instancja.ListaCzlonkowiePrzyciski();
             StartCoroutine(PobierzListeCzlonkowIOpis());
         }
         
     }
 
     IEnumerator PobierzRanking() {
-        string link = Gra.instance.DaneSpolek + "PobierzWynikiGraczyFabryka.php";
+        string link = Gra.abs.DaneSpolek + "PobierzWynikiGraczyFabryka.php";
         WWW www = new WWW(link);
         yield return www;
         string PelnaWiadomosc = www.text.Replace("<br/>", "\n");
@@ -261,13 +261,13 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
 
         foreach (var kopia in SumaryczneWyniki)
         {
-            bool MojaSpolka = Gra.instance.NazwaSpolki == kopia.Nazwa;
+            bool MojaSpolka = Gra.abs.NazwaSpolki == kopia.Nazwa;
             RankingIndex = RankingIndex + 1;
             AlwaysUpdate.Add(kopia.SumarycznyWynik);
             if (MojaSpolka)
             {
                 int Ile_Miejsc_Wyzej = Ranking.instance.TaSamaIloscPunktow(kopia.SumarycznyWynik, AlwaysUpdate);
-                Dolaczycz_ListaSpolek_NazwaSpolki.text = Tlumaczenia.instance.Tlumaczenie("Ranking:", null) + " " + (RankingIndex - Ile_Miejsc_Wyzej);
+                Dolaczycz_ListaSpolek_NazwaSpolki.text = Tlumaczenia.instancja.Tlumaczenie("Ranking:", null) + " " + (RankingIndex - Ile_Miejsc_Wyzej);
                 Dolaczycz_ListaSpolek_Napis.text = kopia.SumarycznyWynik.ToString();
             }
         }

@@ -79,7 +79,7 @@ public class SpolkaUlepszenia : MonoBehaviour
 				StartCoroutine(ZapiszPunktyWWW(0));
 			}
 
-			AB.text = Tlumaczenia.BB.Tlumaczenie("Dostępne punkty:") + " " + B;
+			AB.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne punkty:") + " " + B;
 
 			if(punktyBy10s == true)
 			{
@@ -135,7 +135,7 @@ public class SpolkaUlepszenia : MonoBehaviour
 		PlayerPrefs.SetInt("dostepnePunkty", B);
 		PlayerPrefsManager.Save();
 
-		AB.text = Tlumaczenia.BB.Tlumaczenie("Dostępne punkty:") + " " + B;
+		AB.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne punkty:") + " " + B;
 	}
 
 	public void DodajPunkt()

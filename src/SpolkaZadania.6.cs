@@ -76,7 +76,7 @@ public partial class SpolkaZadania : MonoBehaviour {
 		}
 
 		if (wykonanoGRan11) {
-			textBlokSumaPunkowtwWykonanPrzezGracza4DG.text = Tlumaczenia.BB.Tlumaczenie ("Ukończono", null);
+			textBlokSumaPunkowtwWykonanPrzezGracza4DG.text = Tlumaczenia.instancja.Tlumaczenie ("Ukończono", null);
 			textBlokSumaPunkowtwWykonanPrzezGracza4DG.color = new Color(70/255f,77/255f,93/255f);
 			paskiCzyxyIprogressBarGradientowy5Uu.value = 1;
 			paskiCzyxyIprogressBarGradientowy5Uu.gameObject.transform.GetChild (1).transform.GetChild (0).GetComponent<Image> ().color = Color.green;

@@ -33,9 +33,9 @@ public partial class SpolkaZadania : MonoBehaviour
         if (pozostalo.TotalMinutes > 0)
         {
             if (!ABAAB)
-                BAB.text = Tlumaczenia.BB.Tlumaczenie("Pozostało:", null) + " " + pozostalo.Hours + ":" + pozostalo.Minutes + "h";
+                BAB.text = Tlumaczenia.instancja.Tlumaczenie("Pozostało:", null) + " " + pozostalo.Hours + ":" + pozostalo.Minutes + "h";
             else
-                BAB.text = Tlumaczenia.BB.Tlumaczenie("Kolejne zadanie za:", null) + " " + pozostalo.Hours + ":" + pozostalo.Minutes + "h";
+                BAB.text = Tlumaczenia.instancja.Tlumaczenie("Kolejne zadanie za:", null) + " " + pozostalo.Hours + ":" + pozostalo.Minutes + "h";
         }
         else
             OtworzZakladkeZadania();
@@ -66,7 +66,7 @@ public partial class SpolkaZadania : MonoBehaviour
                     AAAB.gameObject.SetActive(true);
                 }
                 if (!ABAAB)
-                    AAAB.text = Tlumaczenia.BB.Tlumaczenie("Dostępne za:", null) + " 0:" + Convert.ToInt32(60 - odMinigry.TotalMinutes) + "h";
+                    AAAB.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne za:", null) + " 0:" + Convert.ToInt32(60 - odMinigry.TotalMinutes) + "h";
                 else
                     AAAB.text = string.Empty;
             }

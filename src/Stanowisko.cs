@@ -101,7 +101,7 @@ public class Stanowisko : MonoBehaviour
                 if (daneAktywnegoPracownika.jakosc == 100 && daneAktywnegoPracownika.szybkosc == 100 &&
                     daneAktywnegoPracownika.wytrzymalosc == 100)
                 {
-                    Osiagniecia.osiagniecia.DodajIlosc("Wymaksuj pracownika wybitnego", 1L);
+                    Osiagniecia.instancja.DodajIlosc("Wymaksuj pracownika wybitnego", 1L);
                 }
 
                 // One available training is spent and the worker leaves the course before saving,
@@ -110,7 +110,7 @@ public class Stanowisko : MonoBehaviour
                 daneAktywnegoPracownika.wsKursie = false;
                 daneAktywnegoPracownika.ZapiszPracownikaDoPlayerPrefs();
                 DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
-                Osiagniecia.osiagniecia.DodajIlosc("Przeszkól pracowników x razy", 1L);
+                Osiagniecia.instancja.DodajIlosc("Przeszkól pracowników x razy", 1L);
                 DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
                 // This redraw reads the now-empty "-KoniecBadania" key, which sets PokazujTimer to
                 // false again and refreshes the training count and hours text.

@@ -475,7 +475,7 @@ public class Statystyki : MonoBehaviour
         AB.text = BBB.ABAAB + " " + Gra.abs.AABAB;
         CzyMozeSieSzkolicDalej();
 
-        Osiagniecia.B.DodajIlosc("Przeszkól pracowników x razy", 1);
+        Osiagniecia.instancja.DodajIlosc("Przeszkól pracowników x razy", 1);
 
         DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
 
@@ -567,7 +567,7 @@ public class Statystyki : MonoBehaviour
 
                 if (BBB.AABB == 100 && BBB.BABB == 100 && BBB.ABBB == 100)
                 {
-                    Osiagniecia.B.DodajIlosc("Wymaksuj pracownika wybitnego", 1);
+                    Osiagniecia.instancja.DodajIlosc("Wymaksuj pracownika wybitnego", 1);
                 }
 
                 BBB.B--;
@@ -575,7 +575,7 @@ public class Statystyki : MonoBehaviour
                 BBB.ZapiszPracownikaDoPlayerPrefs();
                 DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
 
-                Osiagniecia.B.DodajIlosc("Przeszkól pracowników x razy", 1);
+                Osiagniecia.instancja.DodajIlosc("Przeszkól pracowników x razy", 1);
 
                 DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
                 SzkolenieSkonczone();

@@ -118,7 +118,7 @@ public class StorehousePanel : MonoBehaviour {
             return;
         }
 
-        int amount = Storehouse.instance.unlockedMaterials;
+        int amount = Singleton<Storehouse>.Instance.unlockedMaterials;
 
         // foreach material show or hide it (early game fix)
         foreach (RawMaterialView materialView in rawMaterialViews) {
@@ -129,7 +129,7 @@ public class StorehousePanel : MonoBehaviour {
         }
 
         // if full, hide the notification about not bought materials
-        notBoughtMaterials.SetActive(amount != Storehouse.instance.rawMaterials.Count);
+        notBoughtMaterials.SetActive(amount != Singleton<Storehouse>.Instance.rawMaterials.Count);
     }
 
     private void onRawMaterialChanged(int index) {
@@ -147,16 +147,16 @@ public class StorehousePanel : MonoBehaviour {
     /// </summary>
     private void updateCapacity() {
         // Called first so capacityUsed is recalculated before it is read.
-        Storehouse.instance.GetCapacityUsed();
-        int capacity = Storehouse.instance.capacityUsed;
+        Singleton<Storehouse>.Instance.GetCapacityUsed();
+        int capacity = Singleton<Storehouse>.Instance.capacityUsed;
         // Displayed maximum includes the upgrade bonus on top of the base capacity.
-        int maxCapacity = Storehouse.instance.capacity + Bonusy.B.DodajUlepszenieMagazynu();
+        int maxCapacity = Singleton<Storehouse>.Instance.capacity + Bonusy.B.DodajUlepszenieMagazynu();
         capacityText.text = Tlumaczenia.instancja.Tlumaczenie("Pojemność magazynu:") + " " + capacity + "/" + maxCapacity;
     }
 
     private void ZmienWygladScrollbar() {
         // A tiny scroll nudge that forces the scroll view to refresh its layout.
-        Storehouse.instance.scrollRect.verticalNormalizedPosition += 0.0001f;
+        Singleton<Storehouse>.Instance.scrollRect.verticalNormalizedPosition += 0.0001f;
         shopDrawerCG.alpha = 1f;
         Gra.abs.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
     }

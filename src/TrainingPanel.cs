@@ -16,7 +16,6 @@ public class TrainingPanel : Singleton<TrainingPanel>
 	{
 		workerInTraining = worker;
 		Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Szkolenie", Background.Small, Panel.Training, false, null, SetupPanel, RefreshPanel, null, null, null, false, false);
-		Singleton<Tutorial>.Instance.TryToHide(TutorialStep.TrainingOfWorker);
 	}
 
 	private void RefreshPanel(GameObject panel)

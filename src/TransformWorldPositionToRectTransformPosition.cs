@@ -4,7 +4,7 @@ using UnityEngine;
 /// How far the screen's aspect is from the aspect the UI was laid out for (0 when they are the same).
 /// </summary>
 public class TransformWorldPositionToRectTransformPosition : Singleton<TransformWorldPositionToRectTransformPosition> {
-	public float referenceAspect = 9f / 16f;
+	public float referenceAspect = 16f / 9f;
 	[HideInInspector]
 	public float aspectDiffrence;
 

@@ -14,7 +14,7 @@ public class Ulepszenie : MonoBehaviour
 
 	public void WyswietlBonus()
 	{
-		this.samochod = Ulepszenia.B.A;
+		this.samochod = Ulepszenia.WPF.samochodGraczaForum;
 		if (this.B == "Wartość samochodu poziom")
 		{
 			// The level is stored per car under "car-upgrade name", and defaults to 1 when it has
@@ -89,7 +89,7 @@ public class Ulepszenie : MonoBehaviour
 
 	public void PrzyciskWlaczony()
 	{
-		this.samochod = Ulepszenia.B.A;
+		this.samochod = Ulepszenia.WPF.samochodGraczaForum;
 		this.AAB = this.ObliczCene();
 		this.BAB.text = Gra.abs.Cena((float)this.AAB) + " " + Gra.abs.AABAB;
 		if (Gra.abs.A >= this.AAB)
@@ -119,7 +119,7 @@ public class Ulepszenie : MonoBehaviour
 		int kosztCzesci = 0;
 		// Position counts every car up to and including the match; if no car matches, part cost
 		// stays 0 and the price is 0.
-		foreach (Samochod auto in Samochody.instancja.BAB)
+		foreach (Samochod auto in Samochody.instancja.samochody)
 		{
 			pozycja++;
 			if (auto.BBB == this.samochod.BBB)
@@ -129,7 +129,7 @@ public class Ulepszenie : MonoBehaviour
 				{
 					// Each entry of BABB is a part quantity, matched by index to the storehouse
 					// item whose price it uses.
-					kosztCzesci += ilosc * Storehouse.A.AAB[indeks].GetPrice();
+					kosztCzesci += ilosc * Singleton<Storehouse>.Instance.rawMaterials[indeks].GetPrice();
 					indeks++;
 				}
 				break;
@@ -177,11 +177,11 @@ public class Ulepszenie : MonoBehaviour
 			this.AB.text = Tlumaczenia.instancja.Tlumaczenie(this.B, null) + " " + this.samochod.BABBB;
 			this.samochod.ZmienStatystyki();
 			// Build time can get too short to upgrade further, so this button hides itself.
-			if (Ulepszenia.B.A.BudowaTrwaZaKrotko(this.samochod))
+			if (Ulepszenia.WPF.samochodGraczaForum.BudowaTrwaZaKrotko(this.samochod))
 			{
 				this.WylaczUlepszenie();
 			}
-			Samochody.instancja.BAAB.PoUlamkuSekundy();
+			Samochody.instancja.wybranySamochod.PoUlamkuSekundy();
 			this.AAAB.text = "-" + (this.samochod.BABBB - 1) * 5 + "%";
 		}
 		else
@@ -194,7 +194,7 @@ public class Ulepszenie : MonoBehaviour
 		AnimacjaPlatnosci.Instance.WlaczAnimacje(Gra.abs.Cena((float)this.AAB), Color.red, true);
 		// All buttons are refreshed after paying because the balance changed; this one then
 		// reprices at its new level.
-		foreach (Ulepszenie ulepszenie in Ulepszenia.B.AAB)
+		foreach (Ulepszenie ulepszenie in Ulepszenia.WPF.WPList)
 		{
 			ulepszenie.PrzyciskWlaczony();
 		}

@@ -39,17 +39,17 @@ public class UlepszenieSpolki : MonoBehaviour
             BB.interactable = false;
         }
 
-        B.text = $"{Tlumaczenia.BB.Tlumaczenie(A.B)} {ABB}{AAAB}{BBB}";   
+        B.text = $"{Tlumaczenia.instancja.Tlumaczenie(A.B)} {ABB}{AAAB}{BBB}";   
 
         // A.AB may reach AAB + 1 after the last purchase, which is when the cost is replaced by
         // the max label.
         if (A.AB <= AAB) //sprawdzenie poziomu
         {
-            AB.text = A.BB.ToString() + " " + Tlumaczenia.BB.Tlumaczenie("PKT");
+            AB.text = A.BB.ToString() + " " + Tlumaczenia.instancja.Tlumaczenie("PKT");
         }
         else
         {
-            AB.text = Tlumaczenia.BB.Tlumaczenie("MAX");
+            AB.text = Tlumaczenia.instancja.Tlumaczenie("MAX");
         }
         // At level 1 nothing has been bought, so the current bonus line stays empty instead of
         // showing 0.
@@ -67,7 +67,7 @@ public class UlepszenieSpolki : MonoBehaviour
     {
         // Depends on the bonus text being the third child of this object.
         BAB = gameObject.transform.GetChild(2).GetComponent<Text>();
-        BAB.text = Tlumaczenia.BB.Tlumaczenie("Bonus:") + " " + Tlumaczenia.BB.Tlumaczenie(A.A);
+        BAB.text = Tlumaczenia.instancja.Tlumaczenie("Bonus:") + " " + Tlumaczenia.instancja.Tlumaczenie(A.A);
         pulsujacyTekst = BAAB.gameObject.GetComponent<RectTransform>();
     }
     public void Ulepsz()
@@ -79,14 +79,14 @@ public class UlepszenieSpolki : MonoBehaviour
         // Records the balance left after paying, so the three lists stay in step, one entry per
         // purchase.
         SpolkaUlepszenia.A.ABB.Add(SpolkaUlepszenia.A.B);    //dodanie punktow do listy ulepszen spolki
-        BAB.text = Tlumaczenia.BB.Tlumaczenie("Bonus:") + " " + Tlumaczenia.BB.Tlumaczenie(A.A);//nazwa cechy
-        B.text = Tlumaczenia.BB.Tlumaczenie(A.B) + " " + ABB + AAAB + BBB;  //zmiana maxymalnego poziomu
-        SpolkaUlepszenia.A.AB.text = Tlumaczenia.BB.Tlumaczenie("Dostępne punkty:") + " " + SpolkaUlepszenia.A.B;    //punkty do rozdania
+        BAB.text = Tlumaczenia.instancja.Tlumaczenie("Bonus:") + " " + Tlumaczenia.instancja.Tlumaczenie(A.A);//nazwa cechy
+        B.text = Tlumaczenia.instancja.Tlumaczenie(A.B) + " " + ABB + AAAB + BBB;  //zmiana maxymalnego poziomu
+        SpolkaUlepszenia.A.AB.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne punkty:") + " " + SpolkaUlepszenia.A.B;    //punkty do rozdania
         // The new price is computed only after the old one was taken from the points.
         A.Cena();   //zmiana ceny
         StartCoroutine(PulsowanieTekst());    //pulsowanie guzika
         StartCoroutine(SpolkaUlepszenia.A.PulsowanieDostepnePunkty());  //pulsowanie liczby dostepnych punktow
-        if(FunkcjeUnityAnalytics.A.WybudowanoOstatnieStanowisko())
+        if(FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         {
             Analytics.CustomEvent("Ulepszenie spółki");
         }

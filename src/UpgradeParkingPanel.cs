@@ -47,7 +47,7 @@ public class UpgradeParkingPanel : BasePanel
 		int valueAfter = this.parking.BaseValue + this.parking.ChangeValue;
 		this.value.text =  this.parking.BaseValue + " => " + valueAfter;
 		this.cost.text = Gra.abs.Cena(Convert.ToInt32(getUpgradePrice())).ToString();
-		this.icon.sprite = Parking.acc.nextBuilding.GetNextBuildingSprite();
+		this.icon.sprite = Singleton<Parking>.Instance.nextBuilding.GetNextBuildingSprite();
 
 		checkGoldAmount();
 	}
@@ -100,7 +100,7 @@ public class UpgradeParkingPanel : BasePanel
 
 		Gra.abs.Pay(price, true);
 
-		Parking.acc.StartUpgrade();
+		Singleton<Parking>.Instance.StartUpgrade();
 		Hide();
 		SoundManager.instance.PlayStandBuildingStarted();
 		AnimacjaOkien.B.starCanvas.enabled = true;

@@ -269,7 +269,7 @@ public class Wojna : MonoBehaviour
     {
         OknoPojedynku.SetActive(true);
         Ladowanie.SetActive(true);
-        Samouczek.A.WlaczOpisZakladki(4);
+        Samouczek.Instance.WlaczOpisZakladki(4);
         StartCoroutine(OtworzPojedynekFanowWWW());
     }
     IEnumerator OtworzPojedynekFanowWWW()
@@ -382,6 +382,6 @@ public class Wojna : MonoBehaviour
         PrzewijanieWynikow.movementType = UnityEngine.UI.ScrollRect.MovementType.Clamped;
         TloWynikow.color = new Color(1, 1, 1, 1);
         StartCoroutine(AnimacjaOkien.B.Okno(OknoWynikow.transform.GetChild(1).GetComponent<RectTransform>(), true));
-        SoundManager.A.PlayFansBattleResults();
+        SoundManager.instance.PlayFansBattleResults();
     }
 }

@@ -53,12 +53,12 @@ public class WyjscieZeSpolki : MonoBehaviour
 		{
 			this.rekomendowany.SetActive(true);
 			this.innaOpcja.SetActive(false);
-			this.tlo_Opis.text = Tlumaczenia.tlumacz.Tlumaczenie("Nie możesz wyjść ze spółki, ponieważ jesteś jej prezesem. \n Aby ją opuścić awansuj innego gracza na prezesa lub użyj guzika 'rozwiąż spółkę'.", null);
+			this.tlo_Opis.text = Tlumaczenia.instancja.Tlumaczenie("Nie możesz wyjść ze spółki, ponieważ jesteś jej prezesem. \n Aby ją opuścić awansuj innego gracza na prezesa lub użyj guzika 'rozwiąż spółkę'.", null);
 			return;
 		}
 		this.rekomendowany.SetActive(false);
 		this.innaOpcja.SetActive(true);
-		this.tlo_Opis.text = Tlumaczenia.tlumacz.Tlumaczenie("Wyjście ze spółki wiąże się z utratą bonusów, które ta dawała. \n Zostanie również nałożona na ciebie 24 godzinna kara w trakcie której nie będziesz mógł dołączyć do innej spółki.", null);
+		this.tlo_Opis.text = Tlumaczenia.instancja.Tlumaczenie("Wyjście ze spółki wiąże się z utratą bonusów, które ta dawała. \n Zostanie również nałożona na ciebie 24 godzinna kara w trakcie której nie będziesz mógł dołączyć do innej spółki.", null);
 	}
 
 	public void ZamknijWyjscieZeSpolki()
@@ -77,10 +77,10 @@ public class WyjscieZeSpolki : MonoBehaviour
 		PlayerPrefsManager.Save();
 		RangaGracza.abs.ZapiszRange(Gra.abs.ID, "Wyszedl");
 		Gra.abs.nazwaWymazanejSpolki = string.Empty;
-		Spolka.staticg.PrzyciskPrzeszkodyWspolna.SetActive(false);
+		Spolka.instancja.PrzyciskPrzeszkodyWspolna.SetActive(false);
 		this.obj_rekompensata.SetActive(true);
 		this.ZamknijWyjscieZeSpolki();
-		SoundManager.staticg.PlayLeaveCompany();
+		SoundManager.instance.PlayLeaveCompany();
 		this.buttonCancel.SetActive(false);
 	}
 

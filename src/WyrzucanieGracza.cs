@@ -21,7 +21,7 @@ public class WyrzucanieGracza : MonoBehaviour
         StartCoroutine(WyrzucanieGraczaWWW());
         stanDropdown = DropdownRozwinicie.Brak;
         PrzyciskWyrzuc.interactable = false;
-        tekstDomyslny = Tlumaczenia.BB.Tlumaczenie("Wybierz gracza...", null);
+        tekstDomyslny = Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null);
         TekstWyboru.text = tekstDomyslny;
     }
 
@@ -132,7 +132,7 @@ public class WyrzucanieGracza : MonoBehaviour
         PlayerPrefsManager.Save();
 
         ZamknijWyrzucanieGracza();
-        SoundManager.A.PlayKickedOutFromCompany();
+        SoundManager.instance.PlayKickedOutFromCompany();
     }
 
     public void ZamknijWyrzucanieGracza()

@@ -105,9 +105,9 @@ public class Zadania : MonoBehaviour
             BBAAB.text = "Testowanie: " + TS.ToString();
 
             // Leaving this window runs KoniecZadania, which checks the produced count against
-            // ABABB.A again to choose reward or failure; both the deadline passing and reaching
+            // ABABB.iloscSamochodow again to choose reward or failure; both the deadline passing and reaching
             // the count end up here.
-            if (TS.TotalHours < 0 || (ABABB != null && ABAAB >= ABABB.A)) //minął czas zadania lub ilość wyprodukowanych samochodów osiągnęła wymaganą
+            if (TS.TotalHours < 0 || (ABABB != null && ABAAB >= ABABB.iloscSamochodow)) //minął czas zadania lub ilość wyprodukowanych samochodów osiągnęła wymaganą
             {
                 BBABB = true;
                 ZapiszObecnieWyswietlaneOkno("ZadanieWykonaneLubNie");
@@ -161,9 +161,9 @@ public class Zadania : MonoBehaviour
     {
         //sprawdz samochody na liście odblokowanych samochodów
         odblokowaneSamochody = new List<string>();
-        foreach (Samochod sam in Samochody.instancja.BAB)
+        foreach (Samochod sam in Samochody.instancja.samochody)
         {
-            if (sam.ABB == StanSamochodu.zakupiony)
+            if (sam.ABB == StanSamochodu.Odkryty)
             {
                 odblokowaneSamochody.Add(sam.BBB);
             }
@@ -179,17 +179,17 @@ public class Zadania : MonoBehaviour
             string randomSamochod = odblokowaneSamochody[UnityEngine.Random.Range(0, odblokowaneSamochody.Count)];
             int cenaSurowcow = 0;
             float timer = 0;
-            foreach(Samochod sam in Samochody.instancja.BAB)
+            foreach(Samochod sam in Samochody.instancja.samochody)
             {
                 if (sam.BBB == randomSamochod)
                 {
                     //dodaj zadanie
                     int index = 0;
                     // Each entry of sam.BABB is a material amount matched by position to
-                    // Storehouse.A.AAB.
+                    // Singleton<Storehouse>.Instance.rawMaterials.
                     foreach (int ilosc in sam.BABB)
                     {
-                        cenaSurowcow += Storehouse.A.AAB[index++].GetPrice() * ilosc;
+                        cenaSurowcow += Singleton<Storehouse>.Instance.rawMaterials[index++].GetPrice() * ilosc;
                     }
                     // Time per car in seconds, e.g. BBAAAB = 2 gives 15 * 2 * 5 = 150.
                     timer = 15 * sam.BBAAAB * 5;
@@ -238,7 +238,7 @@ public class Zadania : MonoBehaviour
         foreach (ZadanieDane Zad in AB)
         {
             Zad.ZapiszZadanieDoPlayerPrefs(false);
-            Zad.BAB = A;
+            Zad.numer = A;
             // Every offer is stored with the same id A, so the "Zadania" string repeats one number
             // three times.
             zadaniaPlayerPrefs += A + " ";
@@ -312,7 +312,7 @@ public class Zadania : MonoBehaviour
         // With no saved refresh time it defaults to two days ago, so the first refresh is allowed
         // at once.
         dataZmianyZadan = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("dataZmianyZadan", Gra.abs.ZamienDateNaString(System.DateTime.UtcNow.AddDays(-2))));
-        ZmianyUstawienKamery.A.BAB = false;
+        ZmianyUstawienKamery.A.AktywnaKamera = false;
     }
 
     public void ZapiszObecnieWyswietlaneOkno(string A)
@@ -325,8 +325,8 @@ public class Zadania : MonoBehaviour
     public void ZamknijZadania()
     {
         BAAB.SetActive(false);
-        ZmianyUstawienKamery.A.BAB = true;
-        ZmianyUstawienKamery.A.BAB = true;
+        ZmianyUstawienKamery.A.AktywnaKamera = true;
+        ZmianyUstawienKamery.A.AktywnaKamera = true;
     }
 
 
@@ -385,12 +385,12 @@ public class Zadania : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 // The accepted order is found by its id BAB equal to the saved ABB.
-                if (AB[i].BAB == ABB)
+                if (AB[i].numer == ABB)
                 {
                     ABABB = AB[i];
                     BABB.WyswietlZadanie(AB[i], false);
-                    BBBB.text = "/ " + AB[i].A + " " + AB[i].B;
-                    AABBB = AB[i].B;
+                    BBBB.text = "/ " + AB[i].iloscSamochodow + " " + AB[i].typ;
+                    AABBB = AB[i].typ;
                     break;
                 }
             }
@@ -433,7 +433,7 @@ public class Zadania : MonoBehaviour
     {
         // AAB * 60 + 1 minutes is moved back, assuming AAB is the length in hours, which puts the
         // deadline in the past so Update ends the order.
-        SkrocCzasCzekania(ABABB.AAB * 60 + 1);
+        SkrocCzasCzekania(ABABB.czas * 60 + 1);
         // Cleared after the deadline moves, so the produced count cannot meet the goal and the
         // order counts as failed.
         ABAAB = 0;
@@ -491,39 +491,39 @@ public class Zadania : MonoBehaviour
     {
         // The count is checked before the rewards go out; ABABB must have been set, or this
         // throws.
-        if (ABAAB >= ABABB.A)
+        if (ABAAB >= ABABB.iloscSamochodow)
         {
             // The produced count is passed on before it is reset.
-            Parking.acc.BBBB = ABAAB;
+            Singleton<Parking>.Instance.BBBB = ABAAB;
             ABAAB = 0;
-            if (ABABB.ABB == 0)
+            if (ABABB.iloscKrysztalow == 0)
             {
-                Poczta.B.DodajWiadomosc("Zadanie wykonane. Otrzymałeś /1/ <sprite index=0> oraz /2/ <sprite index=1>",
+                Poczta.instancja.DodajWiadomosc("Zadanie wykonane. Otrzymałeś /1/ <sprite index=0> oraz /2/ <sprite index=1>",
                 false,
                 true,
                 string.Empty,
-                Gra.abs.Cena(ABABB.AB),
-                DodajIloscFanow(IloscFanowUlepszenie(ABABB.BB)).ToString(),
+                Gra.abs.Cena(ABABB.iloscPieniedzyNagroda),
+                DodajIloscFanow(IloscFanowUlepszenie(ABABB.iloscFanowNagroda)).ToString(),
                 string.Empty);
             }
             else
             {
-                Poczta.B.DodajWiadomosc("Zadanie wykonane. Otrzymałeś /1/ <sprite index=0>, /2/ <sprite index=1> oraz /3/ <sprite index=2>",
+                Poczta.instancja.DodajWiadomosc("Zadanie wykonane. Otrzymałeś /1/ <sprite index=0>, /2/ <sprite index=1> oraz /3/ <sprite index=2>",
                 false,
                 true,
                 string.Empty,
-                Gra.abs.Cena(ABABB.AB),
-                DodajIloscFanow(IloscFanowUlepszenie(ABABB.BB)).ToString(),
-                ABABB.ABB.ToString());
+                Gra.abs.Cena(ABABB.iloscPieniedzyNagroda),
+                DodajIloscFanow(IloscFanowUlepszenie(ABABB.iloscFanowNagroda)).ToString(),
+                ABABB.iloscKrysztalow.ToString());
             }
             // The fan amount given matches the one in the message, as both use the same calls.
-            PanelLiczniki.BAB.DodajFanow(DodajIloscFanow(IloscFanowUlepszenie(ABABB.BB)));
-            if (ABABB.ABB != 0)
+            PanelLiczniki.BAB.DodajFanow(DodajIloscFanow(IloscFanowUlepszenie(ABABB.iloscFanowNagroda)));
+            if (ABABB.iloscKrysztalow != 0)
             {
-                Gra.abs.AddCrystals(ABABB.ABB);
+                Gra.abs.AddCrystals(ABABB.iloscKrysztalow);
             }
-            Gra.abs.AddCoins(ABABB.AB, true, true);
-            Osiagniecia.B.DodajIlosc("Wykonaj x zadań", 1);
+            Gra.abs.AddCoins(ABABB.iloscPieniedzyNagroda, true, true);
+            Osiagniecia.instancja.DodajIlosc("Wykonaj x zadań", 1);
             SoundManager.instance.PlayPlainTaskCompleted();
             if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
             {
@@ -532,7 +532,7 @@ public class Zadania : MonoBehaviour
         }
         else
         {
-            Poczta.B.DodajWiadomosc("Niestety, zadanie nie zostało wykonane.",
+            Poczta.instancja.DodajWiadomosc("Niestety, zadanie nie zostało wykonane.",
                 false,
                 false,
                 string.Empty,

@@ -78,9 +78,9 @@ public class Zwolnienie : MonoBehaviour {
     }
     public void ZwolnijPracownika()
     {
-        Osiagniecia.abs.DodajIlosc("Zwolnij pracownika", 1L);
+        Osiagniecia.instancja.DodajIlosc("Zwolnij pracownika", 1L);
         // Dismissal lowers the progress toward owning 15 employees by one.
-        Osiagniecia.abs.DodajIlosc("Posiadaj 15 pracowników", -1L);
+        Osiagniecia.instancja.DodajIlosc("Posiadaj 15 pracowników", -1L);
         // The saved key combines the post and shift, so poraDnia must be set before this runs.
         PlayerPrefs.DeleteKey("Zatrudniony " + wybrany.stanowisko + " " + wybrany.poraDnia);
         PlayerPrefsManager.Save();

@@ -272,6 +272,7 @@ namespace UnityEngine
 			if (o is GameObject go)
 			{
 				go.placeholder = true;
+				go.asset = true;
 				if (prefabChildren.TryGetValue(path, out string[] children)) foreach (string child in children) go.transform.Find(child);
 				Unlist(go.transform);
 			}

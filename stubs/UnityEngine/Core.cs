@@ -151,8 +151,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1080;
-		public static int height { get; set; } = 1920;
+		public static int width { get; set; } = 1920;
+		public static int height { get; set; } = 1080;
 		public static float dpi { get { return 320f; } }
 		public static int sleepTimeout { get; set; }
 		public static ScreenOrientation orientation { get; set; }

@@ -117,6 +117,8 @@ namespace UnityEngine
 		/// <summary>A blank placeholder (prefab or scene object with no art): the children and components the
 		/// scripts look up are made when they are first asked for.</summary>
 		internal bool placeholder;
+		/// <summary>A prefab or other asset: outside every scene, so its scripts do not run.</summary>
+		internal bool asset;
 		bool activeSelfFlag = true;
 
 		public GameObject() : this("New Game Object") { }
@@ -136,7 +138,7 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 		public bool activeSelf { get { return activeSelfFlag; } }
-		public bool activeInHierarchy { get { return !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return !destroyed && !asset && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool isStatic { get; set; }
 		public bool CompareTag(string t) { return tag == t; }
 		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -10,16 +9,7 @@ public class CarDevelopmentTests
 {
 	public CarDevelopmentTests()
 	{
-		Engine.Fresh();
-		Host.Program.Start();
-		Host.Program.Command("wait 3");
-		// Until the start reaches the Game scene on its own, the scene is loaded directly.
-		if (SceneManager.GetActiveScene().name != "Game")
-		{
-			Singleton<Player>.Instance.Load();
-			SceneManager.Load("Game");
-		}
-		Host.Program.Command("wait 1");
+		WorkersTests.StartInTheGameScene();
 		Player.SetMoney(100000000L);
 	}
 

@@ -263,6 +263,7 @@ public class CompanyTests
 		Call("Company.ShowPanel");
 		Assert.True(string.IsNullOrEmpty(Singleton<Player>.Instance.company));
 		Assert.Equal("Zostałeś wyrzucony ze spółki.", Singleton<Mailbox>.Instance.messages[0].text);
+		Assert.Contains("Zostałeś wyrzucony ze spółki.", Host.Program.Command("show"));
 
 		AddCompany(server, "Depot", "Piotr");
 		Join("Depot");
@@ -279,6 +280,7 @@ public class CompanyTests
 		Wait(2);
 		Assert.True(string.IsNullOrEmpty(Singleton<Player>.Instance.company));
 		Assert.Equal("Spółka Depot została rozwiązana.", Singleton<Mailbox>.Instance.messages[0].text);
+		Assert.Contains("Spółka Depot została rozwiązana.", Host.Program.Command("show"));
 	}
 
 	[Fact]
@@ -288,7 +290,8 @@ public class CompanyTests
 		TournamentsTests.StartAs("Carl");
 		Establish("Garage");
 		Call("Company.ShowPanel");
-		Call("CompanyChat.ShowTab");
+		Press(Singleton<PanelManager>.Instance.GetCompanyPanelBackground().transform.Find("Tabs/Chat"));
+		Assert.True(Visible(Panel.CompanyChat));
 		Type(Panel.CompanyChat, "InputField", "Hello team");
 		Press(Panel.CompanyChat, "Send");
 		lock (server.State.gate) Assert.Single(server.State.companies["Garage"].messages);

@@ -1,32 +1,31 @@
+using System;
 using System.Globalization;
+using GameServer;
 using System.Linq;
 using Assets.Scripts.Production_line.OfflineIncome;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>The production line and the car park: parts worked on the stands, cars parked, sold and paid.</summary>
 [Collection("engine")]
-public class ProductionLineTests
+public class ProductionLineTests : IDisposable
 {
+	readonly RunningServer server;
+
 	public ProductionLineTests()
 	{
 		Engine.Fresh();
-		StartGame();
+		server = TestServer.Start();
+		Host.Program.Start();
+		Wait(1);
+		Host.Program.Command("call LoginManager.Register Worker");
+		Wait(1);
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 	}
 
-	static void StartGame()
-	{
-		Host.Program.Start();
-		Wait(3);
-		// Until the start reaches the Game scene on its own, the scene is loaded directly.
-		if (SceneManager.GetActiveScene().name != "Game")
-		{
-			Singleton<Player>.Instance.Load();
-			SceneManager.Load("Game");
-		}
-		Wait(1);
-	}
+	public void Dispose() { server.Dispose(); }
 
 	static void Wait(float seconds) { Host.Program.Command("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
 
@@ -90,7 +89,9 @@ public class ProductionLineTests
 		Host.Program.Quit();
 		Engine.Fresh();
 		Application.persistentDataPath = folder;
-		StartGame();
+		Host.Program.Start();
+		Wait(2);
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 		Assert.Equal(StandState.Building, Stand(1).state);
 		Assert.True(Stand(1).buildingTimePassed >= passed);
 		Wait(Stand(1).finalBuildingTimeInSeconds);

@@ -10,6 +10,12 @@ public class WorkersTests
 {
 	public WorkersTests()
 	{
+		StartInTheGameScene();
+		Player.SetMoney(1000000L);
+	}
+
+	internal static void StartInTheGameScene()
+	{
 		Engine.Fresh();
 		Host.Program.Start();
 		Host.Program.Command("wait 3");
@@ -20,7 +26,6 @@ public class WorkersTests
 			SceneManager.Load("Game");
 		}
 		Host.Program.Command("wait 1");
-		Player.SetMoney(1000000L);
 	}
 
 	static HumanResources HR { get { return Singleton<HumanResources>.Instance; } }

@@ -1,0 +1,7 @@
+public enum StanSamochodu
+{
+	Odkryty,
+	Badany,
+	NieOdkryty,
+	WymaganiaNieSpelnione
+}
