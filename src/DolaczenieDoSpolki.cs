@@ -24,10 +24,10 @@ public class DolaczenieDoSpolki : MonoBehaviour
     public void HasloJestPrawidlowe()
     {
 
-        if (WymaganiaSpolki.Instancja.WygenerujSHA512(hasloSpolki.text) == wierszSpolki.hashHasla)
+        if (Singleton<Company>.Instance.GenerateSHA512Hash(hasloSpolki.text) == wierszSpolki.hashHasla)
         {
             ZamknijHaslo();
-            StartCoroutine(DolaczDoSpolki(wierszSpolki.nazwaSpolki));
+            StartCoroutine(DolaczDoSpolki(wierszSpolki.nazwa_spolki));
 
         }
         else
@@ -49,7 +49,7 @@ public class DolaczenieDoSpolki : MonoBehaviour
     private IEnumerator DolaczDoSpolki(string nick)
     {
 
-        string url = Gra.abs.UrlForRoot + "ZapiszGracza.php?Nick=" + WWW.EscapeURL(Gra.abs.NickGracza, Encoding.UTF8) + "&nazwaSpolki=" + WWW.EscapeURL(nick, Encoding.UTF8) + "&ranga=" + WWW.EscapeURL("Zwykla", Encoding.UTF8) + "&pieniadze=" + WWW.EscapeURL(Gra.abs.PracaGracza.ToString(), Encoding.UTF8) + "&zdobytePieniadze=" + WWW.EscapeURL(Gra.abs.SredniZarobek.ToString(), Encoding.UTF8) + "&fani=" + WWW.EscapeURL(Gra.abs.FaniGracza.ToString(), Encoding.UTF8) + "&prestiz=" + WWW.EscapeURL(Gra.abs.ReputacjaGracza.ToString(), Encoding.UTF8) + "&krysztaly=" + WWW.EscapeURL(Gra.abs.PlayerCrystals.ToString(), Encoding.UTF8);
+        string url = Gra.abs.BBBAB + "ZapiszGracza.php?Nick=" + WWW.EscapeURL(Gra.abs.abt, Encoding.UTF8) + "&nazwaSpolki=" + WWW.EscapeURL(nick, Encoding.UTF8) + "&ranga=" + WWW.EscapeURL("Zwykla", Encoding.UTF8) + "&pieniadze=" + WWW.EscapeURL(Gra.abs.BAB.ToString(), Encoding.UTF8) + "&zdobytePieniadze=" + WWW.EscapeURL(Gra.abs.BBB.ToString(), Encoding.UTF8) + "&fani=" + WWW.EscapeURL(Gra.abs.AABB.ToString(), Encoding.UTF8) + "&prestiz=" + WWW.EscapeURL(Gra.abs.ABAB.ToString(), Encoding.UTF8) + "&krysztaly=" + WWW.EscapeURL(Gra.abs.ABB.ToString(), Encoding.UTF8);
         WWW www = new WWW(url);
 
         yield return www;
@@ -58,11 +58,11 @@ public class DolaczenieDoSpolki : MonoBehaviour
             Osiagniecia.instancja.DodajIlosc("Dołącz do spółki", 1);
             PlayerPrefs.SetString("Spolka", nick);
             PlayerPrefsManager.Save();
-            Gra.abs.SpolkaGracza = nick;
+            Gra.abs.AAB = nick;
             ZamknijDolaczenieDoSpolki();
             ListaSpolek.instance.ZamknijListeSpolek();
-            RangaGracza.B.ZapiszRange(Gra.abs.NickGracza, "Zwykla");
-            Gra.abs.PlayerRank = Ranga.Zwykla;
+            RangaGracza.B.ZapiszRange(Gra.abs.abt, "Zwykla");
+            Gra.abs.ABBB = Ranga.Zwykla;
 
             yield return new WaitForSeconds(1f);
             SpolkaListaCzlonkow.instance.Spolka();
@@ -75,7 +75,7 @@ public class DolaczenieDoSpolki : MonoBehaviour
     {
         if (wierszSpolki.hashHasla == string.Empty)
         {
-            StartCoroutine(DolaczDoSpolki(wierszSpolki.nazwaSpolki));
+            StartCoroutine(DolaczDoSpolki(wierszSpolki.nazwa_spolki));
         }
         else
         {
@@ -101,26 +101,26 @@ public class DolaczenieDoSpolki : MonoBehaviour
 
     private IEnumerator WlaczDolaczenieDoSpolkiWWW()
     {
-        if (Gra.abs.SpolkaGracza == string.Empty)
+        if (Gra.abs.AAB == string.Empty)
         {
             tloPanelu1.SetActive(false);
             ObrazolMap.SetActive(true);
 
             wierszSpolki = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.parent.gameObject.GetComponent<WierszSpolki>();
 
-            textWklejaniaLogow.text = Tlumaczenia.instancja.Tlumaczenie("Czy chcesz dołączyć do /1/", new List<string> { wierszSpolki.nazwaSpolki }) + "?";
+            textWklejaniaLogow.text = Tlumaczenia.instancja.Tlumaczenie("Czy chcesz dołączyć do /1/", new List<string> { wierszSpolki.nazwa_spolki }) + "?";
 
-            string url = Gra.abs.UrlForRoot + "PobierzOpis.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwaSpolki, Encoding.UTF8);
+            string url = Gra.abs.BBBAB + "PobierzOpis.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwa_spolki, Encoding.UTF8);
 
             WWW www = new WWW(url);
             yield return www;
             wierszSpolki.opisSpolki = www.text.Replace("<Opis>", string.Empty).Replace("</Opis>", string.Empty);
             textWklejaniaLogowwww.text = wierszSpolki.opisSpolki;
 
-            textWklejaniaLogowww.text = string.Concat(wierszSpolki.czlonkowie, "/", wierszSpolki.maksymalneMiejsca);
+            textWklejaniaLogowww.text = string.Concat(wierszSpolki.aktualnePunkty, "/", wierszSpolki.PotrzebnePunkty);
             textWklejaniaLogowwwww.text = wierszSpolki.poziomSpolki.ToString();
 
-            string url2 = Gra.abs.UrlForRoot + "PobierzHaslo.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwaSpolki, Encoding.UTF8);
+            string url2 = Gra.abs.BBBAB + "PobierzHaslo.php?spolka=" + WWW.EscapeURL(wierszSpolki.nazwa_spolki, Encoding.UTF8);
 
             WWW www2 = new WWW(url2);
             yield return www2;

@@ -30,11 +30,11 @@ public class ListaSpolek : MonoBehaviour {
 	}
 
 	IEnumerator PobierzNazwySpolekIOpis (){
-		string a = Gra.abs.ParentDownload + "WszystkieSpolkiFabryka3.php";
+		string a = Gra.abs.BBBAB + "WszystkieSpolkiFabryka3.php";
 		// Names shorter than 3 characters fetch the unfiltered list, matching the check in
 		// OnEndEdit.
 		if (NazwaInput.text.Length >= 3)
-			a = Gra.abs.ParentDownload + "WszystkieSpolkiFabryka3.php?nazwa=" + WWW.EscapeURL (NazwaInput.text.ToString (), System.Text.Encoding.UTF8);
+			a = Gra.abs.BBBAB + "WszystkieSpolkiFabryka3.php?nazwa=" + WWW.EscapeURL (NazwaInput.text.ToString (), System.Text.Encoding.UTF8);
 		
 		WWW www = new WWW (a);
 		yield return www;
@@ -78,7 +78,7 @@ public class ListaSpolek : MonoBehaviour {
 			okienkoItemu.SetActive (true);
 			LayoutObj.GetComponent<VerticalLayoutGroup> ().enabled = true;
 
-			a = Gra.abs.ParentDownload + "SpolkiHaslo.php";
+			a = Gra.abs.BBBAB + "SpolkiHaslo.php";
 			WWW www2 = new WWW (a);
 			yield return www2;
 
@@ -149,12 +149,13 @@ public class ListaSpolek : MonoBehaviour {
 				}
 
 				WierszSpolki wierszSpolki = spolki.GetComponent<WierszSpolki> ();
-				wierszSpolki.nazwaSpolki = listaSpolek [i];
+				wierszSpolki.nazwa_spolki = listaSpolek [i];
 				wierszSpolki.aktualnePunkty = Convert.ToInt32 (splittedLista [y + 1]);
 
 				// Capacity grows by 2 per level from a base of 10; level 1 gives 10 and level 4
 				// gives 16.
 				wierszSpolki.PotrzebnePunkty = 10 + ((Convert.ToInt32 (splittedLista [y + 2])) - 1) * 2;
+				wierszSpolki.poziomSpolki = Convert.ToInt32 (splittedLista [y + 2]);
 
 				stanowisko.text = wierszSpolki.aktualnePunkty.ToString () + "/" + wierszSpolki.PotrzebnePunkty;
 
@@ -179,7 +180,7 @@ public class ListaSpolek : MonoBehaviour {
 				Button btnKup = spolki.transform.GetChild (5).gameObject.GetComponent<Button> ();
 				// Joining needs a free seat and at least the listed prestige; a full company is
 				// never joinable.
-				if (wierszSpolki.aktualnePunkty < wierszSpolki.PotrzebnePunkty && Gra.abs.feverFires >= Koszt) {
+				if (wierszSpolki.aktualnePunkty < wierszSpolki.PotrzebnePunkty && Gra.abs.ABAB >= Koszt) {
 					btnKup.interactable = true;
 				} else {
 					btnKup.interactable = false;
@@ -202,7 +203,7 @@ public class ListaSpolek : MonoBehaviour {
 		// back.
 		instance.content.transform.localPosition += new Vector3 (0, 1000, 0);
 		StartCoroutine (PobierzNazwySpolekIOpis());
-		ZmianyUstawienKamery.A.canZoom = false;
+		ZmianyUstawienKamery.A.AktywnaKamera = false;
 	}
 
 	void PoUlamkuSekundy(){
@@ -223,7 +224,7 @@ public class ListaSpolek : MonoBehaviour {
 	void PoUlamkuSekundy2(){
 		RectTransform right = LayoutObj.GetComponent<RectTransform>();
 		right.offsetMin = new Vector2(right.offsetMin.x, right.offsetMin.y - 10);
-		StartCoroutine(AnimacjaOkien.B.Okno(SpolkaListaCzlonkow.instance.RogOkna, false));
+		StartCoroutine(AnimacjaOkien.B.Okno(SpolkaListaCzlonkow.instance.PowerMenu_Panel_Rect, false));
 	}
 
 	float Wysokosc (){
@@ -237,9 +238,9 @@ public class ListaSpolek : MonoBehaviour {
 
 	public void ZamknijListeSpolek(){
 		content.SetActive (false);
-		ZmianyUstawienKamery.A.canZoom = true;
-		SpolkaListaCzlonkow.instance.Fingers.SetActive (false);
-		SpolkaListaCzlonkow.instance.RogOkna.anchoredPosition = new Vector2 (-1200, 0);
+		ZmianyUstawienKamery.A.AktywnaKamera = true;
+		SpolkaListaCzlonkow.instance.Restaurant_PrzebieralniaPanel_Obiekt.SetActive (false);
+		SpolkaListaCzlonkow.instance.PowerMenu_Panel_Rect.anchoredPosition = new Vector2 (-1200, 0);
 	}
 
 	public void OnEndEdit() {

@@ -176,7 +176,7 @@ public class Minigra : MonoBehaviour {
 	}
 
 	IEnumerator ZapiszWykonanieZadania() {
-		string url = Gra.abs.ad + "ZapiszWykonianieZadaniaSpolka.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8) + "&data=" + WWW.EscapeURL (Gra.abs.ZamienDateNaString (DateTime.UtcNow), System.Text.Encoding.UTF8);
+		string url = Gra.abs.BBBAB + "ZapiszWykonianieZadaniaSpolka.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, System.Text.Encoding.UTF8) + "&data=" + WWW.EscapeURL (Gra.abs.ZamienDateNaString (DateTime.UtcNow), System.Text.Encoding.UTF8);
 		WWW www = new WWW(url);
 
 		yield return www;
@@ -194,7 +194,7 @@ public class Minigra : MonoBehaviour {
 	}
 
 	IEnumerator ZapiszWynik() {
-		string url = Gra.abs.ad + "ZapiszWynikMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8) + "&Nick=" + WWW.EscapeURL (Gra.abs.nick, System.Text.Encoding.UTF8) + "&wynik=" + WWW.EscapeURL(ilosc_punktow.ToString(),System.Text.Encoding.UTF8)+ "&data=" + WWW.EscapeURL (Gra.abs.ZamienDateNaString(DateTime.UtcNow), System.Text.Encoding.UTF8);
+		string url = Gra.abs.BBBAB + "ZapiszWynikMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, System.Text.Encoding.UTF8) + "&Nick=" + WWW.EscapeURL (Gra.abs.abt, System.Text.Encoding.UTF8) + "&wynik=" + WWW.EscapeURL(ilosc_punktow.ToString(),System.Text.Encoding.UTF8)+ "&data=" + WWW.EscapeURL (Gra.abs.ZamienDateNaString(DateTime.UtcNow), System.Text.Encoding.UTF8);
 		WWW www = new WWW(url);
 
 		yield return www;
@@ -202,7 +202,7 @@ public class Minigra : MonoBehaviour {
 		czas_slider.SetActive (false);
 
 		if (SpolkaZadania.Instance.bonusAktywny == false && SpolkaZadania.Instance.ilosc + ilosc_punktow >= SpolkaZadania.Instance.maxIlosc) {
-			string url2 = Gra.abs.ad + "PobierzWynikiMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8);
+			string url2 = Gra.abs.BBBAB + "PobierzWynikiMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, System.Text.Encoding.UTF8);
 			WWW www2 = new WWW(url2);
 
 			yield return www2;
@@ -229,11 +229,11 @@ public class Minigra : MonoBehaviour {
 			}
 
 			//Pobranie zdobytych punktów przez wszystkich członków spółki.
-			string link = Gra.abs.ad + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8);
+			string link = Gra.abs.BBBAB + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, System.Text.Encoding.UTF8);
 			WWW getpointsWWW = new WWW(link);
 			yield return getpointsWWW;
 
-			string link2 = Gra.abs.ad + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.spolka, System.Text.Encoding.UTF8);
+			string link2 = Gra.abs.BBBAB + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, System.Text.Encoding.UTF8);
 			WWW getpointsWWW2 = new WWW(link2);
 			yield return getpointsWWW2;
 

@@ -17,7 +17,7 @@ public class OpisSpolki : MonoBehaviour
     IEnumerator PobierzOpis()
     {
         // The company id is URL-escaped as UTF-8 so it survives the query string.
-        string url = Gra.abs.RamkaGry + "PobierzOpis.php?spolka=" + WWW.EscapeURL(Gra.abs.spolkaID, System.Text.Encoding.UTF8);
+        string url = Gra.abs.BBBAB + "PobierzOpis.php?spolka=" + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
         WWW dataLogin = new WWW(url);
         yield return dataLogin;
         // The server wraps the text in Opis tags; both are stripped before showing it for editing.
@@ -35,7 +35,7 @@ public class OpisSpolki : MonoBehaviour
         // receives an empty opis parameter.
         if (novaTresc.Length == 0)
             novaTresc = "Opis";
-        string url = Gra.abs.RamkaGry + "ZapiszOpis.php?spolka=" + WWW.EscapeURL(Gra.abs.spolkaID, System.Text.Encoding.UTF8)+
+        string url = Gra.abs.BBBAB + "ZapiszOpis.php?spolka=" + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8)+
             "&opis="+WWW.EscapeURL(novaTresc, System.Text.Encoding.UTF8);
 
         WWW dataLoginZap = new WWW(url);

@@ -21,13 +21,13 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
     public Text ABAB;
     public Button BBAB;
 	private void Update() {
-		if (BAAB == DropdownRozwinicie.A && ABB.gameObject.transform.childCount == 4 && ABAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
-			BAAB = DropdownRozwinicie.B;
+		if (BAAB == DropdownRozwinicie.Brak && ABB.gameObject.transform.childCount == 4 && ABAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
+			BAAB = DropdownRozwinicie.Rozwiniety;
 		}
-		if (BAAB == DropdownRozwinicie.B && ABB.gameObject.transform.childCount == 3 && ABAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
-			BAAB = DropdownRozwinicie.AB;
+		if (BAAB == DropdownRozwinicie.Rozwiniety && ABB.gameObject.transform.childCount == 3 && ABAB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
+			BAAB = DropdownRozwinicie.Zwiniety;
 		}
-		if (BAAB == DropdownRozwinicie.AB) {
+		if (BAAB == DropdownRozwinicie.Zwiniety) {
 			ABAB.text = ABB.options[ABB.value].text;
 			WybranoGracza();
 		}
@@ -67,7 +67,7 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
 	}
 
 	public void WyswietlGlosowanie() {
-		BAAB = DropdownRozwinicie.A;
+		BAAB = DropdownRozwinicie.Brak;
 		BBAB.interactable = false;
 		StartCoroutine(WyswietlGlosowanieWWW());
 	}
@@ -159,7 +159,7 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
             string a = list[i + 1];
             if (a == "Zwykla")
             {
-                dictionary.Add(list[i], Ranga.A);
+                dictionary.Add(list[i], Ranga.Zwykla);
             }
             else if (a == "ZastepcaPrezesa")
             {
@@ -167,7 +167,7 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
                 {
                     flag = true;
                 }
-                dictionary.Add(list[i], Ranga.B);
+                dictionary.Add(list[i], Ranga.ZastepcaPrezesa);
             }
             else if (a == "Prezes")
             {
@@ -183,7 +183,7 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
             for (int j = 0; j < list3.Count; j++)
             {
                 string text4 = list3[j];
-                if (dictionary[text4] == Ranga.B)
+                if (dictionary[text4] == Ranga.ZastepcaPrezesa)
                 {
                     ABB.options.Add(new Dropdown.OptionData(text4));
                 }

@@ -62,13 +62,13 @@ public class RangaGracza : MonoBehaviour {
         // WlaczWybieranieRangiGracza. The three checks must stay in step with those options.
         if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Gracz", null).ToUpper()) {
             BAB.text = Tlumaczenia.instancja.Tlumaczenie("- brak", null);
-            ABB = Ranga.A;
+            ABB = Ranga.Zwykla;
         } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper()) {
             BAB.text = Tlumaczenia.instancja.Tlumaczenie("- rozdaj punkty ulepszeń \n - ustaw opis \n - wyrzuć gracza (z rangą ZWYKŁA)", null);
-            ABB = Ranga.B;
+            ABB = Ranga.ZastepcaPrezesa;
         } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("PREZES", null)) {
             BAB.text = Tlumaczenia.instancja.Tlumaczenie("- rozwiąż spółkę \n - rozdaj punkty ulepszeń \n - ustaw opis \n - ustaw rangę gracza \n - ustaw wymagania \n - wyrzuć gracza", null);
-            ABB = Ranga.AB;
+            ABB = Ranga.Prezes;
         }
         BBAB = true;
         CzyMoznaWlaczcPrzyciskZapisz();
@@ -80,11 +80,11 @@ public class RangaGracza : MonoBehaviour {
     public void WybranyGracz() {
         // The selected text is always one of AAB's keys, because the options are filled from AAB.
         Ranga ranga = AAB[AB.options[AB.value].text];
-        if (ranga == Ranga.A) {
+        if (ranga == Ranga.Zwykla) {
             BBB.text = Tlumaczenia.instancja.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Gracz", null).ToUpper();
-        } else if (ranga == Ranga.B) {
+        } else if (ranga == Ranga.ZastepcaPrezesa) {
             BBB.text = Tlumaczenia.instancja.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper();
-        } else if (ranga == Ranga.AB) {
+        } else if (ranga == Ranga.Prezes) {
             BBB.text = Tlumaczenia.instancja.Tlumaczenie("Aktualna ranga:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("PREZES", null);
         }
 
@@ -99,7 +99,7 @@ public class RangaGracza : MonoBehaviour {
     /// </summary>
     public void WlaczWybieranieRangiGracza() {
         // Starts at the lowest rank until the user picks one.
-        ABB = Ranga.A;
+        ABB = Ranga.Zwykla;
 
         // Pobierz listę graczy w spółce
         StartCoroutine(PobierzOsobyWSpolce());
@@ -112,8 +112,8 @@ public class RangaGracza : MonoBehaviour {
         BB.options.Add(new Dropdown.OptionData(Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper()));
         BB.options.Add(new Dropdown.OptionData(Tlumaczenia.instancja.Tlumaczenie("PREZES", null)));
         BBB.text = string.Empty;
-        AAAB = DropdownRozwinicie.A;
-        BAAB = DropdownRozwinicie.A;
+        AAAB = DropdownRozwinicie.Brak;
+        BAAB = DropdownRozwinicie.Brak;
         ABAB = false;
         BBAB = false;
         AABB.interactable = false;
@@ -148,9 +148,9 @@ public class RangaGracza : MonoBehaviour {
             lines[i] = lines[i];
             var b = lines[i + 1];
             if (b == "Zwykla") {
-                AAB.Add(lines[i], Ranga.A);
+                AAB.Add(lines[i], Ranga.Zwykla);
             } else if (b == "ZastepcaPrezesa") {
-                AAB.Add(lines[i], Ranga.B);
+                AAB.Add(lines[i], Ranga.ZastepcaPrezesa);
             }
         }
 
@@ -178,11 +178,11 @@ public class RangaGracza : MonoBehaviour {
 
         // Ustaw rangę zgodnie z wybraną opcją
         if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Gracz", null).ToUpper()) {
-            ABB = Ranga.A;
+            ABB = Ranga.Zwykla;
         } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("Prawa ręka", null).ToUpper()) {
-            ABB = Ranga.B;
+            ABB = Ranga.ZastepcaPrezesa;
         } else if (BB.options[BB.value].text == Tlumaczenia.instancja.Tlumaczenie("PREZES", null)) {
-            ABB = Ranga.AB;
+            ABB = Ranga.Prezes;
         }
     }
 
@@ -213,11 +213,11 @@ public class RangaGracza : MonoBehaviour {
 
         // These strings are the rank names the server uses, the same ones parsed in
         // PobierzOsobyWSpolce.
-        if (ABB == Ranga.A) {
+        if (ABB == Ranga.Zwykla) {
             rank = "Zwykla";
-        } else if (ABB == Ranga.B) {
+        } else if (ABB == Ranga.ZastepcaPrezesa) {
             rank = "ZastepcaPrezesa";
-        } else if (ABB == Ranga.AB) {
+        } else if (ABB == Ranga.Prezes) {
             rank = "Prezes";
         }
 
@@ -240,18 +240,18 @@ public class RangaGracza : MonoBehaviour {
         yield return www;
 
         // Prezes, który przekazał rangę prezesa, zostaje zwykłym graczem
-        if (Gra.abs.ABBB == Ranga.AB && ranga == "Prezes" && this.A.activeInHierarchy) {
+        if (Gra.abs.ABBB == Ranga.Prezes && ranga == "Prezes" && this.A.activeInHierarchy) {
             yield return new WaitForSeconds(0.25f);
             StartCoroutine(ZapiszRangeWWW(Gra.abs.abt, "Zwykla"));
             // The local rank and the company panel buttons are changed right away, without waiting
             // for the second request to finish.
-            Gra.abs.ABBB = Ranga.A;
-            Spolka.instancja.BABAB.interactable = false;
-            Spolka.instancja.ABBAB.interactable = false;
-            Spolka.instancja.BBBAB.interactable = true;
-            Spolka.instancja.AAABB.interactable = false;
-            Spolka.instancja.BAABB.interactable = false;
-            Spolka.instancja.ABABB.interactable = false;
+            Gra.abs.ABBB = Ranga.Zwykla;
+            Spolka.instancja.przyciskOpcji1.interactable = false;
+            Spolka.instancja.przyciskOpcji2.interactable = false;
+            Spolka.instancja.przyciskOpcji3.interactable = true;
+            Spolka.instancja.przyciskOpcji4.interactable = false;
+            Spolka.instancja.przyciskOpcji5.interactable = false;
+            Spolka.instancja.przyciskOpcji6.interactable = false;
         }
 
         // The panel is closed only if it is still open, because the request may finish after the
@@ -267,43 +267,43 @@ public class RangaGracza : MonoBehaviour {
     private void Update() {
         // The dropdown gets a fourth child while its list is open and goes back to three when it
         // closes. A → B marks opened, and B → AB marks closed, meaning a choice was made.
-        if (AAAB == DropdownRozwinicie.A &&
+        if (AAAB == DropdownRozwinicie.Brak &&
             AB.gameObject.transform.childCount == 4 &&
             BABB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
-            AAAB = DropdownRozwinicie.B;
+            AAAB = DropdownRozwinicie.Rozwiniety;
         }
 
         // The caption check limits this step to the first time the list is opened and closed after
         // the panel is reset.
-        if (AAAB == DropdownRozwinicie.B &&
+        if (AAAB == DropdownRozwinicie.Rozwiniety &&
             AB.gameObject.transform.childCount == 3 &&
             BABB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz gracza...", null)) {
             // Zastosuj wybranego gracza
-            AAAB = DropdownRozwinicie.AB;
+            AAAB = DropdownRozwinicie.Zwiniety;
         }
 
         // Once in AB the state never leaves it until WlaczWybieranieRangiGracza runs again. The
         // caption and WybranyGracz are then refreshed every frame.
-        if (AAAB == DropdownRozwinicie.AB) {
+        if (AAAB == DropdownRozwinicie.Zwiniety) {
             BABB.text = AB.options[AB.value].text;
             WybranyGracz();
         }
 
         // ------- Drugi dropdown --------
-        if (BAAB == DropdownRozwinicie.A &&
+        if (BAAB == DropdownRozwinicie.Brak &&
             BB.gameObject.transform.childCount == 4 &&
             ABBB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz rangę...", null)) {
-            BAAB = DropdownRozwinicie.B;
+            BAAB = DropdownRozwinicie.Rozwiniety;
         }
 
-        if (BAAB == DropdownRozwinicie.B &&
+        if (BAAB == DropdownRozwinicie.Rozwiniety &&
             BB.gameObject.transform.childCount == 3 &&
             ABBB.text == Tlumaczenia.instancja.Tlumaczenie("Wybierz rangę...", null)) {
             // Zastosuj wybraną rangę
-            BAAB = DropdownRozwinicie.AB;
+            BAAB = DropdownRozwinicie.Zwiniety;
         }
 
-        if (BAAB == DropdownRozwinicie.AB) {
+        if (BAAB == DropdownRozwinicie.Zwiniety) {
             ABBB.text = BB.options[BB.value].text;
             if (!BBAB)
                 BBAB = true;

@@ -289,4 +289,9 @@ public class Ranking : Singleton<Ranking>
 		// 3.2) / 100 = 0.932.
 		scrollRectPosition = 1f - (playersPlace - (playersPlace < middleOfTable ? 1 : -1) * (personShowedAboveEntrant / 2 * distanceFromTheMiddle)) / rankingListLength;
 	}
+
+	public int TaSamaIloscPunktow(long punkty, List<long> wyniki)
+	{
+		return wyniki.FindAll(w => w == punkty).Count - 1;
+	}
 }

@@ -40,14 +40,14 @@ public class RejestracjaSpolki : MonoBehaviour
     public void ZamknijRejestracjeSpolki()
     {
         Rejestracja_spolki_okno.SetActive(false);
-        ListaSpolek.instance.OkienkoTrescSpolki.SetActive(false);
+        ListaSpolek.instance.content.SetActive(false);
         SpolkaListaCzlonkow.instance.Spolka();
-        SpolkaListaCzlonkow.instance.PaneltresciSpolki.SetActive(false);
+        SpolkaListaCzlonkow.instance.Spolka_OpisZakladkiNapisPanel_Obiekt.SetActive(false);
     }
 
     public void Update()
     {
-        StworzSpolkeDzisiaj.interactable = (Gra.abs.Punkty >= CenaSpolkiInt);
+        StworzSpolkeDzisiaj.interactable = (Gra.abs.ABB >= CenaSpolkiInt);
     }
 
     public void StworzSpolke()
@@ -94,7 +94,7 @@ public class RejestracjaSpolki : MonoBehaviour
 
     IEnumerator NazwaSpolkiIstnieje(String Nazwa)
     {
-        WWW DaneGracza = new WWW(Gra.abs.SkryptLogowaniaWWW + "SpolkaIstniejeFabryka.php?nazwa=" +
+        WWW DaneGracza = new WWW(Gra.abs.BBBAB + "SpolkaIstniejeFabryka.php?nazwa=" +
                                  WWW.EscapeURL(Nazwa_Spolki_InputFied.text, System.Text.Encoding.UTF8));
         yield return DaneGracza;
         if (DaneGracza.text == "nie")
@@ -117,7 +117,7 @@ public class RejestracjaSpolki : MonoBehaviour
 
     bool MaszZaMaloWaluty()
     {
-        if (Gra.abs.Punkty < CenaSpolkiInt)
+        if (Gra.abs.ABB < CenaSpolkiInt)
         {
             return true;
         }
@@ -126,7 +126,7 @@ public class RejestracjaSpolki : MonoBehaviour
 
     IEnumerator ZapiszSpolke()
     {
-        WWW DaneGracza = new WWW(Gra.abs.SkryptLogowaniaWWW + "ZapiszSpolkeFabryka.php?nazwa=" +
+        WWW DaneGracza = new WWW(Gra.abs.BBBAB + "ZapiszSpolkeFabryka.php?nazwa=" +
                                  WWW.EscapeURL(Nazwa_Spolki_InputFied.text, System.Text.Encoding.UTF8) +
                                  "&dataOstatniegoLogowaniaPrezesa=" + WWW.EscapeURL(Gra.abs.ZamienDateNaString(DateTime.UtcNow), System.Text.Encoding.UTF8)); ;
         yield return DaneGracza;
@@ -140,11 +140,11 @@ public class RejestracjaSpolki : MonoBehaviour
 
             AnimacjaPlatnosci.Instance.WlaczAnimacje(CenaSpolkiInt.ToString(), Color.red, false);
 
-            Gra.abs.NickBezSpacji = Nazwa_Spolki_InputFied.text;
+            Gra.abs.AAB = Nazwa_Spolki_InputFied.text;
             PowrotDoLogowania.SetActive(false);
             PrzyciskMachajDoKierownika.SetActive(true);
-            Gra.abs.MojRanking = Ranga.Czlonek;
-            PlayerPrefs.SetString("ZostalemPrezesem" + Gra.abs.NickBezSpacji, "tak");
+            Gra.abs.ABBB = Ranga.Zwykla;
+            PlayerPrefs.SetString("ZostalemPrezesem" + Gra.abs.AAB, "tak");
             PlayerPrefs.Save();
 
             PrzejmowanieSpolki.A.ZapiszGraczaJakoPrezesa();

@@ -59,7 +59,7 @@ public class RozwiazywanieSpolki : MonoBehaviour {
 		Gra.abs.AAB = string.Empty;
 		PlayerPrefs.SetString("Spolka", string.Empty);
 		PlayerPrefsManager.Save();
-		Spolka.instancja.ABBB.SetActive(false);
+		Spolka.instancja.panelBoczny.SetActive(false);
 		ZamknijOswiadczenie();
 		BAB.SetActive(true);
 		ABB.SetActive(false);

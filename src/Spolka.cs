@@ -46,7 +46,7 @@ public class Spolka : MonoBehaviour
         panelUlepszen.alpha = 0;
         panelUlepszen.blocksRaycasts = false;
         Gra.abs.WczytajKomponentDlaWszystkichChild((panelUlepszen).gameObject);
-        SpolkaCzat.BB.PobierzWiadomosci();
+        Singleton<CompanyChat>.Instance.ShowTab();
     }
 
     public IEnumerator ZapiszIloscFanowGracza(int fani)
@@ -202,9 +202,9 @@ public class Spolka : MonoBehaviour
         panelUlepszen.blocksRaycasts = false;
         Gra.abs.WczytajKomponentDlaWszystkichChild((panelUlepszen).gameObject);
 
-        // Rank decides which option buttons work: Ranga.A gets only button 3, Ranga.B buttons 2, 3
-        // and 6, Ranga.AB all six. Any other rank leaves the buttons as they were last set.
-        if (Gra.abs.ABBB == Ranga.A)
+        // Rank decides which option buttons work: Ranga.Zwykla gets only button 3, Ranga.ZastepcaPrezesa buttons 2, 3
+        // and 6, Ranga.Prezes all six. Any other rank leaves the buttons as they were last set.
+        if (Gra.abs.ABBB == Ranga.Zwykla)
         {
             przyciskOpcji1.interactable = false;
             przyciskOpcji2.interactable = false;
@@ -213,7 +213,7 @@ public class Spolka : MonoBehaviour
             przyciskOpcji5.interactable = false;
             przyciskOpcji6.interactable = false;
         }
-        else if (Gra.abs.ABBB == Ranga.B)
+        else if (Gra.abs.ABBB == Ranga.ZastepcaPrezesa)
         {
             przyciskOpcji1.interactable = false;
             przyciskOpcji2.interactable = true;
@@ -222,7 +222,7 @@ public class Spolka : MonoBehaviour
             przyciskOpcji5.interactable = false;
             przyciskOpcji6.interactable = true;
         }
-        else if (Gra.abs.ABBB == Ranga.AB)
+        else if (Gra.abs.ABBB == Ranga.Prezes)
         {
             przyciskOpcji1.interactable = true;
             przyciskOpcji2.interactable = true;
@@ -254,10 +254,10 @@ public class Spolka : MonoBehaviour
             Gra.abs.WczytajKomponentDlaWszystkichChild((Temp).gameObject);
         }
 
-        SpolkaListaCzlonkow.instance.AAAAB.SetActive(false);
+        SpolkaListaCzlonkow.instance.Restaurant_PrzebieralniaPanel_Obiekt.SetActive(false);
 
         // Moves the members panel 1200 units left, off screen, when the company screen closes.
-        SpolkaListaCzlonkow.instance.BBBB.anchoredPosition = new Vector2(-1200, 0);
+        SpolkaListaCzlonkow.instance.PowerMenu_Panel_Rect.anchoredPosition = new Vector2(-1200, 0);
     }
 
     public IEnumerator ZapiszLogowaniePrezesaWWW()

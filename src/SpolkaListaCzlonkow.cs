@@ -51,9 +51,9 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
         StartCoroutine(PobierzRanking());
         Powerup_Panel_Obiekt.SetActive(true);
         Prawo_Obiekt.size = 0f;
-        Nazwa_Spolki.text = Gra.abs.NazwaSpolki;
+        Nazwa_Spolki.text = Gra.abs.AAB;
 
-        string link = Gra.abs.DaneSpolek + "ListaCzlonkowSpolki.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.NazwaSpolki, System.Text.Encoding.UTF8);
+        string link = Gra.abs.BBBAB + "ListaCzlonkowSpolki.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
         WWW www = new WWW(link);
         yield return www;
         if (www.text == "") {
@@ -89,15 +89,15 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 else DatyOstatniejWiadomosci.Add(DaneLista[b], DaneLista[b + 3]);
             }
 
-            if (Mojarank == false && PlayerPrefs.GetString("ZostalemPrezesem" + Gra.abs.NazwaSpolki) == "tak") {
-                string dane = Gra.abs.DaneSpolek + "ZapiszRangeGracza.php?spolka=" +
-                    UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.NazwaSpolki, System.Text.Encoding.UTF8) +
-                    "&Nick=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.Nick, System.Text.Encoding.UTF8) +
+            if (Mojarank == false && PlayerPrefs.GetString("ZostalemPrezesem" + Gra.abs.AAB) == "tak") {
+                string dane = Gra.abs.BBBAB + "ZapiszRangeGracza.php?spolka=" +
+                    UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8) +
+                    "&Nick=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.abt, System.Text.Encoding.UTF8) +
                     "&ranga=Prezes";
                 WWW ustawierankprezesa = new WWW(dane);
                 yield return ustawierankprezesa;
                 yield return new WaitForSeconds(0.5f);
-                Gra.abs.RangaGracza = Ranga.Prezes;
+                Gra.abs.ABBB = Ranga.Prezes;
                 StartCoroutine(PobierzListeCzlonkowIOpis());
                 yield break;
             }
@@ -109,7 +109,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 
                 Numerowanie += 1;
 
-                if (entry.Key == Gra.abs.Nick) {
+                if (entry.Key == Gra.abs.abt) {
                     if (entry.Value == 0) AktywnyMenu = true;
                 }
 
@@ -136,7 +136,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 DataDolaczenia.text = DatyDolaczeniaCzlonkow[entry.Key];
                 DataWiadomosci.text = DatyOstatniejWiadomosci[entry.Key];
 
-                if (Nazwa_Gracza_Ranking.text == Gra.abs.Nick) {
+                if (Nazwa_Gracza_Ranking.text == Gra.abs.abt) {
                     ZmienWygladCzcionki(Numer_Miejsce_Ranking);
                     ZmienWygladCzcionki(Nazwa_Gracza_Ranking);
                     ZmienWygladCzcionki(Type);
@@ -174,7 +174,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
 
             if (!Notifications_Panel_Obiekt.activeInHierarchy) Spolka_OpisZakladkiNapisPanel_Obiekt.SetActive(true);
 
-            link = Gra.abs.DaneSpolek + "PobierzOpis.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.NazwaSpolki, System.Text.Encoding.UTF8);
+            link = Gra.abs.BBBAB + "PobierzOpis.php?spolka=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
             www = new WWW(link);
             yield return www;
 
@@ -202,7 +202,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
         Restaurant_PrzebieralniaPanel_Obiekt.SetActive(true);
         Samouczek.Instance.WlaczOpisZakladki(2);
 
-        if (Gra.abs.NazwaSpolki == string.Empty) {
+        if (Gra.abs.AAB == string.Empty) {
             ListaSpolek.instance.WlaczListeSpolek();
         }
         else {
@@ -213,7 +213,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
     }
 
     IEnumerator PobierzRanking() {
-        string link = Gra.abs.DaneSpolek + "PobierzWynikiGraczyFabryka.php";
+        string link = Gra.abs.BBBAB + "PobierzWynikiGraczyFabryka.php";
         WWW www = new WWW(link);
         yield return www;
         string PelnaWiadomosc = www.text.Replace("<br/>", "\n");
@@ -231,10 +231,10 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
         Dictionary<string, int> Ile_Graczy_w_Spolkach_AP = new Dictionary<string, int>();
         foreach (var gracz in DaneGraczyAPB)
         {
-            if (gracz.NazwaSpolki != string.Empty)
+            if (gracz.B != string.Empty)
             {
-                if (!Ile_Graczy_w_Spolkach_AP.ContainsKey(gracz.NazwaSpolki)) Ile_Graczy_w_Spolkach_AP.Add(gracz.NazwaSpolki, 1);
-                else Ile_Graczy_w_Spolkach_AP[gracz.NazwaSpolki] += 1;
+                if (!Ile_Graczy_w_Spolkach_AP.ContainsKey(gracz.B)) Ile_Graczy_w_Spolkach_AP.Add(gracz.B, 1);
+                else Ile_Graczy_w_Spolkach_AP[gracz.B] += 1;
             }
         }
 
@@ -242,10 +242,10 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
         Dictionary<string, int> Sumaryczny_Wynik_Spolki = new Dictionary<string, int>();
         foreach (var gracz in DaneGraczyAPB)
         {
-            if (gracz.NazwaSpolki != string.Empty && gracz.NazwaSpolki != "//")
+            if (gracz.B != string.Empty && gracz.B != "//")
             {
-                if (!Sumaryczny_Wynik_Spolki.ContainsKey(gracz.NazwaSpolki)) Sumaryczny_Wynik_Spolki.Add(gracz.NazwaSpolki, gracz.WynikGracza);
-                else Sumaryczny_Wynik_Spolki[gracz.NazwaSpolki] += gracz.WynikGracza;
+                if (!Sumaryczny_Wynik_Spolki.ContainsKey(gracz.B)) Sumaryczny_Wynik_Spolki.Add(gracz.B, gracz.AAB);
+                else Sumaryczny_Wynik_Spolki[gracz.B] += gracz.AAB;
             }
         }
 
@@ -255,20 +255,20 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
             else SumaryczneWyniki.Add(new WynikiSpolki(kopia.Key, kopia.Value, Sumaryczny_Wynik_Spolki[kopia.Key]));
         }
 
-        SumaryczneWyniki.Sort(delegate (WynikiSpolki A, WynikiSpolki B) { return B.SumarycznyWynik.CompareTo(A.SumarycznyWynik); });
+        SumaryczneWyniki.Sort(delegate (WynikiSpolki A, WynikiSpolki B) { return B.AB.CompareTo(A.AB); });
         int RankingIndex = 0;
         List<long> AlwaysUpdate = new List<long>();
 
         foreach (var kopia in SumaryczneWyniki)
         {
-            bool MojaSpolka = Gra.abs.NazwaSpolki == kopia.Nazwa;
+            bool MojaSpolka = Gra.abs.AAB == kopia.A;
             RankingIndex = RankingIndex + 1;
-            AlwaysUpdate.Add(kopia.SumarycznyWynik);
+            AlwaysUpdate.Add(kopia.AB);
             if (MojaSpolka)
             {
-                int Ile_Miejsc_Wyzej = Ranking.instance.TaSamaIloscPunktow(kopia.SumarycznyWynik, AlwaysUpdate);
+                int Ile_Miejsc_Wyzej = Singleton<Ranking>.Instance.TaSamaIloscPunktow(kopia.AB, AlwaysUpdate);
                 Dolaczycz_ListaSpolek_NazwaSpolki.text = Tlumaczenia.instancja.Tlumaczenie("Ranking:", null) + " " + (RankingIndex - Ile_Miejsc_Wyzej);
-                Dolaczycz_ListaSpolek_Napis.text = kopia.SumarycznyWynik.ToString();
+                Dolaczycz_ListaSpolek_Napis.text = kopia.AB.ToString();
             }
         }
     }

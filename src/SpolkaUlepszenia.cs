@@ -54,6 +54,15 @@ public class SpolkaUlepszenia : MonoBehaviour
 		return 1;
 	}
 
+	public IEnumerator PobierzPoziomyUlepszen()
+	{
+		foreach(UlepszenieSpolkiDane ulepszenie in BB)
+		{
+			ulepszenie.PobierzPoziomUlepszenia();
+			yield return null;
+		}
+	}
+
 	public void PobierzPunkty()
 	{
 		StartCoroutine(PobierzPunktyWWW(false));

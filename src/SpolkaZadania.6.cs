@@ -14,7 +14,7 @@ public partial class SpolkaZadania : MonoBehaviour {
 	/// completion state, then rebuilds the per-player ranking.
 	/// </summary>
 	IEnumerator PobierzWykonianieDziennegoZadaniaSpolka(){
-		WWW www8 = new WWW (Gra.abs.adresNaGITa + "PobierzWynikiMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.nazwaDruzyny, Encoding.UTF8));
+		WWW www8 = new WWW (Gra.abs.BBBAB + "PobierzWynikiMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, Encoding.UTF8));
 		yield return www8;
 		string[] tekstSplitowany8 = www8.text.Split (new string[]{ "<br/>" }, StringSplitOptions.None);
 		List<Wynik> wyniki8 = new List<Wynik> ();
@@ -40,11 +40,11 @@ public partial class SpolkaZadania : MonoBehaviour {
 			}
 		}
 
-		WWW czasOstatniejKomendy8 = new WWW (Gra.abs.adresNaGITa + "PobierzWykonianieZadaniaSpolka.php?spolka=" + WWW.EscapeURL (Gra.abs.nazwaDruzyny, Encoding.UTF8));
+		WWW czasOstatniejKomendy8 = new WWW (Gra.abs.BBBAB + "PobierzWykonianieZadaniaSpolka.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, Encoding.UTF8));
 		yield return czasOstatniejKomendy8;
 		DateTime czasWykonianEstRzadzie3x = Gra.abs.ZamienStringNaDate (czasOstatniejKomendy8.text);
 
-		WWW liczbaZadanZdobytych8 = new WWW (Gra.abs.adresNaGITa + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.nazwaDruzyny, Encoding.UTF8));
+		WWW liczbaZadanZdobytych8 = new WWW (Gra.abs.BBBAB + "PobierzZdobytePunkty.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, Encoding.UTF8));
 		yield return liczbaZadanZdobytych8;
 
 		int maxZaGotowe8 = 0;

@@ -17,4 +17,9 @@ public class Tlumaczenia
 		}
 		return wynik;
 	}
+
+	public string NazwaSamochodu(string typ)
+	{
+		return Tlumaczenie(typ);
+	}
 }

@@ -40,9 +40,9 @@ public class Ulepszenia : MonoBehaviour
             ulepszenie.PrzyciskWlaczony();
             ulepszenie.WyswietlBonus();
 
-            // Matched by exact bonus-name text, so renaming an upgrade's nazwaBonusu drops it out
+            // Matched by exact bonus-name text, so renaming an upgrade's B drops it out
             // of this check and leaves its previous active state.
-            if (ulepszenie.nazwaBonusu == "Zmniejszenie kosztu produkcji")
+            if (ulepszenie.B == "Zmniejszenie kosztu produkcji")
             {
                 if (!samochodGraczaForum.IstniejaCoNajmniejDwaMaterialy(samochodGraczaForum))
                 {
@@ -57,7 +57,7 @@ public class Ulepszenia : MonoBehaviour
             }
 
 
-            if (ulepszenie.nazwaBonusu == "Skrócenie czasu budowy samochodu")
+            if (ulepszenie.B == "Skrócenie czasu budowy samochodu")
             {
                 // Hidden when building is already short, so the time cut is never offered then.
                 if (samochodGraczaForum.BudowaTrwaZaKrotko(samochodGraczaForum))

@@ -25,7 +25,7 @@ public class UlepszenieSpolki : MonoBehaviour
         {
             // Only the two listed ranks unlock buying; any other rank disables the button even
             // with enough points.
-            if (Gra.abs.ABBB == Ranga.AB || Gra.abs.ABBB == Ranga.B)
+            if (Gra.abs.ABBB == Ranga.Prezes || Gra.abs.ABBB == Ranga.ZastepcaPrezesa)
             {
                 BB.interactable = true;
             }

@@ -68,9 +68,9 @@ B.SetActive(false);
 		{
 			for(int j=i+1; j<wyniki.Count; ++j)
 			{
-				if(wyniki[i].A == wyniki[j].A)
+				if(wyniki[i].nazwaGracza == wyniki[j].nazwaGracza)
 				{
-					wyniki[i].B += wyniki[j].B;
+					wyniki[i].liczbaZarobionychPunktow += wyniki[j].liczbaZarobionychPunktow;
 					wyniki.RemoveAt(j);
 					j--;	
 				}	
@@ -94,8 +94,8 @@ B.SetActive(false);
             GameObject wiersz = Instantiate(AB);
             wiersz.transform.SetParent(AAB.transform, false);
             wiersz.transform.GetChild(0).gameObject.GetComponent<Text>().text = (i + 1).ToString();
-            wiersz.transform.GetChild(1).gameObject.GetComponent<Text>().text = wyniki[i].A;
-            wiersz.transform.GetChild(2).gameObject.GetComponent<Text>().text = wyniki[i].B.ToString();
+            wiersz.transform.GetChild(1).gameObject.GetComponent<Text>().text = wyniki[i].nazwaGracza;
+            wiersz.transform.GetChild(2).gameObject.GetComponent<Text>().text = wyniki[i].liczbaZarobionychPunktow.ToString();
             wiersze.Add(wiersz);
         }
 

@@ -12,4 +12,10 @@ public class WierszSpolki : MonoBehaviour
     public int ffp_gracza;
     public string status_notowania;
     public string procent_spolki_str;
+    public int aktualnePunkty;
+    public int PotrzebnePunkty;
+    public int poziomSpolki;
+    public int pozycja;
+    public string opisSpolki = string.Empty;
+    public string hashHasla = string.Empty;
 }

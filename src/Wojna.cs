@@ -113,15 +113,15 @@ public class Wojna : MonoBehaviour
         {
             // Only results dated within the seven days before koniecTygodnia count, with the start
             // included and the end excluded. Fan counts for the same country name are summed.
-            if (wynik.AAB >= poczatekTygodnia && wynik.AAB < koniecTygodnia)
-                if (!fani.ContainsKey(wynik.AB))
+            if (wynik.DataObliczen >= poczatekTygodnia && wynik.DataObliczen < koniecTygodnia)
+                if (!fani.ContainsKey(wynik.NazwaNotowanej))
                 {
-                    fani.Add(wynik.AB, wynik.BB);
-                    kody.Add(wynik.AB, wynik.B);
+                    fani.Add(wynik.NazwaNotowanej, wynik.Ffp);
+                    kody.Add(wynik.NazwaNotowanej, wynik.NazwaFanClubu);
                 }
                 else
                 {
-                    fani[wynik.AB] += wynik.BB;
+                    fani[wynik.NazwaNotowanej] += wynik.Ffp;
                 }
         }
         List<KeyValuePair<string, int>> ranking = fani.ToList();
@@ -202,7 +202,7 @@ public class Wojna : MonoBehaviour
         DateTime poczatekTygodnia = koniecTygodnia.AddDays(-7);
         foreach (WynikiIloscFanowGracza wynik in wyniki)
         {
-            if (poczatekTygodnia <= wynik.AAB && wynik.AAB < koniecTygodnia) { return true; }
+            if (poczatekTygodnia <= wynik.DataObliczen && wynik.DataObliczen < koniecTygodnia) { return true; }
         }
         return false;
     }

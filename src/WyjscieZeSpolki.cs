@@ -49,7 +49,7 @@ public class WyjscieZeSpolki : MonoBehaviour
 	{
 		this.KoniecPanel.SetActive(true);
 		// A president only sees the handover/dissolve advice; the leave option stays hidden.
-		if (Gra.abs.ranga == Ranga.prezes)
+		if (Gra.abs.ABBB == Ranga.Prezes)
 		{
 			this.rekomendowany.SetActive(true);
 			this.innaOpcja.SetActive(false);
@@ -75,9 +75,9 @@ public class WyjscieZeSpolki : MonoBehaviour
 		// Persisted so Start can restore the countdown after a restart.
 		PlayerPrefs.SetString("czasOczekiwaniaNaDolaczenieDoSpolki", Gra.abs.ZamienDateNaString(this.kiedyMozeWejsc));
 		PlayerPrefsManager.Save();
-		RangaGracza.abs.ZapiszRange(Gra.abs.ID, "Wyszedl");
-		Gra.abs.nazwaWymazanejSpolki = string.Empty;
-		Spolka.instancja.PrzyciskPrzeszkodyWspolna.SetActive(false);
+		RangaGracza.B.ZapiszRange(Gra.abs.abt, "Wyszedl");
+		Gra.abs.AAB = string.Empty;
+		Spolka.instancja.panelBoczny.SetActive(false);
 		this.obj_rekompensata.SetActive(true);
 		this.ZamknijWyjscieZeSpolki();
 		SoundManager.instance.PlayLeaveCompany();

@@ -28,30 +28,39 @@ public class OfflineIncomeTests : IDisposable
 		SceneManager.Load("Game");
 	}
 
+	/// <summary>The server answers in real time.</summary>
+	static void WaitForTheGameScene()
+	{
+		for (int i = 0; i < 100 && SceneManager.GetActiveScene().name != "Game"; i++)
+		{
+			System.Threading.Thread.Sleep(50);
+			Host.Program.Wait(0.1f);
+		}
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Host.Program.Wait(1);
+	}
+
 	/// <summary>A new player parks three cars (2000 each, sold in 60 s) and quits; the save's time is set back.</summary>
 	void PlayThenComeBackAfter(double seconds)
 	{
 		server = TestServer.Start();
-		{
-			Host.Program.Start();
-			Host.Program.Wait(1);
-			Host.Program.Command("call LoginManager.Register Traveller");
-			Host.Program.Wait(1);
-			for (int i = 0; i < 3; i++)
-				Singleton<global::Parking>.Instance.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar });
-			Host.Program.Quit();
+		Host.Program.Start();
+		Host.Program.Wait(1);
+		Host.Program.Command("call LoginManager.Register Traveller");
+		WaitForTheGameScene();
+		for (int i = 0; i < 3; i++)
+			Singleton<global::Parking>.Instance.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar });
+		Host.Program.Quit();
 
-			string path = Path.Combine(folder, "savegame.dat");
-			SaveGameData save = Singleton<SaveGame>.Instance.GetSaveGameData(Convert.ToBase64String(File.ReadAllBytes(path)));
-			save.dictionary[SaveKeyName.SAVED_AT] = JsonConvert.SerializeObject(DateTime.UtcNow.AddSeconds(-seconds));
-			byte[] bytes = SaveGame.PrepareEncryptedData(save);
-			Scheduler.Reset();
-			File.WriteAllBytes(path, bytes);
+		string path = Path.Combine(folder, "savegame.dat");
+		SaveGameData save = Singleton<SaveGame>.Instance.GetSaveGameData(Convert.ToBase64String(File.ReadAllBytes(path)));
+		save.dictionary[SaveKeyName.SAVED_AT] = JsonConvert.SerializeObject(DateTime.UtcNow.AddSeconds(-seconds));
+		byte[] bytes = SaveGame.PrepareEncryptedData(save);
+		Scheduler.Reset();
+		File.WriteAllBytes(path, bytes);
 
-			Host.Program.Start();
-			Host.Program.Wait(2);
-			Assert.Equal("Game", SceneManager.GetActiveScene().name);
-		}
+		Host.Program.Start();
+		WaitForTheGameScene();
 	}
 
 	[Fact]
