@@ -46,6 +46,9 @@ namespace Host
 					new[] { "SaveGame", "SaveGame" },
 					new[] { "ApiManager", "ApiManager" },
 					new[] { "Player", "Player" },
+					new[] { "Rain canvas/Rain", "RainAnimation" },
+					// The shift icon is hidden until the first shift is known.
+					new[] { "Top bar", "TopBar shift.enabled=False" },
 					// Its table stands before the line reads the upgrades.
 					new[] { "Quick upgrades", "QuickUpgrades", "QuickUpgradesPanel", "PiggyBankPanel" },
 					new[] { "No internet connection", "NoInternetConnection", "InternetConnectionChecker", "ProblemWithServer" },
@@ -156,7 +159,14 @@ namespace Host
 			List<Component> made = new List<Component>();
 			foreach (string[] o in objects)
 			{
-				GameObject go = new GameObject(o[0]) { placeholder = true };
+				// "Parent/Child": an object the scene keeps under another.
+				GameObject go = new GameObject(o[0].Substring(o[0].LastIndexOf('/') + 1)) { placeholder = true };
+				if (o[0].Contains('/'))
+				{
+					string parentName = o[0].Substring(0, o[0].LastIndexOf('/'));
+					GameObject parent = GameObject.Find(parentName) ?? new GameObject(parentName) { placeholder = true };
+					go.transform.SetParent(parent.transform, false);
+				}
 				for (int i = 1; i < o.Length; i++)
 				{
 					// "Script field=value ...": the values the scene file keeps on that script.
@@ -173,8 +183,16 @@ namespace Host
 						}
 					foreach (string value in words.Skip(1))
 					{
-						FieldInfo f = script.GetField(value.Substring(0, value.IndexOf('=')), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-						string text = value.Substring(value.IndexOf('=') + 1);
+						string name = value.Substring(0, value.IndexOf('=')), text = value.Substring(value.IndexOf('=') + 1);
+						if (name.Contains('.'))
+						{
+							// "field.property=value": a property of the object the field holds (e.g. a UI component's enabled).
+							object holder = script.GetField(name.Split('.')[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+							PropertyInfo p = holder.GetType().GetProperty(name.Split('.')[1]);
+							p.SetValue(holder, Convert.ChangeType(text, p.PropertyType, CultureInfo.InvariantCulture));
+							continue;
+						}
+						FieldInfo f = script.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, text) : Convert.ChangeType(text, f.FieldType, CultureInfo.InvariantCulture));
 					}
 					made.Add(c);

@@ -168,7 +168,7 @@ public class UpgradeStandPanel : BasePanel
 
 	public void Upgrade()
 	{
-		Singleton<ProductionController>.Instance.GetStandByNumber(this.standNumber).StartUpgrade();
+		Singleton<ProductionController>.Instance.GetStand(this.standNumber).StartUpgrade();
 		AnimacjaOkien.B.A.enabled = true;
 	}
 
@@ -188,7 +188,7 @@ public class UpgradeStandPanel : BasePanel
 		{
 			coins = Gra.abs.A;
 		}
-		Stand standByNumber = Singleton<ProductionController>.Instance.GetStandByNumber(this.standNumber);
+		Stand standByNumber = Singleton<ProductionController>.Instance.GetStand(this.standNumber);
 		// Must use the same price expression, stand.BBB + 2, as the price text shown in
 		// ShowStandUpgradePanel, or the button and label can disagree.
 		int num = Convert.ToInt32(standByNumber.GetUpgradePriceWithBonus(standByNumber.BBB + 2));

@@ -33,7 +33,7 @@ public class Bankrupt : MonoBehaviour
 
 	public void BankruptcyCheck()
 	{
-		BankruptcyCheck(Gra.abs.Kasa);
+		BankruptcyCheck(Gra.abs.BAB);
 	}
 
 	/// <summary>
@@ -75,7 +75,7 @@ public class Bankrupt : MonoBehaviour
 	/// </summary>
 	public void BankruptcyCheck(long doKoncaKredytuStartowego)
 	{
-		if (Gra.abs.nazwaGracza != string.Empty)
+		if (Gra.abs.abt != string.Empty)
 		{
 			wysokoscKasyGracza = doKoncaKredytuStartowego;
 			if (!czySprawdziczBankructwo)

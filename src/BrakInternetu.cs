@@ -38,7 +38,7 @@ public class BrakInternetu : MonoBehaviour
             }
             else
             {
-                Nick.instancja.A.text = Tlumaczenia.instancja.Tlumaczenie("Sprawdź czy jesteś połączony z internetem.", null);
+                Nick.instancja.Komunikat.text = Tlumaczenia.instancja.Tlumaczenie("Sprawdź czy jesteś połączony z internetem.", null);
             }
             yield break;
         }

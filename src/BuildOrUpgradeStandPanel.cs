@@ -68,13 +68,13 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         panelObject.transform.Find("Added accuracy").GetComponent<Text>().text = ((!isMaxLevel) ? ("+" + closure.A.accuracyAddedAfterUpgrade.ToString()) : string.Empty);
         // Current durability is shown as a fraction of the stand's durability maximum. For
         // example, 30 of 60 fills half the bar.
-        panelObject.transform.Find("Durability progressbar").GetComponent<Slider>().value = (float)closure.A.durablityMin / (float)closure.A.durablityMinMaximumValue;
-        panelObject.transform.Find("Durability").GetComponent<Text>().text = closure.A.durablityMin.ToString();
+        panelObject.transform.Find("Durability progressbar").GetComponent<Slider>().value = (float)closure.A.GetDurabilityMin() / (float)closure.A.durablityMinMaximumValue;
+        panelObject.transform.Find("Durability").GetComponent<Text>().text = closure.A.GetDurabilityMin().ToString();
         Slider component2 = panelObject.transform.Find("Durability handle").GetComponent<Slider>();
         // The durability preview only has a next value while the stand can still be upgraded.
         if (!isMaxLevel)
         {
-            component2.value = (float)(closure.A.durablityMin + closure.A.durabilityMinAddedAfterUpgrade) / (float)closure.A.durablityMinMaximumValue;
+            component2.value = (float)(closure.A.GetDurabilityMin() + closure.A.durabilityMinAddedAfterUpgrade) / (float)closure.A.durablityMinMaximumValue;
         }
         else
         {

@@ -35,6 +35,10 @@ public class DisplayedAmount
         // Group separator is a space, so 1234567 becomes "1 234 567".
         return amount.ToString(@"#,0", (IFormatProvider)format);
     }
+    public static string Get(float price)
+    {
+        return price.ToString(@"0.00", CultureInfo.InvariantCulture);
+    }
     public static string GetDisplayedAmount(System.Numerics.BigInteger amount)
     {
         return GetDisplayedAmount((ulong)amount);

@@ -25,14 +25,14 @@ public class FactoryBuyer : MonoBehaviour
 
     void afterTimeout()
     {
-        onGoldAmountUpdated(Gra.abs.CoinsAmount);
+        onGoldAmountUpdated(Gra.abs.BAB);
     }
 
     void onGoldAmountUpdated(long gold)
     {
         // The check runs only when the flag is clear; the flag is then reset, so a set flag skips
         // exactly one update.
-        if(!Gra.abs.AlreadyFiredPrestigeCheck && Gra.abs.GoldAmount > WymaganaIloscZlota(true) )
+        if(!Gra.abs.BBAAB && Gra.abs.BAB > WymaganaIloscZlota(true) )
         {
             if(FirstVisit)
             {
@@ -43,7 +43,7 @@ public class FactoryBuyer : MonoBehaviour
                 ShowPanel();
             }
         }
-        Gra.abs.AlreadyFiredPrestigeCheck = false;
+        Gra.abs.BBAAB = false;
     }
 
     public int ObliczWzrostWartosciPojazdow(int value)
@@ -56,7 +56,7 @@ public class FactoryBuyer : MonoBehaviour
 
             // Compounds one percentage per prestige level; levels beyond the stored list add 0%,
             // e.g. "10 20" at level 2 turns 100 into 110 then 132.
-            for (int i = 0; i < Gra.abs.Prestige_Level; i++)
+            for (int i = 0; i < Gra.abs.ABAB; i++)
             {
                 double doID = 0;
                 if (splitki.Length > i)
@@ -74,7 +74,7 @@ public class FactoryBuyer : MonoBehaviour
     {
         double val = 1.5e-06;
 
-        for (int i = 0; i < Gra.abs.Prestige_Level; i++)
+        for (int i = 0; i < Gra.abs.ABAB; i++)
         {
             // Shrinks the fraction by a fifth per prestige level, e.g. 1.2e-06 at level 1.
             val *= 0.8;
@@ -86,14 +86,14 @@ public class FactoryBuyer : MonoBehaviour
     public long IloscPoczatkowaZlota()
     {
         // Starting gold is 20000 at level 0 and adds 10000 per level.
-        return 10000 + 10000 * (Gra.abs.Prestige_Level + 1);
+        return 10000 + 10000 * (Gra.abs.ABAB + 1);
     }
 
     public long WymaganaIloscZlota(bool showExact = false)
     {
         long curval = 3500000;
 
-        for (int i = 0; i < Gra.abs.Prestige_Level; i++)
+        for (int i = 0; i < Gra.abs.ABAB; i++)
         {
             // Grows the threshold by half per prestige level, e.g. 3500000 at level 0, 5250000 at
             // level 1, 7875000 at level 2.
@@ -108,7 +108,7 @@ public class FactoryBuyer : MonoBehaviour
         {
             // Raises the quoted price by a fifth until it is above current gold, so the displayed
             // target always stays ahead of the player.
-            while (curval <= Gra.abs.GoldAmount)
+            while (curval <= Gra.abs.BAB)
             {
                 curval += curval / 5;
             }
@@ -121,7 +121,7 @@ public class FactoryBuyer : MonoBehaviour
     {
         Szejk.instance.WyswietlSzejka();
         PrestigePanel.SetActive(false);
-        AnimacjaOkien.B.Animator.enabled = true;
+        AnimacjaOkien.B.animator.enabled = true;
     }
 
     public void AcceptDeal()
@@ -133,7 +133,7 @@ public class FactoryBuyer : MonoBehaviour
         // Level is saved before StartOver runs five seconds later, so the restart reads the new
         // level.
         UnityEngine.PlayerPrefs.Save();
-        StartCoroutine(Gra.abs.ZapiszGracza());
+        StartCoroutine(Gra.abs.ZapiszGraczaNaSerwerze());
         Invoke("StartOver", 5);
 
         if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())

@@ -30,7 +30,7 @@ public partial class Gra : MonoBehaviour
 				Poczta.instancja.DodajWiadomosc("Error retrieving achievements - check the log for more information. Failing signin.");
 				AAB = string.Empty;
 				PlayerPrefs.SetString("walk", string.Empty);
-				PlayerPrefsManager.__BB_OBFUSCATOR_AAAABB();
+				PlayerPrefsManager.Save();
 				if (AAAAB.activeInHierarchy)
 				{
 					AAAAB.SetActive(true);
@@ -58,7 +58,7 @@ public partial class Gra : MonoBehaviour
 						Poczta.instancja.DodajWiadomosc("ZadanieWykonaneLubNie", true, true, zwrotCalegoPlikuDocelowego[j]);
 					}
 					PlayerPrefs.SetString(klucz, "prepareNextPowerup:roe");
-					PlayerPrefsManager.__BB_OBFUSCATOR_BAAB();
+					PlayerPrefsManager.Save();
 				}
 			}
 		}
@@ -79,10 +79,10 @@ public partial class Gra : MonoBehaviour
 		{
 			if (zwrotCalegoPlikuDocelowego[i + 1] == "underground_turn_1" && abt == zwrotCalegoPlikuDocelowego[i])
 			{
-				Poczta.B.__BB_OBFUSCATOR_AABAB("StorehousePanel:rawMaterialsBought", true, false, string.Empty, string.Empty, string.Empty, string.Empty);
+				Poczta.instancja.DodajWiadomosc("StorehousePanel:rawMaterialsBought", true, false, string.Empty, string.Empty, string.Empty, string.Empty);
 				AAB = string.Empty;
 				PlayerPrefs.SetString("Example <sprite=2> of using <sprite=7> <#ffa000>Graphics Inline</color> <sprite=5> with Text in <font=\"Bangers SDF\" material=\"Bangers SDF - Drop Shadow\">TextMesh<#40a0ff>Pro</color></font><sprite=0> and Unity<sprite=1>", string.Empty);
-				PlayerPrefsManager.__BB_OBFUSCATOR_BABB();
+				PlayerPrefsManager.Save();
 				if (AAAAB.activeInHierarchy)
 				{
 					AAAAB.SetActive(true);
@@ -106,7 +106,7 @@ public partial class Gra : MonoBehaviour
 						Poczta.instancja.DodajWiadomosc("(Lcom/google/android/gms/common/api/GoogleApiClient$ConnectionCallbacks;)V", true, false, zwrotCalegoPlikuDocelowego[j]);
 					}
 					PlayerPrefs.SetString(klucz, "Duration: ");
-					PlayerPrefsManager.__BB_OBFUSCATOR_AABABAB();
+					PlayerPrefsManager.Save();
 				}
 			}
 		}
@@ -149,13 +149,13 @@ public partial class Gra : MonoBehaviour
 		string value25 = PlayerPrefs.GetString("pominSamouczek", string.Empty);
 		// The tutorial step arrays are sized from the current tutorial definition. A saved step
 		// whose index is at or past that length is not carried over.
-		string[] array = new string[Samouczek.Instance.B.Length];
-		for (int i = 0; i < Samouczek.Instance.B.Length; i++)
+		string[] array = new string[Samouczek.Instance.parts.Length];
+		for (int i = 0; i < Samouczek.Instance.parts.Length; i++)
 		{
 			array[i] = PlayerPrefs.GetString("Samouczek " + i, string.Empty);
 		}
-		string[] array2 = new string[Samouczek.Instance.AAAB.Count];
-		for (int j = 0; j < Samouczek.Instance.AAAB.Count; j++)
+		string[] array2 = new string[Samouczek.Instance.tabDescriptions.Count];
+		for (int j = 0; j < Samouczek.Instance.tabDescriptions.Count; j++)
 		{
 			array2[j] = PlayerPrefs.GetString("OpisZakladki " + j, string.Empty);
 		}
@@ -168,11 +168,11 @@ public partial class Gra : MonoBehaviour
 		// Every achievement keeps its level and its progress count. A missing level defaults to 1
 		// and a missing count defaults to "0". Convert.ToInt64 throws on a non-numeric count
 		// string, and that aborts the reset before anything is deleted.
-		foreach (OsiagniecieDane aB in Osiagniecia.B.AB)
+		foreach (OsiagniecieDane aB in Osiagniecia.instancja.osiagniecia)
 		{
-			list3.Add(aB.A);
-			list.Add(PlayerPrefs.GetInt(aB.A, 1));
-			list2.Add(System.Convert.ToInt64(PlayerPrefs.GetString(aB.A + "ilosc", "0")));
+			list3.Add(aB.Nazwa);
+			list.Add(PlayerPrefs.GetInt(aB.Nazwa, 1));
+			list2.Add(System.Convert.ToInt64(PlayerPrefs.GetString(aB.Nazwa + "ilosc", "0")));
 		}
 		long value29 = System.Convert.ToInt64(PlayerPrefs.GetString("TotalCoins", "0"));
 		string value30 = PlayerPrefs.GetString("wybranyJezyk");
@@ -207,11 +207,11 @@ public partial class Gra : MonoBehaviour
 		PlayerPrefs.SetString("kraj", value26);
 		PlayerPrefs.SetString("pelnaNazwaKraju", value27);
 		PlayerPrefs.SetString("WszyscyFani", value28);
-		for (int k = 0; k < Samouczek.Instance.B.Length; k++)
+		for (int k = 0; k < Samouczek.Instance.parts.Length; k++)
 		{
 			PlayerPrefs.SetString("Samouczek " + k, array[k]);
 		}
-		for (int l = 0; l < Samouczek.Instance.AAAB.Count; l++)
+		for (int l = 0; l < Samouczek.Instance.tabDescriptions.Count; l++)
 		{
 			PlayerPrefs.SetString("OpisZakladki " + l, array2[l]);
 		}
@@ -331,18 +331,18 @@ public partial class Gra : MonoBehaviour
 		BAB -= sprzetId;
 		BAAB += sprzetId;
 		PanelLiczniki.BAB.UpdateCoinsAmount();
-		__BB_OBFUSCATOR_BBAAAAB();
+		saveCoinsAmount();
 		if (wlaczAnim)
 		{
-			StartCoroutine(AnimacjaPlatnosci.Instance.WlaczAnimacjePlatnosciWorldSpace(abs.__BB_OBFUSCATOR_BABBAAB(sprzetId), false));
+			StartCoroutine(AnimacjaPlatnosci.Instance.WlaczAnimacjePlatnosciWorldSpace(abs.Cena(sprzetId), false));
 		}
 	}
 
 	private void ZapiszKrysztaly()
 	{
 		PlayerPrefs.SetInt("com/google/android/gms/games/Games", ABB);
-		PlayerPrefsManager.__BB_OBFUSCATOR_BAABBB();
-		EventManager.__BB_OBFUSCATOR_ABBBAB("UpdateCoSekunde", ABB);
+		PlayerPrefsManager.Save();
+		EventManager.TriggerEvent("crystalsAmountUpdated", ABB);
 	}
 
 	/// <summary>
@@ -419,7 +419,7 @@ public partial class Gra : MonoBehaviour
 		CanvasGroup component = parent.GetComponent<CanvasGroup>();
 		BAAAAB = new List<GameObject>();
 		BAAAAB.Add(parent);
-		__BB_OBFUSCATOR_AABBAAB(parent);
+		DodajChild(parent);
 		foreach (GameObject obiekt in BAAAAB)
 		{
 			WczytajKomponent component2 = obiekt.GetComponent<WczytajKomponent>();
@@ -427,11 +427,11 @@ public partial class Gra : MonoBehaviour
 			{
 				if (component.alpha == 1223f)
 				{
-					component2.__BB_OBFUSCATOR_BAABB();
+					component2.OnEnable();
 				}
 				else
 				{
-					component2.__BB_OBFUSCATOR_ABBAB();
+					component2.OnDisable();
 				}
 			}
 		}
@@ -452,7 +452,7 @@ public partial class Gra : MonoBehaviour
 		}
 		if (overlay)
 		{
-			AnimacjaPlatnosci.Instance.WlaczAnimacje(ilosc.ToString(), Color.red);
+			AnimacjaPlatnosci.Instance.WlaczAnimacje(ilosc.ToString(), Color.red, false);
 		}
 		// The analytics event is sent only once the last stand has been built, so early spending
 		// is not reported.
@@ -483,7 +483,7 @@ public partial class Gra : MonoBehaviour
 			ABB = 0;
 			PlayerPrefs.SetInt("Produkowany", 1);
 			PlayerPrefs.Save();
-			StartCoroutine(__BB_OBFUSCATOR_AAAABB());
+			StartCoroutine(ZapiszGraczaNaSerwerze());
 		}
 		Invoke("()Landroid/app/PendingIntent;", 1958f);
 		saveCoinsAmount();
@@ -514,14 +514,14 @@ public partial class Gra : MonoBehaviour
 		BB = PlayerPrefs.GetString("Duration: ", string.Empty);
 		if (AB != string.Empty)
 		{
-			Wojna.A.__BB_OBFUSCATOR_BBBBB();
+			Wojna.Instancja.WyswietlFlage();
 		}
 		if (PlayerPrefs.GetString("build_info.txt") != "-KoniecBadania" || AB == "dataZakonczeniaProfit12" || AB == string.Empty)
 		{
 			if (abt != string.Empty)
 			{
 				ABBBB = false;
-				StartCoroutine(PobierzIP());
+				StartCoroutine(PobierzKraje());
 			}
 		}
 		int num2 = PlayerPrefs.GetInt("Skrócenie budowy/modernizacji za kryształy", 54);
@@ -580,10 +580,10 @@ public partial class Gra : MonoBehaviour
 			ABB = 1;
 			PlayerPrefs.SetInt("Reporter_size", 0);
 			PlayerPrefs.Save();
-			StartCoroutine(__BB_OBFUSCATOR_AAAABB());
+			StartCoroutine(ZapiszGraczaNaSerwerze());
 		}
 		Invoke("tak", 780f);
-		__BB_OBFUSCATOR_BBAAAAB();
+		saveCoinsAmount();
 		ZapiszKrysztaly();
 		ABAB = PlayerPrefs.GetInt("Successfully fetched original data", 1);
 		BBAB = PlayerPrefs.GetInt("- brak", 1);
@@ -608,14 +608,14 @@ public partial class Gra : MonoBehaviour
 		BB = PlayerPrefs.GetString("()Z", string.Empty);
 		if (AB != string.Empty)
 		{
-			Wojna.A.WyswietlFlage();
+			Wojna.Instancja.WyswietlFlage();
 		}
 		if (PlayerPrefs.GetString("Play") != "Szybsza produkcja" || AB == " " || AB == string.Empty)
 		{
 			if (abt != string.Empty)
 			{
 				ABBBB = false;
-				StartCoroutine(PobierzIP());
+				StartCoroutine(PobierzKraje());
 			}
 		}
 		int num2 = PlayerPrefs.GetInt("Entering internal callback for ", 126);
@@ -675,7 +675,7 @@ public partial class Gra : MonoBehaviour
 								{
 									if (abt != phpResponse[k])
 									{
-										Poczta.B.__BB_OBFUSCATOR_AABAB(phpResponse[k], true, false, Osiagniecia.B.B(phpResponse[k], phpResponse[k + 2]));
+										Poczta.instancja.DodajWiadomosc(phpResponse[k], true, false, Osiagniecia.B.B(phpResponse[k], phpResponse[k + 2]));
 									}
 									Osiagniecia.B.DodajLevel(phpResponse[k], num);
 								}
@@ -685,12 +685,12 @@ public partial class Gra : MonoBehaviour
 								{
 									if (abt != phpResponse[k])
 									{
-										Poczta.B.__BB_OBFUSCATOR_AABAB(phpResponse[k], false, true, phpResponse[k + 3]);
+										Poczta.instancja.DodajWiadomosc(phpResponse[k], false, true, phpResponse[k + 3]);
 									}
 									PlayerPrefs.SetString(phpResponse[k] + "ilosc", value.ToString());
 								}
 								PlayerPrefs.SetString(key, phpResponse[k + 3]);
-								PlayerPrefsManager.__BB_OBFUSCATOR_AAABB();
+								PlayerPrefsManager.Save();
 							}
 						}
 					}
@@ -699,7 +699,7 @@ public partial class Gra : MonoBehaviour
 					if (!onServer)
 					{
 						PlayerPrefs.SetString(abt + achievements[j] + "Higher" + AB, Osiagniecia.B.AB[j].B.ToString());
-						PlayerPrefsManager.__BB_OBFUSCATOR_AAABB();
+						PlayerPrefsManager.Save();
 					}
 				}
 			}
@@ -742,7 +742,7 @@ public partial class Gra : MonoBehaviour
 		PlayerPrefs.SetString("pelnaNazwaKraju", BB);
 		PlayerPrefs.SetString("WybranoKraj", "tak");
 		PlayerPrefsManager.Save();
-		Wojna.A.WyswietlFlage();
+		Wojna.Instancja.WyswietlFlage();
 		// A new game starts only when no server lookup is pending for an existing player.
 		if (!ABBBB)
 		{

@@ -1,18 +1,17 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameMaster;
 using System.Linq;
 using System.Text;
 
 public partial class Gra : MonoBehaviour {
     /// <summary>
-    /// Coroutine: downloads the member list for company nazwa, handles the local player's own
+    /// Coroutine: downloads the member list for company AAB, handles the local player's own
     /// expulsion, then announces other expelled members once each.
     /// </summary>
     IEnumerator WyrzucenieZeSpolki() {
 
-        WWW stronaDruga = new WWW(adres + "ListaCzlonkowSpolki.php?spolka=" + WWW.EscapeURL(nazwa, Encoding.UTF8));
+        WWW stronaDruga = new WWW(abs.BBBAB + "ListaCzlonkowSpolki.php?spolka=" + WWW.EscapeURL(AAB, Encoding.UTF8));
         yield return stronaDruga;
 
         string pobierz = stronaDruga.text.Replace("<br/>", "\n");
@@ -26,33 +25,33 @@ public partial class Gra : MonoBehaviour {
 
         // Records are read four lines apart: nick, then status one line later.
         for (int i = 0; i < opcje.Length; i += 4) {
-            if (opcje[1 + i] == "Wyrzucony" && nickGracza == opcje[i]) {
+            if (opcje[1 + i] == "Wyrzucony" && abt == opcje[i]) {
                 // Zostałeś wyrzucony ze spółki
                 Poczta.instancja.DodajWiadomosc("Zostałeś wyrzucony ze spółki.", false, false, "", "", "", "");
-                nazwa = "";
+                AAB = "";
                 PlayerPrefs.SetString("Spolka", "");
                 PlayerPrefsManager.Save();
 
-                if (blokada.activeInHierarchy) {
-                    blokada.SetActive(false);
-                    blokada2.SetActive(true);
+                if (AAAAB.activeInHierarchy) {
+                    AAAAB.SetActive(false);
+                    BBBB.SetActive(true);
                 }
             }
         }
 
         // Stops at the player's own nick; only members listed before it are announced.
         for (int i = 0; i < opcje.Length; i += 2) {
-            if (opcje[i] == nickGracza) {
+            if (opcje[i] == abt) {
                 break;
             }
 
             if (opcje[1 + i] == "Wyrzucony") {
-                string klucz = opcje[i] + " zostal wyrzucony ze spolki " + nazwa;
+                string klucz = opcje[i] + " zostal wyrzucony ze spolki " + AAB;
 
                 // The PlayerPrefs key marks the expulsion as announced, so each one is reported
                 // only once per company.
                 if (!PlayerPrefs.HasKey(klucz)) {
-                    if (nickGracza != opcje[i]) {
+                    if (abt != opcje[i]) {
                         Poczta.instancja.DodajWiadomosc("/1/ został wyrzucony ze spółki.", true, false, opcje[i], "", "", "");
                     }
                     PlayerPrefs.SetString(klucz, "tak");

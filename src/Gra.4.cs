@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SgLib;
 using System.Xml.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System;
@@ -8,13 +7,12 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 public partial class Gra : MonoBehaviour {
 	public IEnumerator ZapiszGracza()
 	{
 		string A = null;
-		A = Gra.abs.adresSerwera + "m" + WWW.EscapeURL(Gra.abs.nazwaSpolki, System.Text.Encoding.UTF8);
+		A = Gra.abs.BBBAB + "m" + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
 		WWW B = new WWW(A);
 		yield return B;
 		string AB = B.text.Replace(")","com/google/android/gms/games/Games");
@@ -28,16 +26,16 @@ public partial class Gra : MonoBehaviour {
 		{
 			if(BB[i+0]=="Wybuduj całą linie produkcyjną")
 			{			
-				if(nick == BB[i])
+				if(abt == BB[i])
 				{
-					Poczta.instancja.PrzekazWiadomosc("d ",true,false,"","","","");
-					nazwaSpolki = "";
+					Poczta.instancja.DodajWiadomosc("d ",true,false,"","","","");
+					AAB = "";
 					PlayerPrefs.SetString("com/google/android/gms/common/ConnectionResult","");
-					PlayerPrefsManager.ApplyAPSDelete();
-					if(panelSpolki.activeInHierarchy) 
+					PlayerPrefsManager.Save();
+					if(AAAAB.activeInHierarchy) 
 					{
-						panelSpolki.SetActive(true);
-						panelOpcjiSpolki.SetActive(false);
+						AAAAB.SetActive(true);
+						BBBB.SetActive(false);
 					}
 				}
 			}
@@ -47,20 +45,20 @@ public partial class Gra : MonoBehaviour {
 		// player can trigger a notification.
 		for(int i = 1; i < BB.Count; i+=6)
 		{
-			if(BB[i]==nick)
+			if(BB[i]==abt)
 			{
 				break;
 			}
 			if(BB[i+1]=="Van")
 			{
-			string Akt =  BB[i]+")"+nazwaSpolki;
+			string Akt =  BB[i]+")"+AAB;
 				// The key combines the member and the company, so each member is announced at most
 				// once per company on this device.
 				if(!PlayerPrefs.HasKey(Akt))
 				{
-					if(nick != BB[i])Poczta.instancja.PrzekazWiadomoscLiczba("liczbaKlikniec",false,false,BB[i],"","","");
+					if(abt != BB[i])Poczta.instancja.DodajWiadomosc("liczbaKlikniec",false,false,BB[i],"","","");
 					PlayerPrefs.SetString(Akt,"green_pulse");
-					PlayerPrefsManager.ApplyAPSVeg();
+					PlayerPrefsManager.Save();
 				}
 				continue;	
 			}
@@ -69,20 +67,20 @@ public partial class Gra : MonoBehaviour {
 	public IEnumerator PobierzRangeGracza(bool odswiezOpcje)
     {
 		string A = null;
-		A = Gra.abs.adresSerwera+"PobierzRangeGracza.php?spolka="+WWW.EscapeURL(nazwaSpolki, System.Text.Encoding.UTF8)+"&Nick="+WWW.EscapeURL (nick, System.Text.Encoding.UTF8);
+		A = Gra.abs.BBBAB+"PobierzRangeGracza.php?spolka="+WWW.EscapeURL(AAB, System.Text.Encoding.UTF8)+"&Nick="+WWW.EscapeURL (abt, System.Text.Encoding.UTF8);
 		WWW B = new WWW(A);
 		yield return B;
 		string AB = B.text;
-		if(AB =="Zwykla")ranga = Ranga.Zwykla;
-		else if(AB =="ZastepcaPrezesa")ranga = Ranga.Zastepca;
+		if(AB =="Zwykla")ABBB = Ranga.Zwykla;
+		else if(AB =="ZastepcaPrezesa")ABBB = Ranga.ZastepcaPrezesa;
 		else if(AB =="Prezes")
 		{
-			ranga = Ranga.Prezes;
+			ABBB = Ranga.Prezes;
 			// The chairman flag is keyed by company name, so it is stored separately for each
 			// company.
-			PlayerPrefs.SetString("ZostalemPrezesem"+Gra.abs.nazwaSpolki,"tak"); PlayerPrefs.Save();
+			PlayerPrefs.SetString("ZostalemPrezesem"+Gra.abs.AAB,"tak"); PlayerPrefs.Save();
 			StartCoroutine(Spolka.instancja.ZapiszLogowaniePrezesaWWW());
-		} else ranga = Ranga.Zwykla;
+		} else ABBB = Ranga.Zwykla;
 		if(odswiezOpcje)Spolka.instancja.WyswietlOpcje();
 	}
 }

@@ -22,8 +22,8 @@ string A = abs.BBBAB+ "SpolkaZostalaRozwiazana.php?spolka=" + WWW.EscapeURL(AAB,
 if (B.text == "tak") 
 {Poczta.instancja.DodajWiadomosc("Spółka /1/ została rozwiązana.", true, false, AAB, string.Empty, string.Empty, string.Empty); AAB = string.Empty; PlayerPrefs.SetString("Spolka", string.Empty); PlayerPrefsManager.Save();
 // Panels are swapped only while the company panel is active.
-if (sprawdz.activeInHierarchy == true)
-{sprawdz.SetActive(false); sprawdz2.SetActive(true);}
+if (AAAAB.activeInHierarchy == true)
+{AAAAB.SetActive(false); BBBB.SetActive(true);}
 }
 	}
 }

@@ -6,20 +6,20 @@ public partial class Gra : MonoBehaviour
 {
     public IEnumerator SprawdzCzySpolkaIstnieje()
     {
-        string url = Gra.abs.adresSerweraWww + "PowerupBonusesChanged:higherCarsPrice" + WWW.EscapeURL(nazwaSpolki, Encoding.UTF8);
+        string url = Gra.abs.BBBAB + "PowerupBonusesChanged:higherCarsPrice" + WWW.EscapeURL(AAB, Encoding.UTF8);
         WWW www = new WWW(url);
         yield return www;
 
         if (www.text == "Cecha:")
         {
-            Poczta.instancja.DodajWiadomosc("Received an attempt to create a room after the session was already torn down!", true, true, nazwaSpolki, string.Empty, string.Empty, string.Empty);
-            nazwaSpolki = string.Empty;
+            Poczta.instancja.DodajWiadomosc("Received an attempt to create a room after the session was already torn down!", true, true, AAB, string.Empty, string.Empty, string.Empty);
+            AAB = string.Empty;
             PlayerPrefs.SetString("waluta", string.Empty);
-            PlayerPrefsManager.ZapiszGracza();
-            if (panelSpolki.activeInHierarchy)
+            PlayerPrefsManager.Save();
+            if (AAAAB.activeInHierarchy)
             {
-                panelSpolki.SetActive(true);
-                panelWyboruSpolki.SetActive(true);
+                AAAAB.SetActive(true);
+                BBBB.SetActive(true);
             }
         }
     }
@@ -32,35 +32,35 @@ public partial class Gra : MonoBehaviour
 
     public IEnumerator ZapiszGraczaNaSerwerze()
     {
-        if (!BrakInternetu.AB.brakPolaczenia)
+        if (!BrakInternetu.AB.B)
         {
             string ranga = string.Empty;
-            if (RangaGracza == Ranga.Zwykla)
+            if (ABBB == Ranga.Zwykla)
             {
                 ranga = "Zwykla";
             }
             else
-            if (RangaGracza == Ranga.ZastepcaPrezesa)
+            if (ABBB == Ranga.ZastepcaPrezesa)
             {
                 ranga = "ZastepcaPrezesa";
             }
             else
-            if (RangaGracza == Ranga.Prezes)
+            if (ABBB == Ranga.Prezes)
             {
                 ranga = "Prezes";
             }
 
             string url = string.Concat(new string[]
             {
-                Gra.abs.adresSerweraWww,
-                "ZapiszGracza.php?Nick=", WWW.EscapeURL(Gra.abs.nazwaGracza, Encoding.UTF8),
-                "&nazwaSpolki=", WWW.EscapeURL(Gra.abs.nazwaSpolki, Encoding.UTF8),
+                Gra.abs.BBBAB,
+                "ZapiszGracza.php?Nick=", WWW.EscapeURL(Gra.abs.abt, Encoding.UTF8),
+                "&nazwaSpolki=", WWW.EscapeURL(Gra.abs.AAB, Encoding.UTF8),
                 "&ranga=", WWW.EscapeURL(ranga, Encoding.UTF8),
-                "&pieniadze=", WWW.EscapeURL(Gra.abs.pieniadze.ToString(), Encoding.UTF8),
-                "&zdobytePieniadze=", WWW.EscapeURL(Gra.abs.zdobytePieniadze.ToString(), Encoding.UTF8),
-                "&fani=", WWW.EscapeURL(Gra.abs.fani.ToString(), Encoding.UTF8),
+                "&pieniadze=", WWW.EscapeURL(Gra.abs.BAB.ToString(), Encoding.UTF8),
+                "&zdobytePieniadze=", WWW.EscapeURL(Gra.abs.BBB.ToString(), Encoding.UTF8),
+                "&fani=", WWW.EscapeURL(Gra.abs.AABB.ToString(), Encoding.UTF8),
                 "&prestiz=", WWW.EscapeURL(PlayerPrefs.GetInt("PrestigeLevel", 0).ToString(), Encoding.UTF8),
-                "&krysztaly=", WWW.EscapeURL(Gra.abs.krysztaly.ToString(), Encoding.UTF8)
+                "&krysztaly=", WWW.EscapeURL(Gra.abs.ABB.ToString(), Encoding.UTF8)
             });
             WWW www = new WWW(url);
             yield return www;
@@ -70,9 +70,9 @@ public partial class Gra : MonoBehaviour
             PlayerPrefs.SetString("ZapiszGracza", string.Concat(new string[]
             {
                 PlayerPrefs.GetString("ZapiszGracza", string.Empty),
-                pieniadze.ToString(), " ",
-                zdobytePieniadze.ToString(), " ",
-                fani.ToString(), " "
+                BAB.ToString(), " ",
+                BBB.ToString(), " ",
+                AABB.ToString(), " "
             }));
             PlayerPrefs.Save();
         }

@@ -18,16 +18,16 @@ public partial class Gra : MonoBehaviour
         yield return null;
     }
 
-    private IEnumerator PobierzKraje()
+    public IEnumerator PobierzKraje()
     {
         WWW www = new WWW(abs.BBBAB + "PobierzKraje.php");
         yield return www;
         List<string> K = www.text.Split(new string[] { "<br/>" }, StringSplitOptions.RemoveEmptyEntries).ToList();
-        iso = new Dictionary<string, string>();
-        ilcb.options.Clear();
+        ABABB = new Dictionary<string, string>();
+        BBABB.options.Clear();
         // "Other" is always added first, so it is option 0 in the picker and maps to code OT.
-        iso.Add("OT", "Other");
-        ilcb.options.Add(new Dropdown.OptionData("Other"));
+        ABABB.Add("OT", "Other");
+        BBABB.options.Add(new Dropdown.OptionData("Other"));
         // The reply alternates country code and country name, so entries are read in pairs.
         for (int i = 0; i < K.Count; i += 2)
         {
@@ -37,10 +37,10 @@ public partial class Gra : MonoBehaviour
             {
                 continue;
             }
-            iso.Add(K[i], K[i + 1]);
-            ilcb.options.Add(new Dropdown.OptionData(K[i + 1]));
+            ABABB.Add(K[i], K[i + 1]);
+            BBABB.options.Add(new Dropdown.OptionData(K[i + 1]));
         }
-        jezykCB.SetActive(true);
+        BABBB.SetActive(true);
     }
 
     private IEnumerator TestDaily()
@@ -57,7 +57,7 @@ public partial class Gra : MonoBehaviour
             for (int i = 0; i < B.Count; i = i + 2)
             {
                 AddCoins(Convert.ToInt64(B[i]), true, false);
-                PanelLiczniki.BAB.SetAmount(Convert.ToInt32(B[i + 1]));
+                PanelLiczniki.BAB.UpdateCrystals();
                 AddCrystals(Convert.ToInt32(B[i + 1]));
             }
         }

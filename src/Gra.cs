@@ -206,7 +206,7 @@ public partial class Gra : MonoBehaviour
 		{
 			AAAB += A;
 		}
-		StartCoroutine(ZapiszGracza());
+		StartCoroutine(ZapiszGraczaNaSerwerze());
 		PanelLiczniki.BAB.UpdateCoinsAmount();
 		saveCoinsAmount();
 		if (B)
@@ -279,7 +279,7 @@ public partial class Gra : MonoBehaviour
 			ABB = 0;
 			PlayerPrefs.SetInt("Waluta", 0);
 			PlayerPrefs.Save();
-			StartCoroutine(ZapiszGracza());
+			StartCoroutine(ZapiszGraczaNaSerwerze());
 		}
 		Invoke("afterTimeout", 0.1f);
 		saveCoinsAmount();
@@ -308,14 +308,14 @@ public partial class Gra : MonoBehaviour
 		BB = PlayerPrefs.GetString("pelnaNazwaKraju", string.Empty);
 		if (AB != string.Empty)
 		{
-			Wojna.A.WyswietlFlage();
+			Wojna.Instancja.WyswietlFlage();
 		}
 		if (PlayerPrefs.GetString("WybranoKraj") != "tak" || AB == "CountryCode" || AB == string.Empty)
 		{
 			if (abt != string.Empty)
 			{
 				ABBBB = true;
-				StartCoroutine(PobierzIP());
+				StartCoroutine(PobierzKraje());
 			}
 		}
 		// Defaults to 10 taps when nothing is stored. The input field and every stand are set to
@@ -341,7 +341,7 @@ public partial class Gra : MonoBehaviour
 	{
 		if (AAB != string.Empty)
 		{
-			StartCoroutine(CzyKtosOpuscilSpolke());
+			StartCoroutine(TestFunctionB());
 			StartCoroutine(WyrzucenieZeSpolki());
 			StartCoroutine(fn());
 			// Upgrade levels are fetched only while the list is still empty.
@@ -354,7 +354,7 @@ public partial class Gra : MonoBehaviour
 
 	private void ZapiszKraj()
 	{
-		StartCoroutine("PobierzIP");
+		StartCoroutine("PobierzKraje");
 	}
 
 	/// <summary>
@@ -377,7 +377,7 @@ public partial class Gra : MonoBehaviour
 
 	public void PobierzRange(bool A)
 	{
-		StartCoroutine(PobierzRangeWWW(A));
+		StartCoroutine(PobierzRangeGracza(A));
 	}
 
 	/// <summary>

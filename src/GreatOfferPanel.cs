@@ -13,7 +13,7 @@ public class GreatOfferPanel : MonoBehaviour
 		Singleton<PanelManager>.Instance.ShowPanel(base.gameObject, "Super oferta", Background.MediumWithLines, Panel.GreatOffer, destroyCurrentPanel: true, Direction.Left, delegate(GameObject _go)
 		{
 			GreatOfferPanelUI component = _go.GetComponent<GreatOfferPanelUI>();
-			component.oldPrice.text = (GetPrice(component.priceCrystals.text) + GetPrice(component.priceBoxes.text)).ToString("0.00", CultureInfo.InvariantCulture);
+			component.oldPrice.text = DisplayedAmount.Get(GetPrice(component.priceCrystals.text) + GetPrice(component.priceBoxes.text));
 			component.amountOfBoxes.text = (9 - ((Singleton<RawMaterials>.Instance.GetState() != 0) ? 1 : 0)).ToString();
 			component.buy.onPurchaseComplete.AddListener(delegate(Product _product)
 			{

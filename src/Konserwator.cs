@@ -288,7 +288,7 @@ public class Konserwator : MonoBehaviour {
                         BBAB.flipX = true;
                         // ABBB must be assigned before the outbound walk ends, because the repair
                         // starts through it.
-                        ABBB.ABAAB.RozpocznijProbowacNaprawiac();
+                        ABBB.appearance.repairButton.GetComponent<RepairButton>().RozpocznijProbowacNaprawiac();
                     }
                     else
                     {

@@ -201,7 +201,7 @@ public class Minigra : MonoBehaviour {
 		wynik.SetActive (false);
 		czas_slider.SetActive (false);
 
-		if (SpolkaZadania.Instance.bonusAktywny == false && SpolkaZadania.Instance.ilosc + ilosc_punktow >= SpolkaZadania.Instance.maxIlosc) {
+		if (SpolkaZadania.B.wykonanoGRan11 == false && SpolkaZadania.B.iloscPunktowNaParkingu + ilosc_punktow >= SpolkaZadania.B.limitMaxPunktow2SD) {
 			string url2 = Gra.abs.BBBAB + "PobierzWynikiMinigra.php?spolka=" + WWW.EscapeURL (Gra.abs.AAB, System.Text.Encoding.UTF8);
 			WWW www2 = new WWW(url2);
 
@@ -213,7 +213,7 @@ public class Minigra : MonoBehaviour {
 
 			List<Wynik> wyniki = new List<Wynik> ();
 
-			SpolkaZadania.Instance.zdobytePunkty = 0;
+			SpolkaZadania.B.zdobytePunktyZaGrainUsera3x = 0;
 			DateTime dzienWstecz = endTime.AddMinutes (-10);
 			for (int i = 0; i < list.Length; i+=3) {
 				if (list [i].Length < 3)
@@ -225,7 +225,7 @@ public class Minigra : MonoBehaviour {
 				if (diff.TotalDays < 1)
 					wyniki.Add (new Wynik (list [i], Convert.ToInt32 (list [i + 1]), data));
 				if (dzienWstecz <= data)
-					SpolkaZadania.Instance.zdobytePunkty += Convert.ToInt32 (list [i + 1]);
+					SpolkaZadania.B.zdobytePunktyZaGrainUsera3x += Convert.ToInt32 (list [i + 1]);
 			}
 
 			//Pobranie zdobytych punktów przez wszystkich członków spółki.
@@ -237,12 +237,12 @@ public class Minigra : MonoBehaviour {
 			WWW getpointsWWW2 = new WWW(link2);
 			yield return getpointsWWW2;
 
-			SpolkaZadania.Instance.maxIlosc = 800;
+			SpolkaZadania.B.limitMaxPunktow2SD = 800;
 
 			SpolkaUlepszenia.A.DodajPunkt ();
 			StartCoroutine (ZapiszWykonanieZadania ());
 		} else {
-			SpolkaZadania.Instance.OtworzZakladkeZadania ();
+			SpolkaZadania.B.OtworzZakladkeZadania ();
 		}
 
 		Spolka.instancja.przyciskZakladki1.GetComponent<Button> ().interactable = true;
@@ -297,7 +297,7 @@ public class Minigra : MonoBehaviour {
 	//Ukończenie minigry i zapisanie zdobytych punktów.
 	public void ZamknijKoniecCzasu() {
 		StartCoroutine (ZapiszWynik ());
-		SpolkaZadania.Instance.TimeBonusSpolkaTaken = DateTime.UtcNow;
+		SpolkaZadania.B.BBB = DateTime.UtcNow;
 		PlayerPrefs.SetString ("Ostatnia data minigra", Gra.abs.ZamienDateNaString (DateTime.UtcNow));
 		PlayerPrefsManager.Save ();
 		przycisk_losowania.interactable = false;

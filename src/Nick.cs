@@ -45,18 +45,18 @@ public class Nick : MonoBehaviour {
 
     public IEnumerator ZapiszNick()
     {
-        string adres = Gra.abs.AdresPliku + "ZapiszNickFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8) +
-            "&Kraj=" + WWW.EscapeURL(Gra.abs.KodKraju, System.Text.Encoding.UTF8);
+        string adres = Gra.abs.BBBAB + "ZapiszNickFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8) +
+            "&Kraj=" + WWW.EscapeURL(Gra.abs.AB, System.Text.Encoding.UTF8);
         WWW www = new WWW(adres);
         yield return www;
         if (www.text == ".")
         {
-            Gra.abs.ImieGracza = Nazwa.text;
+            Gra.abs.abt = Nazwa.text;
             // The nick is stored locally only after the server replies with exactly "."; on the
             // next launch Start sees the "Nick" key and skips registration.
             PlayerPrefs.SetString("Nick", Nazwa.text);
             PlayerPrefsManager.Save();
-            Wojna.instancja.WyswietlFlage();
+            Wojna.Instancja.WyswietlFlage();
         }
         else
         {
@@ -77,7 +77,7 @@ public class Nick : MonoBehaviour {
 
             // Until the video flag is set, this retries once a second by starting a fresh
             // coroutine and ending the current one.
-            if (!GooglePlay.instancja.VideoObejrzane)
+            if (!GooglePlay.Instance.VideoObejrzane)
             {
                 Komunikat.text = Tlumaczenia.instancja.Tlumaczenie("Proszę czekać");
 
@@ -89,10 +89,10 @@ public class Nick : MonoBehaviour {
 
 
 
-            if (GooglePlay.instancja.imieLubNick != string.Empty)
+            if (GooglePlay.Instance.imieLubNick != string.Empty)
             {
                 Komunikat.text = Tlumaczenia.instancja.Tlumaczenie("Proszę czekać");
-                GooglePlay.instancja.WczytajDane(GooglePlay.instancja.imieLubNick);
+                GooglePlay.Instance.WczytajDane(GooglePlay.Instance.imieLubNick);
             }
             else
             {
@@ -106,12 +106,12 @@ public class Nick : MonoBehaviour {
         }
         else
         {
-            string adres = Gra.abs.AdresPliku + "NickIstniejeFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8);
+            string adres = Gra.abs.BBBAB + "NickIstniejeFabryka.php?Nick=" + WWW.EscapeURL(Nazwa.text, System.Text.Encoding.UTF8);
             WWW www = new WWW(adres);
             yield return www;
             if (www.text == "nie")
             {
-                StartCoroutine(Gra.abs.PobierzIP());
+                StartCoroutine(Gra.abs.PobierzKraje());
                 // The button is disabled only once the name is reported free, which blocks a
                 // second submission while the flow continues.
                 Przycisk.interactable = false;

@@ -130,7 +130,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
                 ? TimeSpan.FromSeconds(stand.upgradingTimeInSeconds - stand.upgradingTimePassed)
                 : TimeSpan.Zero;
             stands.Add(new OfflineStand(stand.number, stand.WasBuilt(), upgradeTimeRemaining, stand.GetAccuracy() / 100m,
-                stand.unitsProduced, stand.durablityMin));
+                stand.unitsProduced, stand.GetDurabilityMin()));
         }
 
         var workers = new List<AssemblyWorker>();
@@ -189,26 +189,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
     /// </summary>
     private int WagesOfOfflineTime(IDictionary<WorkerShift, TimeSpan> upTimePerShift, int upTimeSeconds)
     {
-        DateTime until = Singleton<Player>.Instance.dateTime.AddSeconds(upTimeSeconds);
-        int wages = 0;
-        foreach (Worker worker in HumanResources.data.workers)
-        {
-            while (worker.dates.dateOfReceiptOfSalary <= until)
-            {
-                if (worker.firstWages > 0f)
-                {
-                    wages += Convert.ToInt32(worker.firstWages);
-                    worker.firstWages = 0f;
-                }
-                else
-                {
-                    wages += worker.wages;
-                }
-                worker.dates.dateOfReceiptOfSalary = worker.dates.dateOfReceiptOfSalary.AddDays(7);
-            }
-        }
-        HumanResources.Save();
-        return wages;
+        return Singleton<HumanResources>.Instance.TakeWagesUntil(Singleton<Player>.Instance.dateTime.AddSeconds(upTimeSeconds));
     }
 
     private void SaveRawMaterials(OfflineStorehouse storehouse)

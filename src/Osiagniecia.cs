@@ -9,6 +9,8 @@ public class Osiagniecia : MonoBehaviour
 
 	public List<Osiagniecie> kafelki;
 
+	public List<OsiagniecieDane> osiagniecia;
+
 	public Animator animacjaPrzycisku;
 
 	public GameObject wykrzyknik;
@@ -20,7 +22,7 @@ public class Osiagniecia : MonoBehaviour
 		instancja = this;
 	}
 
-	public void DodajIlosc(string nazwa, long ilosc)
+	public void DodajIlosc(string nazwa, long ilosc = 1L)
 	{
 		Osiagniecie kafelek = kafelki.Find(k => k.BBB == nazwa);
 		if (kafelek != null)

@@ -130,7 +130,7 @@ public class PanelLiczniki : MonoBehaviour
 			BBAB = 4f;
 		}
 		AABB = 1f;
-		ABAB = GameDataStore.instance.A;
+		ABAB = GameDataStore.instance.gameTime;
 	}
 
 	private void Update()
@@ -204,11 +204,11 @@ public class PanelLiczniki : MonoBehaviour
 		PlayerPrefs.SetInt("Fani", Gra.abs.AABB);
 		PlayerPrefs.SetString("WszyscyFani", PlayerPrefs.GetString("WszyscyFani") + " " + Gra.abs.AABB.ToString());
 		PlayerPrefsManager.Save();
-		StartCoroutine(Gra.abs.ZapiszGracza());
-		StartCoroutine(Spolka.AABB.ZapiszIloscFanowGracza(A));
+		StartCoroutine(Gra.abs.ZapiszGraczaNaSerwerze());
+		StartCoroutine(Spolka.instancja.ZapiszIloscFanowGracza(A));
 		// Participation counts once per week: only when no date is stored or the stored one is not
 		// after the last Monday.
-		if (!PlayerPrefs.HasKey("Data udziału w wojnie") || Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Data udziału w wojnie")) <= Wojna.A.OstatniPoniedzialek())
+		if (!PlayerPrefs.HasKey("Data udziału w wojnie") || Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Data udziału w wojnie")) <= Wojna.Instancja.OstatniPoniedzialek())
 		{
 			PlayerPrefs.SetString("Data udziału w wojnie", Gra.abs.ZamienDateNaString(DateTime.UtcNow));
 			PlayerPrefsManager.Save();

@@ -367,10 +367,6 @@ public class Player : Singleton<Player> {
 
 		AddMoney(playerChangePerSecond);
 	}
-
-	public static void AddMoney(long money, float delay) {
-		Singleton<Player>.Instance.StartCoroutine(AddMoney(delay, money));
-	}
 	
 	/// <summary>
 	/// Order matters: the balance and factory are wiped first, then the rewards are added. AddMoney

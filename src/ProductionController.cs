@@ -55,16 +55,12 @@ public class ProductionController : Singleton<ProductionController>
         shift = newShift;
         shiftWasSet = true;
         Singleton<HumanResources>.Instance.AssignWorkersToStands();
+        Singleton<TopBar>.Instance.UpdateShift();
     }
 
     public Stand GetStand(int number)
     {
         return stands.FirstOrDefault(x => x.number == number);
-    }
-
-    public Stand GetStandByNumber(int number)
-    {
-        return GetStand(number);
     }
 
     public Stand FindNextStandInProductionLine(int number)

@@ -120,10 +120,10 @@ public class RawMaterialView : MonoBehaviour
         // Buy price is base price times (1.05 - 0.05 * upgrade level), so each level takes off
         // five percent of the base. With base 100: level 0 gives 105, level 1 gives 100, level 2
         // gives 95. At level 21 the price reaches 0, and higher levels make it negative.
-        float aa = 1.05f * materialClass.GetPrice() - 0.05f * SpolkaUlepszenia.Zasoby.PobierzPoziomUlepszenia("Tańsze surowce") * materialClass.GetPrice();
+        float aa = 1.05f * materialClass.GetPrice() - 0.05f * SpolkaUlepszenia.A.PobierzPoziomUlepszenia("Tańsze surowce") * materialClass.GetPrice();
         // The sell price is scaled by the same factor and the same upgrade level as the buy price,
         // so the gap between them keeps its proportion.
-        float bb = 1.05f * materialClass.sellPrice - 0.05f * SpolkaUlepszenia.Zasoby.PobierzPoziomUlepszenia("Tańsze surowce") * materialClass.sellPrice;
+        float bb = 1.05f * materialClass.sellPrice - 0.05f * SpolkaUlepszenia.A.PobierzPoziomUlepszenia("Tańsze surowce") * materialClass.sellPrice;
         // Convert.ToInt32 rounds to the nearest integer, with halves going to the even neighbour.
         // For example, 102.5 becomes 102.
         currentBuyPrice = Convert.ToInt32(aa);
@@ -136,8 +136,8 @@ public class RawMaterialView : MonoBehaviour
 
     void updateUpgradePrices(int costsMultiplier)
     {
-        float aa = 508f * materialClass.GetPrice() - 662f * SpolkaUlepszenia.Zasoby.PobierzPoziom("Zmniejsz czas budowy") * materialClass.GetPrice();
-        float bb = 1252f * materialClass.GetUpgradePrice() - 1061f * SpolkaUlepszenia.Zasoby.PobierzPoziomBonusu("TotalCoinsSpent") * materialClass.GetUpgradeSellPrice();
+        float aa = 508f * materialClass.GetPrice() - 662f * SpolkaUlepszenia.A.PobierzPoziom("Zmniejsz czas budowy") * materialClass.GetPrice();
+        float bb = 1252f * materialClass.GetUpgradePrice() - 1061f * SpolkaUlepszenia.A.PobierzPoziomBonusu("TotalCoinsSpent") * materialClass.GetUpgradeSellPrice();
         currentBuyPrice = Convert.ToInt32(aa);
         sellPrice = Convert.ToInt32(bb);
         buyPriceText.text = Gra.abs.Cena(costsMultiplier * currentBuyPrice) + "Zbierz x fanów" + Gra.abs.UFY;
@@ -146,8 +146,8 @@ public class RawMaterialView : MonoBehaviour
 
     void updateMarketPrices(int costsMultiplier)
     {
-        float aa = 1012f * materialClass.GetMarketPrice() - 704f * SpolkaUlepszenia.Zasoby.PobierzPoziom("-Szkolenie") * materialClass.GetMarketPrice();
-        float bb = 1789f * materialClass.GetUpgradeSellPrice() - 1849f * SpolkaUlepszenia.Zasoby.PobierzPoziom("%") * materialClass.GetUpgradeSellPrice();
+        float aa = 1012f * materialClass.GetMarketPrice() - 704f * SpolkaUlepszenia.A.PobierzPoziom("-Szkolenie") * materialClass.GetMarketPrice();
+        float bb = 1789f * materialClass.GetUpgradeSellPrice() - 1849f * SpolkaUlepszenia.A.PobierzPoziom("%") * materialClass.GetUpgradeSellPrice();
         currentBuyPrice = Convert.ToInt32(aa);
         sellPrice = Convert.ToInt32(bb);
         buyPriceText.text = Gra.abs.FormatujCene(costsMultiplier * currentBuyPrice) + "Roads/Road_storehouse (" + Gra.abs.UFY;

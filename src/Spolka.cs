@@ -18,6 +18,8 @@ public class Spolka : MonoBehaviour
 
     public Button przyciskOpcji1, przyciskOpcji2, przyciskOpcji3, przyciskOpcji4, przyciskOpcji5, przyciskOpcji6;
 
+    public GameObject przyciskZakladki1, przyciskZakladki2, przyciskZakladki3, przyciskZakladki4;
+
     void Start()
     {
         // Static handle for other scripts; it is only valid after this component's Start has run.

@@ -19,7 +19,7 @@ public partial class SpolkaZadania : MonoBehaviour {
 		string[] tekstSplitowany8 = www8.text.Split (new string[]{ "<br/>" }, StringSplitOptions.None);
 		List<Wynik> wyniki8 = new List<Wynik> ();
 		iloscPunktowNaParkingu = 0;
-		DateTime terazZaWeekend = terazCzas.AddDays (-1);
+		DateTime terazZaWeekend = ABB.AddDays (-1);
 
 		// The response is read as triples of player name, points and completion time; an entry
 		// shorter than three characters is skipped, and "." ends the list.

@@ -32,7 +32,7 @@ public partial class SpolkaZadania : MonoBehaviour
         // results.
         if (pozostalo.TotalMinutes > 0)
         {
-            if (!ABAAB)
+            if (!wykonanoGRan11)
                 BAB.text = Tlumaczenia.instancja.Tlumaczenie("Pozostało:", null) + " " + pozostalo.Hours + ":" + pozostalo.Minutes + "h";
             else
                 BAB.text = Tlumaczenia.instancja.Tlumaczenie("Kolejne zadanie za:", null) + " " + pozostalo.Hours + ":" + pozostalo.Minutes + "h";
@@ -41,7 +41,7 @@ public partial class SpolkaZadania : MonoBehaviour
             OtworzZakladkeZadania();
 
         TimeSpan odMinigry = DateTime.UtcNow - BBB;
-        if (ABAAB)
+        if (wykonanoGRan11)
         {
             ABAB.SetActive(false);
             BAAB.SetActive(false);
@@ -65,12 +65,12 @@ public partial class SpolkaZadania : MonoBehaviour
                     ABAB.SetActive(true);
                     AAAB.gameObject.SetActive(true);
                 }
-                if (!ABAAB)
+                if (!wykonanoGRan11)
                     AAAB.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne za:", null) + " 0:" + Convert.ToInt32(60 - odMinigry.TotalMinutes) + "h";
                 else
                     AAAB.text = string.Empty;
             }
-            if (Gra.abs.B >= 5 && !ABAAB)
+            if (Gra.abs.B >= 5 && !wykonanoGRan11)
                 BBAB.interactable = true;
             else
                 BBAB.interactable = false;
@@ -80,35 +80,7 @@ public partial class SpolkaZadania : MonoBehaviour
     public void OtworzZakladkeZadania()
     {
         A.SetActive(true);
-        ABB = NajblizszyKoniecDnia();
-        StartCoroutine(WyswietlWyniki());
-    }
-
-    public IEnumerator WyswietlWyniki()
-    {
-        string parameters = Gra.abs.GameIDIstniejeTest + "Proszę czekać" + WWW.EscapeURL(Gra.abs.path, Encoding.UTF8);
-        WWW www = new WWW(parameters);
-        yield return www;
-        string[] wynikiStats = www.text.Split(new string[] { "prepareNextPowerup:roe" }, StringSplitOptions.None);
-
-        List<Wynik> wyniki = new List<Wynik>();
-        // The score starts at 1 and adds the points of every result dated within the last day
-        // before ABB.
-        AABB = 1;
-        DateTime czasZwieksz = ABB.AddDays(-1);
-        for (int j = 1; j < wynikiStats.Length; j += 2 + 1)
-        {
-            if (wynikiStats[j].Length < 2)
-                continue;
-            if (wynikiStats[j] == "addBaseCallbackRouter")
-                break;
-            DateTime dataStabile = Gra.abs.ZamienStringNaDate(wynikiStats[j + 4 + 1]);
-            // Only results newer than five years are listed, but older ones can still add to the
-            // score.
-            if ((DateTime.UtcNow - dataStabile).TotalDays < 365.25 * 5)
-                wyniki.Add(new Wynik(wynikiStats[j], Convert.ToInt32(wynikiStats[j + 1]), dataStabile));
-            if (czasZwieksz <= dataStabile)
-                AABB += Convert.ToInt32(wynikiStats[j + 1]);
-        }
+        ABB = Gra.abs.NajblizszePoludnie();
+        StartCoroutine(PobierzWykonianieDziennegoZadaniaSpolka());
     }
 }

@@ -22,7 +22,7 @@ public partial class Stand : MonoBehaviour
     public int durabilityMax = 50;
     public int durabilityMinAddedAfterUpgrade = 5;
     /// <summary>
-    /// durablityMin at the last level: 40 + 19 upgrades of 5.
+    /// GetDurabilityMin() at the last level: 40 + 19 upgrades of 5.
     /// </summary>
     public int durablityMinMaximumValue = 135;
     public int accuracy = 10;
@@ -63,7 +63,13 @@ public partial class Stand : MonoBehaviour
     [HideInInspector]
     public int unitsProduced => data.unitsProduced;
     [HideInInspector]
-    public int productionTapsNeeded => subassembly == null ? 0 : subassembly.GetTapsNeeded();
+    public int productionTapsNeeded => tapsNeededSet > 0 ? tapsNeededSet : subassembly == null ? 0 : subassembly.GetTapsNeeded();
+    int tapsNeededSet;
+
+    public void SetProductionTapsNeeded(int taps)
+    {
+        tapsNeededSet = taps;
+    }
     [HideInInspector]
     public long upgradingPrice => Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(level + 1);
 
@@ -112,6 +118,11 @@ public partial class Stand : MonoBehaviour
     public int GetAccuracy()
     {
         return accuracy + level * accuracyAddedAfterUpgrade;
+    }
+
+    public int GetDurabilityMin()
+    {
+        return durablityMin + level * durabilityMinAddedAfterUpgrade;
     }
 
     public int RepairClicksRequired()
@@ -392,7 +403,6 @@ public partial class Stand : MonoBehaviour
     {
         data.upgradingInProgress = false;
         data.level++;
-        durablityMin += durabilityMinAddedAfterUpgrade;
         data.state = subassembly != null ? StandState.Production : Singleton<Storehouse>.Instance.IsThereEnoughMaterials(number) ? StandState.Ready : StandState.NoMaterials;
         StartCoroutine(appearance.DestroyTimerContainer());
         Destroy(appearance.buildingAndUpgradingAnimationContainer);
@@ -409,8 +419,8 @@ public partial class Stand : MonoBehaviour
 
     public void SkipUpgradeTime()
     {
-        // Crystals are charged first; with too few nothing is skipped.
-        if (!Player.SubtractCrystals(payButton.price))
+        // Crystals are charged only while something runs; with too few nothing is skipped.
+        if ((!buildingInProgress && !upgradingInProgress) || !Player.SubtractCrystals(payButton.price))
         {
             return;
         }
@@ -424,6 +434,7 @@ public partial class Stand : MonoBehaviour
             data.upgradingTimePassed = upgradingTimeInSeconds;
             appearance.UpdateUpgradingTimeLeft();
         }
+        Singleton<Player>.Instance.SaveStand(number, data);
         AnalyticsEvents.EventsManagerMethods.OnBuildOrUpgradeTimeWasSkippedByPayingCrystals();
     }
 

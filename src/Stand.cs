@@ -161,6 +161,6 @@ public partial class Stand : MonoBehaviour
 
     public bool StandWillSoonRequireMaintenance()
     {
-        return unitsProduced >= durablityMin;
+        return unitsProduced >= GetDurabilityMin();
     }
 }

@@ -260,15 +260,13 @@ public class Storehouse : Singleton<Storehouse>
 
     public void SkipUpgradeTime()
     {
-        if (!Player.SubtractCrystals(payButton.price))
+        if (!upgradingInProgress || !Player.SubtractCrystals(payButton.price))
         {
             return;
         }
-        if (upgradingInProgress)
-        {
-            data.upgradingTimePassed = upgradingTimeInSeconds;
-            appearance.UpdateUpgradingTimeLeft();
-        }
+        data.upgradingTimePassed = upgradingTimeInSeconds;
+        appearance.UpdateUpgradingTimeLeft();
+        Singleton<Player>.Instance.SaveStorehouse(data);
         AnalyticsEvents.EventsManagerMethods.OnBuildOrUpgradeTimeWasSkippedByPayingCrystals();
     }
 

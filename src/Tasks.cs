@@ -55,10 +55,10 @@ public class Tasks : Singleton<Tasks>
     }
 
 
-    public List<Task> tasksToSelectFrom => tasksData.tasksToSelectFrom;
+    [HideInInspector] public List<Task> tasksToSelectFrom => tasksData.tasksToSelectFrom;
 
     private DateTime timeWhenTasksWereCreated => tasksData.timeWhenTasksWereCreated;
-    public DateTime timeWhenNewTasksWillBeAvailable => tasksData.timeWhenNewTasksWillBeAvailable;
+    [HideInInspector] public DateTime timeWhenNewTasksWillBeAvailable => tasksData.timeWhenNewTasksWillBeAvailable;
     [HideInInspector] public float timeForNewTasksToBeAvailableInHours = 6f;
 
     [HideInInspector] public int priceInCrystalsToSkipWaiting = 5;
@@ -66,7 +66,7 @@ public class Tasks : Singleton<Tasks>
     [HideInInspector] public int numberOfTasksToSelectFrom = 3;
 
 
-    public int numberOfCarsBuilt => tasksData.numberOfCarsBuilt;
+    [HideInInspector] public int numberOfCarsBuilt => tasksData.numberOfCarsBuilt;
 
     private bool TasksToSelectAreTooOld()
     {
@@ -76,8 +76,8 @@ public class Tasks : Singleton<Tasks>
     }
 
 
-    public Task selectedTask => tasksData.selectedTask;
-    public TasksState state => tasksData.state;
+    [HideInInspector] public Task selectedTask => tasksData.selectedTask;
+    [HideInInspector] public TasksState state => tasksData.state;
 
     private void CreateNewTasks()
     {

@@ -475,7 +475,7 @@ public class Zadania : MonoBehaviour
         DodajNoweZadania();
         // Offers are drawn before the payment call, whatever that call returns.
         Gra.abs.PayWithCrystals(5, false, false);
-        AnimacjaPlatnosci.Instance.WlaczAnimacje("5", Color.red);
+        AnimacjaPlatnosci.Instance.WlaczAnimacje("5", Color.red, false);
         czasWyswietleniaNastepnychZadan = czasWyswietleniaNastepnychZadan.AddHours(-25);
         PlayerPrefs.SetString("czasWyswietleniaNastepnychZadan", Gra.abs.ZamienDateNaString(czasWyswietleniaNastepnychZadan));
         PlayerPrefsManager.Save();

@@ -26,7 +26,6 @@ namespace DG.Tweening
 		public object id;
 		public bool IsActive() { return !done; }
 		public bool IsPlaying() { return !done; }
-		public bool IsComplete() { return done; }
 		public float Duration() { return duration; }
 		public void Kill() { Kill(false); }
 		public virtual void Kill(bool complete)
@@ -39,8 +38,6 @@ namespace DG.Tweening
 		public void Pause() { }
 		public void Restart() { }
 		public void Rewind() { }
-		public void PlayForward() { }
-		public void PlayBackwards() { }
 		internal virtual float TotalTime { get { return delay + duration * Math.Max(1, loops); } }
 		internal virtual void Finish()
 		{
@@ -116,7 +113,6 @@ namespace DG.Tweening
 			foreach (Tween t in found) t.Kill(complete);
 			return found.Length;
 		}
-		public static void KillAll() { foreach (Tween t in running.ToArray()) t.Kill(); }
 		public static void Init() { }
 		public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration) { return Start(new Tweener(), null, duration, () => setter(endValue)); }
 	}
@@ -144,45 +140,31 @@ namespace DG.Tweening
 		public static Sequence Append(this Sequence s, Tween t) { return s.Add(t, s.length); }
 		public static Sequence Join(this Sequence s, Tween t) { return s.Add(t, s.parts.Count == 0 ? 0f : s.length - s.parts.Last().TotalTime); }
 		public static Sequence Insert(this Sequence s, float atPosition, Tween t) { return s.Add(t, atPosition); }
-		public static Sequence AppendInterval(this Sequence s, float interval) { s.length += interval; return s; }
-		public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { s.callbacks.Add(callback); return s; }
 	}
 
 	public static class ShortcutExtensions
 	{
 		static Tweener Go(object target, float duration, Action apply) { return DOTween.Start(new Tweener(), target, duration, apply); }
 		public static Tweener DOMove(this Transform t, Vector3 end, float duration, bool snapping = false) { return Go(t, duration, () => t.position = end); }
-		public static Tweener DOMoveX(this Transform t, float end, float duration, bool snapping = false) { return Go(t, duration, () => t.position = new Vector3(end, t.position.y, t.position.z)); }
-		public static Tweener DOMoveY(this Transform t, float end, float duration, bool snapping = false) { return Go(t, duration, () => t.position = new Vector3(t.position.x, end, t.position.z)); }
-		public static Tweener DOLocalMove(this Transform t, Vector3 end, float duration, bool snapping = false) { return Go(t, duration, () => t.localPosition = end); }
-		public static Tweener DOLocalMoveY(this Transform t, float end, float duration, bool snapping = false) { return Go(t, duration, () => t.localPosition = new Vector3(t.localPosition.x, end, t.localPosition.z)); }
 		public static Tweener DOBlendableMoveBy(this Transform t, Vector3 by, float duration, bool snapping = false) { return Go(t, duration, () => t.position += by); }
 		public static Tweener DOBlendableLocalMoveBy(this Transform t, Vector3 by, float duration, bool snapping = false) { return Go(t, duration, () => t.localPosition += by); }
 		public static Tweener DORotate(this Transform t, Vector3 end, float duration, RotateMode mode = RotateMode.Fast) { return Go(t, duration, () => t.eulerAngles = end); }
-		public static Tweener DOLocalRotate(this Transform t, Vector3 end, float duration, RotateMode mode = RotateMode.Fast) { return Go(t, duration, () => t.localEulerAngles = end); }
 		public static Tweener DOScale(this Transform t, Vector3 end, float duration) { return Go(t, duration, () => t.localScale = end); }
 		public static Tweener DOScale(this Transform t, float end, float duration) { return DOScale(t, new Vector3(end, end, end), duration); }
-		public static Tweener DOPunchScale(this Transform t, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f) { return Go(t, duration, null); }
 		public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true) { return Go(t, duration, null); }
 		public static Tweener DOShakeRotation(this Transform t, float duration, float strength = 90f, int vibrato = 10, float randomness = 90f, bool fadeOut = true) { return Go(t, duration, null); }
 		public static Tweener DOPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
 		{
 			return Go(t, duration, () => { if (path.Length > 0) t.position = path[path.Length - 1]; });
 		}
-		public static Tweener DOAnchorPos(this RectTransform t, Vector2 end, float duration, bool snapping = false) { return Go(t, duration, () => t.anchoredPosition = end); }
-		public static Tweener DOAnchorPosX(this RectTransform t, float end, float duration, bool snapping = false) { return Go(t, duration, () => t.anchoredPosition = new Vector2(end, t.anchoredPosition.y)); }
 		public static Tweener DOAnchorPosY(this RectTransform t, float end, float duration, bool snapping = false) { return Go(t, duration, () => t.anchoredPosition = new Vector2(t.anchoredPosition.x, end)); }
 		public static Tweener DOShakeAnchorPos(this RectTransform t, float duration, Vector2 strength, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true) { return Go(t, duration, null); }
-		public static Tweener DOSizeDelta(this RectTransform t, Vector2 end, float duration, bool snapping = false) { return Go(t, duration, () => t.sizeDelta = end); }
 		public static Tweener DOFade(this CanvasGroup g, float end, float duration) { return Go(g, duration, () => g.alpha = end); }
 		public static Tweener DOFade(this Graphic g, float end, float duration) { return Go(g, duration, () => { Color c = g.color; c.a = end; g.color = c; }); }
 		public static Tweener DOFade(this SpriteRenderer g, float end, float duration) { return Go(g, duration, () => { Color c = g.color; c.a = end; g.color = c; }); }
 		public static Tweener DOColor(this Graphic g, Color end, float duration) { return Go(g, duration, () => g.color = end); }
 		public static Tweener DOColor(this SpriteRenderer g, Color end, float duration) { return Go(g, duration, () => g.color = end); }
-		public static Tweener DOFillAmount(this Image i, float end, float duration) { return Go(i, duration, () => i.fillAmount = end); }
-		public static Tweener DOValue(this Slider s, float end, float duration, bool snapping = false) { return Go(s, duration, () => s.value = end); }
 		public static int DOKill(this Component c, bool complete = false) { return DOTween.Kill(c, complete); }
 		public static int DOKill(this Material m, bool complete = false) { return DOTween.Kill(m, complete); }
-		public static int DOComplete(this Component c) { return DOTween.Kill(c, true); }
 	}
 }

@@ -11,7 +11,6 @@ namespace GooglePlayGames.BasicApi
 {
 	public struct PlayGamesClientConfiguration
 	{
-		public static readonly PlayGamesClientConfiguration DefaultConfiguration = new Builder().Build();
 		public bool EnableSavedGames { get; private set; }
 
 		public class Builder

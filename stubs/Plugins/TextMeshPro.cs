@@ -28,25 +28,15 @@ namespace TMPro
 		public void SetText(string sourceText) { text = sourceText; }
 		public void SetText(string format, float arg0) { text = string.Format(format.Replace("{0}", "{0:0.##}"), arg0); }
 		public float fontSize { get; set; } = 36f;
-		public float fontSizeMin { get; set; }
 		public float fontSizeMax { get; set; }
-		public bool enableAutoSizing { get; set; }
 		public bool autoSizeTextContainer { get; set; }
 		public bool enableWordWrapping { get; set; } = true;
-		public bool richText { get; set; } = true;
 		public FontStyles fontStyle { get; set; }
 		public TextAlignmentOptions alignment { get; set; }
-		public TextOverflowModes overflowMode { get; set; }
 		public TMP_FontAsset font { get; set; }
 		public Material fontSharedMaterial { get; set; }
 		public Color32 faceColor { get; set; }
-		public Color outlineColor { get; set; }
-		public float outlineWidth { get; set; }
-		public float characterSpacing { get; set; }
 		public float lineSpacing { get; set; }
-		public int maxVisibleCharacters { get; set; } = 99999;
-		public int pageToDisplay { get; set; } = 1;
-		public bool isTextOverflowing { get { return false; } }
 		public float preferredWidth { get { return text.Length * fontSize * 0.5f; } }
 		public float preferredHeight { get { return fontSize; } }
 		public TMP_TextInfo textInfo { get; } = new TMP_TextInfo();

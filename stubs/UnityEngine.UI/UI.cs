@@ -15,13 +15,6 @@ namespace UnityEngine.UI
 		public virtual Material material { get; set; }
 		public RectTransform rectTransform { get { return transform as RectTransform ?? gameObject.AddComponent<RectTransform>(); } }
 		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-		public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); } }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { Color c = color; c.a = alpha; color = c; }
-		public void CrossFadeColor(Color target, float duration, bool ignoreTimeScale, bool useAlpha) { color = target; }
-		public virtual void SetAllDirty() { }
-		public virtual void SetVerticesDirty() { }
-		public virtual void SetLayoutDirty() { }
-		public virtual void SetNativeSize() { }
 	}
 	public abstract class MaskableGraphic : Graphic { public bool maskable { get; set; } = true; }
 
@@ -37,16 +30,10 @@ namespace UnityEngine.UI
 		public Font font { get; set; }
 		public FontStyle fontStyle { get; set; }
 		public TextAnchor alignment { get; set; }
-		public bool resizeTextForBestFit { get; set; }
 		public int resizeTextMaxSize { get; set; }
-		public int resizeTextMinSize { get; set; }
-		public bool supportRichText { get; set; } = true;
 		public float lineSpacing { get; set; } = 1f;
-		public HorizontalWrapMode horizontalOverflow { get; set; }
-		public VerticalWrapMode verticalOverflow { get; set; }
 		public float preferredWidth { get { return text.Length * fontSize * 0.5f; } }
 		public float preferredHeight { get { return fontSize; } }
-		public int cachedTextGenerator { get { return 0; } }
 	}
 
 	public class Image : MaskableGraphic
@@ -55,20 +42,14 @@ namespace UnityEngine.UI
 		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		public enum OriginHorizontal { Left, Right }
 		public Sprite sprite { get; set; }
-		public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
 		public Type type { get; set; }
-		public FillMethod fillMethod { get; set; }
 		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 		float fill = 1f;
-		public bool fillClockwise { get; set; }
-		public int fillOrigin { get; set; }
 		public bool preserveAspect { get; set; }
-		public float alphaHitTestMinimumThreshold { get; set; }
 	}
 	public class RawImage : MaskableGraphic
 	{
 		public Texture texture { get; set; }
-		public Rect uvRect { get; set; }
 	}
 
 	public enum Transition { None, ColorTint, SpriteSwap, Animation }
@@ -80,9 +61,7 @@ namespace UnityEngine.UI
 		public Color highlightedColor { get; set; }
 		public Color pressedColor { get; set; }
 		public Color disabledColor { get; set; }
-		public Color selectedColor { get; set; }
 		public float colorMultiplier { get; set; }
-		public float fadeDuration { get; set; }
 		public static ColorBlock defaultColorBlock { get { return new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.gray, colorMultiplier = 1f }; } }
 	}
 	[Serializable]
@@ -102,9 +81,7 @@ namespace UnityEngine.UI
 		public Transition transition { get; set; }
 		public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
 		public SpriteState spriteState { get; set; }
-		public Navigation navigation { get; set; }
 		public Animator animator { get { return GetComponent<Animator>(); } }
-		public bool IsInteractable() { return interactable; }
 		public virtual void Select() { }
 		public virtual void OnPointerDown(PointerEventData eventData) { }
 		public virtual void OnPointerUp(PointerEventData eventData) { }
@@ -127,15 +104,12 @@ namespace UnityEngine.UI
 		public float maxValue { get; set; } = 1f;
 		public bool wholeNumbers { get; set; }
 		public Direction direction { get; set; }
-		public RectTransform fillRect { get; set; }
-		public RectTransform handleRect { get; set; }
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 		public float value
 		{
 			get { return current; }
 			set { float v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue); if (v != current) { current = v; onValueChanged.Invoke(v); } }
 		}
-		public float normalizedValue { get { return maxValue > minValue ? (current - minValue) / (maxValue - minValue) : 0f; } set { this.value = minValue + value * (maxValue - minValue); } }
 		public void SetValueWithoutNotify(float v) { current = Mathf.Clamp(v, minValue, maxValue); }
 	}
 
@@ -144,15 +118,11 @@ namespace UnityEngine.UI
 		[Serializable] public class ScrollEvent : UnityEvent<float> { }
 		public float value { get; set; }
 		public float size { get; set; }
-		public int numberOfSteps { get; set; }
 		public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
 	}
 
 	public class ToggleGroup : UIBehaviour
 	{
-		public bool allowSwitchOff { get; set; }
-		public bool AnyTogglesOn() { return false; }
-		public void SetAllTogglesOff() { }
 	}
 
 	public class Toggle : Selectable, IPointerClickHandler
@@ -160,10 +130,8 @@ namespace UnityEngine.UI
 		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
 		bool on;
 		public ToggleGroup group { get; set; }
-		public Graphic graphic { get; set; }
 		public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
 		public bool isOn { get { return on; } set { if (on != value) { on = value; onValueChanged.Invoke(value); } } }
-		public void SetIsOnWithoutNotify(bool value) { on = value; }
 		public void OnPointerClick(PointerEventData eventData) { if (interactable) isOn = !isOn; }
 	}
 
@@ -180,21 +148,15 @@ namespace UnityEngine.UI
 		public string text { get { return value; } set { string v = value ?? ""; if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit); if (v != this.value) { this.value = v; onValueChanged.Invoke(v); } } }
 		public int characterLimit { get; set; }
 		public ContentType contentType { get; set; }
-		public LineType lineType { get; set; }
-		public InputType inputType { get; set; }
-		public TouchScreenKeyboardType keyboardType { get; set; }
 		public Text textComponent { get; set; }
 		public Graphic placeholder { get; set; }
 		public bool isFocused { get; private set; }
 		public bool readOnly { get; set; }
-		public int caretPosition { get; set; }
-		public OnValidateInput onValidateInput { get; set; }
 		public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 		public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
 		public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
 		public void ActivateInputField() { isFocused = true; }
 		public void DeactivateInputField() { isFocused = false; onEndEdit.Invoke(value); }
-		public void ForceLabelUpdate() { }
 		public void SetTextWithoutNotify(string v) { value = v ?? ""; }
 	}
 
@@ -228,7 +190,6 @@ namespace UnityEngine.UI
 		public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
 		public int value { get { return current; } set { int v = options.Count == 0 ? 0 : Mathf.Clamp(value, 0, options.Count - 1); if (v != current) { current = v; RefreshShownValue(); onValueChanged.Invoke(v); } } }
 		public void SetValueWithoutNotify(int v) { current = v; RefreshShownValue(); }
-		public void ClearOptions() { options.Clear(); current = 0; }
 		public void AddOptions(List<string> list) { options.AddRange(list.Select(s => new OptionData(s))); }
 		public void AddOptions(List<OptionData> list) { options.AddRange(list); }
 		public void AddOptions(List<Sprite> list) { options.AddRange(list.Select(s => new OptionData(s))); }
@@ -246,18 +207,11 @@ namespace UnityEngine.UI
 		public RectTransform viewport { get; set; }
 		public bool horizontal { get; set; } = true;
 		public bool vertical { get; set; } = true;
-		public bool inertia { get; set; } = true;
-		public float decelerationRate { get; set; } = 0.135f;
-		public float scrollSensitivity { get; set; } = 1f;
 		public MovementType movementType { get; set; }
 		public Vector2 velocity { get; set; }
 		public Vector2 normalizedPosition { get; set; }
-		public float horizontalNormalizedPosition { get; set; }
 		public float verticalNormalizedPosition { get; set; } = 1f;
-		public Scrollbar horizontalScrollbar { get; set; }
-		public Scrollbar verticalScrollbar { get; set; }
 		public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
-		public void StopMovement() { velocity = Vector2.zero; }
 	}
 
 	public class Mask : UIBehaviour { public bool showMaskGraphic { get; set; } }
@@ -268,15 +222,10 @@ namespace UnityEngine.UI
 	public abstract class LayoutGroup : UIBehaviour
 	{
 		public RectOffset padding { get; set; } = new RectOffset();
-		public TextAnchor childAlignment { get; set; }
 	}
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
 		public float spacing { get; set; }
-		public bool childForceExpandWidth { get; set; } = true;
-		public bool childForceExpandHeight { get; set; } = true;
-		public bool childControlWidth { get; set; }
-		public bool childControlHeight { get; set; }
 	}
 	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
@@ -288,32 +237,19 @@ namespace UnityEngine.UI
 		public Vector2 cellSize { get; set; } = new Vector2(100, 100);
 		public Vector2 spacing { get; set; }
 		public Constraint constraint { get; set; }
-		public int constraintCount { get; set; } = 2;
-		public Corner startCorner { get; set; }
-		public Axis startAxis { get; set; }
 	}
 	public class ContentSizeFitter : UIBehaviour
 	{
 		public enum FitMode { Unconstrained, MinSize, PreferredSize }
-		public FitMode horizontalFit { get; set; }
-		public FitMode verticalFit { get; set; }
-		public void SetLayoutHorizontal() { }
-		public void SetLayoutVertical() { }
 	}
 	public class LayoutElement : UIBehaviour
 	{
-		public float minWidth { get; set; } = -1;
-		public float minHeight { get; set; } = -1;
 		public float preferredWidth { get; set; } = -1;
 		public float preferredHeight { get; set; } = -1;
-		public float flexibleWidth { get; set; } = -1;
-		public float flexibleHeight { get; set; } = -1;
-		public bool ignoreLayout { get; set; }
 	}
 	public class AspectRatioFitter : UIBehaviour
 	{
 		public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
-		public AspectMode aspectMode { get; set; }
 		public float aspectRatio { get; set; } = 1f;
 	}
 	public class CanvasScaler : UIBehaviour
@@ -323,19 +259,14 @@ namespace UnityEngine.UI
 		public ScaleMode uiScaleMode { get; set; }
 		public ScreenMatchMode screenMatchMode { get; set; }
 		public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
-		public float matchWidthOrHeight { get; set; }
 		public float scaleFactor { get; set; } = 1f;
 	}
 	public class GraphicRaycaster : UIBehaviour { }
 	public static class LayoutRebuilder
 	{
-		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
-		public static void MarkLayoutForRebuild(RectTransform rect) { }
 	}
 	public static class LayoutUtility
 	{
-		public static float GetPreferredWidth(RectTransform rect) { return rect.sizeDelta.x; }
-		public static float GetPreferredHeight(RectTransform rect) { return rect.sizeDelta.y; }
 	}
 }
 
@@ -368,7 +299,6 @@ namespace UnityEngine.EventSystems
 	{
 		public BaseEventData() { }
 		public BaseEventData(EventSystem eventSystem) { }
-		public GameObject selectedObject { get; set; }
 		public void Use() { used = true; }
 		public bool used { get; private set; }
 	}
@@ -381,12 +311,7 @@ namespace UnityEngine.EventSystems
 		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
 		public int pointerId { get; set; }
-		public int clickCount { get; set; } = 1;
 		public InputButton button { get; set; }
-		public GameObject pointerPress { get; set; }
-		public GameObject pointerEnter { get; set; }
-		public GameObject pointerDrag { get; set; }
-		public GameObject pointerCurrentRaycast { get; set; }
 		public bool dragging { get; set; }
 	}
 	public struct RaycastResult { public GameObject gameObject { get; set; } }
@@ -410,12 +335,8 @@ namespace UnityEngine.EventSystems
 		static EventSystem currentSystem;
 		public static EventSystem current { get { return currentSystem != null ? currentSystem : (currentSystem = FindObjectOfType<EventSystem>()); } set { currentSystem = value; } }
 		public GameObject currentSelectedGameObject { get; private set; }
-		public bool alreadySelecting { get { return false; } }
-		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
 		public bool IsPointerOverGameObject() { return false; }
 		public bool IsPointerOverGameObject(int pointerId) { return false; }
-		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { }
-		public int pixelDragThreshold { get; set; } = 10;
 	}
 
 	public class EventTrigger : MonoBehaviour
@@ -429,9 +350,6 @@ namespace UnityEngine.EventSystems
 	public static class ExecuteEvents
 	{
 		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
-		public static EventFunction<IPointerClickHandler> pointerClickHandler { get { return (h, d) => h.OnPointerClick((PointerEventData)d); } }
-		public static EventFunction<IPointerDownHandler> pointerDownHandler { get { return (h, d) => h.OnPointerDown((PointerEventData)d); } }
-		public static EventFunction<IPointerUpHandler> pointerUpHandler { get { return (h, d) => h.OnPointerUp((PointerEventData)d); } }
 		public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
 		{
 			T[] handlers = target.GetComponents<T>();

@@ -14,11 +14,6 @@ namespace UnityEngine
 	{
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public void SetPixel(int x, int y, Color c) { }
-		public Color GetPixel(int x, int y) { return Color.white; }
-		public void Apply() { }
-		public bool LoadImage(byte[] data) { return true; }
-		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
 	public class RenderTexture : Texture { }
 	public class Sprite : Object
@@ -32,7 +27,6 @@ namespace UnityEngine
 	public class Shader : Object
 	{
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public static int PropertyToID(string name) { return name.GetHashCode(); }
 	}
 	public class Material : Object
 	{
@@ -41,12 +35,10 @@ namespace UnityEngine
 		public Material(Material source) { color = source.color; shader = source.shader; }
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
-		public Texture mainTexture { get; set; }
 		public void SetColor(string n, Color c) { color = c; }
 		public void SetFloat(string n, float v) { }
 		public void SetFloat(int id, float v) { }
 		public float GetFloat(string n) { return 0f; }
-		public void SetTexture(string n, Texture t) { }
 	}
 	public class Font : Object { }
 	public class AudioClip : Object { public float length { get; set; } = 1f; }
@@ -68,7 +60,6 @@ namespace UnityEngine
 		public Material[] materials { get; set; } = new Material[0];
 		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingLayerID { get; set; }
 		public bool isVisible { get { return enabled; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
 	}
@@ -83,10 +74,8 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer
 	{
-		public int positionCount { get; set; }
 		public void SetPosition(int index, Vector3 p) { }
 		public Color startColor { get; set; }
-		public Color endColor { get; set; }
 	}
 	public class TrailRenderer : Renderer { public void Clear() { } }
 
@@ -98,10 +87,8 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 		public void Stop(bool withChildren) { Stop(); }
 		public void Clear() { }
-		public void Emit(int count) { }
 		public void Pause() { isPlaying = false; }
 		public MainModule main { get { return new MainModule(); } }
-		public EmissionModule emission { get { return new EmissionModule(); } }
 		public struct MainModule { public float duration { get; set; } public bool loop { get; set; } public MinMaxGradient startColor { get; set; } public MinMaxCurve startLifetime { get; set; } public float simulationSpeed { get; set; } }
 		public struct EmissionModule { public bool enabled { get; set; } public MinMaxCurve rateOverTime { get; set; } }
 		public struct MinMaxGradient { public MinMaxGradient(Color c) { color = c; } public Color color { get; set; } public static implicit operator MinMaxGradient(Color c) { return new MinMaxGradient(c); } }
@@ -111,12 +98,8 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		/// <summary>The last trigger and state asked for, as the host shows them.</summary>
-		public string lastTrigger { get; private set; }
-		public string lastState { get; private set; }
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
-		public bool isInitialized { get { return true; } }
 		public void SetBool(string n, bool v) { parameters[n] = v; }
 		static readonly Dictionary<int, string> hashedNames = new Dictionary<int, string>();
 		public static int StringToHash(string n) { int id = n.GetHashCode(); hashedNames[id] = n; return id; }
@@ -126,21 +109,15 @@ namespace UnityEngine
 		public void SetFloat(string n, float v) { parameters[n] = v; }
 		public float GetFloat(string n) { return parameters.TryGetValue(n, out object v) ? (float)v : 0f; }
 		public void SetInteger(string n, int v) { parameters[n] = v; }
-		public int GetInteger(string n) { return parameters.TryGetValue(n, out object v) ? (int)v : 0; }
-		public void SetTrigger(string n) { lastTrigger = n; }
-		public void ResetTrigger(string n) { if (lastTrigger == n) lastTrigger = null; }
-		public void Play(string state) { lastState = state; }
-		public void Play(string state, int layer) { lastState = state; }
-		public void Play(string state, int layer, float normalizedTime) { lastState = state; }
-		public void Rebind() { }
+		public void Play(string state) { }
+		public void Play(string state, int layer) { }
+		public void Play(string state, int layer, float normalizedTime) { }
 		public void Update(float dt) { }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(lastState); }
 	}
 	public struct AnimatorStateInfo
 	{
 		readonly string state;
 		internal AnimatorStateInfo(string state) { this.state = state; }
-		public bool IsName(string n) { return state == n; }
 		public float normalizedTime { get { return 1f; } }
 		public float length { get { return 0f; } }
 	}
@@ -160,21 +137,17 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; }
 		public bool isPlaying { get; private set; }
 		public float time { get; set; }
 		public void Play() { isPlaying = true; }
 		public void Play(ulong delay) { isPlaying = true; }
-		public void PlayDelayed(float delay) { isPlaying = true; }
 		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public void UnPause() { isPlaying = true; }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 p) { }
 	}
 	public class AudioListener : Behaviour
 	{
@@ -188,21 +161,13 @@ namespace UnityEngine
 		static Camera mainCamera;
 		public static Camera main { get { return mainCamera != null ? mainCamera : (mainCamera = FindObjectOfType<Camera>()); } }
 		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; } = true;
-		public float fieldOfView { get; set; } = 60f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public Color backgroundColor { get; set; }
-		public CameraClearFlags clearFlags { get; set; }
-		public int cullingMask { get; set; }
 		public float depth { get; set; }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
 		public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
 		public Vector3 WorldToViewportPoint(Vector3 p) { return p; }
 		public Vector3 ViewportToWorldPoint(Vector3 p) { return p; }
 		public Vector3 ScreenToViewportPoint(Vector3 p) { return p; }
-		public Ray ScreenPointToRay(Vector3 p) { return new Ray(p, Vector3.forward); }
 	}
 	public struct Ray
 	{
@@ -217,11 +182,8 @@ namespace UnityEngine
 		public RenderMode renderMode { get; set; }
 		public Camera worldCamera { get; set; }
 		public int sortingOrder { get; set; }
-		public bool overrideSorting { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
 		public float scaleFactor { get; set; } = 1f;
-		public float planeDistance { get; set; }
-		public Canvas rootCanvas { get { return this; } }
 		public static void ForceUpdateCanvases() { }
 	}
 	public class CanvasGroup : Behaviour
@@ -229,15 +191,11 @@ namespace UnityEngine
 		public float alpha { get; set; } = 1f;
 		public bool interactable { get; set; } = true;
 		public bool blocksRaycasts { get; set; } = true;
-		public bool ignoreParentGroups { get; set; }
 	}
 	public class CanvasRenderer : Component
 	{
-		public void SetAlpha(float a) { alpha = a; }
-		public float GetAlpha() { return alpha; }
 		float alpha = 1f;
 		public void SetColor(Color c) { }
-		public bool cull { get; set; }
 	}
 
 	public class Collider : Component { public bool enabled { get; set; } = true; public bool isTrigger { get; set; } }
@@ -247,7 +205,6 @@ namespace UnityEngine
 		public bool isTrigger { get; set; }
 		public Vector2 offset { get; set; }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
-		public bool OverlapPoint(Vector2 p) { return false; }
 	}
 	public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
 	public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
@@ -255,9 +212,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity { get; set; }
-		public float gravityScale { get; set; } = 1f;
 		public bool isKinematic { get; set; }
-		public void AddForce(Vector2 force) { velocity += force; }
 	}
 	public class Rigidbody : Component { public Vector3 velocity { get; set; } public bool isKinematic { get; set; } }
 
@@ -290,6 +245,5 @@ namespace UnityEngine
 			for (int i = 0; i < all.Length; i++) all[i] = (T)Load(path + "/" + i, typeof(T));
 			return all;
 		}
-		public static void UnloadUnusedAssets() { }
 	}
 }

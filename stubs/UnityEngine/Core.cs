@@ -16,10 +16,8 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float fixedTime { get { return time; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333f;
 		public static int frameCount { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		static float levelLoadTime;
@@ -92,19 +90,15 @@ namespace UnityEngine
 	{
 		/// <summary>The folder for PlayerPrefs and saves; the host sets it.</summary>
 		public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-data");
-		public static string dataPath { get { return persistentDataPath; } }
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
 		public static string streamingAssetsPath { get { return persistentDataPath; } }
 		/// <summary>The host's own package name, never the game's.</summary>
 		public static string identifier { get { return "host.console"; } }
 		public static string version { get { return "1.0"; } }
 		public static string productName { get { return "host"; } }
 		public static string companyName { get { return "host"; } }
-		public static string unityVersion { get { return "stand-in"; } }
 		/// <summary>The device the host stands in for (a test may set Android).</summary>
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static bool isFocused { get { return true; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
@@ -127,21 +121,14 @@ namespace UnityEngine
 	{
 		/// <summary>Whether Debug.Log lines are printed (the host turns them off for a quiet screen).</summary>
 		public static bool printLogs = false;
-		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { Write(message, LogType.Log); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { Write(message, LogType.Error); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-		public static void LogException(Exception e) { Write(e, LogType.Exception); }
 		public static void Assert(bool condition) { }
 		public static void Assert(bool condition, object message) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void Break() { }
 		static void Write(object message, LogType type)
 		{
 			if (printLogs || type == LogType.Exception) Console.Error.WriteLine(type + ": " + message);
@@ -153,11 +140,7 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 1920;
 		public static int height { get; set; } = 1080;
-		public static float dpi { get { return 320f; } }
 		public static int sleepTimeout { get; set; }
-		public static ScreenOrientation orientation { get; set; }
-		public static bool fullScreen { get; set; }
-		public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
 	}
 	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 	/// <summary>Unity's JsonUtility: public and [SerializeField] fields to and from JSON.</summary>
@@ -176,14 +159,9 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier { get { return "host-device"; } }
 		public static string deviceModel { get { return "host"; } }
-		public static string deviceName { get { return "host"; } }
 		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get { return 4096; } }
 		public static int graphicsMemorySize { get { return 1024; } }
-		public static string graphicsDeviceName { get { return "none"; } }
-		public static int processorCount { get { return Environment.ProcessorCount; } }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Mouse0 = 323, Mouse1 = 324 }
@@ -193,7 +171,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	/// <summary>Stand-in for the input system: the host presses keys; there is no touch screen.</summary>
@@ -203,20 +180,13 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { down.Add(key); }
 		internal static void EndFrame() { down.Clear(); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
 		public static Vector3 mousePosition { get; set; }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { return new Touch(); }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static bool touchSupported { get { return false; } }
-		public static bool multiTouchEnabled { get; set; }
-		public static float GetAxis(string axis) { return 0f; }
 		public static Vector3 acceleration { get { return Vector3.zero; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

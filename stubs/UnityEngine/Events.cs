@@ -14,8 +14,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		protected readonly List<Delegate> listeners = new List<Delegate>();
-		public int GetPersistentEventCount() { return 0; }
-		public int listenerCount { get { return listeners.Count; } }
 		protected void Add(Delegate d) { listeners.Add(d); }
 		protected void Remove(Delegate d) { listeners.Remove(d); }
 		public void RemoveAllListeners() { listeners.Clear(); }

@@ -53,19 +53,14 @@ namespace UnityEngine.Networking
 		public DownloadHandler downloadHandler { get; set; }
 		public UploadHandler uploadHandler { get; set; }
 		public int timeout { get; set; }
-		public bool chunkedTransfer { get; set; }
-		public bool disposeDownloadHandlerOnDispose { get; set; } = true;
 		public long responseCode { get; private set; }
 		public string error { get; private set; }
 		public Result result { get; private set; }
 		public bool isDone { get; private set; }
 		public bool isNetworkError { get { return result == Result.ConnectionError; } }
 		public bool isHttpError { get { return result == Result.ProtocolError; } }
-		public float downloadProgress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 
 		public void SetRequestHeader(string name, string value) { headers[name] = value; }
-		public string GetRequestHeader(string name) { return headers.TryGetValue(name, out string v) ? v : null; }
 
 		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
 		public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, kHttpVerbDELETE, new DownloadHandlerBuffer(), null); }

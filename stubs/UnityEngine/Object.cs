@@ -18,8 +18,6 @@ namespace UnityEngine
 		readonly int instanceId = ++nextId;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return instanceId; }
 		public override string ToString() { return name; }
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
@@ -139,7 +137,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy { get { return !destroyed && !asset && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool isStatic { get; set; }
 		public bool CompareTag(string t) { return tag == t; }
 		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
@@ -230,7 +227,6 @@ namespace UnityEngine
 				if (m != null) m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
 			}
 		}
-		public void BroadcastMessage(string methodName) { foreach (GameObject go in GetComponentsInChildren<Transform>(true).Select(t => t.gameObject)) go.SendMessage(methodName); }
 
 		public static GameObject Find(string name)
 		{
@@ -243,9 +239,6 @@ namespace UnityEngine
 			}
 			return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return all.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return all.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		internal GameObject Clone(Transform parent)
 		{
@@ -385,7 +378,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)

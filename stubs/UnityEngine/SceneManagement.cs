@@ -11,9 +11,7 @@ namespace UnityEngine.SceneManagement
 	{
 		public string name { get; internal set; }
 		public int buildIndex { get; internal set; }
-		public bool isLoaded { get { return name != null; } }
 		public bool IsValid() { return name != null; }
-		public GameObject[] GetRootGameObjects() { return GameObject.all.Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray(); }
 	}
 
 	public static class SceneManager
@@ -25,8 +23,6 @@ namespace UnityEngine.SceneManagement
 		static string pending;
 
 		public static Scene GetActiveScene() { return active; }
-		public static int sceneCount { get { return 1; } }
-		public static int sceneCountInBuildSettings { get { return 3; } }
 
 		public static void LoadScene(string sceneName) { pending = sceneName; }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { pending = sceneName; }

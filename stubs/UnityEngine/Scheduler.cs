@@ -270,7 +270,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; } = true;
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
 		public event Action<AsyncOperation> completed { add { value(this); } remove { } }
 	}
 }

@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
@@ -8,29 +9,27 @@ using Xunit;
 
 /// <summary>Bonuses, power-ups, the express line, daily and free rewards, the merchant, the crystal shop, codes and offers.</summary>
 [Collection("engine")]
-public class BonusesAndShopTests
+public class BonusesAndShopTests : System.IDisposable
 {
+	RunningServer server;
+
 	public BonusesAndShopTests()
 	{
 		Engine.Fresh();
 		UnityPurchasing.paid = false;
-		Player.serverTimeOffsetInSeconds = 0;
 	}
 
-	static void StartGame(bool shorterTimes = false)
+	public void Dispose() { server?.Dispose(); }
+
+	void StartGame(bool shorterTimes = false)
 	{
-		Host.Program.Start();
-		Wait(3);
-		// Until the start reaches the Game scene on its own, the scene is loaded directly.
-		if (SceneManager.GetActiveScene().name != "Game")
-		{
-			Singleton<Player>.Instance.Load();
-			SceneManager.Load("Game");
-		}
+		server = TestServer.Start();
 		// The testers' switches, read by the scene's scripts when they start.
-		Singleton<Testing>.Instance.shorterTime = shorterTimes;
-		Singleton<Testing>.Instance.dailyLoginShorterTime = shorterTimes;
-		Wait(1);
+		TestServer.Register("Shopper", () =>
+		{
+			Singleton<Testing>.Instance.shorterTime = shorterTimes;
+			Singleton<Testing>.Instance.dailyLoginShorterTime = shorterTimes;
+		});
 	}
 
 	static void Wait(float seconds) { Host.Program.Command("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
@@ -43,6 +42,14 @@ public class BonusesAndShopTests
 	}
 
 	static void Click(Transform t, string path) { t.Find(path).GetComponent<Button>().OnPointerClick(null); }
+
+	/// <summary>A tap on the live power-up's clickable part; the scene's power-ups lack that child of the prefab, so it is put under them.</summary>
+	static void Tap(DefaultPowerup powerup)
+	{
+		GameObject clickable = new GameObject("Clickable");
+		clickable.transform.SetParent(powerup.transform);
+		clickable.AddComponent<PowerupClickable>().Click();
+	}
 
 	[Fact]
 	public void ABonusBoughtWithCrystalsDoublesTheEarningsWhileItLasts()
@@ -82,13 +89,12 @@ public class BonusesAndShopTests
 		Assert.NotEqual(PowerupsController.initialPosition, kite.transform.position);
 		long fans = Player.fans;
 
-		// What the power-up's clickable part (PowerupClickable.Click) sends.
-		EventManager.TriggerEvent("powerupClicked", kite.powerupName, kite.powerupId);
+		Tap(kite);
 		Assert.InRange(Player.fans, fans + 5, fans + 24);
 
 		KitePowerup timed = Object.FindObjectsOfType<KitePowerup>().First(x => x.kitePowerupType == KitePowerupType.CheaperBuildingsUpgrade);
 		for (int i = 0; i < 600 && timed.transform.position == PowerupsController.initialPosition; i++) Wait(0.1f);
-		EventManager.TriggerEvent("powerupClicked", timed.powerupName, timed.powerupId);
+		Tap(timed);
 		Click(PanelObject(Panel.DoublePowerup), "doubleButton");
 		Wait(1);
 		Assert.Equal(timed.bonusFactor, Singleton<PowerupsController>.Instance.GetCheaperBuildingsUpgradeFactor());
@@ -146,6 +152,7 @@ public class BonusesAndShopTests
 		Assert.StartsWith("ok", Host.Program.Command("call FreeCrystalsBox.Collect"));
 		Wait(2);
 		Assert.Equal(crystals + 5, Player.crystals);
+		// A second collect is refused by the button, shut until the next five minutes have run.
 		Assert.False(box.interactable);
 	}
 
@@ -157,12 +164,15 @@ public class BonusesAndShopTests
 		for (int i = 0; i < 4; i++) parking.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar }, true);
 		Wait(2);
 		ulong money = Player.money;
+		ParkingCar[] cars = parking.parkingCars.ToArray();
 		Assert.StartsWith("ok", Host.Program.Command("call MerchantPanel.ShowPanel"));
 
 		Click(PanelObject(Panel.Merchant), "Yes");
-		Wait(5);
 
-		Assert.True(Player.money > money);
+		var sold = cars.Where(x => x.soldToMerchant).ToList();
+		Assert.NotEmpty(sold);
+		Assert.Equal(money + (ulong)parking.GetPriceOfCars(sold), Player.money);
+		Assert.All(sold, x => Assert.True(x.isMovingAway));
 	}
 
 	[Fact]

@@ -28,7 +28,7 @@ public class BuildingTests : IDisposable
 
 	public void Dispose() { server.Dispose(); }
 
-	static Stand Stand(int number) { return Singleton<ProductionController>.Instance.GetStandByNumber(number); }
+	static Stand Stand(int number) { return Singleton<ProductionController>.Instance.GetStand(number); }
 
 	static ulong Money { get { return Singleton<Player>.Instance.money; } }
 
@@ -100,9 +100,16 @@ public class BuildingTests : IDisposable
 		Player.SetMoney(0L);
 		Stand stand = Stand(1);
 		Object.FindObjectOfType<BuildOrUpgradeStandPanel>().ShowBuildPanel(stand);
-		Assert.False(PanelButton(Panel.BuildStand, "Build button").interactable);
+		Button build = PanelButton(Panel.BuildStand, "Build button");
+		Assert.False(build.interactable);
+		build.OnPointerClick(null);
+		Assert.Equal(StandState.Available, stand.state);
 		Object.FindObjectOfType<UpgradeParkingOrStorehouse>().ShowUpgradeStorehousePanel();
-		Assert.False(PanelButton(Panel.UpgradeStorehouse, "Upgrade button").interactable);
+		Button upgrade = PanelButton(Panel.UpgradeStorehouse, "Upgrade button");
+		Assert.False(upgrade.interactable);
+		upgrade.OnPointerClick(null);
+		Assert.False(Singleton<Storehouse>.Instance.upgradingInProgress);
+		Assert.Equal(0UL, Money);
 	}
 
 	[Fact]

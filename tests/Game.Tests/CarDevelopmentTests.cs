@@ -1,17 +1,24 @@
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Car development: the upgrade rows of a car, and the scientists.</summary>
 [Collection("engine")]
-public class CarDevelopmentTests
+public class CarDevelopmentTests : System.IDisposable
 {
+	readonly RunningServer server;
+
 	public CarDevelopmentTests()
 	{
-		WorkersTests.StartInTheGameScene();
+		Engine.Fresh();
+		server = TestServer.Start();
+		TestServer.Register("Designer");
 		Player.SetMoney(100000000L);
 	}
+
+	public void Dispose() { server.Dispose(); }
 
 	static Scientists Scientists { get { return Singleton<Scientists>.Instance; } }
 
@@ -73,17 +80,26 @@ public class CarDevelopmentTests
 		ui.hireScientist.OnPointerClick(null);
 		Assert.Equal(2, Scientists.data.numberOfScientists);
 		Assert.Equal(money - 3000UL, Singleton<Player>.Instance.money);
-
-		Player.SetCrystals(0);
 		ui = PanelObject(Panel.Scientists).GetComponent<ScientistsPanelUI>();
-		ui.reduceTime.OnPointerClick(null);
-		Assert.Equal(7f, Scientists.data.time);
+		Assert.Equal("2", ui.numberOfScientists.text);
 
 		Player.SetCrystals(20);
 		ui.reduceTime.OnPointerClick(null);
 		Assert.Equal(6.8f, Scientists.data.time, 3);
 		Assert.Equal(13L, Singleton<Player>.Instance.crystals);
-		Assert.Contains("2", Host.Program.Command("show"));
+	}
+
+	[Fact]
+	public void NeitherAScientistNorATimeCutIsGivenWithoutTheirPrice()
+	{
+		Player.SetMoney(0L);
+		Player.SetCrystals(0);
+		Host.Program.Command("call ScientistsPanel.ShowPanel");
+		ScientistsPanelUI ui = PanelObject(Panel.Scientists).GetComponent<ScientistsPanelUI>();
+		ui.hireScientist.OnPointerClick(null);
+		Assert.Equal(1, Scientists.data.numberOfScientists);
+		ui.reduceTime.OnPointerClick(null);
+		Assert.Equal(7f, Scientists.data.time);
 	}
 
 	[Fact]
@@ -95,15 +111,5 @@ public class CarDevelopmentTests
 		Host.Program.Command("wait 5");
 		Assert.Equal(CarStatus.Developed, Singleton<Production>.Instance.cars.First(x => x.id == 1).carStatus);
 		Assert.Equal(0f, Scientists.data.points);
-	}
-
-	[Fact]
-	public void AScientistIsNotHiredWithoutTheMoney()
-	{
-		Player.SetMoney(0L);
-		Host.Program.Command("call ScientistsPanel.ShowPanel");
-		ScientistsPanelUI ui = PanelObject(Panel.Scientists).GetComponent<ScientistsPanelUI>();
-		ui.hireScientist.OnPointerClick(null);
-		Assert.Equal(1, Scientists.data.numberOfScientists);
 	}
 }

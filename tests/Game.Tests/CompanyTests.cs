@@ -271,13 +271,8 @@ public class CompanyTests
 		// The returning player's game finds the company gone.
 		Host.Program.Quit();
 		Host.Program.Start();
-		Wait(3);
-		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != "Game")
-		{
-			Singleton<Player>.Instance.Load();
-			UnityEngine.SceneManagement.SceneManager.Load("Game");
-		}
 		Wait(2);
+		Assert.Equal("Game", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.True(string.IsNullOrEmpty(Singleton<Player>.Instance.company));
 		Assert.Equal("Spółka Depot została rozwiązana.", Singleton<Mailbox>.Instance.messages[0].text);
 		Assert.Contains("Spółka Depot została rozwiązana.", Host.Program.Command("show"));

@@ -12,6 +12,8 @@ public static class Engine
 	public static string Fresh()
 	{
 		Scheduler.Reset();
+		// The game's own static state that outlives a start: the server clock's offset.
+		Player.serverTimeOffsetInSeconds = 0;
 		string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		Application.persistentDataPath = folder;

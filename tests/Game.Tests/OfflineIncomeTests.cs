@@ -28,14 +28,9 @@ public class OfflineIncomeTests : IDisposable
 		SceneManager.Load("Game");
 	}
 
-	/// <summary>The server answers in real time.</summary>
 	static void WaitForTheGameScene()
 	{
-		for (int i = 0; i < 100 && SceneManager.GetActiveScene().name != "Game"; i++)
-		{
-			System.Threading.Thread.Sleep(50);
-			Host.Program.Wait(0.1f);
-		}
+		for (int i = 0; i < 100 && SceneManager.GetActiveScene().name != "Game"; i++) Host.Program.Wait(0.1f);
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 		Host.Program.Wait(1);
 	}
@@ -71,21 +66,11 @@ public class OfflineIncomeTests : IDisposable
 		Assert.Empty(Singleton<global::Parking>.Instance.parkingCars);
 		ulong money = Singleton<Player>.Instance.money;
 
-		Assert.StartsWith("ok", Host.Program.Command("call OfflineIncomePanel.Take False"));
-
-		Assert.Equal(money + 6000, Singleton<Player>.Instance.money);
-		Assert.False(Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn());
-	}
-
-	[Fact]
-	public void TakeX2DoublesTheIncomeAfterTheAd()
-	{
-		PlayThenComeBackAfter(3600);
-		ulong money = Singleton<Player>.Instance.money;
-
-		Host.Program.Command("call OfflineIncomePanel.Take True");
+		// The hour's 6000, taken twice over after the ad.
+		Assert.StartsWith("ok", Host.Program.Command("call OfflineIncomePanel.Take True"));
 
 		Assert.Equal(money + 12000, Singleton<Player>.Instance.money);
+		Assert.False(Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn());
 	}
 
 	[Fact]

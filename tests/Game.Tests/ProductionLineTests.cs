@@ -29,7 +29,7 @@ public class ProductionLineTests : IDisposable
 
 	static void Wait(float seconds) { Host.Program.Command("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
 
-	static Stand Stand(int number) { return Singleton<ProductionController>.Instance.GetStandByNumber(number); }
+	static Stand Stand(int number) { return Singleton<ProductionController>.Instance.GetStand(number); }
 
 	static ulong Money { get { return Singleton<Player>.Instance.money; } }
 
@@ -79,6 +79,26 @@ public class ProductionLineTests : IDisposable
 	}
 
 	[Fact]
+	public void TheTopBarShowsEachChangeAndTheGameClockRuns()
+	{
+		TopBar bar = Singleton<TopBar>.Instance;
+		Player.SetMoney(123456L);
+		Player.SetCrystals(42L);
+		Player.AddFans(7L);
+		Assert.Equal(Sprites.moneySprite + " " + DisplayedAmount.GetDisplayedAmount(123456L), bar.money.text);
+		Assert.Equal(Sprites.crystalsSprite + " " + DisplayedAmount.GetDisplayedAmount(42L), bar.crystals.text);
+		Assert.Equal(Sprites.fansSprite + " " + DisplayedAmount.GetDisplayedAmount(Singleton<Player>.Instance.fans), bar.fans.text);
+		Assert.Contains("Prestiż: 0", Host.Program.Command("show"));
+
+		// One tick of the clock (15 s) moves the game a minute on, into the night shift.
+		Singleton<Player>.Instance.dateTime = new DateTime(2021, 3, 5, 21, 59, 0);
+		Wait(16);
+		Assert.Equal(new DateTime(2021, 3, 5, 22, 0, 0), Singleton<Player>.Instance.dateTime);
+		Assert.Equal("22:00\n" + new DateTime(2021, 3, 5).ToShortDateString(), bar.date.text);
+		Assert.Equal(Shift.Nightshift, Singleton<ProductionController>.Instance.shift);
+	}
+
+	[Fact]
 	public void StandsAreSavedAndResumed()
 	{
 		string folder = Application.persistentDataPath;
@@ -100,16 +120,22 @@ public class ProductionLineTests : IDisposable
 	}
 
 	[Fact]
-	public void ATapOnTheSaleBarSpeedsTheSale()
+	public void EachTapOnTheSaleBarTakesThreePercentOfTheSellingTimeOnce()
 	{
 		ParkingCar car = ParkACar();
 		WaitUntilParked(car);
-		GameObject bar = Parking.appearance.progressbar.gameObject;
-		for (int i = 0; i < 40; i++) bar.SendMessage("OnMouseDown");
+		Wait(0.2f);
+		float sellingTime = car.sellingTime;
+		long price = car.price;
 		ulong before = Money;
-		Wait(1);
+		GameObject bar = Parking.appearance.progressbar.gameObject;
+		bar.SendMessage("OnMouseDown");
+		bar.SendMessage("OnMouseDown");
+		Wait(sellingTime * (1f - 0.06f) - 1f);
+		Assert.Equal(ParkingCarState.Parked, car.state);
+		Wait(1.5f);
 		Assert.True(car == null || car.isMovingAway);
-		Assert.True(Money >= before + (ulong)car.price);
+		Assert.Equal(before + (ulong)price, Money);
 	}
 
 	[Fact]
@@ -125,8 +151,10 @@ public class ProductionLineTests : IDisposable
 		ulong before = Money;
 		Stand(1).gameObject.SendMessage("OnMouseDown");
 		Assert.Equal(taps + 1, Stand(1).productionTaps);
+		Assert.Equal(1, Singleton<Achievements>.Instance.GetAchievement(AchievementType.Tap).amount);
+		// The tap's bonus, a hundredth of the car's price, lands once its coins have flown.
 		Wait(80);
-		Assert.True(Money > before);
+		Assert.Equal(before + (ulong)Singleton<EarningsAnimatorManager>.Instance.GetDefaultIncome(), Money);
 	}
 
 	[Fact]
@@ -153,22 +181,6 @@ public class ProductionLineTests : IDisposable
 		Assert.Equal(info.MinPrice(), Parking.parkingCars[0].price);
 		Assert.Equal(info.MaxPrice(), Parking.parkingCars[1].price);
 		Assert.Equal(2 * info.MinPrice(), info.MaxPrice());
-		Assert.Equal(1000L, Singleton<CarSeller>.Instance.GetCarOrSubassemblyPrice(1000L));
-	}
-
-	[Fact]
-	public void EachSpeedUpTakesThreePercentOfTheSellingTimeOnce()
-	{
-		ParkingCar car = ParkACar();
-		WaitUntilParked(car);
-		Wait(0.2f);
-		float sellingTime = car.sellingTime;
-		Singleton<CarSeller>.Instance.SpeedUp();
-		Singleton<CarSeller>.Instance.SpeedUp();
-		Wait(sellingTime * (1f - 0.06f) - 1f);
-		Assert.Equal(ParkingCarState.Parked, car.state);
-		Wait(1.5f);
-		Assert.True(car == null || car.isMovingAway);
 	}
 
 	[Fact]

@@ -65,6 +65,7 @@ public class SettingsTests
 		StartAndRegister("Lex");
 		Host.Program.Command("call SettingsPanel.ShowPanel");
 		GameObject terms = PanelOf(Panel.Settings).transform.Find("Terms and Conditions").gameObject;
+		// The host's panel lacks the prefab's link component on the text the panel writes: it is put there.
 		terms.AddComponent<OpenHyperlinks>().OnPointerClick(new PointerEventData());
 		Assert.Equal(OpenHyperlinks.termsAndConditionsUrl, Application.lastOpenedUrl);
 
@@ -123,7 +124,7 @@ public class SettingsTests
 		Click(Panel.ChoosingCountry, "Choose Country");
 
 		Assert.Equal("PL", Player.Instance.countryCode);
-		Assert.Equal("PL", server.State.players["Pia"].country_code);
+		lock (server.State.gate) Assert.Equal("PL", server.State.players["Pia"].country_code);
 		Assert.Equal("Poland", ChoosingCountry.Instance.GetCountryName("PL"));
 	}
 
@@ -140,8 +141,11 @@ public class SettingsTests
 		description.onEndEdit.Invoke(description.text);
 		Click(Panel.ReportProblem, "Report problem");
 
-		Assert.Single(server.State.errorReports);
-		Assert.Contains("The car park is empty rex@example.com", server.State.errorReports[0]["report"].ToString());
+		lock (server.State.gate)
+		{
+			Assert.Single(server.State.errorReports);
+			Assert.Contains("The car park is empty rex@example.com", server.State.errorReports[0]["report"].ToString());
+		}
 		Assert.True(PanelOf(Panel.ReportProblemResult).transform.Find("Thank you information").gameObject.activeSelf);
 	}
 
@@ -155,7 +159,7 @@ public class SettingsTests
 		description.onEndEdit.Invoke("");
 		Click(Panel.ReportProblem, "Report problem");
 
-		Assert.Empty(server.State.errorReports);
+		lock (server.State.gate) Assert.Empty(server.State.errorReports);
 		Assert.True(PanelManager.Instance.IsPanelVisible(Panel.ReportProblem));
 	}
 
@@ -171,7 +175,7 @@ public class SettingsTests
 		server.Dispose();
 		Click(Panel.ReportProblem, "Report problem");
 
-		Assert.Empty(server.State.errorReports);
+		lock (server.State.gate) Assert.Empty(server.State.errorReports);
 		Assert.False(PanelManager.Instance.IsPanelVisible(Panel.ReportProblem));
 		Assert.True(PanelManager.Instance.IsPanelVisible(Panel.NoInternetConnection));
 	}
@@ -203,6 +207,6 @@ public class SettingsTests
 		Host.Program.Start();
 		Host.Program.Command("wait 1");
 		Assert.Equal(3, Player.Instance.detectionOfCheatingData.cheatingWasDetected);
-		Assert.True(server.State.players["Tim"].is_cheater);
+		lock (server.State.gate) Assert.True(server.State.players["Tim"].is_cheater);
 	}
 }

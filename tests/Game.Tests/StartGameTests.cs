@@ -31,10 +31,13 @@ public class StartGameTests
 		Assert.Equal("Ann", Player.Instance.nick);
 		Assert.Equal(10000UL, Player.Instance.money);
 		Assert.Equal(25L, Player.Instance.crystals);
-		Assert.Equal(25L, server.State.players["Ann"].crystals);
 		string token = SaveGame.GetString("authToken");
-		Assert.True(server.State.tokens.ContainsKey(XORCipher.Decrypt(token)));
-		Assert.False(server.State.tokens.ContainsKey(token));
+		lock (server.State.gate)
+		{
+			Assert.Equal(25L, server.State.players["Ann"].crystals);
+			Assert.True(server.State.tokens.ContainsKey(XORCipher.Decrypt(token)));
+			Assert.False(server.State.tokens.ContainsKey(token));
+		}
 	}
 
 	[Fact]
@@ -76,7 +79,7 @@ public class StartGameTests
 		Assert.Equal("Olga", Player.Instance.nick);
 		Assert.Equal(5000UL, Player.Instance.money);
 		Assert.Equal(40L, Player.Instance.crystals);
-		Assert.Equal(12L, server.State.players["Olga"].fans);
+		lock (server.State.gate) Assert.Equal(12L, server.State.players["Olga"].fans);
 		Assert.True(ApiManager.Instance.HasToken());
 	}
 
@@ -107,14 +110,14 @@ public class StartGameTests
 		StartAndRegister("\"\"");
 
 		Assert.Equal("Register", SceneManager.GetActiveScene().name);
-		Assert.Empty(server.State.players);
+		lock (server.State.gate) Assert.Empty(server.State.players);
 	}
 
 	[Fact]
 	public void ANickTheServerHoldsIsRefused()
 	{
 		using RunningServer server = TestServer.Start();
-		server.State.players["Taken"] = new PlayerRecord { nick = "Taken" };
+		lock (server.State.gate) server.State.players["Taken"] = new PlayerRecord { nick = "Taken" };
 		StartAndRegister("Taken");
 
 		Assert.Equal("Register", SceneManager.GetActiveScene().name);

@@ -1,23 +1,31 @@
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 [Collection("engine")]
-public class TasksAndAchievementsTests
+public class TasksAndAchievementsTests : System.IDisposable
 {
+	readonly RunningServer server;
+
 	public TasksAndAchievementsTests()
 	{
 		Engine.Fresh();
-		StartGame();
+		server = TestServer.Start();
+		TestServer.Register("Tasker");
 	}
 
-	static void StartGame()
+	public void Dispose() { server.Dispose(); }
+
+	/// <summary>The returning player's start.</summary>
+	static void Restart()
 	{
+		Host.Program.Quit();
 		Host.Program.Start();
-		SceneManager.Load("Game");
 		Host.Program.Wait(1);
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 	}
 
 	static Tasks tasks => Singleton<Tasks>.Instance;
@@ -30,7 +38,8 @@ public class TasksAndAchievementsTests
 	static void BuildCarsOf(Task task, int count)
 	{
 		CarInformation car = Singleton<Production>.Instance.cars.First(c => c.id == task.carId);
-		for (int i = 0; i < count; i++) tasks.CarWasBuilt(car);
+		// Driven into the car park, as the end of the line hands a finished car on.
+		for (int i = 0; i < count; i++) Singleton<Parking>.Instance.CreateParkingCar(new SubassemblyData { carInformation = car });
 	}
 
 	[Fact]
@@ -111,9 +120,7 @@ public class TasksAndAchievementsTests
 		Task task = tasks.tasksToSelectFrom[0];
 		task.time = 3f;
 		tasks.AcceptTask(task);
-		Host.Program.Quit();
-
-		StartGame();
+		Restart();
 		Assert.Equal(TasksState.Selected, tasks.state);
 		Assert.Equal(task.carId, tasks.selectedTask.carId);
 		Host.Program.Wait(3);
@@ -125,9 +132,9 @@ public class TasksAndAchievementsTests
 	public void AnAchievementRisesWithPlayAndItsRewardIsCollectedOnce()
 	{
 		Achievement taps = Singleton<Achievements>.Instance.GetAchievement(AchievementType.Tap);
-		Singleton<Achievements>.Instance.AddAmountToAchievement(99, AchievementType.Tap);
+		for (int i = 0; i < 99; i++) Host.Program.Command("call ParkingProgressbar.OnMouseDown");
 		Assert.False(taps.rewardCanBeCollected);
-		Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.Tap);
+		Host.Program.Command("call ParkingProgressbar.OnMouseDown");
 		Assert.True(taps.rewardCanBeCollected);
 		long crystals = Singleton<Player>.Instance.crystals;
 
@@ -165,9 +172,8 @@ public class TasksAndAchievementsTests
 	{
 		Tutorial tutorial = Singleton<Tutorial>.Instance;
 		TutorialData data = Singleton<Player>.Instance.tutorialData;
-		tutorial.TryToHide(TutorialStep.BuildButton);
 		Assert.DoesNotContain(TutorialStep.EnteringNick, data.shownTutorials);
-		tutorial.TryToHide(TutorialStep.EnteringNick);
+		Host.Program.Command("call BuildOrUpgradeStandPanel.ShowBuildPanel 0");
 		Assert.Contains(TutorialStep.EnteringNick, data.shownTutorials);
 		Assert.False(tutorial.skipButton.activeSelf);
 
@@ -176,9 +182,7 @@ public class TasksAndAchievementsTests
 		Assert.True(shown && tutorial.assistantIsVisible && tutorial.skipButton.activeSelf);
 		tutorial.Skip();
 		Assert.False(tutorial.assistantIsVisible);
-		Host.Program.Quit();
-
-		StartGame();
+		Restart();
 		Assert.True(Singleton<Player>.Instance.tutorialData.skip);
 		Assert.Contains(TutorialStep.RawMaterialAtStand, Singleton<Player>.Instance.tutorialData.shownTutorials);
 		shown = false;

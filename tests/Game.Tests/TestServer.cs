@@ -3,6 +3,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using GameServer;
+using UnityEngine.SceneManagement;
+using Xunit;
 
 /// <summary>
 /// The server stand-in for the tests. ApiUrls reads API_URL once, so the address (a free loopback port) is
@@ -25,5 +27,16 @@ public static class TestServer
 	public static RunningServer Start()
 	{
 		return GameServer.Program.Start("http://127.0.0.1:" + Port);
+	}
+
+	/// <summary>The real start, with a server stand-in running: a new player registered as the nick, in the Game scene.</summary>
+	public static void Register(string nick, Action beforeTheSceneStarts = null)
+	{
+		Host.Program.Start();
+		Host.Program.Command("wait 1");
+		Host.Program.Command("call LoginManager.Register " + nick);
+		beforeTheSceneStarts?.Invoke();
+		Host.Program.Command("wait 1");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 	}
 }

@@ -16,20 +16,8 @@ public class TournamentsTests
 	/// <summary>The start up to the Game scene, registered as the nick.</summary>
 	internal static void StartAs(string nick)
 	{
-		Host.Program.Start();
-		Wait(3);
-		if (UnityEngine.Object.FindObjectOfType<LoginManager>() != null)
-			Host.Program.Command("call LoginManager.Register " + nick);
-		else
-			Singleton<LoginManager>.Instance.Register(nick);
-		Wait(3);
-		// Until the start reaches the Game scene on its own, the scene is loaded directly.
-		if (SceneManager.GetActiveScene().name != "Game")
-		{
-			Singleton<Player>.Instance.Load();
-			SceneManager.Load("Game");
-		}
-		Wait(2);
+		TestServer.Register(nick);
+		Wait(1);
 	}
 
 	internal static void Wait(float seconds) { Host.Program.Command("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
@@ -78,6 +66,9 @@ public class TournamentsTests
 		TournamentStartedAt(DateTime.UtcNow.AddHours(-25));
 		long crystals = Singleton<Player>.Instance.crystals;
 		int reward = Singleton<Tournaments>.Instance.GetRewardInCrystals(1);
+		// In the first league, 10, the reward grows with the place.
+		Assert.Equal(125, reward);
+		Assert.Equal(2, Singleton<Tournaments>.Instance.GetRewardInCrystals(30));
 
 		Host.Program.Command("call Tournaments.TryToShowPanel");
 		Wait(1);
@@ -92,6 +83,22 @@ public class TournamentsTests
 		Assert.Equal(1, Data.tournamentsPlayed);
 		Assert.Equal(0L, Singleton<Tournaments>.Instance.GetTapPoints() + (long)Singleton<Tournaments>.Instance.GetMoneyPoints());
 		Assert.False(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.TournamentResults));
+
+		// The reward grows with the league too (league 1 is the highest).
+		Data.league = 1;
+		Assert.Equal(2220, Singleton<Tournaments>.Instance.GetRewardInCrystals(1));
+	}
+
+	[Fact]
+	public void ASoldCarAddsItsTournamentPoints()
+	{
+		using RunningServer server = TestServer.Start();
+		StartAs("Tina");
+		TournamentStartedAt(DateTime.UtcNow.AddHours(-1));
+		Singleton<Parking>.Instance.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar });
+		ParkingCar car = Singleton<Parking>.Instance.parkingCars.Last();
+		for (int i = 0; i < 600 && !car.isMovingAway; i++) Wait(0.5f);
+		Assert.Equal(75L, Data.carPoints);
 	}
 
 	[Fact]
@@ -121,18 +128,6 @@ public class TournamentsTests
 		Data.league = 5;
 		Assert.Equal(TournamentEffect.Promotion, tournaments.GetTournamentEffect(1));
 		Assert.Equal(TournamentEffect.Fall, tournaments.GetTournamentEffect(30));
-	}
-
-	[Fact]
-	public void TheRewardGrowsWithPlaceAndLeague()
-	{
-		using RunningServer server = TestServer.Start();
-		StartAs("Tina");
-		Tournaments tournaments = Singleton<Tournaments>.Instance;
-		Assert.Equal(125, tournaments.GetRewardInCrystals(1));
-		Assert.Equal(2, tournaments.GetRewardInCrystals(30));
-		Data.league = 1;
-		Assert.Equal(2220, tournaments.GetRewardInCrystals(1));
 	}
 
 	[Fact]

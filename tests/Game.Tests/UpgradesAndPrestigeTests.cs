@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
@@ -8,22 +9,19 @@ using Xunit;
 
 /// <summary>Quick upgrades and the piggy bank, prestige (selling the factory for the next city), bankruptcy.</summary>
 [Collection("engine")]
-public class UpgradesAndPrestigeTests
+public class UpgradesAndPrestigeTests : System.IDisposable
 {
+	readonly RunningServer server;
+
 	public UpgradesAndPrestigeTests()
 	{
 		Engine.Fresh();
 		UnityPurchasing.paid = false;
-		Host.Program.Start();
-		Wait(3);
-		// Until the start reaches the Game scene on its own, the scene is loaded directly.
-		if (SceneManager.GetActiveScene().name != "Game")
-		{
-			Singleton<Player>.Instance.Load();
-			SceneManager.Load("Game");
-		}
-		Wait(1);
+		server = TestServer.Start();
+		TestServer.Register("Tycoon");
 	}
+
+	public void Dispose() { server.Dispose(); }
 
 	static void Wait(float seconds) { Host.Program.Command("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
 
@@ -109,6 +107,11 @@ public class UpgradesAndPrestigeTests
 	[Fact]
 	public void MoneyBelowZeroWithNothingToSellOffersBankruptcyAndNewGameStartsAgain()
 	{
+		Player.SetMoney(1000L);
+		Player.SubtractMoney(500L);
+		Wait(1);
+		Assert.False(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.Bankruptcy));
+
 		Player.SetMoney(100L);
 		Player.SubtractMoney(500L);
 		Wait(1);
@@ -121,15 +124,6 @@ public class UpgradesAndPrestigeTests
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
 		Assert.False(Player.hasNegativeAmountOfMoney);
 		Assert.Equal(10000UL, Player.money);
-		Assert.False(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.Bankruptcy));
-	}
-
-	[Fact]
-	public void MoneyAboveZeroOffersNoBankruptcy()
-	{
-		Player.SetMoney(1000L);
-		Player.SubtractMoney(500L);
-		Wait(1);
 		Assert.False(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.Bankruptcy));
 	}
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -6,39 +7,40 @@ using Xunit;
 
 /// <summary>Workers: the panel and its shifts, hiring, new offers, dismissing, moving, training, wages, the maintenance man.</summary>
 [Collection("engine")]
-public class WorkersTests
+public class WorkersTests : System.IDisposable
 {
+	readonly RunningServer server;
+
 	public WorkersTests()
 	{
-		StartInTheGameScene();
+		Engine.Fresh();
+		server = TestServer.Start();
+		TestServer.Register("Hirer");
 		Player.SetMoney(1000000L);
 	}
 
-	internal static void StartInTheGameScene()
-	{
-		Engine.Fresh();
-		Host.Program.Start();
-		Host.Program.Command("wait 3");
-		// Until the start reaches the Game scene on its own, the scene is loaded directly.
-		if (SceneManager.GetActiveScene().name != "Game")
-		{
-			Singleton<Player>.Instance.Load();
-			SceneManager.Load("Game");
-		}
-		Host.Program.Command("wait 1");
-	}
+	public void Dispose() { server.Dispose(); }
 
 	static HumanResources HR { get { return Singleton<HumanResources>.Instance; } }
 
 	static int CurrentShift { get { return (int)Singleton<ProductionController>.Instance.shift; } }
 
-	static Stand Stand(int number) { return Singleton<ProductionController>.Instance.GetStandByNumber(number); }
+	static Stand Stand(int number) { return Singleton<ProductionController>.Instance.GetStand(number); }
 
 	static bool Visible(Panel panel) { return Singleton<PanelManager>.Instance.IsPanelVisible(panel); }
 
 	static Button PanelButton(Panel panel, string path)
 	{
 		return Singleton<PanelManager>.Instance.panelContainers.First(x => x.type == panel).panelGameObjectsContainer.panel.transform.Find(path).GetComponent<Button>();
+	}
+
+	/// <summary>The game clock set just before the start of the shift (day 6, evening 14, night 22) and one tick of it run.</summary>
+	static void ClockTo(int shift)
+	{
+		Player player = Singleton<Player>.Instance;
+		player.dateTime = player.dateTime.Date.AddDays(1).AddHours(6 + 8 * shift);
+		Host.Program.Command("wait 16");
+		Assert.Equal(shift, CurrentShift);
 	}
 
 	/// <summary>The recruitment department of the stand on that shift, and a tap on the Employ button of its n-th offer.</summary>
@@ -66,13 +68,20 @@ public class WorkersTests
 	[Fact]
 	public void AHiredWorkerWorksOnHisStandOnlyOnHisShift()
 	{
-		Worker worker = Hire("rama", 0, CurrentShift);
-		Worker other = Hire("rama", 0, (CurrentShift + 1) % 3);
+		int shift = CurrentShift;
+		Worker worker = Hire("rama", 0, shift);
+		Worker other = Hire("rama", 0, (shift + 1) % 3);
 		Assert.Same(worker, Stand(1).worker);
 		Assert.Contains(other, HumanResources.data.workers);
 		Assert.True(Visible(Panel.AllWorkers));
 		Assert.Contains(other.name, Host.Program.Command("show"));
-		Assert.DoesNotContain(HumanResources.data.workerOffers, x => x.standName == "rama" && x.shift == CurrentShift);
+		Assert.DoesNotContain(HumanResources.data.workerOffers, x => x.standName == "rama" && x.shift == shift);
+
+		// The game clock reaches the shift nobody was hired for, then the other's shift.
+		ClockTo((shift + 2) % 3);
+		Assert.Null(Stand(1).worker);
+		ClockTo((shift + 1) % 3);
+		Assert.Same(other, Stand(1).worker);
 	}
 
 	[Fact]
@@ -193,7 +202,7 @@ public class WorkersTests
 	{
 		Stand stand = Stand(1);
 		stand.data.state = StandState.Broken;
-		stand.data.unitsProduced = stand.durablityMin;
+		stand.data.unitsProduced = stand.GetDurabilityMin();
 		Hire("Konserwator", 0, CurrentShift);
 		Assert.True(HR.MaintenancePersonIsHiredOnCurrentShift());
 		Host.Program.Command("wait 10");
