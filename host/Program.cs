@@ -36,6 +36,7 @@ namespace Host
 		{
 			Application.onQuit = () => quitting = true;
 			SceneManager.sceneBuilder = Scenes.Build;
+			SceneFill.onFilled = Scenes.PrefabContent;
 			SceneManager.Load("Loading");
 			Scheduler.Frame(FrameSeconds);
 		}

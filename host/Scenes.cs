@@ -230,6 +230,28 @@ namespace Host
 				}
 		}
 
+		/// <summary>
+		/// Rows that the scene and the prefabs hold in lists of the game's scripts: an icon for each quick upgrade;
+		/// each era container of the quick upgrades panel holds as many upgrade cards as its name says.
+		/// </summary>
+		public static void PrefabContent(Component c)
+		{
+			if (c is QuickUpgrades upgrades)
+				foreach (QuickUpgradeType type in Enum.GetValues(typeof(QuickUpgradeType)))
+					upgrades.upgradeSprites.Add(new UpgradeSprite { upgrade = type, sprite = Resources.Load<Sprite>("Upgrades/" + type) });
+			if (!(c is QuickUpgradePanelUI panel)) return;
+			for (int count = 3; count <= 6; count++)
+			{
+				EraContainerUI era = panel.GetEraContainer(count).AddComponent<EraContainerUI>();
+				for (int i = 0; i < count; i++)
+				{
+					GameObject card = new GameObject("Upgrade " + (i + 1)) { placeholder = true };
+					card.transform.SetParent(era.transform, false);
+					era.upgrades.Add(card.AddComponent<QuickUpgradeUI>());
+				}
+			}
+		}
+
 		static bool IsSingleton(Type t)
 		{
 			for (; t != null; t = t.BaseType)

@@ -73,7 +73,7 @@ public partial class GooglePlay : MonoBehaviour {
     {
         // The restore runs only while this object is active in the hierarchy. Otherwise the call
         // does nothing.
-        if (Nick.instancja.AB.activeInHierarchy)
+        if (Nick.instancja.Rejestracja.activeInHierarchy)
         {
             XmlDocument xmlDoc = new XmlDocument();
             // With no resolver, external DTDs and entities referenced by the snapshot are never
@@ -348,8 +348,8 @@ public partial class GooglePlay : MonoBehaviour {
             }
             // File.Delete does not throw when the file is absent, so this works on a device that
             // has no local file yet.
-            System.IO.File.Delete(GameDataStore.instance.pathToFile);
-            System.IO.File.WriteAllBytes(GameDataStore.instance.pathToFile, bytes.ToArray());
+            System.IO.File.Delete(GameDataStore.instance.requestUrl);
+            System.IO.File.WriteAllBytes(GameDataStore.instance.requestUrl, bytes.ToArray());
 
             // Values are flushed to disk before the scene reloads, so the fresh scene reads the
             // restored state rather than what was there before.

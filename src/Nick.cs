@@ -77,7 +77,7 @@ public class Nick : MonoBehaviour {
 
             // Until the video flag is set, this retries once a second by starting a fresh
             // coroutine and ending the current one.
-            if (!GooglePlay.Instance.VideoObejrzane)
+            if (!GooglePlay.Instance.CzyDoAnalizy)
             {
                 Komunikat.text = Tlumaczenia.instancja.Tlumaczenie("Proszę czekać");
 
@@ -89,10 +89,10 @@ public class Nick : MonoBehaviour {
 
 
 
-            if (GooglePlay.Instance.imieLubNick != string.Empty)
+            if (GooglePlay.Instance.data != string.Empty)
             {
                 Komunikat.text = Tlumaczenia.instancja.Tlumaczenie("Proszę czekać");
-                GooglePlay.Instance.WczytajDane(GooglePlay.Instance.imieLubNick);
+                GooglePlay.Instance.WczytajDane(GooglePlay.Instance.data);
             }
             else
             {

@@ -168,6 +168,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
 			SceneFill.Fill(c);
+			SceneFill.onFilled?.Invoke(c);
 			Scheduler.Added(c);
 			return c;
 		}
@@ -280,9 +281,27 @@ namespace UnityEngine
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					object value = f.GetValue(c);
-					if (value is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(c, mapped);
-					else if (value is Component oc && oc.gameObject != null && map.TryGetValue(oc.gameObject, out Object mappedGo)) f.SetValue(c, ((GameObject)mappedGo).GetComponent(oc.GetType()));
+					if (value is Object o) f.SetValue(c, MapObject(o, map));
+					else if (value is System.Collections.IList list && (f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments().FirstOrDefault()) is Type element
+						&& typeof(Object).IsAssignableFrom(element))
+					{
+						// A list of references is the clone's own, pointing at the clone's objects.
+						System.Collections.IList copy = f.FieldType.IsArray ? Array.CreateInstance(element, list.Count) : (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+						for (int i = 0; i < list.Count; i++)
+						{
+							object mapped = list[i] is Object item ? MapObject(item, map) : list[i];
+							if (f.FieldType.IsArray) copy[i] = mapped; else copy.Add(mapped);
+						}
+						f.SetValue(c, copy);
+					}
 				}
+		}
+
+		static Object MapObject(Object o, Dictionary<Object, Object> map)
+		{
+			if (map.TryGetValue(o, out Object mapped)) return mapped;
+			if (o is Component oc && oc.gameObject != null && map.TryGetValue(oc.gameObject, out Object mappedGo)) return ((GameObject)mappedGo).GetComponent(oc.GetType());
+			return o;
 		}
 
 		internal override void DestroyNow()
@@ -324,6 +343,10 @@ namespace UnityEngine
 			Object c = (Object)MemberwiseClone();
 			c.destroyed = false;
 			if (this is MonoBehaviour) KeepOnlySerialized(c);
+			// Listeners added by scripts are not copied: the clone's events are its own and empty.
+			for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.GetValue(c) is Events.UnityEventBase e) f.SetValue(c, Activator.CreateInstance(e.GetType()));
 			return c;
 		}
 

@@ -17,6 +17,9 @@ namespace UnityEngine
 		/// <summary>Above 0 while a script asks a placeholder for a component it does not have yet.</summary>
 		internal static int askedFor;
 
+		/// <summary>The host's part of a prefab's content the scripts read (rows of a list), given when a component is made.</summary>
+		public static Action<Component> onFilled;
+
 		internal static void Fill(Component c)
 		{
 			for (Type type = c.GetType(); type != null && type.Assembly != engine; type = type.BaseType)
@@ -47,7 +50,8 @@ namespace UnityEngine
 			if (typeof(Object).IsAssignableFrom(t))
 			{
 				if (t.IsAbstract) return null;
-				if (t == typeof(GameObject)) return Child(name, owner);
+				// A prefab the field holds is an asset, outside the scene.
+				if (t == typeof(GameObject)) return name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 ? Resources.Load<GameObject>(name) : Child(name, owner);
 				if (typeof(Transform).IsAssignableFrom(t))
 				{
 					GameObject go = Child(name, owner);

@@ -39,14 +39,16 @@ public class UpgradesAndPrestigeTests : System.IDisposable
 	{
 		Assert.StartsWith("ok", Host.Program.Command("call QuickUpgradesPanel.ShowPanel true"));
 		Assert.Contains("Era 1", Host.Program.Command("show"));
-		// The era's income upgrade paid in crystals (a money one also flies a crystal to the piggy bank).
-		QuickUpgradeData income = QuickUpgrades.GetUpgradeData(5);
+		// The era's first card: the income upgrade paid in money.
+		QuickUpgradeData income = QuickUpgrades.GetUpgradeData(0);
 		Assert.Equal(QuickUpgradeType.IncomeMultiplier, income.type);
 		long before = Singleton<CarSeller>.Instance.GetCarOrSubassemblyPrice(1000);
+		ulong money = Player.money;
 
-		QuickUpgrades.BuyLevel(income);
+		Assert.Equal("ok", Host.Program.Command("click Upgrade 1/buy"));
 
 		Assert.Equal(1, income.level);
+		Assert.Equal(money - 500, Player.money);
 		Assert.Equal(1, QuickUpgrades.GetCrystalsReward());
 		Assert.Equal(before * 101 / 100, Singleton<CarSeller>.Instance.GetCarOrSubassemblyPrice(1000));
 	}
