@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using GameServer;
 using Xunit;
@@ -18,11 +17,7 @@ public class BuildingTests : IDisposable
 	{
 		Engine.Fresh();
 		server = TestServer.Start();
-		Host.Program.Start();
-		Wait(1f);
-		Host.Program.Command("call LoginManager.Register Builder");
-		Wait(1f);
-		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		TestServer.Register("Builder");
 		Player.SetMoney(1000000L);
 	}
 

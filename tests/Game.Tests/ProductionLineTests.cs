@@ -18,11 +18,7 @@ public class ProductionLineTests : IDisposable
 	{
 		Engine.Fresh();
 		server = TestServer.Start();
-		Host.Program.Start();
-		Wait(1);
-		Host.Program.Command("call LoginManager.Register Worker");
-		Wait(1);
-		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		TestServer.Register("Worker");
 	}
 
 	public void Dispose() { server.Dispose(); }
