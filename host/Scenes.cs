@@ -60,7 +60,6 @@ namespace Host
 					new[] { "Raw material 4", "RawMaterial number=4 price=200 sellPrice=100" },
 					new[] { "Raw material 5", "RawMaterial number=5 price=200 sellPrice=100" },
 					new[] { "Raw materials", "RawMaterials" },
-					new[] { "Storehouse panel", "StorehousePanel" },
 					new[] { "Upgrade time and price", "UpgradeTimeAndPrice" },
 					new[] { "Upgrade parking or storehouse", "UpgradeParkingOrStorehouse" },
 					new[] { "Build or upgrade stand panel", "BuildOrUpgradeStandPanel" },

@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using Assets.Scripts.View.Utils;
-using Lanverix;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
@@ -46,17 +44,17 @@ public class UpgradeStandPanel : BasePanel
 	{
 		// Only the stand number is kept; Upgrade and checkCoinsAmount look the stand up again by
 		// it.
-		this.standNumber = stand.adm;
-		this.AB.text = Tlumaczenia.instancja.Tlumaczenie(stand.adn, null);
-		this.BB.text = Tlumaczenia.instancja.Tlumaczenie(stand.BB, null);
+		this.standNumber = stand.number;
+		this.AB.text = Tlumaczenia.instancja.Tlumaczenie(stand.standName, null);
+		this.BB.text = Tlumaczenia.instancja.Tlumaczenie(stand.description, null);
 		float num = 0f;
 		if (stand.AAAAB != null)
 		{
-			num = stand.BBBB * stand.BBAAB;
+			num = stand.productionTapsNeeded * stand.oneTapDuration;
 		}
 		else
 		{
-			num = stand.BBBB * 3f;
+			num = stand.productionTapsNeeded * 3f;
 		}
 		// Convert.ToInt32 rounds num to the nearest whole second, with ties going to the even
 		// number.
@@ -99,26 +97,26 @@ public class UpgradeStandPanel : BasePanel
 		}
 		this.ABB.text = string.Concat(new object[]
 		{
-			Bonusy.B.DodajUlepszenieStanowisk() + stand.PrecyzjaUlepszenie(stand.BAAB),
+			Bonusy.B.DodajUlepszenieStanowisk() + stand.PrecyzjaUlepszenie(stand.GetAccuracy()),
 			"% > ",
-			(Bonusy.B.DodajUlepszenieStanowisk() + stand.PrecyzjaUlepszenie(stand.BAAB + stand.ABAB)).ToString(),
+			(Bonusy.B.DodajUlepszenieStanowisk() + stand.PrecyzjaUlepszenie(stand.GetAccuracy() + stand.accuracyAddedAfterUpgrade)).ToString(),
 			"%"
 		});
-		int num2 = stand.BBAB + stand.AABB;
+		int num2 = stand.GetDurabilityMin() + stand.durabilityMinAddedAfterUpgrade;
 		// Upper bound of the next output range is 30% above the new lower bound, e.g. 10 becomes
 		// 13.
 		int num3 = Mathf.RoundToInt((float)num2 * 1.3f);
 		this.BBB.text = string.Concat(new object[]
 		{
-			stand.BBAB,
+			stand.GetDurabilityMin(),
 			" - ",
-			stand.A,
+			stand.durabilityMax,
 			" > ",
 			num2,
 			" - ",
 			num3
 		});
-		TimeSpan timeSpan2 = TimeSpan.FromSeconds((double)Stand.GetUpgradeTimeSec(stand.BBB + 2));
+		TimeSpan timeSpan2 = TimeSpan.FromSeconds((double)Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(stand.level + 1));
 		if (timeSpan2.Days > 0)
 		{
 			this.AAAB.text = string.Concat(new object[]
@@ -151,8 +149,8 @@ public class UpgradeStandPanel : BasePanel
 			// "0m".
 			this.AAAB.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null) + " [" + timeSpan2.Minutes + "m]";
 		}
-		this.AAB.text = Gra.abs.Cena(stand.GetUpgradePriceWithBonus(stand.BBB + 2)).ToString();
-		this.BAAB.sprite = stand.adl.GetNextBuildingSprite();
+		this.AAB.text = Gra.abs.Cena(stand.upgradingPrice).ToString();
+		this.BAAB.sprite = stand.appearance.GetNextBuildingSprite();
 		base.gameObject.SetActive(true);
 		// Runs after SetActive(true) because checkCoinsAmount returns early while the object is
 		// inactive.
@@ -168,7 +166,7 @@ public class UpgradeStandPanel : BasePanel
 
 	public void Upgrade()
 	{
-		Singleton<ProductionController>.Instance.GetStand(this.standNumber).StartUpgrade();
+		Singleton<ProductionController>.Instance.GetStand(this.standNumber).StartUpgrading();
 		AnimacjaOkien.B.A.enabled = true;
 	}
 
@@ -189,9 +187,9 @@ public class UpgradeStandPanel : BasePanel
 			coins = Gra.abs.A;
 		}
 		Stand standByNumber = Singleton<ProductionController>.Instance.GetStand(this.standNumber);
-		// Must use the same price expression, stand.BBB + 2, as the price text shown in
+		// Must use the same price, stand.upgradingPrice, as the price text shown in
 		// ShowStandUpgradePanel, or the button and label can disagree.
-		int num = Convert.ToInt32(standByNumber.GetUpgradePriceWithBonus(standByNumber.BBB + 2));
+		int num = Convert.ToInt32(standByNumber.upgradingPrice);
 		this.B.interactable = (num <= coins);
 	}
 }

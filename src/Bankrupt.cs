@@ -42,11 +42,11 @@ public class Bankrupt : MonoBehaviour
 	/// </summary>
 	private bool isBankrupt(long balance)
 	{
-		if (Singleton<Storehouse>.Instance.IloscSurowcowPocietych > 0)
+		if (Singleton<Storehouse>.Instance.GetCapacityUsed() > 0)
 		{
 			return false;
 		}
-		if (Subassemblies.instancja.IloscPodzespolowPocietychPrzet.Count > 0)
+		if (Singleton<Subassemblies>.Instance.data.subassemblies.Count > 0)
 		{
 			return false;
 		}

@@ -29,17 +29,17 @@ public class BuildStandPanel : BasePanel {
     {
 		// Returns without showing the panel when one more stand would exceed the count of B.B, so
 		// the panel never opens past that limit.
-		if (B.GetStandsQuantity() + 1 > B.B.Count) { return; }
+		if (B.GetStandsQuantity() + 1 > B.stands.Count) { return; }
 
 		AAAB = O;
 
-		BB.text = Tlumaczenia.instancja.Tlumaczenie(O.adn);
-		AAB.text = Gra.abs.Cena(O.BAB);
+		BB.text = Tlumaczenia.instancja.Tlumaczenie(O.standName);
+		AAB.text = Gra.abs.Cena(O.buildingPrice);
 		TimeSpan t = TimeSpan.FromSeconds(O.GetBuildingTimeSec());
 		BAB.text = Tlumaczenia.instancja.Tlumaczenie("Czas budowy:") + $" [{CreateTimeStringFromTime(t)}]";
-		ABB.text = Tlumaczenia.instancja.Tlumaczenie(O.BB);
+		ABB.text = Tlumaczenia.instancja.Tlumaczenie(O.description);
 
-		BBB.sprite = O.adl.GetNextBuildingSprite();
+		BBB.sprite = O.appearance.GetNextBuildingSprite();
 
 		gameObject.SetActive(true);
 
@@ -64,7 +64,7 @@ public class BuildStandPanel : BasePanel {
 			O = Gra.abs.A;
 		}
 
-		long amount = AAAB.BAB;
+		long amount = AAAB.buildingPrice;
 
 		// Enabled when the price equals the coins held.
 		AB.interactable = amount <= O;

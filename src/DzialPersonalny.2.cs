@@ -26,7 +26,7 @@ public partial class DzialPersonalny : MonoBehaviour
         {
             if (index == A)
             {
-                StartCoroutine(WlaczBlysk(item));
+                StartCoroutine(PulsacjaG(item));
             }
 
             index++;
@@ -62,14 +62,14 @@ void Update()
 
     foreach (var A in AAAAB)
     {
-        TimeSpan a = PanelLiczniki.BAB.ABAB - A.AB.BAAB;
+        TimeSpan a = PanelLiczniki.BAB.ABAB - A.pracownikDane.dataRozpoczecia;
         // Seniority grows once per full period of 24 hours times BBAB; no change until a whole
         // period has passed.
         if (a.TotalHours >= 24 * PanelLiczniki.BAB.BBAB)
         {
             // Example: with BBAB = 2 and 5 days elapsed, b = 2 seniority points are added at once.
             int b = Mathf.FloorToInt((float)a.TotalDays / PanelLiczniki.BAB.BBAB);
-            A.AB.B += b;
+            A.pracownikDane.wiedza += b;
 
 
             if (AAAB.blocksRaycasts)
@@ -89,8 +89,8 @@ void Update()
 
             // The reference date moves forward by only half of the credited days (b * BBAB / 2),
             // so the next increment arrives sooner than a full period.
-            A.AB.BAAB = A.AB.BAAB.AddDays((b * PanelLiczniki.BAB.BBAB) / 2d);
-            A.AB.ZapiszPracownikaDoPlayerPrefs();
+            A.pracownikDane.dataRozpoczecia = A.pracownikDane.dataRozpoczecia.AddDays((b * PanelLiczniki.BAB.BBAB) / 2d);
+            A.pracownikDane.ZapiszPracownikaDoPlayerPrefs();
         }
     }
     KonserwacjaStanowisk();
@@ -104,7 +104,7 @@ void Update()
 		bool NaObecnejZmianieNieMaPracownika(string A)
 	{
 		foreach (var B in AAAAB)
-		{if (B.B == PanelLiczniki.BAB.ABBB && B.A == A && !B.AB.BBBB)
+		{if (B.idStanowiska == PanelLiczniki.BAB.ABBB && B.typStanowiska == A && !B.pracownikDane.zatrudniony)
 			{return false;}}
 		return true;
 	}
@@ -120,7 +120,7 @@ void Update()
 
 	public Stanowisko GetStandByNumber(int A)
 {
-    return ABABB.Find(item => item.A == A);
+    return ABABB.Find(item => item.poziomStanowiska == A);
 }
 
 	IEnumerator OtworzNiewidocznyDzialPersonalny()
@@ -138,9 +138,9 @@ void Update()
 		yield return new WaitForSeconds(0.1f);
 		// The statistics lock is cleared only after the panel has had a frame to activate behind
 		// the invisible blockers.
-		if (Statystyki.AAAAAB.AB)
+		if (Statystyki.AAAAAB.blokada)
 		{
-			Statystyki.AAAAAB.AB = false;
+			Statystyki.AAAAAB.blokada = false;
 			GameObject.Find("Blokada").transform.Find("StatystykiBlokada").GetComponent<Image>().raycastTarget = false;
 		}
 		AAB.blocksRaycasts = false;
@@ -166,7 +166,7 @@ void Update()
 
 		DodajNowychPracownikow();
 		WyswietlPracownikow();
-		StartCoroutine(WlaczAnimacje());
+		StartCoroutine(slideAllDpt(null));
 		if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
 		{Analytics.CustomEvent("Odświeżenie zmiany listy pracowników");}
 	}
@@ -198,9 +198,9 @@ void Update()
 			bool B = false;
 			foreach (Stand C in AAAAAB)
 			{
-				// A worker counts as busy when any stand holds a worker with the same BBAB; only
+				// A worker counts as busy when any stand holds a worker with the same indeks; only
 				// idle workers regain energy.
-				if (C.AAAAB != null && C.AAAAB.BBAB == A.AB.BBAB)
+				if (C.AAAAB != null && C.AAAAB.indeks == A.pracownikDane.indeks)
 				{
 					B = true;
 					break;
@@ -209,11 +209,11 @@ void Update()
 
 			if (!B)
 			{
-				A.AB.BAAAB += IloscEnergii(8);
+				A.pracownikDane.doswiadczenie += IloscEnergii(8);
 				// Energy is capped at 1.
-				if (A.AB.BAAAB > 1)
-				{A.AB.BAAAB = 1;}
-				A.AB.ZapiszPracownikaDoPlayerPrefs();
+				if (A.pracownikDane.doswiadczenie > 1)
+				{A.pracownikDane.doswiadczenie = 1;}
+				A.pracownikDane.ZapiszPracownikaDoPlayerPrefs();
 			}
 		}
 	}

@@ -28,20 +28,20 @@ public partial class DzialPersonalny : MonoBehaviour
             Konserwator.BABB.BBAB.color = Color.white;
             foreach (Stanowisko item in ABABB)
             {
-                if (!(item.BAAAB == null) && item.BB == PanelLiczniki.BAB.ABBB)
+                if (!(item.standAktualny == null) && item.id == PanelLiczniki.BAB.ABBB)
                 {
-                    // Only the first station on this shift whose first value exceeds its second is
+                    // Only the first station on this shift whose units produced exceed its durability is
                     // taken for repair; every later station has its repair attempt stopped.
-                    if (!flag && item.BAAAB.BABB > item.BAAAB.BBAB)
+                    if (!flag && item.standAktualny.unitsProduced > item.standAktualny.GetDurabilityMin())
                     {
                         // A fully opaque marker is the condition for assigning, so a marker hidden
                         // by the else branch blocks new assignments until a maintenance worker
                         // exists for the shift.
-                        if (item.BAAAB.BAAAB == null && !Konserwator.BABB.BB && Konserwator.BABB.BBAB.color.a == 1f)
+                        if (item.standAktualny.BAAAB == null && !Konserwator.BABB.BB && Konserwator.BABB.BBAB.color.a == 1f)
                         {
-                            item.BAAAB.BAAAB = BBBBB[PanelLiczniki.BAB.ABBB];
-                            Konserwator.BABB.Stanowisko(item.BAAAB.adm - 1, false, item.BAAAB.BBB, item.BAAAB.AABBAB.transform.position);
-                            Konserwator.BABB.ABBB = item.BAAAB;
+                            item.standAktualny.BAAAB = BBBBB[PanelLiczniki.BAB.ABBB];
+                            Konserwator.BABB.Stanowisko(item.standAktualny.number - 1, false, item.standAktualny.level, item.standAktualny.appearance.repairButton.transform.position);
+                            Konserwator.BABB.ABBB = item.standAktualny;
                         }
                         // Set even when no assignment happens, so a busy maintenance worker still
                         // stops further stations from being claimed this pass.
@@ -49,7 +49,7 @@ public partial class DzialPersonalny : MonoBehaviour
                     }
                     else
                     {
-                        item.BAAAB.ABAAB.ZatrzymajProbeNaprawy();
+                        item.standAktualny.appearance.repairButton.GetComponent<RepairButton>().ZatrzymajProbeNaprawy();
                     }
                 }
             }
@@ -75,23 +75,23 @@ public partial class DzialPersonalny : MonoBehaviour
         UnityEngine.Debug.Log("ZmienPracownikowNaStanowiskach");
         foreach (Stanowisko item in ABABB)
         {
-            if (item.BB == PanelLiczniki.BAB.ABBB && !(item.BAAAB == null))
+            if (item.id == PanelLiczniki.BAB.ABBB && !(item.standAktualny == null))
             {
-                if (NaObecnejZmianieNieMaPracownika(item.A))
+                if (NaObecnejZmianieNieMaPracownika(item.typStanowiska))
                 {
-                    item.BAAAB.ZatrzymajProbePracy();
+                    item.standAktualny.ZatrzymajProbePracy();
                     continue;
                 }
                 foreach (Zatrudniony item2 in AAAAB)
                 {
-                    if (item2.B == PanelLiczniki.BAB.ABBB && item2.A == item.A && !item2.AB.BBBB)
+                    if (item2.idStanowiska == PanelLiczniki.BAB.ABBB && item2.typStanowiska == item.typStanowiska && !item2.pracownikDane.zatrudniony)
                     {
                         // Reassigning and restarting only on a change keeps a running work attempt
                         // from being restarted on every two-second call.
-                        if ((object)item.BAAAB.AAAAB != item2.AB)
+                        if ((object)item.standAktualny.AAAAB != item2.pracownikDane)
                         {
-                            item.BAAAB.AAAAB = item2.AB;
-                            item.BAAAB.RozpocznijProbowacPracowac();
+                            item.standAktualny.AAAAB = item2.pracownikDane;
+                            item.standAktualny.StartAnimationOfProductionLine();
                         }
                         break;
                     }
@@ -106,9 +106,9 @@ public partial class DzialPersonalny : MonoBehaviour
         }
         foreach (Zatrudniony item3 in AAAAB)
         {
-            if (item3.A == "Konserwator")
+            if (item3.typStanowiska == "Konserwator")
             {
-                BBBBB[item3.B] = item3.AB;
+                BBBBB[item3.idStanowiska] = item3.pracownikDane;
             }
         }
     }
@@ -119,25 +119,25 @@ public partial class DzialPersonalny : MonoBehaviour
         {
             // Loops rather than paying once, so a player away for three weeks is charged three
             // wages and the pay date moves forward 21 days.
-            while (item.AB.ABAB < PanelLiczniki.BAB.ABAB)
+            while (item.pracownikDane.dataZakonczenia < PanelLiczniki.BAB.ABAB)
             {
-                float @float = UnityEngine.PlayerPrefs.GetFloat("Pierwsza Wyplata " + item.AB.BBAB);
+                float @float = UnityEngine.PlayerPrefs.GetFloat("Pierwsza Wyplata " + item.pracownikDane.indeks);
                 // A stored first payout replaces the normal wage once and is then reset to zero,
                 // so later weeks use the regular wage.
                 if (@float != 0f)
                 {
                     Gra.abs.Pay(Convert.ToInt32(@float), false);
-                    UnityEngine.PlayerPrefs.SetFloat("Pierwsza Wyplata " + item.AB.BBAB, 0f);
+                    UnityEngine.PlayerPrefs.SetFloat("Pierwsza Wyplata " + item.pracownikDane.indeks, 0f);
                     PlayerPrefsManager.Save();
                     Osiagniecia.instancja.DodajIlosc("Wydaj na pensję x pieniędzy", Convert.ToInt32(@float));
                 }
                 else
                 {
-                    Gra.abs.Pay(item.AB.ABAAB, false);
-                    Osiagniecia.instancja.DodajIlosc("Wydaj na pensję x pieniędzy", item.AB.ABAAB);
+                    Gra.abs.Pay(item.pracownikDane.dokladnoscWartosc, false);
+                    Osiagniecia.instancja.DodajIlosc("Wydaj na pensję x pieniędzy", item.pracownikDane.dokladnoscWartosc);
                 }
-                item.AB.ABAB = item.AB.ABAB.AddDays(7.0);
-                item.AB.ZapiszPracownikaDoPlayerPrefs();
+                item.pracownikDane.dataZakonczenia = item.pracownikDane.dataZakonczenia.AddDays(7.0);
+                item.pracownikDane.ZapiszPracownikaDoPlayerPrefs();
             }
         }
     }
@@ -228,10 +228,10 @@ public partial class DzialPersonalny : MonoBehaviour
         AAAAB = new List<Zatrudniony>();
         foreach (Stanowisko item in ABABB)
         {
-            if (UnityEngine.PlayerPrefs.HasKey("Zatrudniony " + item.A + " " + item.BB))
+            if (UnityEngine.PlayerPrefs.HasKey("Zatrudniony " + item.typStanowiska + " " + item.id))
             {
-                PracownikDane pracownikDane = new PracownikDane(UnityEngine.PlayerPrefs.GetInt("Zatrudniony " + item.A + " " + item.BB));
-                AAAAB.Add(new Zatrudniony(pracownikDane.BBB, item.BB, pracownikDane));
+                PracownikDane pracownikDane = new PracownikDane(UnityEngine.PlayerPrefs.GetInt("Zatrudniony " + item.typStanowiska + " " + item.id));
+                AAAAB.Add(new Zatrudniony(pracownikDane.cecha, item.id, pracownikDane));
             }
         }
         if (cyklicznie)

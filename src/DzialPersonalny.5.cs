@@ -1,4 +1,3 @@
-using CI.QuickSave;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

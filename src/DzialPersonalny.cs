@@ -50,7 +50,7 @@ public partial class DzialPersonalny : MonoBehaviour
 		List<PracownikDane> list = new List<PracownikDane>();
 		foreach (PracownikDane current in this.BBBB)
 		{
-			if (current.BBB == stanowisko && current.AAAB == zmiana)
+			if (current.cecha == stanowisko && current.potencjal == zmiana)
 			{
 				list.Add(current);
 			}
@@ -107,10 +107,10 @@ public partial class DzialPersonalny : MonoBehaviour
 	{
 		foreach (Pracownik current in this.ABBB)
 		{
-			if (!current.BABB)
+			if (!current.aktywny)
 			{
-				current.AAAB.interactable = true;
-				current.BAAB.text = Tlumaczenia.instancja.Tlumaczenie("Zatrudnij", null);
+				current.przyciskZatrudnij.interactable = true;
+				current.tekstPrzycisku.text = Tlumaczenia.instancja.Tlumaczenie("Zatrudnij", null);
 			}
 			else
 			{
@@ -119,11 +119,11 @@ public partial class DzialPersonalny : MonoBehaviour
 				// The button is enabled only while ABBBB does not exceed Gra.abs.B.
 				if ((long)this.ABBBB <= Gra.abs.B)
 				{
-					current.AAAB.interactable = true;
+					current.przyciskZatrudnij.interactable = true;
 				}
 				else
 				{
-					current.AAAB.interactable = false;
+					current.przyciskZatrudnij.interactable = false;
 				}
 			}
 		}
@@ -137,9 +137,9 @@ public partial class DzialPersonalny : MonoBehaviour
 		PlayerPrefs.SetInt("numerPracownika", num);
 		// Fields are joined with single spaces, so spaces inside the two text fields become dots.
 		// The field order is the record format and must match whatever reads it back. The final
-		// token is "tak" or "nie" for BBBB.
-		string text = A.A.Replace(" ", ".") + " " + A.B.ToString() + " " + A.AB.ToString() + " " + A.BB.ToString() + " " + A.AAB.ToString() + " " + A.BAB.ToString() + " " + A.ABB.ToString() + " " + A.BBB.Replace(" ", ".") + " " + A.AAAB.ToString() + " " + Gra.abs.ZamienDateNaString(A.BAAB) + " " + Gra.abs.ZamienDateNaString(A.ABAB) + " " + A.AABB.ToString() + " " + A.BABB.ToString() + " " + A.ABBB.ToString() + " " + A.BAAAB.ToString() + " ";
-		if (A.BBBB)
+		// token is "tak" or "nie" for zatrudniony.
+		string text = A.imie.Replace(" ", ".") + " " + A.wiedza.ToString() + " " + A.sumaWiedzy.ToString() + " " + A.noTime.ToString() + " " + A.dokladnosc.ToString() + " " + A.efektywnosc.ToString() + " " + A.typ.ToString() + " " + A.cecha.Replace(" ", ".") + " " + A.potencjal.ToString() + " " + Gra.abs.ZamienDateNaString(A.dataRozpoczecia) + " " + Gra.abs.ZamienDateNaString(A.dataZakonczenia) + " " + A.premiaOdczyt.ToString() + " " + A.premiaWartosc.ToString() + " " + A.premiaSzybkosc.ToString() + " " + A.doswiadczenie.ToString() + " ";
+		if (A.zatrudniony)
 		{
 			text += "tak";
 		}
@@ -156,15 +156,15 @@ public partial class DzialPersonalny : MonoBehaviour
 	{
 		foreach (Stanowisko current in this.ABABB)
 		{
-			if (current.A == B && current.BB == AB)
+			if (current.typStanowiska == B && current.id == AB)
 			{
-				base.StartCoroutine(this.WlaczBlysk(current.AAABB));
-				current.BAAAB.AAAAB = A;
+				base.StartCoroutine(this.PulsacjaG(current.ikonaPreferencji));
+				current.standAktualny.AAAAB = A;
 				// The worker starts trying to work at once only when hired for the shift that
 				// PanelLiczniki currently reports.
 				if (AB == PanelLiczniki.BAB.ABBB)
 				{
-					current.BAAAB.RozpocznijProbowacPracowac();
+					current.standAktualny.StartAnimationOfProductionLine();
 				}
 				// Only the first station matching both name and shift gets the worker.
 				break;
@@ -196,7 +196,7 @@ public partial class DzialPersonalny : MonoBehaviour
 			this.ZapiszNowegoPracownikaDoPlayerPrefs(current2);
 			// BABAB is read right after the save, so it holds the number that was just assigned to
 			// this candidate.
-			current2.BBAB = this.BABAB;
+			current2.indeks = this.BABAB;
 			text = text + this.BABAB.ToString() + " ";
 		}
 		// The numbers are saved space-separated, with a trailing space.

@@ -9,7 +9,7 @@ public class FinalStand : MonoBehaviour
 
     public FinalStandCongratsPanel B;
 
-    public FinalStandState AB;
+    public StandState AB = StandState.Hidden;
 
     public int BB;
 
@@ -38,19 +38,19 @@ public class FinalStand : MonoBehaviour
     {
         // In state A the stand is hidden and no cycle starts; listeners only receive the
         // completion event.
-        if (AB == FinalStandState.A)
+        if (AB == StandState.Hidden)
         {
             EventManager.TriggerEvent("FinalStand:productionCompleted");
             return;
         }
 
-        SetState(FinalStandState.AB);
+        SetState(StandState.Production);
         AAB = true;
         save();
         QC.AB.WlaczAnimacje();
     }
 
-    public void SetState(FinalStandState state)
+    public void SetState(StandState state)
     {
         // Same state is ignored, so no redundant visualize or save.
         if (state == AB)
@@ -81,7 +81,7 @@ public class FinalStand : MonoBehaviour
             // resume a finished cycle.
             AAB = false;
             BAB = 0;
-            SetState(FinalStandState.B);
+            SetState(StandState.Ready);
             save();
             EventManager.TriggerEvent("FinalStand:productionCompleted");
             QC.AB.WylaczAnimacje();
@@ -102,10 +102,10 @@ public class FinalStand : MonoBehaviour
         visualizeState(AB);
     }
 
-    void visualizeState(FinalStandState state)
+    void visualizeState(StandState state)
     {
         // State A hides the whole stand; any other state shows it.
-        if (state == FinalStandState.A)
+        if (state == StandState.Hidden)
         {
             gameObject.SetActive(false);
         }
@@ -117,7 +117,7 @@ public class FinalStand : MonoBehaviour
 
     public void Build()
     {
-        SetState(FinalStandState.B);
+        SetState(StandState.Ready);
         B.Show();
         save();
         Samouczek.Instance.WlaczSamouczek("Brawo! \n Zbudowałeś całą linię produkcyjną. Spróbuj wyprodukować swój pierwszy samochód. \n Pamiętaj, aby pilnować stan surowców na każdym stanowisku!", 12);

@@ -8,6 +8,8 @@ using UnityEngine.Analytics;
 /// </summary>
 public class FinalStandCongratsPanel : MonoBehaviour 
 {
+    // The obfuscator's decoys (handlers of other games; their members exist nowhere and nothing calls them) stay out of the build.
+#if BB_OBFUSCATOR_DECOYS
 	public void SterujNieZezwalajInfoYes()
     {
         // While the game is locked, this return comes before the sound and the state call. A
@@ -190,6 +192,7 @@ public class FinalStandCongratsPanel : MonoBehaviour
         gameObject.SetActive(false);
         StartCoroutine(AnimacjaOkien.B.OknoZanikanie(gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
     }
+#endif
 
     public void Show()
     {
@@ -206,6 +209,7 @@ public class FinalStandCongratsPanel : MonoBehaviour
         if (Opcje.Instancja.Jezyk() == SystemLanguage.English) Analytics.CustomEvent("Język angielski");
     }
 
+#if BB_OBFUSCATOR_DECOYS
 	public void opusc_spolke()
     {
         if (GameDataStore.instance.isGameLocked)
@@ -539,4 +543,5 @@ public class FinalStandCongratsPanel : MonoBehaviour
         // pass false.
         StartCoroutine(AnimacjaOkien.B.Okno(gameObject.transform.GetChild(1).GetComponent<RectTransform>(), true));
     }
+#endif
 }

@@ -60,14 +60,14 @@ public class GameDataStore : MonoBehaviour
     /// <param name="stand"></param>
     public void Store(Stand stand)
     {
-        int index = stand.adm - 1;
+        int index = stand.number - 1;
         stands[index] = new SerializableStand(stand);
         Save();
     }
 
     public void Load(Stand stand)
     {
-        int index = stand.adm - 1;
+        int index = stand.number - 1;
         SerializableStand serializableStand = stands[index];
 
         if (serializableStand == null)
@@ -276,6 +276,14 @@ public class GameDataStore : MonoBehaviour
     #endregion
 
     #region Requirement based saving
+
+    /// <summary>
+    /// Locked until the offline time has been worked out and saving is enabled.
+    /// </summary>
+    public bool isGameLocked
+    {
+        get { return !allowed; }
+    }
 
     public void EnableSaving()
     {

@@ -6,6 +6,7 @@ using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine.UI;
 using System;
+using System.Collections;
 using System.Text;
 using System.Xml;
 using UnityEngine.SceneManagement;
@@ -181,9 +182,9 @@ public partial class GooglePlay : MonoBehaviour {
                 PracownikDane pracownik = new PracownikDane(Stanowisko.InnerText, ++i);
                 pracownik.ZapiszPracownikaDoPlayerPrefs();
 
-                PlayerPrefs.SetInt("Zatrudniony " + pracownik.BBB + " " + pracownik.AAAB, i);
-                PlayerPrefs.SetString("Pracownik " + pracownik.BBAB + "-KoniecBadania", KoniecBadania.InnerText);
-                PlayerPrefs.SetString("Pracownik " + pracownik.BBAB + "-Szkolenie", Szkolenie.InnerText);
+                PlayerPrefs.SetInt("Zatrudniony " + pracownik.cecha + " " + pracownik.potencjal, i);
+                PlayerPrefs.SetString("Pracownik " + pracownik.indeks + "-KoniecBadania", KoniecBadania.InnerText);
+                PlayerPrefs.SetString("Pracownik " + pracownik.indeks + "-Szkolenie", Szkolenie.InnerText);
             }
 
             PlayerPrefs.SetInt("numerPracownika", i);
@@ -240,7 +241,7 @@ public partial class GooglePlay : MonoBehaviour {
                 Zadania.B.WczytajZadaniaZPlayerPrefs();
 
                 ZadanieDane nowe = new ZadanieDane(Convert.ToInt32(iloscSamochodow.InnerText), typ.InnerText, Convert.ToInt32(iloscPieniedzyNagroda.InnerText), Convert.ToInt32(iloscFanowNagroda.InnerText), float.Parse(czas.InnerText), Convert.ToInt32(iloscKrysztalow.InnerText));
-                nowe.czyKontynuowanieZPlayerPrefs = 1;
+                nowe.numer = 1;
                 nowe.ZapiszZadanieDoPlayerPrefs(true);
                 PlayerPrefs.SetString("Zadania", "1 2 3");
             }
@@ -548,6 +549,136 @@ public partial class GooglePlay : MonoBehaviour {
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Gathers the factory into the snapshot WczytajDane restores (every element it reads, empty
+    /// where there is nothing to restore) and uploads it.
+    /// </summary>
+    private IEnumerator PobierzDaneFabryki()
+    {
+        PlayerPrefsManager.Save();
+        yield return null;
+
+        XmlDocument xmlDoc = new XmlDocument();
+        XmlElement Dodaj(XmlNode rodzic, string nazwa, string tekst)
+        {
+            XmlElement element = xmlDoc.CreateElement(nazwa);
+            if (tekst != null)
+                element.InnerText = tekst;
+            rodzic.AppendChild(element);
+            return element;
+        }
+        string Liczba(string klucz)
+        {
+            return PlayerPrefs.HasKey(klucz) ? PlayerPrefs.GetInt(klucz).ToString() : string.Empty;
+        }
+
+        XmlElement fabryka = Dodaj(xmlDoc, "fabryka", null);
+        Dodaj(fabryka, "nick", Gra.abs.abt);
+        Dodaj(fabryka, "spolka", Gra.abs.AAB);
+        Dodaj(fabryka, "monety", Gra.abs.BAB.ToString());
+        Dodaj(fabryka, "totalCoins", Gra.abs.BBB.ToString());
+        Dodaj(fabryka, "totalCoinsSpent", Gra.abs.BAAB.ToString());
+        Dodaj(fabryka, "totalCoinsCurrentPrestige", Gra.abs.AAAB.ToString());
+        Dodaj(fabryka, "waluta", Gra.abs.ABB.ToString());
+        Dodaj(fabryka, "prestigeLevel", Gra.abs.ABAB.ToString());
+        Dodaj(fabryka, "developmentLevel", Gra.abs.BBAB.ToString());
+        Dodaj(fabryka, "fani", Gra.abs.AABB.ToString());
+        Dodaj(fabryka, "kraj", Gra.abs.AB);
+        Dodaj(fabryka, "pelnaNazwaKraju", Gra.abs.BB);
+        Dodaj(fabryka, "wybranyJezyk", PlayerPrefs.GetString("wybranyJezyk"));
+        Dodaj(fabryka, "Produkowany", PlayerPrefs.GetString("Produkowany"));
+        Dodaj(fabryka, "WybranoKraj", PlayerPrefs.GetString("WybranoKraj"));
+
+        XmlElement pracownicy = Dodaj(fabryka, "pracownicy", null);
+        foreach (Zatrudniony zatrudniony in DzialPersonalny.BBAB.AAAAB)
+        {
+            string klucz = "Pracownik " + zatrudniony.pracownikDane.indeks;
+            XmlElement pracownik = Dodaj(pracownicy, "pracownik", null);
+            Dodaj(pracownik, "danePracownika", PlayerPrefs.GetString(klucz + " danePracownika"));
+            Dodaj(pracownik, "KoniecBadania", PlayerPrefs.GetString(klucz + "-KoniecBadania"));
+            Dodaj(pracownik, "Szkolenie", PlayerPrefs.GetString(klucz + "-Szkolenie"));
+        }
+
+        // The bonus levels Bonusy reads.
+        XmlElement bonusy = Dodaj(fabryka, "bonusy", null);
+        foreach (string nazwa in new string[] { "Ulepszenie stanowisk", "Ulepszenie stanowisk permanentne", "Ulepszenie magazynu", "Ulepszenie magazynu permanentne", "Siła tapnięć gracza", "Siła tapnięć gracza permanentna", "Zmniejsz czas budowy", "Zmniejsz czas budowy permanentnie" })
+        {
+            if (PlayerPrefs.HasKey(nazwa))
+            {
+                XmlElement bonus = Dodaj(bonusy, "bonus", null);
+                Dodaj(bonus, "nazwa", nazwa);
+                Dodaj(bonus, "poziom", PlayerPrefs.GetInt(nazwa).ToString());
+            }
+        }
+        Dodaj(fabryka, "dataZakonczeniaBonusDoZarobkow", PlayerPrefs.GetString("dataZakonczeniaBonusDoZarobkow"));
+        Dodaj(fabryka, "dataZakonczeniaProfit4", PlayerPrefs.GetString("dataZakonczeniaProfit4"));
+        Dodaj(fabryka, "dataZakonczeniaProfit8", PlayerPrefs.GetString("dataZakonczeniaProfit8"));
+        Dodaj(fabryka, "dataZakonczeniaProfit12", PlayerPrefs.GetString("dataZakonczeniaProfit12"));
+
+        // The accepted task: przyjeteZadanie holds its number, 0 when none is taken.
+        XmlElement wybraneZadanie = Dodaj(fabryka, "wybraneZadanie", null);
+        if (PlayerPrefs.GetInt("przyjeteZadanie") != 0)
+        {
+            ZadanieDane zadanie = new ZadanieDane(PlayerPrefs.GetInt("przyjeteZadanie"));
+            Dodaj(wybraneZadanie, "iloscWyprodukowanychSamochodow", PlayerPrefs.GetInt("iloscWyprodukowanychSamochodow").ToString());
+            Dodaj(wybraneZadanie, "obecnieWyswietlaneOkno", PlayerPrefs.GetString("obecnieWyswietlaneOkno"));
+            Dodaj(wybraneZadanie, "dataKoncaZadania", PlayerPrefs.GetString("dataKoncaZadania"));
+            Dodaj(wybraneZadanie, "czasWyswietleniaNastepnychZadan", PlayerPrefs.GetString("czasWyswietleniaNastepnychZadan"));
+            Dodaj(wybraneZadanie, "iloscSamochodow", zadanie.iloscSamochodow.ToString());
+            Dodaj(wybraneZadanie, "iloscPieniedzyNagroda", zadanie.iloscPieniedzyNagroda.ToString());
+            Dodaj(wybraneZadanie, "iloscFanowNagroda", zadanie.iloscFanowNagroda.ToString());
+            Dodaj(wybraneZadanie, "czas", zadanie.czas.ToString());
+            Dodaj(wybraneZadanie, "iloscKrysztalow", zadanie.iloscKrysztalow.ToString());
+            Dodaj(wybraneZadanie, "typ", zadanie.typ);
+        }
+
+        XmlElement osiagniecia = Dodaj(fabryka, "osiagniecia", null);
+        foreach (OsiagniecieDane dane in Osiagniecia.instancja.osiagniecia)
+        {
+            XmlElement osiagniecie = Dodaj(osiagniecia, "osiagniecie", null);
+            Dodaj(osiagniecie, "opis", dane.Nazwa);
+            Dodaj(osiagniecie, "ilosc", PlayerPrefs.GetString(dane.Nazwa + "ilosc"));
+            Dodaj(osiagniecie, "poziom", PlayerPrefs.GetInt(dane.Nazwa).ToString());
+        }
+
+        XmlElement codziennelogowanie = Dodaj(fabryka, "codziennelogowanie", null);
+        Dodaj(codziennelogowanie, "datyOdebranNagrody", PlayerPrefs.GetString("datyOdebranNagrody"));
+        Dodaj(codziennelogowanie, "datyLogowan", PlayerPrefs.GetString("datyLogowan"));
+        Dodaj(codziennelogowanie, "OtworzylemOknoDzisiaj", PlayerPrefs.GetString("OtworzylemOknoDzisiaj"));
+        Dodaj(codziennelogowanie, "Wyczyscwyniki", PlayerPrefs.GetString("Wyczysc wyniki"));
+
+        XmlElement samochody = Dodaj(fabryka, "samochody", null);
+        foreach (Samochod auto in Samochody.instancja.samochody)
+        {
+            XmlElement samochod = Dodaj(samochody, "samochod", null);
+            Dodaj(samochod, "typ", auto.BBB);
+            Dodaj(samochod, "stan", PlayerPrefs.GetString(auto.BBB));
+            Dodaj(samochod, "KoniecBadania", PlayerPrefs.GetString(auto.BBB + "-KoniecBadania"));
+            Dodaj(samochod, "zmniejszenieKosztuProdukcji", Liczba(auto.BBB + "-Zmniejszenie kosztu produkcji"));
+            Dodaj(samochod, "podniesienieWartosciSamochodu", Liczba(auto.BBB + "-Wartość samochodu poziom"));
+            Dodaj(samochod, "dopracowanieProjektu", Liczba(auto.BBB + "-Dopracowanie projektu poziom"));
+            Dodaj(samochod, "SkrocenieCzasuBudowySamochodu", Liczba(auto.BBB + "-Czas budowy samochodu poziom"));
+            Dodaj(samochod, "ObnizonaCena", PlayerPrefs.GetString(auto.BBB + "-Obniżona cena"));
+        }
+
+        XmlElement poczta = Dodaj(fabryka, "poczta", null);
+        for (int i = 1; PlayerPrefs.HasKey("Poczta " + i + " wiadomosc"); i++)
+        {
+            XmlElement wiadomosc = Dodaj(poczta, "wiadomosc", null);
+            Dodaj(wiadomosc, "tresc", PlayerPrefs.GetString("Poczta " + i + " wiadomosc"));
+            Dodaj(wiadomosc, "data", PlayerPrefs.GetString("Poczta " + i + " data"));
+        }
+
+        // The local save file as decimal byte values separated by spaces.
+        string plik = string.Empty;
+        if (System.IO.File.Exists(GameDataStore.instance.requestUrl))
+            plik = string.Join(" ", System.IO.File.ReadAllBytes(GameDataStore.instance.requestUrl));
+        Dodaj(fabryka, "plik", plik);
+
+        data = xmlDoc.OuterXml;
+        SaveToCloud();
     }
 
     /// <summary>

@@ -270,10 +270,12 @@ public partial class Gra : MonoBehaviour
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 
+#if BB_OBFUSCATOR_DECOYS
 	private IEnumerator PobierzRangeZSerwera(bool startWWW)
 	{
 		return PobierzRangeWWW(startWWW);
 	}
+#endif
 
 	public int B => ABB;
 
@@ -301,6 +303,7 @@ public partial class Gra : MonoBehaviour
 		Pay(kwota, true);
 	}
 
+#if BB_OBFUSCATOR_DECOYS
 	private IEnumerator CzyKtosOpuscilSpolke()
 	{
 		string phpCommand = "PobierzInfoOGraczu.php?spolka=" + EscapeSpecialChar(abt);
@@ -320,6 +323,7 @@ public partial class Gra : MonoBehaviour
 			Wydarzenie.A.WyswietlInformacjeOdejscieZeSpolki();
 		}
 	}
+#endif
 
 	/// <summary>
 	/// Spending moves the amount from the balance into the spent total, so the two values always
@@ -536,10 +540,12 @@ public partial class Gra : MonoBehaviour
 		StartCoroutine(OdbierzPieniadze());
 	}
 
+#if BB_OBFUSCATOR_DECOYS
 	private IEnumerator PobierzRangeZSerweraPonownie(bool startWWW)
 	{
 		return PobierzRangeWWW(startWWW);
 	}
+#endif
 
 	private void UstawAdresSerwera()
 	{
@@ -629,6 +635,7 @@ public partial class Gra : MonoBehaviour
 		StartCoroutine(OdbierzPieniadze());
 	}
 
+#if BB_OBFUSCATOR_DECOYS
 	private IEnumerator PobierzRangeWWW(bool startWWW)
 	{
 		string urlPhp = "PobierzAchievementy.php?spolka=" + EscapeSpecialChar(AB);
@@ -727,6 +734,7 @@ public partial class Gra : MonoBehaviour
 			StartCoroutine(PobierzEtapyMisjiZWWW());
 		}
 	}
+#endif
 
 	/// <summary>
 	/// The dropdown index selects the code and the full name from the dictionary's key and value

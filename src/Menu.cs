@@ -21,6 +21,14 @@ public class Menu : Singleton<Menu> {
 		flag.enabled = flag.sprite != null;
 	}
 
+	public bool AAAB => leftMenuButtons.Any(b => b.activeSelf);
+
+	public void WlaczLubWylaczPanelLewy() {
+		bool open = !AAAB;
+		foreach (GameObject button in leftMenuButtons)
+			button.SetActive(open);
+	}
+
 	private void Start() {
 		UpdateFlag();
 	}

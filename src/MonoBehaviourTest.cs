@@ -1,12 +1,6 @@
 using UnityEngine;
 
 
-[System.Serializable]
-public class TablicaSprite
-{
-	public Sprite[] tablica;
-}
-
 public class ProgressBar : MonoBehaviour {
 
 	public UnityEngine.UI.Slider Slider;

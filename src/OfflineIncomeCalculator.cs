@@ -47,7 +47,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
             Debug.LogWarning("USER IS CHEATER");
         }
 
-        DateTime lastMemoryTime = GameDataStore.instance.BB;
+        DateTime lastMemoryTime = GameDataStore.instance.savedAt;
         TimeSpan timePassed = launchTime - lastMemoryTime;
         // With no saved time, or under 5 seconds away, no offline time is counted.
         if (lastMemoryTime.Ticks == 0 || timePassed.TotalSeconds < 5)
@@ -77,10 +77,10 @@ public class OfflineIncomeCalculator : MonoBehaviour
         try
         {
             // The loop runs over a copy because each item is destroyed during it.
-            List<Subassembly> list = new List<Subassembly>(Subassemblies.A.AB);
+            List<Subassembly> list = new List<Subassembly>(Singleton<Subassemblies>.Instance.SubassemblyList);
             foreach (var item in list)
             {
-                Subassemblies.A.DestroySubassembly(item);
+                Singleton<Subassemblies>.Instance.DestroySubassembly(item);
             }
         }
         catch (Exception ex)
@@ -179,7 +179,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
             // The scene reloads only when both the last pause and the last ad were more than 2
             // minutes ago.
             if (DateTime.UtcNow - lastPauseTime > new TimeSpan(0, 2, 0) &&
-                DateTime.UtcNow - Reklamy.Instance.BB > new TimeSpan(0, 2, 0))
+                DateTime.UtcNow - Reklamy.Instance.lastAdTime > new TimeSpan(0, 2, 0))
             {
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             }
@@ -214,7 +214,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
             {
                 foreach (Stand item in Singleton<ProductionController>.Instance.stands)
                 {
-                    if (item.CheckHowBadlyStandIsBroken() != 0)
+                    if (item.state == StandState.Broken)
                         item.Repair();
                 }
             }
@@ -230,14 +230,14 @@ public class OfflineIncomeCalculator : MonoBehaviour
         try
         {
             float howManySalesInTotal = seconds / secondsPerSale;
-            // One sale per 120 seconds, capped by Singleton<Storehouse>.Instance.AABB. For 1200 seconds that is 10
+            // One sale per 120 seconds, capped by the units in the storehouse. For 1200 seconds that is 10
             // sales.
-            int limit = Mathf.Min(Mathf.FloorToInt(howManySalesInTotal), Singleton<Storehouse>.Instance.AABB);
+            int limit = Mathf.Min(Mathf.FloorToInt(howManySalesInTotal), Singleton<Storehouse>.Instance.GetCapacityUsed());
 
             // This coroutine receives the sale count even when no materials qualify.
             StartCoroutine(UzupelnijIloscSamochodowWZadaniu (limit));
 
-            List<RawMaterial> RawMaterials = Singleton<Storehouse>.Instance.rawMaterials.FindAll(material => !material.AAB && material.BB > 0);
+            List<RawMaterial> RawMaterials = Singleton<Storehouse>.Instance.rawMaterials.FindAll(material => !material.blocked && material.quantity > 0);
             if (RawMaterials.Count == 0)
                 return;
 
@@ -255,10 +255,10 @@ public class OfflineIncomeCalculator : MonoBehaviour
                 RawMaterial R = RawMaterials[RawMaterialPosition];
 
                 moneyFromCars += R.GetPrice() * 2;
-                R.Subtract(1);
-                EventManager.TriggerEvent("RawMaterial:changed", R.adp);
+                Singleton<Storehouse>.Instance.SubstractRawMaterialsFromStand(R.number, 1);
+                EventManager.TriggerEvent("RawMaterial:changed", R.number);
                 // A material stays in the rotation only while it still has stock.
-                if (R.BB == 0)
+                if (R.quantity == 0)
                     RawMaterials.Remove(R);
             }
         }
@@ -313,24 +313,24 @@ public class OfflineIncomeCalculator : MonoBehaviour
         try
         {
             float moneyInDollars = seconds * PanelLiczniki.BAB.BBAB;
-            if (Singleton<Parking>.Instance.AAAB == States.ParkingState.AB)
-                moneyInDollars = Math.Max(0F, moneyInDollars - Singleton<Parking>.Instance.B);
+            if (Singleton<Parking>.Instance.state == States.ParkingState.Upgrading)
+                moneyInDollars = Math.Max(0F, moneyInDollars - Singleton<Parking>.Instance.UpgradingTimeLeft());
             // With no budget left after the parking deduction, nothing is sold and 0 coins are
             // added.
             if (moneyInDollars == 0)
                 return;
 
             float dollarsLimit = moneyInDollars;
-            // The loop runs over a copy because cars are removed from Singleton<Parking>.Instance.BBB during it.
-            List<ParkingCar> ParkingCars = new List<ParkingCar>(Singleton<Parking>.Instance.BBB);
+            // The loop runs over a copy because cars are removed from Singleton<Parking>.Instance.parkingCars during it.
+            List<ParkingCar> ParkingCars = new List<ParkingCar>(Singleton<Parking>.Instance.parkingCars);
             foreach (var ParkingCar in ParkingCars)
             {
                 // Cars are sold in list order while the remaining budget stays above zero. Selling
                 // stops at the first car that does not fit.
-                dollarsLimit -= ParkingCar.ABAB;
+                dollarsLimit -= ParkingCar.sellingTime;
                 if (dollarsLimit > 0)
                 {
-                    moneyFromCars += ParkingCar.AAAB;
+                    moneyFromCars += (int)ParkingCar.price;
                     Singleton<Parking>.Instance.RemoveCar(ParkingCar);
                 }
                 else
@@ -353,10 +353,10 @@ public class OfflineIncomeCalculator : MonoBehaviour
         {
             foreach (var Stand in Singleton<ProductionController>.Instance.stands)
             {
-                if (Stand.ABB == States.StandState.BBB)
+                if (Stand.state == StandState.Production)
                 {
-                    // Only stands in state BBB are reset. The target state depends on Stand.AB.
-                    Stand.SetState ( Stand.AB ? States.StandState.AAAAB : States.StandState.AAAB, true );
+                    // Only stands in Production are reset. The target state depends on their materials.
+                    Stand.ChangeState ( Singleton<Storehouse>.Instance.IsThereEnoughMaterials(Stand.number) ? StandState.Ready : StandState.NoMaterials );
                 }
             }
         }

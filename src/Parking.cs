@@ -506,6 +506,36 @@ public class Parking : Singleton<Parking>
     [HideInInspector]
     public bool upgradingInProgress => data.upgradingInProgress;
 
+    /// <summary>
+    /// The car park as the OLD save (SerializableParking, OfflineIncomeCalculator) reads it: ready, or upgrading.
+    /// </summary>
+    public States.ParkingState state
+    {
+        get { return upgradingInProgress ? States.ParkingState.Upgrading : States.ParkingState.Ready; }
+        set { data.upgradingInProgress = value == States.ParkingState.Upgrading; }
+    }
+
+    /// <summary>
+    /// The spots beyond the external ones are the underground ones.
+    /// </summary>
+    public int undergroundParkingSpotsNumber
+    {
+        get { return Math.Max(0, parkingSpotsNumber - maxNumberOfExternalParkingSpots); }
+        set { data.parkingSpotsNumber = Math.Min(parkingSpotsNumber, maxNumberOfExternalParkingSpots) + value; }
+    }
+
+    /// <summary>
+    /// Adverts watched to shorten the upgrade in progress.
+    /// </summary>
+    [HideInInspector]
+    public int countOfUpgradeTimeReducesForAds;
+
+    /// <summary>
+    /// The cars made for the last completed OLD task (Zadania.KoniecZadania hands them on).
+    /// </summary>
+    [HideInInspector]
+    public int carsOfCompletedTask;
+
     public void ReduceUpgradeTime()
     {
         if (upgradingInProgress)
@@ -513,6 +543,7 @@ public class Parking : Singleton<Parking>
             // An advert advances the upgrade by 45% of its total time, capped at the full
             // duration.
             float shortBy = 0.45f;
+            countOfUpgradeTimeReducesForAds++;
             data.upgradingTimePassed += shortBy * upgradingTimeInSeconds;
             if (data.upgradingTimePassed > upgradingTimeInSeconds)
             {
@@ -527,6 +558,7 @@ public class Parking : Singleton<Parking>
     public void StartUpgrading()
     {
         data.upgradingTimePassed = 0;
+        countOfUpgradeTimeReducesForAds = 0;
         // Duration is looked up for the level being upgraded to.
         data.upgradingTimeInSeconds = UpgradeTimeAndPrice.Instance.GetParkingAndStorehouseUpgradeTime(level + 1);
         data.upgradingInProgress = true;
@@ -668,7 +700,18 @@ public class Parking : Singleton<Parking>
         appearance.OnStartUpgrading();
     }
 
-    int GetParkingCarsNumber()
+    /// <summary>
+    /// Finishes the running upgrade now (the OLD timer label, SprawdzBrakCzasu, when no time is left).
+    /// </summary>
+    public void ZakonczUpgrade()
+    {
+        if (upgradingInProgress)
+        {
+            UpgradingCompleted();
+        }
+    }
+
+    public int GetParkingCarsNumber()
     {
         int carsCout = parkingCars.Count;
         // Cars already leaving do not count as occupying the lot.

@@ -36,6 +36,14 @@ public class ParkingAppearance : MonoBehaviour
         return Mathf.Min(level, parking.maxLevel);
     }
 
+    /// <summary>
+    /// The thumbnail of the next level (the current one at the top level), as the upgrade panel picks it.
+    /// </summary>
+    public Sprite GetNextBuildingSprite()
+    {
+        return Resources.LoadAll<Sprite>("Sprites/Parking/Thumbnails of parkings")[GetParkingAppearanceLevel(parking.level + 2) - 2 - (parking.IsAtMaxLevel() ? 1 : 0)];
+    }
+
     void Start()
     {
         UpdateAppearance();

@@ -38,6 +38,43 @@ public class ParkingCar : MonoBehaviour
     [HideInInspector]
     public int id { get { return data.id; } }
 
+    /// <summary>
+    /// When this car was made (kept by the OLD save, SerializableParkingCar).
+    /// </summary>
+    [NonSerialized]
+    public DateTime createdAt = DateTime.UtcNow;
+
+    /// <summary>
+    /// The name of the car's type, as the OLD windows (Samochod, Zadania) name cars.
+    /// </summary>
+    public string nazwaPojazdu => Production.carNames[typeId];
+
+    /// <summary>
+    /// The car type (id) of a car name, -1 for a name no car has.
+    /// </summary>
+    public int TypSamochodu(string typ)
+    {
+        return Array.IndexOf(Production.carNames, typ);
+    }
+
+    /// <summary>
+    /// The two sprites of each car type from Sprites/Cars (see UpdateSprite), in car id order:
+    /// [0] facing up, [1] from the side.
+    /// </summary>
+    public TablicaSprite[] carSprites
+    {
+        get
+        {
+            Sprite[] spriteArray = Resources.LoadAll<Sprite>("Sprites/Cars");
+            TablicaSprite[] sprites = new TablicaSprite[spriteArray.Length / 2];
+            for (int i = 0; i < sprites.Length; i++)
+            {
+                sprites[i] = new TablicaSprite { tablica = new Sprite[] { spriteArray[i * 2], spriteArray[i * 2 + 1] } };
+            }
+            return sprites;
+        }
+    }
+
     public void Move()
     {
         data.state = ParkingCarState.Moving;
@@ -156,7 +193,7 @@ public class ParkingCar : MonoBehaviour
         UpdateSortingOrder();
     }
 
-    private void UpdateSortingOrder()
+    public void UpdateSortingOrder()
     {
         // Falls back to the parking spot once the target is cleared on arrival, so both must not
         // be null here. The order is 10 plus the waypoint's sorting index, e.g. index 5 gives 15.

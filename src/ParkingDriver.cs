@@ -37,7 +37,7 @@ public partial class ParkingDriver: Singleton<ParkingDriver> {
 		return waypoint;
 	}
 
-	Waypoint GetWaypointByID(string waypointID) {
+	public Waypoint GetWaypointByID(string waypointID) {
 		if (waypointID == "away")
 			return awayWaypoint;
 

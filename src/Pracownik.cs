@@ -7,21 +7,21 @@ public class Pracownik : MonoBehaviour
 {
 	public void WyswietlInformacjePracownika(PracownikDane pracownik)
 	{
-		this.nazwaText.text = pracownik.A;
-		if (pracownik != null && pracownik.BBB == "Konserwator")
+		this.nazwaText.text = pracownik.imie;
+		if (pracownik != null && pracownik.cecha == "Konserwator")
 		{
 			this.szkoleniaText.text = string.Empty;
 		}
 		else
 		{
-			this.szkoleniaText.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownik.B.ToString();
+			this.szkoleniaText.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownik.wiedza.ToString();
 		}
-		this.pensjaText.text = pracownik.ABAAB.ToString() + " " + Gra.abs.AABAB;
-		if (pracownik.BBB == "Konserwator")
+		this.pensjaText.text = pracownik.dokladnoscWartosc.ToString() + " " + Gra.abs.AABAB;
+		if (pracownik.cecha == "Konserwator")
 		{
 			this.zdjecie.sprite = DzialPersonalny.BBAB.BBAAAB;
 		}
-		else if (pracownik.BB == 7)
+		else if (pracownik.noTime == 7)
 		{
 			this.zdjecie.sprite = DzialPersonalny.BBAB.ABAAAB;
 		}
@@ -29,7 +29,7 @@ public class Pracownik : MonoBehaviour
 		{
 			this.zdjecie.sprite = DzialPersonalny.BBAB.AABAAB;
 		}
-		this.WyswietlCeche(pracownik, pracownik.BB, pracownik.AAB);
+		this.WyswietlCeche(pracownik, pracownik.noTime, pracownik.dokladnosc);
 		// Kept so Zatrudnij acts on the candidate shown last.
 		this.pracownikDane = pracownik;
 		// The efficiency label is found by a fixed child path from the trait label's parent and
@@ -38,7 +38,7 @@ public class Pracownik : MonoBehaviour
 		{
 			this.wydajnoscText = ((this.cechaText.transform.parent.transform.GetChild(1).transform.GetChild(2).gameObject).GetComponent<Text>() ?? null);
 		}
-		this.wydajnoscText.text = pracownik.BAB + "%";
+		this.wydajnoscText.text = pracownik.efektywnosc + "%";
 	}
 
 	private DateTime NastepnyPoniedzialek(DateTime data)
@@ -60,33 +60,33 @@ public class Pracownik : MonoBehaviour
 			Gra.abs.PayWithCrystals(DzialPersonalny.BBAB.BAABB, false, false);
 			AnimacjaPlatnosci.Instance.WlaczAnimacje(DzialPersonalny.BBAB.BAABB.ToString(), Color.red, false);
 		}
-		this.pracownikDane.BAAB = PanelLiczniki.BAB.ABAB;
+		this.pracownikDane.dataRozpoczecia = PanelLiczniki.BAB.ABAB;
 		// Searching from tomorrow makes the first payday always fall 1 to 7 days after today, so a
 		// hire made on a Monday is paid the following Monday, 7 days later.
-		this.pracownikDane.ABAB = this.NastepnyPoniedzialek(PanelLiczniki.BAB.ABAB.AddDays(1.0));
-		// First pay is AB scaled by the share of a week left until payday. For example, AB = 70
+		this.pracownikDane.dataZakonczenia = this.NastepnyPoniedzialek(PanelLiczniki.BAB.ABAB.AddDays(1.0));
+		// First pay is sumaWiedzy scaled by the share of a week left until payday. For example, sumaWiedzy = 70
 		// with a hire on a Wednesday gives 5 days and 70 * 5 / 7 = 50.
-		float num = (float)this.pracownikDane.AB * (float)Convert.ToInt32((this.pracownikDane.ABAB - PanelLiczniki.BAB.ABAB).TotalDays) / 7f;
-		PlayerPrefs.SetFloat("Pierwsza Wyplata " + this.pracownikDane.BBAB, num);
+		float num = (float)this.pracownikDane.sumaWiedzy * (float)Convert.ToInt32((this.pracownikDane.dataZakonczenia - PanelLiczniki.BAB.ABAB).TotalDays) / 7f;
+		PlayerPrefs.SetFloat("Pierwsza Wyplata " + this.pracownikDane.indeks, num);
 		PlayerPrefsManager.Save();
-		DzialPersonalny.BBAB.AAAAB.Add(new Zatrudniony(this.pracownikDane.BBB, this.pracownikDane.AAAB, this.pracownikDane));
+		DzialPersonalny.BBAB.AAAAB.Add(new Zatrudniony(this.pracownikDane.cecha, this.pracownikDane.potencjal, this.pracownikDane));
 		PlayerPrefs.SetInt(string.Concat(new object[]
 		{
 			"Zatrudniony ",
-			this.pracownikDane.BBB,
+			this.pracownikDane.cecha,
 			" ",
-			this.pracownikDane.AAAB
-		}), this.pracownikDane.BBAB);
+			this.pracownikDane.potencjal
+		}), this.pracownikDane.indeks);
 		PlayerPrefs.Save();
-		// Maintainers are stored in the BBBBB slot keyed by AAAB instead of going through
+		// Maintainers are stored in the BBBBB slot keyed by potencjal instead of going through
 		// DzialPersonalny.Zatrudnij.
-		if (this.pracownikDane.BBB != "Konserwator")
+		if (this.pracownikDane.cecha != "Konserwator")
 		{
-			DzialPersonalny.BBAB.Zatrudnij(this.pracownikDane, this.pracownikDane.BBB, this.pracownikDane.AAAB);
+			DzialPersonalny.BBAB.Zatrudnij(this.pracownikDane, this.pracownikDane.cecha, this.pracownikDane.potencjal);
 		}
 		else
 		{
-			DzialPersonalny.BBAB.BBBBB[this.pracownikDane.AAAB] = this.pracownikDane;
+			DzialPersonalny.BBAB.BBBBB[this.pracownikDane.potencjal] = this.pracownikDane;
 			DzialPersonalny.BBAB.WlaczBlyskDlaKonserwatora();
 		}
 		this.pracownikDane.ZapiszPracownikaDoPlayerPrefs();
@@ -104,7 +104,7 @@ public class Pracownik : MonoBehaviour
 	{
 		this.cechaText.gameObject.SetActive(true);
 		this.zmianaObiekt.SetActive(false);
-		if (pracownik != null && pracownik.BBB == "Konserwator")
+		if (pracownik != null && pracownik.cecha == "Konserwator")
 		{
 			this.cechaText.text = Tlumaczenia.instancja.Tlumaczenie("Cecha:", null) + " " + Tlumaczenia.instancja.Tlumaczenie("Konserwator", null);
 		}

@@ -20,7 +20,7 @@ public class Production : Singleton<Production>
     /// </summary>
     static readonly int[] prestigeRequired = { 0, 0, 0, 1, 1, 2, 2, 3, 3, 4, 5, 6, 7, 8, 9, 10 };
 
-    static readonly string[] carNames = { "Compact", "Sedan", "Hatchback", "Minivan", "Coupe", "Kombi", "Kabriolet", "Suv", "Limuzyna", "Terenowy", "Van", "Auto dostawcze", "Ciężarówka", "Pick-up", "Duże coupe", "Wywrotka" };
+    public static readonly string[] carNames = { "Compact", "Sedan", "Hatchback", "Minivan", "Coupe", "Kombi", "Kabriolet", "Suv", "Limuzyna", "Terenowy", "Van", "Auto dostawcze", "Ciężarówka", "Pick-up", "Duże coupe", "Wywrotka" };
 
     List<CarInformation> _cars;
 

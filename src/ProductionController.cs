@@ -43,6 +43,22 @@ public class ProductionController : Singleton<ProductionController>
     }
 
     /// <summary>
+    /// Called by the OLD local save (GameDataStore) once data.dat is read: the final stand takes its
+    /// state from it, then the offline time is worked out.
+    /// </summary>
+    public void Initialize()
+    {
+        if (FinalStand.A != null)
+        {
+            FinalStand.A.Initialize();
+        }
+        if (OfflineIncomeCalculator.A != null)
+        {
+            OfflineIncomeCalculator.A.Initialize();
+        }
+    }
+
+    /// <summary>
     /// Day 6-14, evening 14-22, night 22-6; the workers of the new shift take the stands.
     /// </summary>
     public void UpdateShift(DateTime dateTime)
@@ -61,6 +77,14 @@ public class ProductionController : Singleton<ProductionController>
     public Stand GetStand(int number)
     {
         return stands.FirstOrDefault(x => x.number == number);
+    }
+
+    /// <summary>
+    /// Stands built or being built.
+    /// </summary>
+    public int GetStandsQuantity()
+    {
+        return stands.Count(x => x.WasBuilt() || x.buildingInProgress);
     }
 
     public Stand FindNextStandInProductionLine(int number)

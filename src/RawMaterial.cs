@@ -57,4 +57,19 @@ public class RawMaterial : MonoBehaviour
         }
         Singleton<Storehouse>.Instance.AddRawMaterialsToStand(number, amount, price);
     }
+
+    /// <summary>
+    /// Sells amount units of the stand's stock back at sellPrice, if there are that many.
+    /// </summary>
+    public void Sell(int amount)
+    {
+        if (quantity < amount)
+        {
+            EventManager.TriggerEvent("Storehouse:notEnoughMaterialsToSell");
+            return;
+        }
+        Player.AddMoney(Singleton<Storehouse>.Instance.GetPriceForSelingMaterials(number, amount));
+        Singleton<Storehouse>.Instance.SubstractRawMaterialsFromStand(number, amount);
+        AnalyticsEvents.EventsManagerMethods.OnRawMaterialWasSold(amount);
+    }
 }

@@ -31,15 +31,15 @@ public class RawMaterialView : MonoBehaviour
     }
     void updateQuantity()
     {
-        numberText.text = materialClass.rawMaterialQuantity.ToString();
+        numberText.text = materialClass.quantity.ToString();
     }
     void refreshQuantity()
     {
-        numberText.text = materialClass.rawMaterialQuantity.ToString();
+        numberText.text = materialClass.quantity.ToString();
     }
     void showQuantity()
     {
-        numberText.text = materialClass.rawMaterialQuantity.ToString();
+        numberText.text = materialClass.quantity.ToString();
     }
 
     public void Buy()
@@ -54,16 +54,18 @@ public class RawMaterialView : MonoBehaviour
     }
     public void Sell()
     {
-        materialClass.Sell();
+        materialClass.Sell(StorehousePanel.instance.selectedQuantity);
     }
     public void SellAlt()
     {
-        materialClass.Sell();
+        materialClass.Sell(StorehousePanel.instance.selectedQuantity);
     }
     public void QuickSell()
     {
-        materialClass.Sell();
+        materialClass.Sell(StorehousePanel.instance.selectedQuantity);
     }
+    // The obfuscator's decoys (their RawMaterial members and strings exist nowhere) stay out of the build.
+#if BB_OBFUSCATOR_DECOYS
     public void UBuy()
     {
         materialClass.UBuy();
@@ -115,6 +117,7 @@ public class RawMaterialView : MonoBehaviour
     {
         materialClass.SellUF();
     }
+#endif
     void updatePrices(int a)
     {
         // Buy price is base price times (1.05 - 0.05 * upgrade level), so each level takes off
@@ -130,9 +133,10 @@ public class RawMaterialView : MonoBehaviour
         sellPrice = Convert.ToInt32(bb);
         // The multiplier is applied after rounding, so the shown total is always a multiple of the
         // rounded unit price.
-        buyPriceText.text = Gra.abs.Cena(a * currentBuyPrice) + " " + Gra.abs.UFY;
-        sellPricesText.text = Gra.abs.Cena(a * sellPrice) + " " + Gra.abs.UFY;
+        buyPriceText.text = Gra.abs.Cena(a * currentBuyPrice) + " " + Gra.abs.AABAB;
+        sellPricesText.text = Gra.abs.Cena(a * sellPrice) + " " + Gra.abs.AABAB;
     }
+#if BB_OBFUSCATOR_DECOYS
 
     void updateUpgradePrices(int costsMultiplier)
     {
@@ -153,4 +157,5 @@ public class RawMaterialView : MonoBehaviour
         buyPriceText.text = Gra.abs.FormatujCene(costsMultiplier * currentBuyPrice) + "Roads/Road_storehouse (" + Gra.abs.UFY;
         sellPricesText.text = Gra.abs.Cena(costsMultiplier * sellPrice) + "OtworzylemOknoDzisiaj" + Gra.abs.UFY;
     }
+#endif
 }

@@ -264,7 +264,7 @@ public class Samochod : MonoBehaviour
                 // Entries 0 to 4 of ABBB are paired with raw materials 1 to 5, so ABBB must hold
                 // at least five entries.
                 int A = ABBB[i - 1];//aktualna wartość produkcji dla danego surowca
-                int C = Singleton<Storehouse>.Instance.GetRawMaterialByNumber(i).GetPrice();//cena surowca
+                int C = Singleton<Storehouse>.Instance.GetRawMaterial(i).GetPrice();//cena surowca
                 suma += C * A;
             }
             // The doubled material cost is the base for the minimum price. B doubles it again for
@@ -457,7 +457,7 @@ public class Samochod : MonoBehaviour
             {
                 // Each Stand takes the material amount at its own index in BABB, so BABB needs at
                 // least as many entries as there are Stands.
-                Manager.AABAB = BABB[I2];
+                Manager.materialsNeeded = BABB[I2];
                 I2++;
                 // Taps needed = BBAAAB × (1.05 − 0.05 × level). Level 1 keeps BBAAAB; BBAAAB = 20
                 // at level 3 gives 18.
@@ -483,14 +483,14 @@ public class Samochod : MonoBehaviour
         int I = 0;
         foreach (Stand Manager in DzialPersonalny.BBAB.AAAAAB)
         {
-            Manager.AABAB = BABB[I];
+            Manager.materialsNeeded = BABB[I];
             I++;
             Manager.SetProductionTapsNeeded(Convert.ToInt32(BBAAAB * ((1.05f) - (0.05f * BABBB))));
         }
 
         PlayerPrefs.SetString("Produkowany", BBB);
         PlayerPrefsManager.Save();
-        if (Time.timeSinceLevelLoad > 2 && Samochody.instancja.ABAB.ABAB == 0 && BBABAB.ABB == States.StandState.BBB)
-            Samochody.instancja.ABAB.BBBB = BBB;
+        if (Time.timeSinceLevelLoad > 2 && Samochody.instancja.podzespol.upgradeLevel == 0 && BBABAB.state == StandState.Production)
+            Samochody.instancja.podzespol.carName = BBB;
     }
 }

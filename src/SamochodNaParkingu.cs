@@ -24,20 +24,20 @@ public class SamochodNaParkingu : MonoBehaviour {
 
 
         // Registers this panel on its Samochod; samochod must be assigned before Start runs.
-        samochod.WlasnyObiekt = this;
+        samochod.BAAAAB = this;
        
     }
 
     public void WlaczParking() {
-        idPojazdu.text = Tlumaczenia.instancja.NazwaSamochodu(samochod.typ);
+        idPojazdu.text = Tlumaczenia.instancja.NazwaSamochodu(samochod.BBB);
 
 
         ile = 0;
         // Counts only cars of this panel's type among those arriving; ile is reset first so
         // reopening the panel does not accumulate.
-        foreach (ParkingCar ns in Singleton<Parking>.Instance.nadjezdzajace_samochody) {
+        foreach (ParkingCar ns in Singleton<Parking>.Instance.parkingCars) {
 
-            if (ns.nazwaPojazdu == samochod.typ) {
+            if (ns.nazwaPojazdu == samochod.BBB) {
 
                 ile++;
 
@@ -49,38 +49,38 @@ public class SamochodNaParkingu : MonoBehaviour {
 
         
         // One key per vehicle type, so each type keeps its own promotion state between sessions.
-        string s = PlayerPrefs.GetString(samochod.typ + "-Obniżona cena", "nie");
-        cena.text = Tlumaczenia.instancja.Tlumaczenie("Cena sprzedaży:", null) + " <b>" + samochod.Cena() + "</b> " + Gra.abs.WalutaMilisekundowa;
+        string s = PlayerPrefs.GetString(samochod.BBB + "-Obniżona cena", "nie");
+        cena.text = Tlumaczenia.instancja.Tlumaczenie("Cena sprzedaży:", null) + " <b>" + samochod.Cena() + "</b> " + Gra.abs.AABAB;
 
         if (s == "nie") {
-            this.samochod.czyKlikneloUlepszenie = false;
+            this.samochod.ABAAAB = false;
             napis_1.text = Tlumaczenia.instancja.Tlumaczenie("Obniż cenę o 20% i przyśpiesz sprzedaż o 20%", null);
             cena.color = Zolty;
         }
         else {
-            this.samochod.czyKlikneloUlepszenie = true;
+            this.samochod.ABAAAB = true;
             napis_1.text = Tlumaczenia.instancja.Tlumaczenie("Przerwij promocję", null);
             cena.color = Color.red;
         }
     }
 
     public void ObnizCene() {
-        string s = PlayerPrefs.GetString(samochod.typ + "-Obniżona cena", "nie");
+        string s = PlayerPrefs.GetString(samochod.BBB + "-Obniżona cena", "nie");
 
         // Only the stored value "tak" counts as active here, while WlaczParking treats anything
         // but "nie" as active; the key defaults to "nie", so an unset type starts a promotion on
         // first click.
         if (s == "tak") {
-            this.samochod.czyKlikneloUlepszenie = false;
+            this.samochod.ABAAAB = false;
             napis_1.text = Tlumaczenia.instancja.Tlumaczenie("Obniż cenę o 20% i przyśpiesz sprzedaż o 20%", null);
-            PlayerPrefs.SetString(samochod.typ + "-Obniżona cena", "nie");
+            PlayerPrefs.SetString(samochod.BBB + "-Obniżona cena", "nie");
             PlayerPrefsManager.Save();
             cena.color = Zolty;
             samochod.ZmienStatystyki();
         }else {
-            this.samochod.czyKlikneloUlepszenie = true;
+            this.samochod.ABAAAB = true;
             napis_1.text = Tlumaczenia.instancja.Tlumaczenie("Przerwij promocję", null);
-            PlayerPrefs.SetString(samochod.typ + "-Obniżona cena", "tak");
+            PlayerPrefs.SetString(samochod.BBB + "-Obniżona cena", "tak");
             PlayerPrefsManager.Save();
             cena.color = Color.red;
             samochod.ZmienStatystyki();
@@ -88,7 +88,7 @@ public class SamochodNaParkingu : MonoBehaviour {
 
         // Rebuilt after ZmienStatystyki so the shown price reflects the toggled state, not the one
         // before the click.
-        cena.text = Tlumaczenia.instancja.Tlumaczenie("Cena sprzedaży:", null) + " <b>" + samochod.Cena() + "</b> " + Gra.abs.WalutaMilisekundowa;
+        cena.text = Tlumaczenia.instancja.Tlumaczenie("Cena sprzedaży:", null) + " <b>" + samochod.Cena() + "</b> " + Gra.abs.AABAB;
 
     }
 }

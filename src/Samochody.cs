@@ -182,10 +182,10 @@ public class Samochody : MonoBehaviour
         foreach (SamochodNaParkingu samochodNaParkingu in this.samochodyNaParkingu)
         {
             samochodNaParkingu.WlaczParking();
-            num += samochodNaParkingu.B;
+            num += samochodNaParkingu.ile;
         }
-        // The header shows the sum of B over all slots against Singleton<Parking>.Instance.ABAB, for example
+        // The header shows the sum of ile over all slots against Singleton<Parking>.Instance.NumberOfParkingSpots(), for example
         // "Parking (3/10)".
-        this.naglowek.text = Tlumaczenia.instancja.Tlumaczenie("Parking", null) + " (" + num.ToString() + "/" + global::Singleton<Parking>.Instance.ABAB.ToString() + ")";
+        this.naglowek.text = Tlumaczenia.instancja.Tlumaczenie("Parking", null) + " (" + num.ToString() + "/" + global::Singleton<Parking>.Instance.NumberOfParkingSpots().ToString() + ")";
     }
 }

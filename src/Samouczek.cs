@@ -156,8 +156,8 @@ public class Samouczek : MonoBehaviour
             if (index == 5 || index == 7)//pracownik/magazyn
             {
                 // The left panel is only toggled when it is closed, so an open panel stays open.
-                if (!Menu.ABAB.AAAB)
-                    Menu.ABAB.WlaczLubWylaczPanelLewy();
+                if (!Singleton<Menu>.Instance.AAAB)
+                    Singleton<Menu>.Instance.WlaczLubWylaczPanelLewy();
             }
             if (index == 11)
             {

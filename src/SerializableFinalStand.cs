@@ -3,15 +3,15 @@ using System;
 [Serializable]
 public class SerializableFinalStand
 {
-    public States.FinalStandState state;
+    public StandState state;
     public bool revisionInProgress;
     public float timePassed;
 
     public SerializableFinalStand(FinalStand finalStand)
     {
-        state = finalStand.FinalStandState;
-        revisionInProgress = finalStand.revisionInProgress;
-        timePassed = finalStand.timePassed;
+        state = finalStand.AB;
+        revisionInProgress = finalStand.AAB;
+        timePassed = finalStand.BAB;
     }
 
     /// <summary>
@@ -20,9 +20,9 @@ public class SerializableFinalStand
     /// </summary>
     public void Load(FinalStand finalStand)
     {
-        finalStand.FinalStandState = state;
-        finalStand.timePassed = timePassed;
-        finalStand.revisionInProgress = revisionInProgress;
+        finalStand.AB = state;
+        finalStand.BAB = timePassed;
+        finalStand.AAB = revisionInProgress;
     }
 
 }

@@ -24,7 +24,7 @@ public class SerializableParking
     {
         parkingCars = new List<SerializableParkingCar>();
 
-        foreach (var parkingCar in parking.cars)
+        foreach (var parkingCar in parking.parkingCars)
         {
             parkingCars.Add(new SerializableParkingCar(parkingCar));
         }
@@ -32,18 +32,18 @@ public class SerializableParking
         state = parking.state;
         parkingSpotsNumber = parking.parkingSpotsNumber;
         undergroundParkingSpotsNumber = parking.undergroundParkingSpotsNumber;
-        carIndexNumber = parking.carIndexNumber;
-        upgradeInProgress = parking.upgradeInProgress;
-        upgradeTimePassed = parking.upgradeTimePassed;
+        carIndexNumber = parking.data.numberOfCreatedCars;
+        upgradeInProgress = parking.upgradingInProgress;
+        upgradeTimePassed = parking.upgradingTimePassed;
         level = parking.level;
         countOfUpgradeTimeReducesForAds = parking.countOfUpgradeTimeReducesForAds;
     }
 
     private void reCreateParkingCar(Parking parking, SerializableParkingCar serializableParkingCar)
     {
-        ParkingCar parkingCar = UnityEngine.Object.Instantiate(parking.parkingCarPrefab, parking.carsHolder.parkingCarsContainer.transform, true);
+        ParkingCar parkingCar = UnityEngine.Object.Instantiate(parking.carPrefab, parking.carsContainer.transform, true).GetComponent<ParkingCar>();
         serializableParkingCar.UpdateParkingCarData(parkingCar);
-        parking.cars.Add(parkingCar);
+        parking.parkingCars.Add(parkingCar);
         // The car is activated only after its saved data is applied.
         parkingCar.gameObject.SetActive(true);
     }
@@ -53,15 +53,15 @@ public class SerializableParking
         // A saved state of None leaves the parking and its cars untouched.
         if (state == ParkingState.None) return;
 
-        parking.upgradeTimePassed = upgradeTimePassed;
-        parking.upgradeInProgress = upgradeInProgress;
+        parking.data.upgradingTimePassed = upgradeTimePassed;
+        parking.data.upgradingInProgress = upgradeInProgress;
         parking.state = state;
         // A negative saved level is clamped, so -2 loads as 0.
-        parking.level = Math.Max(level, 0);
+        parking.data.level = Math.Max(level, 0);
         // A zero or negative count keeps the parking's current value.
         if (parkingSpotsNumber > 0)
         {
-            parking.parkingSpotsNumber = parkingSpotsNumber;
+            parking.data.parkingSpotsNumber = parkingSpotsNumber;
         }
 
         if (undergroundParkingSpotsNumber > 0)
@@ -69,7 +69,7 @@ public class SerializableParking
             parking.undergroundParkingSpotsNumber = this.undergroundParkingSpotsNumber;
         }
 
-        parking.carIndexNumber = this.carIndexNumber;
+        parking.data.numberOfCreatedCars = this.carIndexNumber;
         parking.countOfUpgradeTimeReducesForAds = this.countOfUpgradeTimeReducesForAds;
         // The fields above are restored even when the car list is null.
         if (parkingCars == null) return;

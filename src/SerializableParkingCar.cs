@@ -2,14 +2,14 @@ using UnityEngine;
 using States;
 
 /// <summary>
-/// Snapshot of one parked car as plain values; waypoints are kept by their customID strings and
+/// Snapshot of one parked car as plain values; waypoints are kept by their id strings and
 /// looked up again on load.
 /// </summary>
 [System.Serializable]
 public class SerializableParkingCar
 {
     public int id = 0;
-    public States.ParkingCarState state;
+    public ParkingCarState state;
     public Vector3 currentPosition;
 
     public string targetWaypointID;
@@ -19,40 +19,40 @@ public class SerializableParkingCar
     public bool isMovingAway = false;
     public int rotateDirection = 0;
 
-    public int price = 0;
+    public long price = 0;
 
     public System.DateTime createdAt;
 
     public float sellingTime = 0;
 
-    public string typ;
+    public int typ;
 
     public void UpdateParkingCarData(ParkingCar car)
     {
-        car.id = id;
-        car.sellingTime = sellingTime;
+        car.data.id = id;
+        car.data.sellingTime = sellingTime;
         car.createdAt = createdAt;
-        car.price = price;
-        car.rotateDirection = rotateDirection;
-        car.isMovingAway = isMovingAway;
+        car.data.price = price;
+        car.data.rotateDirection = (ParkingCarRotateDirection)rotateDirection;
+        car.data.isMovingAway = isMovingAway;
 
         // A null ID means the car had no such waypoint when saved, so the live car keeps whatever
         // it already has.
         if (targetWaypointID != null)
-            car.SetNextWaypoint(ParkingDriver.act.GetWaypointByID(targetWaypointID));
+            car.SetNextWaypoint(Singleton<ParkingDriver>.Instance.GetWaypointByID(targetWaypointID));
 
         if (sourceWaypointID != null)
-            car.sourceWaypoint = ParkingDriver.act.GetWaypointByID(sourceWaypointID);
+            car.sourceWaypoint = Singleton<ParkingDriver>.Instance.GetWaypointByID(sourceWaypointID);
 
         if (parkingSpotID != null)
-            car.parkingSpot = ParkingDriver.act.GetWaypointByID(parkingSpotID);
+            car.parkingSpot = Singleton<ParkingDriver>.Instance.GetWaypointByID(parkingSpotID);
 
         // Position is applied after the waypoints are set, so the saved spot is where the car ends
         // up.
         car.transform.position = currentPosition;
 
-        car.state = state;
-        car.typ = typ;
+        car.data.state = state;
+        car.data.typeId = typ;
         // Sprite and sorting order are refreshed last because they may depend on the state and
         // type set just above.
         car.UpdateSprite();
@@ -68,17 +68,17 @@ public class SerializableParkingCar
         currentPosition = parkingCar.transform.position;
 
         if (parkingCar.targetWaypoint != null)
-            targetWaypointID = parkingCar.targetWaypoint.customID;
+            targetWaypointID = parkingCar.targetWaypoint.id;
 
         if (parkingCar.sourceWaypoint != null)
-            sourceWaypointID = parkingCar.sourceWaypoint.customID;
+            sourceWaypointID = parkingCar.sourceWaypoint.id;
 
         if (parkingCar.parkingSpot != null)
-            parkingSpotID = parkingCar.parkingSpot.customID;
+            parkingSpotID = parkingCar.parkingSpot.id;
 
         isMovingAway = parkingCar.isMovingAway;
 
-        rotateDirection = parkingCar.rotateDirection;
+        rotateDirection = (int)parkingCar.data.rotateDirection;
 
         price = parkingCar.price;
 
@@ -86,6 +86,6 @@ public class SerializableParkingCar
 
         sellingTime = parkingCar.sellingTime;
 
-        typ = parkingCar.typ;
+        typ = parkingCar.typeId;
     }
 }

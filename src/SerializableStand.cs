@@ -6,7 +6,7 @@ using System;
 public class SerializableStand
 {
     public int standNumber = 0;
-    public States.StandState state;
+    public StandState state;
 
     public int level;
     public int accuracy = 0;
@@ -24,15 +24,15 @@ public class SerializableStand
     /// </summary>
     public void Load(Stand standToUpdate)
     {
-        standToUpdate.upgradeTimePassed = upgradeTimePassed;
-        standToUpdate.buildingTimePassed = buildingTimePassed;
-        standToUpdate.upgradeInProgress = upgradeInProgress;
-        standToUpdate.buildingInProgress = buildingInProgress;
-        standToUpdate.level = level;
+        standToUpdate.data.upgradingTimePassed = upgradeTimePassed;
+        standToUpdate.data.buildingTimePassed = buildingTimePassed;
+        standToUpdate.data.upgradingInProgress = upgradeInProgress;
+        standToUpdate.data.buildingInProgress = buildingInProgress;
+        standToUpdate.data.level = level;
         standToUpdate.accuracy = accuracy;
-        standToUpdate.durabilityMin = durabilityMin;
-        standToUpdate.unitsProduced = unitsProduced;
-        standToUpdate.SetState(state, true);
+        standToUpdate.durablityMin = durabilityMin;
+        standToUpdate.data.unitsProduced = unitsProduced;
+        standToUpdate.ChangeState(state);
     }
 
     /// <summary>
@@ -41,17 +41,17 @@ public class SerializableStand
     /// </summary>
     public SerializableStand(Stand stand)
     {
-        standNumber = stand.standNumber;
+        standNumber = stand.number;
         state = stand.state;
         level = stand.level;
         accuracy = stand.accuracy;
-        durabilityMin = stand.durabilityMin;
+        durabilityMin = stand.durablityMin;
         unitsProduced = stand.unitsProduced;
 
-        buildingInProgress = stand.buildingInProgress;
-        upgradeInProgress = stand.upgradeInProgress;
+        buildingInProgress = stand.data.buildingInProgress;
+        upgradeInProgress = stand.upgradingInProgress;
 
         buildingTimePassed = stand.buildingTimePassed;
-        upgradeTimePassed = stand.upgradeTimePassed;
+        upgradeTimePassed = stand.upgradingTimePassed;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -10,7 +11,7 @@ using UnityEngine;
 public class SerializableSubassembly
 {
   public int id;
-  public States.SubassemblyState state;
+  public SubassemblyState state;
   public int targetStandNumber;
   public int currentWaypoint;
   public int targetWaypoint;
@@ -20,7 +21,7 @@ public class SerializableSubassembly
   public Dictionary<int, int> usedMaterials;
   public int idealPoints;
   public float timeSpentForProduction;
-  public string typ;
+  public int typ;
 
   /// <summary>
   /// Restores a saved subassembly without resuming movement. The position is set before SetState,
@@ -31,19 +32,19 @@ public class SerializableSubassembly
     subassembly.ID = id;
     subassembly.CurrentWaypoint = currentWaypoint;
     subassembly.TargetStandNumber = targetStandNumber;
-    subassembly.TargetWaypoint = targetWaypoint;
-    subassembly.Upgrade = upgradeLevel;
+    subassembly.data.targetWaypoint = targetWaypoint;
+    subassembly.data.upgradeLevel = upgradeLevel;
     subassembly.VisibleSide = visibleSide;
-    subassembly.IdealPoints = idealPoints;
-    subassembly.Typ = typ;
+    subassembly.data.idealPoints = idealPoints;
+    subassembly.data.carInformation = Singleton<Production>.Instance.cars.First(x => x.id == typ);
     subassembly.timeSpentForProduction = timeSpentForProduction;
-    subassembly.UpdateMaterials();
+    subassembly.UpdateSavedAppearanceFullUpgrade();
     subassembly.transform.position = currentPosition;
     // Assigned after UpdateMaterials, so that call runs before the saved counts are in place.
     // ScaleProducedMaterials runs last, once state and materials are both set.
     subassembly.UsedMaterials = usedMaterials;
-    subassembly.SetState(state);
-    subassembly.ScaleProducedMaterials();
+    subassembly.data.state = state;
+    subassembly.UpdateSavedAppearanceFullUpgrade();
   }
 
   /// <summary>
@@ -55,34 +56,34 @@ public class SerializableSubassembly
     subassembly.ID = id;
     subassembly.CurrentWaypoint = currentWaypoint;
     subassembly.TargetStandNumber = targetStandNumber;
-    subassembly.TargetWaypoint = targetWaypoint;
-    subassembly.Upgrade = upgradeLevel;
+    subassembly.data.targetWaypoint = targetWaypoint;
+    subassembly.data.upgradeLevel = upgradeLevel;
     subassembly.VisibleSide = visibleSide;
-    subassembly.IdealPoints = idealPoints;
-    subassembly.Typ = typ;
+    subassembly.data.idealPoints = idealPoints;
+    subassembly.data.carInformation = Singleton<Production>.Instance.cars.First(x => x.id == typ);
     subassembly.timeSpentForProduction = timeSpentForProduction;
-    subassembly.UpdateAppearance();
+    subassembly.UpdateSavedAppearanceFullUpgrade();
     subassembly.transform.position = currentPosition;
     subassembly.UsedMaterials = usedMaterials;
-    subassembly.SetState(state);
-    subassembly.MoveToNextWaypoint();
+    subassembly.data.state = state;
+    subassembly.MoveToNextWaypoint(false);
   }
 
   public SerializableSubassembly(Subassembly subassembly)
   {
     this.id = subassembly.ID;
-    this.state = subassembly.State;
+    this.state = subassembly.state;
     this.targetStandNumber = subassembly.TargetStandNumber;
     this.currentWaypoint = subassembly.CurrentWaypoint;
-    this.targetWaypoint = subassembly.TargetWaypoint;
+    this.targetWaypoint = subassembly.data.targetWaypoint;
     this.currentPosition = subassembly.transform.position;
-    this.upgradeLevel = subassembly.Upgrade;
+    this.upgradeLevel = subassembly.upgradeLevel;
     this.visibleSide = subassembly.VisibleSide;
     // Stores the same dictionary object, so edits through either side show in both until written
     // out.
     this.usedMaterials = subassembly.UsedMaterials;
-    this.idealPoints = subassembly.IdealPoints;
+    this.idealPoints = subassembly.idealPoints;
     this.timeSpentForProduction = subassembly.timeSpentForProduction;
-    this.typ = subassembly.Typ;
+    this.typ = subassembly.carInformation.id;
   }
 }

@@ -70,6 +70,13 @@ public partial class Stand : MonoBehaviour
     {
         tapsNeededSet = taps;
     }
+
+    /// <summary>
+    /// Units of its raw material the stand takes for one part, as the OLD car window (Samochod) sets
+    /// them; 0 = the amount of the car in production (Storehouse.GetMaterialsNeeded).
+    /// </summary>
+    [HideInInspector]
+    public int materialsNeeded;
     [HideInInspector]
     public long upgradingPrice => Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(level + 1);
 
@@ -123,6 +130,23 @@ public partial class Stand : MonoBehaviour
     public int GetDurabilityMin()
     {
         return durablityMin + level * durabilityMinAddedAfterUpgrade;
+    }
+
+    /// <summary>
+    /// The building time with the bonus, as SetFinalBuildingTime will fix it when building starts.
+    /// </summary>
+    public float GetBuildingTimeSec()
+    {
+        return buildingTimeInSeconds * Singleton<Bonuses>.Instance.GetReduceConstrucionTime();
+    }
+
+    /// <summary>
+    /// The chance of a perfect part, in percent, that an accuracy gives (a part comes out perfect
+    /// when Random.Range(0, 100) falls under it).
+    /// </summary>
+    public int PrecyzjaUlepszenie(int accuracy)
+    {
+        return Mathf.Clamp(accuracy, 0, 100);
     }
 
     public int RepairClicksRequired()
@@ -415,6 +439,28 @@ public partial class Stand : MonoBehaviour
         ContinueWorkOfProductionLine();
         NextSubassembly();
         EventManager.TriggerEvent("Stand:upgradeCompleted");
+    }
+
+    /// <summary>
+    /// Finishes the running building now (the OLD timer label, SprawdzBrakCzasu, when no time is left).
+    /// </summary>
+    public void ZakonczBudowe()
+    {
+        if (buildingInProgress)
+        {
+            BuildingFinished();
+        }
+    }
+
+    /// <summary>
+    /// Finishes the running upgrade now (the OLD timer label, SprawdzBrakCzasu, when no time is left).
+    /// </summary>
+    public void ZakonczUpgrade()
+    {
+        if (upgradingInProgress)
+        {
+            UpgradingCompleted();
+        }
     }
 
     public void SkipUpgradeTime()

@@ -286,6 +286,15 @@ public class StandAppearance : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The picture of the build or upgrade panel, as BuildOrUpgradeStandPanel picks it.
+    /// </summary>
+    public Sprite GetNextBuildingSprite()
+    {
+        int spriteIndex = stand.WasBuilt() ? stand.level : 1;
+        return Resources.LoadAll<Sprite>("Sprites/Stands/stand " + stand.number.ToString())[spriteIndex - (stand.level >= stand.maxLevel - 1 ? 1 : 0)];
+    }
+
     public void UpdateAppearance()
     {
         if (stand.level < stand.maxLevel)

@@ -57,7 +57,7 @@ public class Stanowisko : MonoBehaviour
     {
         if (daneAktywnegoPracownika != null)
         {
-            sliderPostepu.value = daneAktywnegoPracownika.postepSzkolenia;
+            sliderPostepu.value = daneAktywnegoPracownika.doswiadczenie;
         }
 
         // The timer label is found by child index under child 2/12. Changing the prefab hierarchy
@@ -67,9 +67,9 @@ public class Stanowisko : MonoBehaviour
         if (PokazujTimer)
         {
             // czasSkonczeniaSzkolenia is compared against the game clock, not the system clock.
-            TimeSpan trwanieSzkolenia = czasSkonczeniaSzkolenia - PanelLiczniki.BAB.dateTimeObecnaGry;
+            TimeSpan trwanieSzkolenia = czasSkonczeniaSzkolenia - PanelLiczniki.BAB.ABAB;
             TimeSpan trwanieSzkoleniaDoPrzedstawienia =
-                TimeSpan.FromSeconds(trwanieSzkolenia.TotalSeconds / PanelLiczniki.BAB.mnoznikSzybkosci);
+                TimeSpan.FromSeconds(trwanieSzkolenia.TotalSeconds / PanelLiczniki.BAB.BBAB);
             textCzasDoKoncaSzkolenia.text = Tlumaczenia.instancja.Tlumaczenie("Trwa szkolenie:", null) + " [ " +
                                             trwanieSzkoleniaDoPrzedstawienia.Hours.ToString() + "h " +
                                             trwanieSzkoleniaDoPrzedstawienia.Minutes.ToString("D2") + "m ]";
@@ -79,35 +79,35 @@ public class Stanowisko : MonoBehaviour
             if (trwanieSzkolenia.Ticks <= 0)
             {
                 PokazujTimer = false;
-                PlayerPrefs.SetInt("Pracownik Szkolenie " + daneAktywnegoPracownika.idPracownika,
-                    PlayerPrefs.GetInt("Pracownik Szkolenie " + daneAktywnegoPracownika.idPracownika, 0) + 1);
-                PlayerPrefs.SetInt("Reklama szkolenie " + daneAktywnegoPracownika.idPracownika.ToString(), 0);
+                PlayerPrefs.SetInt("Pracownik Szkolenie " + daneAktywnegoPracownika.indeks,
+                    PlayerPrefs.GetInt("Pracownik Szkolenie " + daneAktywnegoPracownika.indeks, 0) + 1);
+                PlayerPrefs.SetInt("Reklama szkolenie " + daneAktywnegoPracownika.indeks.ToString(), 0);
                 PokazujTimer = false;
-                PlayerPrefs.SetString("Pracownik " + daneAktywnegoPracownika.idPracownika.ToString() + "-KoniecBadania",
+                PlayerPrefs.SetString("Pracownik " + daneAktywnegoPracownika.indeks.ToString() + "-KoniecBadania",
                     String.Empty);
                 PlayerPrefsManager.Save();
                 string szkolenieAktywne = PlayerPrefs.GetString(
-                    "Pracownik " + daneAktywnegoPracownika.idPracownika.ToString() + "-Szkolenie", String.Empty);
+                    "Pracownik " + daneAktywnegoPracownika.indeks.ToString() + "-Szkolenie", String.Empty);
                 // The training kind is found by substring in the stored "-Szkolenie" value. One
                 // value can name several kinds, and each kind found adds 5 to its stat.
                 if (szkolenieAktywne.Contains("jakosc"))
-                    daneAktywnegoPracownika.jakosc += 5;
+                    daneAktywnegoPracownika.premiaOdczyt += 5;
                 if (szkolenieAktywne.Contains("szybkosc"))
-                    daneAktywnegoPracownika.szybkosc += 5;
+                    daneAktywnegoPracownika.premiaWartosc += 5;
                 if (szkolenieAktywne.Contains("wytrzymalosc"))
-                    daneAktywnegoPracownika.wytrzymalosc += 5;
+                    daneAktywnegoPracownika.premiaSzybkosc += 5;
                 // The achievement fires only on an exact 100 in all three stats, so it depends on
                 // the stats reaching 100 in steps of 5.
-                if (daneAktywnegoPracownika.jakosc == 100 && daneAktywnegoPracownika.szybkosc == 100 &&
-                    daneAktywnegoPracownika.wytrzymalosc == 100)
+                if (daneAktywnegoPracownika.premiaOdczyt == 100 && daneAktywnegoPracownika.premiaWartosc == 100 &&
+                    daneAktywnegoPracownika.premiaSzybkosc == 100)
                 {
                     Osiagniecia.instancja.DodajIlosc("Wymaksuj pracownika wybitnego", 1L);
                 }
 
                 // One available training is spent and the worker leaves the course before saving,
                 // so the saved record no longer shows a course in progress.
-                daneAktywnegoPracownika.szkolenie--;
-                daneAktywnegoPracownika.wsKursie = false;
+                daneAktywnegoPracownika.wiedza--;
+                daneAktywnegoPracownika.zatrudniony = false;
                 daneAktywnegoPracownika.ZapiszPracownikaDoPlayerPrefs();
                 DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
                 Osiagniecia.instancja.DodajIlosc("Przeszkól pracowników x razy", 1L);
@@ -138,7 +138,7 @@ public class Stanowisko : MonoBehaviour
     public void WyswietlStanowisko()
     {
         bool znalezionoPracownika = false;
-        foreach (Zatrudniony zatrudniony in DzialPersonalny.BBAB.zatrudnieni)
+        foreach (Zatrudniony zatrudniony in DzialPersonalny.BBAB.AAAAB)
         {
             if (zatrudniony.typStanowiska == typStanowiska && zatrudniony.idStanowiska == id)
             {
@@ -171,7 +171,7 @@ public class Stanowisko : MonoBehaviour
     public void WyswietlInformacjePracownika(PracownikDane pracownikDane)
     {
         daneAktywnegoPracownika = pracownikDane;
-        imieNazwiskoPracownika.text = pracownikDane.nazwisko;
+        imieNazwiskoPracownika.text = pracownikDane.imie;
         if (typStanowiska == "Konserwator")
         {
             szkoleniaPracownika.text = String.Empty;
@@ -179,10 +179,10 @@ public class Stanowisko : MonoBehaviour
         else
         {
             szkoleniaPracownika.text =
-                Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownikDane.szkolenie.ToString();
+                Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + pracownikDane.wiedza.ToString();
         }
 
-        wydajnoscPracownika.text = pracownikDane.zawodowosc.ToString() + " " + Gra.abs.wydajnoscTekst;
+        wydajnoscPracownika.text = pracownikDane.dokladnoscWartosc.ToString() + " " + Gra.abs.AABAB;
         // ikonaOsoby is replaced by its own child 1 only on the first call. Running this again
         // would descend one more level each time.
         if (!pobranoIkoneOsoby)
@@ -193,39 +193,39 @@ public class Stanowisko : MonoBehaviour
 
         // The portrait follows the worker's type, while the trait and training texts follow the
         // station type. The Konserwator check is made on both separately.
-        if (daneAktywnegoPracownika.typPracownika == "Konserwator")
+        if (daneAktywnegoPracownika.cecha == "Konserwator")
         {
-            ikonaOsoby.sprite = DzialPersonalny.BBAB.KonserwatorPortret;
+            ikonaOsoby.sprite = DzialPersonalny.BBAB.BBAAAB;
         }
-        else if (daneAktywnegoPracownika.ktoraCecha == 7)
+        else if (daneAktywnegoPracownika.noTime == 7)
         {
-            ikonaOsoby.sprite = DzialPersonalny.BBAB.EmerytPortret;
+            ikonaOsoby.sprite = DzialPersonalny.BBAB.ABAAAB;
         }
         else
         {
-            ikonaOsoby.sprite = DzialPersonalny.BBAB.MezczyznaPortret;
+            ikonaOsoby.sprite = DzialPersonalny.BBAB.AABAAB;
         }
 
-        WyswietlCeche(pracownikDane.ktoraCecha, pracownikDane.ktoraIkonaVip);
+        WyswietlCeche(pracownikDane.noTime, pracownikDane.dokladnosc);
         // Working hours are premia plus jakosc/15. For example, premia 2 and jakosc 60 give 2 + 4
         // = 6h, shown as "[6:0h]". Minutes are not zero-padded, and whole days are dropped.
-        TimeSpan premiaOdSpelnionychCel = TimeSpan.FromHours(pracownikDane.premia +
-                                                             (daneAktywnegoPracownika.jakosc * 0.06666667f));
+        TimeSpan premiaOdSpelnionychCel = TimeSpan.FromHours(pracownikDane.maxDoswiadczenie +
+                                                             (daneAktywnegoPracownika.premiaOdczyt * 0.06666667f));
         TekstIloscDniPracy.text = Tlumaczenia.instancja.Tlumaczenie("Może pracować:", null) + " [" +
                                  premiaOdSpelnionychCel.Hours + ":" +
                                  premiaOdSpelnionychCel.Minutes + "h]";
         if (tekstPreferencji == null)
             tekstPreferencji = cechaPracownika.transform.parent.GetChild(1).GetChild(2).gameObject.GetComponent<Text>();
-        tekstPreferencji.text = pracownikDane.preferowanaCecha + "%";
+        tekstPreferencji.text = pracownikDane.efektywnosc + "%";
 
         // A non-empty "-KoniecBadania" value marks a training in progress. It is parsed as the end
         // time for the countdown in Update.
-        if (PlayerPrefs.GetString("Pracownik " + daneAktywnegoPracownika.idPracownika.ToString() + "-KoniecBadania") !=
+        if (PlayerPrefs.GetString("Pracownik " + daneAktywnegoPracownika.indeks.ToString() + "-KoniecBadania") !=
             string.Empty)
         {
             PokazujTimer = true;
             czasSkonczeniaSzkolenia = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " +
-                daneAktywnegoPracownika.idPracownika.ToString() + "-KoniecBadania"));
+                daneAktywnegoPracownika.indeks.ToString() + "-KoniecBadania"));
         }
         else
         {
@@ -271,15 +271,15 @@ public class Stanowisko : MonoBehaviour
                 ikonaCechy.SetActive(true);
                 if (ktoraIkona == 1)
                 {
-                    obrazekCechy.sprite = PanelLiczniki.BAB.IkonaSpeed;
+                    obrazekCechy.sprite = PanelLiczniki.BAB.ABB;
                 }
                 else if (ktoraIkona == 2)
                 {
-                    obrazekCechy.sprite = PanelLiczniki.BAB.IkonaResistance;
+                    obrazekCechy.sprite = PanelLiczniki.BAB.BBB;
                 }
                 else
                 {
-                    obrazekCechy.sprite = PanelLiczniki.BAB.IkonaPrecision;
+                    obrazekCechy.sprite = PanelLiczniki.BAB.AAAB;
                 }
             }
             else if (cecha == 3)

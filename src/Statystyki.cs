@@ -36,6 +36,9 @@ public class Statystyki : MonoBehaviour
     private DateTime koniecSzkolenia;
     private bool trwaSzkolenie;
 
+    [HideInInspector]
+    public bool blokada;
+
     public Slider ABAAB;
     public Text BBAAB;
 
@@ -77,8 +80,8 @@ public class Statystyki : MonoBehaviour
         // The reduction is taken from the full duration of the current training, not the time
         // left. Two ad skips remove 90% of it. The end date can move into the past, in which case
         // Update finishes the training on its next frame.
-        koniecSzkolenia = koniecSzkolenia.AddHours(-1 * (CzasSzkolenia(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1) * PanelLiczniki.BAB.BBAB * 0.450f));
-        PlayerPrefs.SetString("Pracownik " + BBB.BBAB + "-KoniecBadania", Gra.abs.ZamienDateNaString(koniecSzkolenia));
+        koniecSzkolenia = koniecSzkolenia.AddHours(-1 * (CzasSzkolenia(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0) + 1) * PanelLiczniki.BAB.BBAB * 0.450f));
+        PlayerPrefs.SetString("Pracownik " + BBB.indeks + "-KoniecBadania", Gra.abs.ZamienDateNaString(koniecSzkolenia));
         PlayerPrefsManager.Save();
     }
 
@@ -87,9 +90,9 @@ public class Statystyki : MonoBehaviour
     /// </summary>
     public void CzyMozeSieSzkolicDalej()
     {
-        // The button is blocked when every stat is at its cap or when BBB.B (the trainings still
+        // The button is blocked when every stat is at its cap or when BBB.wiedza (the trainings still
         // available) is 0. && binds tighter than ||, so either condition alone blocks it.
-        if (BBB.AABB == maksJakosc && BBB.BABB == maksSzybkosc && BBB.ABBB == maksWytrzymalosc || BBB.B == 0)
+        if (BBB.premiaOdczyt == maksJakosc && BBB.premiaWartosc == maksSzybkosc && BBB.premiaSzybkosc == maksWytrzymalosc || BBB.wiedza == 0)
         {
             ABBBB.interactable = false;
         }
@@ -154,7 +157,7 @@ public class Statystyki : MonoBehaviour
             BAABB.SetActive(true);
         }
 
-        if (BBB.BB != 5)
+        if (BBB.noTime != 5)
         {
             ABBAB.SetActive(true);
             AB.color = new Color(46f / 255f, 191f / 255f, 0f);
@@ -165,12 +168,12 @@ public class Statystyki : MonoBehaviour
     {
         // Removes one full scaled duration, so the training always ends on the next Update. The
         // price is computed from the progress slider before that happens.
-        koniecSzkolenia = koniecSzkolenia.AddHours(-1 * (CzasSzkolenia(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1) * PanelLiczniki.BAB.BBAB));
-        PlayerPrefs.SetString("Pracownik " + BBB.BBAB + "-KoniecBadania", Gra.abs.ZamienDateNaString(koniecSzkolenia));
+        koniecSzkolenia = koniecSzkolenia.AddHours(-1 * (CzasSzkolenia(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0) + 1) * PanelLiczniki.BAB.BBAB));
+        PlayerPrefs.SetString("Pracownik " + BBB.indeks + "-KoniecBadania", Gra.abs.ZamienDateNaString(koniecSzkolenia));
         PlayerPrefsManager.Save();
 
-        Gra.abs.PayWithCrystals(IloscKrysztalow(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1, 1 - ABAAB.value), false, false);
-        AnimacjaPlatnosci.Instance.WlaczAnimacje(IloscKrysztalow(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1, 1 - ABAAB.value).ToString(), Color.red, false);
+        Gra.abs.PayWithCrystals(IloscKrysztalow(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0) + 1, 1 - ABAAB.value), false, false);
+        AnimacjaPlatnosci.Instance.WlaczAnimacje(IloscKrysztalow(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0) + 1, 1 - ABAAB.value).ToString(), Color.red, false);
     }
 
     public void ZamknijStatystyki()
@@ -303,13 +306,13 @@ public class Statystyki : MonoBehaviour
         AAAB.SetActive(true);
         // Expects the clicked button to sit two levels below a Stanowisko. The worker is taken
         // from that Stanowisko.
-        BBB = EventSystem.current.currentSelectedGameObject.transform.parent.transform.parent.gameObject.GetComponent<Stanowisko>().BABB;
-        A.text = BBB.A;
-        if (BBB.BBB == "Konserwator")
+        BBB = EventSystem.current.currentSelectedGameObject.transform.parent.transform.parent.gameObject.GetComponent<Stanowisko>().daneAktywnegoPracownika;
+        A.text = BBB.imie;
+        if (BBB.cecha == "Konserwator")
         {
             ABB.sprite = DzialPersonalny.BBAB.BBAAAB;
         }
-        else if (BBB.BB == 7)
+        else if (BBB.noTime == 7)
         {
             ABB.sprite = DzialPersonalny.BBAB.ABAAAB;
         }
@@ -326,27 +329,27 @@ public class Statystyki : MonoBehaviour
 
         WylaczStrzalki();
 
-        WyswietlCeche(BBB.BB, BBB.AAB);
+        WyswietlCeche(BBB.noTime, BBB.dokladnosc);
 
         // A non-empty stored end date means a training was started and not yet applied. In that
         // case the stored traits and end date are restored.
-        if (PlayerPrefs.GetString("Pracownik " + BBB.BBAB + "-KoniecBadania") != string.Empty)
+        if (PlayerPrefs.GetString("Pracownik " + BBB.indeks + "-KoniecBadania") != string.Empty)
         {
             trwaSzkolenie = true;
 
             AABAB.SetActive(false);
             BABAB.SetActive(true);
 
-            szkoloneCechy = PlayerPrefs.GetString("Pracownik " + BBB.BBAB + "-Szkolenie", string.Empty);
+            szkoloneCechy = PlayerPrefs.GetString("Pracownik " + BBB.indeks + "-Szkolenie", string.Empty);
             WlaczStrzalki();
 
-            koniecSzkolenia = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " + BBB.BBAB + "-KoniecBadania"));
+            koniecSzkolenia = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " + BBB.indeks + "-KoniecBadania"));
         }
         else
         {
             AABAB.SetActive(true);
             BABAB.SetActive(false);
-            liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0);
+            liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
         }
 
         CzyMozeSieSzkolicDalej();
@@ -355,7 +358,7 @@ public class Statystyki : MonoBehaviour
         TimeSpan czas = new TimeSpan(0, Convert.ToInt32(CzasSzkolenia(liczbaSzkolen + 1) * 60f), 0);
         ABBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Szkól", null) + " [ " + czas.Hours + "h " + czas.Minutes.ToString("D2") + "m  ]";
 
-        if (BBB != null && BBB.AABB == maksJakosc && BBB.BABB == maksSzybkosc && BBB.ABBB == maksWytrzymalosc)
+        if (BBB != null && BBB.premiaOdczyt == maksJakosc && BBB.premiaWartosc == maksSzybkosc && BBB.premiaSzybkosc == maksWytrzymalosc)
         {
             ABBAAB.text = "MAX";
         }
@@ -363,7 +366,7 @@ public class Statystyki : MonoBehaviour
 
     public void WyswietlStazPracownika()
     {
-        B.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + BBB.B;
+        B.text = Tlumaczenia.instancja.Tlumaczenie("Dostępne szkolenia:", null) + " " + BBB.wiedza;
     }
 
     /// <summary>
@@ -373,7 +376,7 @@ public class Statystyki : MonoBehaviour
     {
         Reklamy.Instance.WyswietlReklame();
         DodajGodziny();
-        PlayerPrefs.SetInt("Reklama szkolenie " + BBB.BBAB, PlayerPrefs.GetInt("Reklama szkolenie " + BBB.BBAB, 0) + 1);
+        PlayerPrefs.SetInt("Reklama szkolenie " + BBB.indeks, PlayerPrefs.GetInt("Reklama szkolenie " + BBB.indeks, 0) + 1);
         PlayerPrefsManager.Save();
     }
 
@@ -386,37 +389,37 @@ public class Statystyki : MonoBehaviour
         {
             Analytics.CustomEvent("Szkolenie pracownika");
 
-            if (PlayerPrefs.GetString("Pracownik szkolony " + BBB.BBAB) != "tak")
+            if (PlayerPrefs.GetString("Pracownik szkolony " + BBB.indeks) != "tak")
             {
                 Analytics.CustomEvent("Pracownik szkolony");
-                PlayerPrefs.SetString("Pracownik szkolony " + BBB.BBAB, "tak");
+                PlayerPrefs.SetString("Pracownik szkolony " + BBB.indeks, "tak");
                 PlayerPrefs.Save();
             }
         }
 
-        BBB.BBBB = true;
+        BBB.zatrudniony = true;
         BBB.ZapiszPracownikaDoPlayerPrefs();
         AABAB.SetActive(false);
         BABAB.SetActive(true);
 
-        koniecSzkolenia = PanelLiczniki.BAB.ABAB.AddHours(CzasSzkolenia(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1) * PanelLiczniki.BAB.BBAB);
+        koniecSzkolenia = PanelLiczniki.BAB.ABAB.AddHours(CzasSzkolenia(PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0) + 1) * PanelLiczniki.BAB.BBAB);
 
         szkoloneCechy = string.Empty;
 
         // Each stat below its cap is picked independently with 50% chance. If none is picked, one
         // eligible stat is forced below. The traits are stored as a space-separated list that is
         // later matched with Contains.
-        if (UnityEngine.Random.Range(0f, 1f) < 0.5f && BBB.AABB < maksJakosc)
+        if (UnityEngine.Random.Range(0f, 1f) < 0.5f && BBB.premiaOdczyt < maksJakosc)
         {
             szkoloneCechy += "jakosc ";
         }
 
-        if (UnityEngine.Random.Range(0f, 1f) < 0.5f && BBB.BABB < maksSzybkosc)
+        if (UnityEngine.Random.Range(0f, 1f) < 0.5f && BBB.premiaWartosc < maksSzybkosc)
         {
             szkoloneCechy += "szybkosc ";
         }
 
-        if (UnityEngine.Random.Range(0f, 1f) < 0.5f && BBB.ABBB < maksWytrzymalosc)
+        if (UnityEngine.Random.Range(0f, 1f) < 0.5f && BBB.premiaSzybkosc < maksWytrzymalosc)
         {
             szkoloneCechy += "wytrzymalosc";
         }
@@ -433,15 +436,15 @@ public class Statystyki : MonoBehaviour
             // Stats already at their cap are removed so the forced pick never wastes a training.
             // Caller must ensure at least one stat is below cap (the button check), or
             // Random.Range(0,0) returns 0 and indexing the empty list throws.
-            if (BBB.AABB == maksJakosc)
+            if (BBB.premiaOdczyt == maksJakosc)
             {
                 cechy.Remove("jakosc");
             }
-            if (BBB.BABB == maksSzybkosc)
+            if (BBB.premiaWartosc == maksSzybkosc)
             {
                 cechy.Remove("szybkosc");
             }
-            if (BBB.ABBB == maksWytrzymalosc)
+            if (BBB.premiaSzybkosc == maksWytrzymalosc)
             {
                 cechy.Remove("wytrzymalosc");
             }
@@ -453,12 +456,12 @@ public class Statystyki : MonoBehaviour
         WlaczStrzalki();
         trwaSzkolenie = true;
 
-        PlayerPrefs.SetString("Pracownik " + BBB.BBAB + "-Szkolenie", szkoloneCechy);
-        PlayerPrefs.SetString("Pracownik " + BBB.BBAB + "-KoniecBadania", Gra.abs.ZamienDateNaString(koniecSzkolenia));
+        PlayerPrefs.SetString("Pracownik " + BBB.indeks + "-Szkolenie", szkoloneCechy);
+        PlayerPrefs.SetString("Pracownik " + BBB.indeks + "-KoniecBadania", Gra.abs.ZamienDateNaString(koniecSzkolenia));
         PlayerPrefsManager.Save();
 
         DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
-        liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0);
+        liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
     }
 
     public void SzkolenieSkonczone()
@@ -472,18 +475,18 @@ public class Statystyki : MonoBehaviour
 
         WylaczStrzalki();
 
-        AB.text = BBB.ABAAB + " " + Gra.abs.AABAB;
+        AB.text = BBB.dokladnoscWartosc + " " + Gra.abs.AABAB;
         CzyMozeSieSzkolicDalej();
 
         Osiagniecia.instancja.DodajIlosc("Przeszkól pracowników x razy", 1);
 
         DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
 
-        liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0);
+        liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
         TimeSpan czas = new TimeSpan(0, Convert.ToInt32(CzasSzkolenia(liczbaSzkolen + 1) * 60f), 0);
         ABBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Szkól", null) + " [ " + czas.Hours + "h " + czas.Minutes.ToString("D2") + "m  ]";
 
-        if (BBB != null && BBB.AABB == maksJakosc && BBB.BABB == maksSzybkosc && BBB.ABBB == maksWytrzymalosc)
+        if (BBB != null && BBB.premiaOdczyt == maksJakosc && BBB.premiaWartosc == maksSzybkosc && BBB.premiaSzybkosc == maksWytrzymalosc)
         {
             ABBAAB.text = "MAX";
         }
@@ -521,7 +524,7 @@ public class Statystyki : MonoBehaviour
             AABAAB.text = cena.ToString();
 
             // Ad skipping is limited to two uses per training.
-            if (!Reklamy.Instance.CzyMogeWyswietlicReklame() || PlayerPrefs.GetInt("Reklama szkolenie " + BBB.BBAB, 0) == 2)
+            if (!Reklamy.Instance.CzyMogeWyswietlicReklame() || PlayerPrefs.GetInt("Reklama szkolenie " + BBB.indeks, 0) == 2)
             {
                 BBBAAB.interactable = false;
             }
@@ -537,41 +540,41 @@ public class Statystyki : MonoBehaviour
                 trwaSzkolenie = false;
                 // The training counter rises before the next duration is read. As a result,
                 // liczbaSzkolen + 1 in SzkolenieSkonczone is the number of the next training.
-                PlayerPrefs.SetInt("Pracownik Szkolenie " + BBB.BBAB, PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.BBAB, 0) + 1);
+                PlayerPrefs.SetInt("Pracownik Szkolenie " + BBB.indeks, PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0) + 1);
                 // The ad-skip counter is reset so that the next training again allows up to two ad
                 // skips, per the check against 2 above.
-                PlayerPrefs.SetInt("Reklama szkolenie " + BBB.BBAB, 0);
+                PlayerPrefs.SetInt("Reklama szkolenie " + BBB.indeks, 0);
 
                 // An empty end date is what WlaczStatysyki treats as "no training running".
-                PlayerPrefs.SetString("Pracownik " + BBB.BBAB + "-KoniecBadania", string.Empty);
+                PlayerPrefs.SetString("Pracownik " + BBB.indeks + "-KoniecBadania", string.Empty);
                 PlayerPrefsManager.Save();
 
-                string cechy = PlayerPrefs.GetString("Pracownik " + BBB.BBAB + "-Szkolenie", string.Empty);
+                string cechy = PlayerPrefs.GetString("Pracownik " + BBB.indeks + "-Szkolenie", string.Empty);
 
                 if (cechy.Contains("jakosc"))
                 {
                     // Stats rise in steps of 5, so reaching exactly 50 or 100 holds only if they
                     // start on multiples of 5.
-                    BBB.AABB += 5;
+                    BBB.premiaOdczyt += 5;
                 }
 
                 if (cechy.Contains("szybkosc"))
                 {
-                    BBB.BABB += 5;
+                    BBB.premiaWartosc += 5;
                 }
 
                 if (cechy.Contains("wytrzymalosc"))
                 {
-                    BBB.ABBB += 5;
+                    BBB.premiaSzybkosc += 5;
                 }
 
-                if (BBB.AABB == 100 && BBB.BABB == 100 && BBB.ABBB == 100)
+                if (BBB.premiaOdczyt == 100 && BBB.premiaWartosc == 100 && BBB.premiaSzybkosc == 100)
                 {
                     Osiagniecia.instancja.DodajIlosc("Wymaksuj pracownika wybitnego", 1);
                 }
 
-                BBB.B--;
-                BBB.BBBB = false;
+                BBB.wiedza--;
+                BBB.zatrudniony = false;
                 BBB.ZapiszPracownikaDoPlayerPrefs();
                 DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
 
@@ -607,10 +610,10 @@ public class Statystyki : MonoBehaviour
 
     private void WyswietlStatystykiPracownika()
     {
-        AB.text = BBB.ABAAB + " " + Gra.abs.AABAB;
-        BAAB.value = BBB.AABB;
-        ABAB.value = BBB.BABB;
-        BBAB.value = BBB.ABBB;
+        AB.text = BBB.dokladnoscWartosc + " " + Gra.abs.AABAB;
+        BAAB.value = BBB.premiaOdczyt;
+        ABAB.value = BBB.premiaWartosc;
+        BBAB.value = BBB.premiaSzybkosc;
         WyswietlStazPracownika();
     }
 }

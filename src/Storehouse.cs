@@ -199,7 +199,20 @@ public class Storehouse : Singleton<Storehouse>
     /// </summary>
     public int GetMaterialsNeeded(int standNumber)
     {
+        Stand stand = Singleton<ProductionController>.Instance.stands?.Find(x => x.number == standNumber);
+        if (stand != null && stand.materialsNeeded > 0)
+        {
+            return stand.materialsNeeded;
+        }
         return Singleton<Production>.Instance.currentlyManufacturedCar.features[materialsOfStands[standNumber - 1]];
+    }
+
+    /// <summary>
+    /// The lowest price of one unit of a raw material, with the bonuses.
+    /// </summary>
+    public int GetMinimalRawMaterialPrice()
+    {
+        return rawMaterials.Min(x => x.GetPrice());
     }
 
     public bool IsThereEnoughMaterials(int standNumber)
@@ -256,6 +269,17 @@ public class Storehouse : Singleton<Storehouse>
     {
         StartCoroutine(UpdateUpgrading());
         appearance.OnStartUpgrading();
+    }
+
+    /// <summary>
+    /// Finishes the running upgrade now (the OLD timer label, SprawdzBrakCzasu, when no time is left).
+    /// </summary>
+    public void ZakonczUpgrade()
+    {
+        if (upgradingInProgress)
+        {
+            UpgradingCompleted();
+        }
     }
 
     public void SkipUpgradeTime()

@@ -81,6 +81,14 @@ public class StorehouseAppearance : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The picture of the next level (the current one at the top level), as the upgrade panel picks it.
+    /// </summary>
+    public Sprite GetNextBuildingSprite()
+    {
+        return GetStorehouseSprite(storehouse.level + 1 - (storehouse.IsAtMaxLevel() ? 1 : 0));
+    }
+
     public Sprite GetStorehouseSprite(int level)
     {
         var startingLevel = 21;

@@ -24,7 +24,7 @@ public class StorehousePanel : MonoBehaviour {
     public ScrollRect contents;
 
     void OnEnable() {
-        EventManager.AddListener("RawMaterial:changed", onRawMaterialChanged);
+        EventManager.AddListener<int>("RawMaterial:changed", onRawMaterialChanged);
         EventManager.AddListener("Storehouse:upgradeCompleted", updateCapacity);
         EventManager.AddListener("Storehouse:notEnoughMoney", notEnoughMoney);
         EventManager.AddListener("Storehouse:notEnoughPlace", notEnoughPlace);
@@ -73,7 +73,7 @@ public class StorehousePanel : MonoBehaviour {
         updateCapacity();
         UpdateMaterials(true);
         gameObject.SetActive(true);
-        ZmianyUstawienKamery.A.mainCameraOn = false;
+        ZmianyUstawienKamery.A.AktywnaKamera = false;
         shopDrawerCG.alpha = 0;
         Gra.abs.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
         // The drawer stays transparent until this delayed call, 0.25 s after opening, makes it
@@ -84,14 +84,14 @@ public class StorehousePanel : MonoBehaviour {
         Samouczek.Instance.WylaczSamouczek(5);
         Samouczek.Instance.WlaczOpisZakladki(0);
         // Expects the window body to be the object's second child.
-        StartCoroutine(AnimacjaOkien.B.Okno(gameObject.transform.GetChild(1).GetComponent<RectTransform>()));
+        StartCoroutine(AnimacjaOkien.B.Okno(gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
     }
 
     public void Close() {
         gameObject.SetActive(false);
         // Closing always fires this event, whether or not anything was bought.
         EventManager.TriggerEvent("StorehousePanel:rawMaterialsBought");
-        ZmianyUstawienKamery.A.mainCameraOn = true;
+        ZmianyUstawienKamery.A.AktywnaKamera = true;
     }
 
     public void QuantityButtonClick(int quantity) {
@@ -118,14 +118,14 @@ public class StorehousePanel : MonoBehaviour {
             return;
         }
 
-        int amount = Singleton<Storehouse>.Instance.unlockedMaterials;
+        int amount = Singleton<Storehouse>.Instance.unblockedRawMaterialsCount;
 
         // foreach material show or hide it (early game fix)
         foreach (RawMaterialView materialView in rawMaterialViews) {
             materialView.UpdateInformation(selectedQuantity);
             // Indices are 1-based, so a view stays visible while its index is at most the unlocked
             // count.
-            materialView.gameObject.SetActive(materialView.rawMaterialIndex <= amount);
+            materialView.gameObject.SetActive(materialView.materialClass.number <= amount);
         }
 
         // if full, hide the notification about not bought materials
@@ -146,9 +146,9 @@ public class StorehousePanel : MonoBehaviour {
     /// Uaktualnia napis magazynu.
     /// </summary>
     private void updateCapacity() {
-        // Called first so capacityUsed is recalculated before it is read.
+        // GetCapacityUsed sums the stock of every material anew on each call.
         Singleton<Storehouse>.Instance.GetCapacityUsed();
-        int capacity = Singleton<Storehouse>.Instance.capacityUsed;
+        int capacity = Singleton<Storehouse>.Instance.GetCapacityUsed();
         // Displayed maximum includes the upgrade bonus on top of the base capacity.
         int maxCapacity = Singleton<Storehouse>.Instance.capacity + Bonusy.B.DodajUlepszenieMagazynu();
         capacityText.text = Tlumaczenia.instancja.Tlumaczenie("Pojemność magazynu:") + " " + capacity + "/" + maxCapacity;
@@ -156,7 +156,7 @@ public class StorehousePanel : MonoBehaviour {
 
     private void ZmienWygladScrollbar() {
         // A tiny scroll nudge that forces the scroll view to refresh its layout.
-        Singleton<Storehouse>.Instance.scrollRect.verticalNormalizedPosition += 0.0001f;
+        contents.verticalNormalizedPosition += 0.0001f;
         shopDrawerCG.alpha = 1f;
         Gra.abs.WczytajKomponentDlaWszystkichChild(shopDrawerCG.gameObject);
     }
@@ -185,7 +185,7 @@ public class StorehousePanel : MonoBehaviour {
     /// <returns></returns>
     public RawMaterialView GetRawMaterialByName(string name) {
         foreach (RawMaterialView rawMaterial in rawMaterialViews) {
-            if (rawMaterial.rawMaterialName == name)
+            if (rawMaterial.materialName == name)
                 return rawMaterial;
         }
         return null;

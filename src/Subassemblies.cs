@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -13,6 +14,21 @@ public class Subassemblies : Singleton<Subassemblies>
 
     [HideInInspector]
     public SubassembliesData data = new SubassembliesData();
+
+    /// <summary>
+    /// The number given to the last part made (Subassembly.ID).
+    /// </summary>
+    [HideInInspector]
+    public int Index;
+
+    /// <summary>
+    /// The parts now on the line; set, it makes their data the saved parts.
+    /// </summary>
+    public List<Subassembly> SubassemblyList
+    {
+        get { return subassembliesContainer.GetComponentsInChildren<Subassembly>().ToList(); }
+        set { data.subassemblies = value.Select(x => x.data).ToList(); }
+    }
 
     void Start()
     {
@@ -30,6 +46,7 @@ public class Subassemblies : Singleton<Subassemblies>
         data.subassemblies.Add(subassemblyData);
         Subassembly subassembly = Instantiate(subassemblyPrefab, subassembliesContainer.transform);
         subassembly.data = subassemblyData;
+        subassembly.ID = ++Index;
         subassembly.transform.position = subassembly.waypoints[0].position;
         subassembly.MoveToNextWaypoint(false);
     }
@@ -38,6 +55,23 @@ public class Subassemblies : Singleton<Subassemblies>
     {
         yield return new WaitForSeconds(delay);
         Singleton<ProductionController>.Instance.GetStand(1).NextSubassembly();
+    }
+
+    /// <summary>
+    /// A part of the OLD local save (SerializableSubassembly) made again and sent on its way.
+    /// </summary>
+    public Subassembly ReCreateSubassemblyFrom(SerializableSubassembly saved)
+    {
+        Subassembly subassembly = Instantiate(subassemblyPrefab, subassembliesContainer.transform);
+        saved.UpdateSubassemblyData(subassembly);
+        return subassembly;
+    }
+
+    public void DestroySubassembly(Subassembly subassembly)
+    {
+        data.subassemblies.Remove(subassembly.data);
+        Singleton<Player>.Instance.SaveSubassemblies(data);
+        Destroy(subassembly.gameObject);
     }
 
     /// <summary>

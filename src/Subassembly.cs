@@ -154,6 +154,44 @@ public class Subassembly : MonoBehaviour
     [HideInInspector]
     public CarInformation carInformation => data.carInformation;
 
+    /// <summary>
+    /// The part's car by name, as the OLD car window (Samochod) names cars; set, the part becomes that car.
+    /// </summary>
+    public string carName
+    {
+        get { return Production.carNames[carInformation.id]; }
+        set { data.carInformation = Singleton<Production>.Instance.cars.First(x => x.id == Array.IndexOf(Production.carNames, value)); }
+    }
+
+    /// <summary>
+    /// The part as the OLD local save (SerializableSubassembly) keeps it: its number (Subassemblies.Index
+    /// when it was made), where it stands on the waypoints, the side shown, and what it used.
+    /// </summary>
+    [HideInInspector]
+    public int ID;
+    [HideInInspector]
+    public float timeSpentForProduction;
+    [HideInInspector]
+    public Dictionary<int, int> UsedMaterials;
+
+    public int CurrentWaypoint
+    {
+        get { return data.targetWaypoint - 1; }
+        set { data.targetWaypoint = value + 1; }
+    }
+
+    public int TargetStandNumber
+    {
+        get { return GetStand().number; }
+        set { data.targetWaypoint = value == 1 ? 1 : value == 5 ? 7 : value + 1; }
+    }
+
+    public int VisibleSide
+    {
+        get { return spriteRenderer.flipX ? 1 : 0; }
+        set { spriteRenderer.flipX = value != 0; }
+    }
+
     bool NextStandIsReady()
     {
         // The bounds check comes first so the index is never read past the last stand.

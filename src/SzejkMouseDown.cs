@@ -12,7 +12,7 @@ public class SzejkMouseDown : MonoBehaviour
 
     void OnMouseDown()
     {
-        if (!OfflineIncomeCalculator.A.OfflinePanel.activeInHierarchy && !OfflineIncomeCalculator.A.OfflineBonusPanel.activeInHierarchy && !Bankrupt.instancja.Panel.activeInHierarchy && !BrakInternetu.AB.Panel.activeInHierarchy && !blockingPanel.activeInHierarchy)
+        if (!OfflineIncomeCalculator.A.BAB.activeInHierarchy && !OfflineIncomeCalculator.A.ABBB.activeInHierarchy && !Bankrupt.instancja.OKNOBankructwo.activeInHierarchy && !BrakInternetu.AB.A.activeInHierarchy && !blockingPanel.activeInHierarchy)
         {
             // Invoke looks the method up by its string name, so renaming WlaczPanel silently stops
             // the panel from opening after the 0.125 second delay.

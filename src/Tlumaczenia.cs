@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using I2.Loc;
 
@@ -16,6 +17,12 @@ public class Tlumaczenia
 			}
 		}
 		return wynik;
+	}
+
+	public IEnumerator BBAB()
+	{
+		LocalizationManager.CurrentLanguage = LocalizationManager.CurrentLanguage;
+		yield break;
 	}
 
 	public string NazwaSamochodu(string typ)

@@ -32,7 +32,7 @@ public class Ulepszenia : MonoBehaviour
         zaslona.SetActive(true);
         zaslona2.SetActive(false);
 
-        opisUpgradu.text = Tlumaczenia.instancja.Tlumaczenie("Ulepszenia")+" "+Tlumaczenia.instancja.NazwaSamochodu(samochodGraczaForum.typSamochodu);
+        opisUpgradu.text = Tlumaczenia.instancja.Tlumaczenie("Ulepszenia")+" "+Tlumaczenia.instancja.NazwaSamochodu(samochodGraczaForum.BBB);
 
 
         foreach (Ulepszenie ulepszenie in WPList)

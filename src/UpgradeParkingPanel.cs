@@ -34,7 +34,7 @@ public class UpgradeParkingPanel : BasePanel
 	private void updateInfo()
 	{
 		// The stats are looked up for ID + 1, the level being upgraded to, not the current one.
-		TimeSpan time = TimeSpan.FromSeconds(UpgradeStatsCalculator.GetUpgradeTimeSeconds(this.parking.ID + 1));
+		TimeSpan time = TimeSpan.FromSeconds(UpgradeStatsCalculator.GetUpgradeTimeSeconds(this.parking.level + 1));
 		// The largest non-zero unit decides the format: 90000 seconds shows days, hours and
 		// minutes, while 600 seconds shows only "10m". Leftover seconds are never shown.
 		if (time.Days > 0){
@@ -44,10 +44,10 @@ public class UpgradeParkingPanel : BasePanel
 		}else{
 			this.time.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:", null) + " [" + time.Minutes + "m]";
 		}
-		int valueAfter = this.parking.BaseValue + this.parking.ChangeValue;
-		this.value.text =  this.parking.BaseValue + " => " + valueAfter;
+		int valueAfter = this.parking.parkingSpotsNumber + this.parking.spotsAddedAfterEachUpgrade;
+		this.value.text =  this.parking.parkingSpotsNumber + " => " + valueAfter;
 		this.cost.text = Gra.abs.Cena(Convert.ToInt32(getUpgradePrice())).ToString();
-		this.icon.sprite = Singleton<Parking>.Instance.nextBuilding.GetNextBuildingSprite();
+		this.icon.sprite = Singleton<Parking>.Instance.appearance.GetNextBuildingSprite();
 
 		checkGoldAmount();
 	}
@@ -63,7 +63,7 @@ public class UpgradeParkingPanel : BasePanel
 		// Both the enabled state and the Upgrade charge round the same float price with
 		// Convert.ToInt32, so the button always compares against the exact amount paid.
 		int price = Convert.ToInt32(getUpgradePrice());
-		this.buyButton.interactable = price <= Gra.abs.Get();
+		this.buyButton.interactable = price <= Gra.abs.A;
 	}
 
 	public void Show()
@@ -88,7 +88,7 @@ public class UpgradeParkingPanel : BasePanel
 
 	private float getUpgradePrice()
 	{
-		return UpgradeStatsCalculator.GetUpgradePrice(this.parking.ID + 1) * upgradeCost;
+		return UpgradeStatsCalculator.GetUpgradePrice(this.parking.level + 1) * upgradeCost;
 	}
 
 	/**
@@ -100,10 +100,10 @@ public class UpgradeParkingPanel : BasePanel
 
 		Gra.abs.Pay(price, true);
 
-		Singleton<Parking>.Instance.StartUpgrade();
+		Singleton<Parking>.Instance.StartUpgrading();
 		Hide();
 		SoundManager.instance.PlayStandBuildingStarted();
-		AnimacjaOkien.B.starCanvas.enabled = true;
+		AnimacjaOkien.B.A.enabled = true;
 	}
 
 }

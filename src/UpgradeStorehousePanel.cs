@@ -1,5 +1,4 @@
 using System;
-using Tlumaczenia;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,7 +28,7 @@ public class UpgradeStorehousePanel : BasePanel
 		// amount directly.
 		if (amount == -1)
 		{
-			amount = Gra.abs.HajsaPuliczPlayer;
+			amount = Gra.abs.A;
 		}
 		// Uses the same Convert.ToInt32 rounding as the displayed and charged price, so the button
 		// state matches what Upgrade actually takes.
@@ -58,40 +57,40 @@ public class UpgradeStorehousePanel : BasePanel
 	private float getUpgradePrice()
 	{
 		// The multiplier scales the base price, e.g. 1000 * 0.8 gives 800; 1 means no bonus.
-		return UpgradeStatsCalculator.GetUpgradePrice(this.Storehouse.Poziom + 1) * this.cenaMnoznikBonus;
+		return UpgradeStatsCalculator.GetUpgradePrice(this.Storehouse.level + 1) * this.cenaMnoznikBonus;
 	}
 
 	private void updateInfo()
 	{
-		TimeSpan timeSpan = TimeSpan.FromSeconds(UpgradeStatsCalculator.GetUpgradeTimeSeconds(this.Storehouse.Poziom + 1));
+		TimeSpan timeSpan = TimeSpan.FromSeconds(UpgradeStatsCalculator.GetUpgradeTimeSeconds(this.Storehouse.level + 1));
 		// Seconds are never shown, so an upgrade under a minute displays as [0m].
 		if (timeSpan.Days > 0)
 		{
-			this.NazwaZadania.text = Translations.Instance.Tlumaczenie("Czas modernizacji:") + $" [{timeSpan.Days}d {timeSpan.Hours}h {timeSpan.Minutes}m]";
+			this.NazwaZadania.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:") + $" [{timeSpan.Days}d {timeSpan.Hours}h {timeSpan.Minutes}m]";
 		}
 		else if (timeSpan.Hours > 0)
 		{
-			this.NazwaZadania.text = Translations.Instance.Tlumaczenie("Czas modernizacji:") + $" [{timeSpan.Hours}h {timeSpan.Minutes}m]";
+			this.NazwaZadania.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:") + $" [{timeSpan.Hours}h {timeSpan.Minutes}m]";
 		}
 		else
 		{
-			this.NazwaZadania.text = Translations.Instance.Tlumaczenie("Czas modernizacji:") + $" [{timeSpan.Minutes}m]";
+			this.NazwaZadania.text = Tlumaczenia.instancja.Tlumaczenie("Czas modernizacji:") + $" [{timeSpan.Minutes}m]";
 		}
 		// Target capacity is the current total plus what the next upgrade adds.
-		int num = Storehouse.Baza + Bonusy.B.DodajUlepszenieMagazynu() + Storehouse.GetCapacityThatWillBeAddedAfterNextUpgrade();
-		this.Ilosc.text = string.Concat(Storehouse.Baza + Bonusy.B.DodajUlepszenieMagazynu() + " => ", num);
+		int num = Storehouse.capacity + Bonusy.B.DodajUlepszenieMagazynu() + Storehouse.GetAddedCapacity(Storehouse.level);
+		this.Ilosc.text = string.Concat(Storehouse.capacity + Bonusy.B.DodajUlepszenieMagazynu() + " => ", num);
 		this.Cena.text = Gra.abs.Cena(Convert.ToInt32(this.getUpgradePrice())).ToString();
-		this.Obrazek.sprite = Storehouse.Plans.GetNextBuildingSprite();
+		this.Obrazek.sprite = Storehouse.appearance.GetNextBuildingSprite();
 		this.checkCoinsAmount();
 	}
 
 	public void Upgrade()
 	{
-		Gra.abs.Pay(Convert.ToInt32(this.getUpgradePrice()), isBonus: true);
-		Storehouse.StartUpgrade();
+		Gra.abs.Pay(Convert.ToInt32(this.getUpgradePrice()), true);
+		Storehouse.StartUpgrading();
 		this.Hide();
 		SoundManager.instance.PlayStandBuildingStarted();
-		AnimacjaOkien.B.Animate.enabled = true;
+		AnimacjaOkien.B.A.enabled = true;
 	}
 
 	public void Hide()
@@ -109,7 +108,7 @@ public class UpgradeStorehousePanel : BasePanel
 			base.gameObject.SetActive(value: true);
 		}
 		Samouczek.Instance.WlaczSamouczek("W tym miejscu możesz modernizować swoje budynki. Dzięki temu będą stawać się lepsze.", 6);
-		base.StartCoroutine(AnimacjaOkien.B.Okno(((Component)base.gameObject.transform.GetChild(1)).GetComponent<RectTransform>(), hide: false));
+		base.StartCoroutine(AnimacjaOkien.B.Okno(((Component)base.gameObject.transform.GetChild(1)).GetComponent<RectTransform>(), zPrawej: false));
 		this.checkCoinsAmount();
 	}
 }

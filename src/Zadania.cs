@@ -494,7 +494,7 @@ public class Zadania : MonoBehaviour
         if (ABAAB >= ABABB.iloscSamochodow)
         {
             // The produced count is passed on before it is reset.
-            Singleton<Parking>.Instance.BBBB = ABAAB;
+            Singleton<Parking>.Instance.carsOfCompletedTask = ABAAB;
             ABAAB = 0;
             if (ABABB.iloscKrysztalow == 0)
             {

@@ -27,7 +27,7 @@ public ParkingCar ABAB;
   BAB=z;
 
   int k=ABAB.TypSamochodu(z.typ);
-  AAAB.sprite=ABAB.acs[k].tablica[1];
+  AAAB.sprite=ABAB.carSprites[k].tablica[1];
 
   if(z.iloscKrysztalow!=0)
   {

@@ -20,25 +20,25 @@ public class Zwolnienie : MonoBehaviour {
         Panel.SetActive(true);
         // The clicked button must sit two levels below an object carrying Stanowisko; otherwise
         // GetComponent returns null and this line throws.
-        wybrany = EventSystem.current.currentSelectedGameObject.transform.parent.transform.parent.gameObject.GetComponent<Stanowisko>().pracownik;
+        wybrany = EventSystem.current.currentSelectedGameObject.transform.parent.transform.parent.gameObject.GetComponent<Stanowisko>().daneAktywnegoPracownika;
         // The shift is read from the name of the object four levels above the button; any name
         // other than Rano or Popoludnie counts as shift 2.
         switch (EventSystem.current.currentSelectedGameObject.transform.parent.transform.parent.gameObject.transform.parent.transform.parent.gameObject.name)
         {
             case "Rano":
-                wybrany.poraDnia = 0;
+                wybrany.potencjal = 0;
                 break;
             case "Popoludnie":
-                wybrany.poraDnia = 1;
+                wybrany.potencjal = 1;
                 break;
             default:
-                wybrany.poraDnia = 2;
+                wybrany.potencjal = 2;
                 break;
         }
-        // Price is three per level, so a level 4 employee costs 12.
-        cena = wybrany.poziom * 3;
+        // Price is three weekly wages, so a wage of 150 costs 450.
+        cena = wybrany.dokladnoscWartosc * 3;
         Cena.text = cena.ToString();
-        if (cena <= Gra.abs.Waluta)
+        if (cena <= Gra.abs.BAB)
         {
             Przycisk.interactable = true;
         }
@@ -81,8 +81,8 @@ public class Zwolnienie : MonoBehaviour {
         Osiagniecia.instancja.DodajIlosc("Zwolnij pracownika", 1L);
         // Dismissal lowers the progress toward owning 15 employees by one.
         Osiagniecia.instancja.DodajIlosc("Posiadaj 15 pracowników", -1L);
-        // The saved key combines the post and shift, so poraDnia must be set before this runs.
-        PlayerPrefs.DeleteKey("Zatrudniony " + wybrany.stanowisko + " " + wybrany.poraDnia);
+        // The saved key combines the post and shift, so potencjal must be set before this runs.
+        PlayerPrefs.DeleteKey("Zatrudniony " + wybrany.cecha + " " + wybrany.potencjal);
         PlayerPrefsManager.Save();
         Panel.SetActive(false);
         DzialPersonalny.BBAB.WlaczDzialPersonalny();

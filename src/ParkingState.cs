@@ -1,0 +1,9 @@
+namespace States
+{
+	public enum ParkingState
+	{
+		None,
+		Ready,
+		Upgrading
+	}
+}

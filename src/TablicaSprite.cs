@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TablicaSprite
+{
+	public Sprite[] tablica;
+}
