@@ -9,14 +9,14 @@ using UnityEngine.Analytics;
 public partial class DzialPersonalny : MonoBehaviour
 {
     /// <summary>
-    /// Returns false as soon as one entry in AAAAB has the current upgrade level, the same
-    /// pracownikPlec value and is not active; with an empty AAAAB a hire is always possible.
+    /// Returns false as soon as one entry in AAAAB is on the current shift, at the station
+    /// nowyczyzatrudieniony and not in training; with an empty AAAAB a hire is always possible.
     /// </summary>
     bool CzyJestMozliwoscZatrudnienia(string nowyczyzatrudieniony)
     {
         foreach (Zatrudniony zatrudniony in AAAAB)
         {
-            if (zatrudniony.rodzajPracownika == PanelLiczniki.BAB.AktualnyPoziomUlepszenia && zatrudniony.pracownikPlec == nowyczyzatrudieniony && !zatrudniony.pracownik.czy_jest_aktywny_danym)
+            if (zatrudniony.idStanowiska == PanelLiczniki.BAB.ABBB && zatrudniony.typStanowiska == nowyczyzatrudieniony && !zatrudniony.pracownikDane.zatrudniony)
             {
                 return false;
             }
@@ -58,6 +58,8 @@ public partial class DzialPersonalny : MonoBehaviour
         StartCoroutine(OtworzNiewidocznyDzialPersonalny());
     }
 
+    // Repeats DzialPersonalny.cs's WyswietlPracownikow (one copy per member); its body does PrzyciskiZatrudnij's job.
+#if DZIAL_PERSONALNY_REPEAT
     /// <summary>
     /// For inactive recruits the button is locked and the label shows the region-manager text; for
     /// active ones BABBB is hidden and AABBB shown.
@@ -66,28 +68,29 @@ public partial class DzialPersonalny : MonoBehaviour
     {
         foreach (Pracownik zawodowiec in ABBB)
         {
-            if (!zawodowiec.czy_jest_aktywny)
+            if (!zawodowiec.aktywny)
             {
-                zawodowiec.obecny_pracownik_button.interactable = false;
-                zawodowiec.pracownikAktywnyTekst.text = Tlumaczenia.instancja.UzyskajTekstDlaKlucza("panel_region_menedzera", null);
+                zawodowiec.przyciskZatrudnij.interactable = false;
+                zawodowiec.tekstPrzycisku.text = Tlumaczenia.instancja.Tlumaczenie("panel_region_menedzera", null);
             }
             else
             {
                 BABBB.SetActive(false);
                 AABBB.SetActive(true);
-                if (ABBBB <= Gra.abs.aktualnaKwota)
+                if (ABBBB <= Gra.abs.B)
                 {
-                    zawodowiec.obecny_pracownik_button.interactable = true;
+                    zawodowiec.przyciskZatrudnij.interactable = true;
 
                 }
                 else
                 {
-                    zawodowiec.obecny_pracownik_button.interactable = true;
+                    zawodowiec.przyciskZatrudnij.interactable = true;
 
                 }
             }
         }
     }
+#endif
 
     /// <summary>
     /// The counter starts at 1 while tabs are numbered from 0, so the image at position A + 1 in
@@ -100,34 +103,34 @@ public partial class DzialPersonalny : MonoBehaviour
         {
             if (licznik == A)
             {
-                StartCoroutine(AnimujTlo(tlo));
+                StartCoroutine(PulsacjaG(tlo));
             }
             licznik++;
         }
     }
 
     /// <summary>
-    /// Casting for money charges AAABB, the price read in Start, and shows it in red; casting after
-    /// an ad spends the rewarded ad instead, with no charge.
+    /// Casting without an ad charges AAABB crystals, the price read in Start, and shows it in
+    /// red; casting for an ad shows the ad instead, with no charge.
     /// </summary>
     public void RozpocznijCasting(bool zaReklame)
     {
         if (!zaReklame)
         {
-            Gra.abs.OdejmijPieniadze(AAABB, false, false);
+            Gra.abs.PayWithCrystals(AAABB, false, false);
             AnimacjaPlatnosci.Instance.WlaczAnimacje(AAABB.ToString(), Color.red, false);
         }
         else
         {
-            Reklamy.Instance.ZuzyjReklameNagrodowa();
+            Reklamy.Instance.WyswietlReklame();
         }
-        // New recruits are drawn before WyswietlPracownikow, so the buttons are set for the fresh
+        // New recruits are drawn before WyswietlPracownikow, so the candidates shown are the fresh
         // draw.
-        LosujRekrutow();
+        DodajNowychPracownikow();
         WyswietlPracownikow();
-        StartCoroutine(WlaczAnimacje());
-        // The event is only sent when analytics is switched on in the game.
-        if (FunkcjeUnityAnalytics.Instance.CzyAnalitykaWlaczona())
+        StartCoroutine(slideAllDpt(null));
+        // The event is only sent once the last stand is built, as the other OLD events.
+        if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
         {
             Analytics.CustomEvent("Trying cast....");
         }

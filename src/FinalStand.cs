@@ -36,8 +36,7 @@ public class FinalStand : MonoBehaviour
 
     public void StartRevision()
     {
-        // In state A the stand is hidden and no cycle starts; listeners only receive the
-        // completion event.
+        // A hidden stand starts no cycle; listeners only receive the completion event.
         if (AB == StandState.Hidden)
         {
             EventManager.TriggerEvent("FinalStand:productionCompleted");
