@@ -50,24 +50,5 @@ namespace TMPro
 	public class TextMeshProUGUI : TMP_Text { }
 	public class TextMeshPro : TMP_Text { public int sortingOrder { get; set; } }
 
-	public class TMP_InputField : Selectable
-	{
-		public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-		[Serializable] public class SubmitEvent : UnityEvent<string> { }
-		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
-		string value = "";
-		public string text { get { return value; } set { string v = value ?? ""; if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit); if (v != this.value) { this.value = v; onValueChanged.Invoke(v); } } }
-		public int characterLimit { get; set; }
-		public ContentType contentType { get; set; }
-		public TMP_Text textComponent { get; set; }
-		public Graphic placeholder { get; set; }
-		public bool isFocused { get; private set; }
-		public bool readOnly { get; set; }
-		public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-		public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
-		public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-		public void ActivateInputField() { isFocused = true; }
-		public void DeactivateInputField() { isFocused = false; onEndEdit.Invoke(value); }
-		public void SetTextWithoutNotify(string v) { value = v ?? ""; }
-	}
+	public class TMP_InputField : InputFieldBase { }
 }

@@ -135,30 +135,22 @@ namespace UnityEngine.UI
 		public void OnPointerClick(PointerEventData eventData) { if (interactable) isOn = !isOn; }
 	}
 
-	public class InputField : Selectable
+	// What UnityEngine.UI's InputField and TextMesh Pro's TMP_InputField both do here.
+	public class InputFieldBase : Selectable
 	{
-		public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
-		public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
-		public enum InputType { Standard, AutoCorrect, Password }
 		[Serializable] public class SubmitEvent : UnityEvent<string> { }
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
-		[Serializable] public class EndEditEvent : UnityEvent<string> { }
-		public delegate char OnValidateInput(string text, int charIndex, char addedChar);
 		string value = "";
 		public string text { get { return value; } set { string v = value ?? ""; if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit); if (v != this.value) { this.value = v; onValueChanged.Invoke(v); } } }
 		public int characterLimit { get; set; }
-		public ContentType contentType { get; set; }
-		public Text textComponent { get; set; }
-		public Graphic placeholder { get; set; }
 		public bool isFocused { get; private set; }
-		public bool readOnly { get; set; }
 		public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 		public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
 		public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
 		public void ActivateInputField() { isFocused = true; }
-		public void DeactivateInputField() { isFocused = false; onEndEdit.Invoke(value); }
-		public void SetTextWithoutNotify(string v) { value = v ?? ""; }
 	}
+
+	public class InputField : InputFieldBase { }
 
 	public class Dropdown : Selectable
 	{
