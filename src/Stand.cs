@@ -30,7 +30,7 @@ public partial class Stand : MonoBehaviour
     public void SetFinalBuildingTimeInSeconds()
     {
         // The bonus factor scales the base time; a factor of 0.8 turns 100 s into 80 s.
-        data.finalBuildingTimeInSeconds = buildingTimeInSeconds * Singleton<Bonuses>.Instance.GetReduceConstrucionTime();
+        data.finalBuildingTimeInSeconds = GetBuildingTimeSec();
     }
 
     public float WorkTimeOfWorkerInSeconds()
@@ -56,7 +56,7 @@ public partial class Stand : MonoBehaviour
 
     public void SetFinalBuildingTime()
     {
-        data.finalBuildingTimeInSeconds = buildingTimeInSeconds * Singleton<Bonuses>.Instance.GetReduceConstrucionTime();
+        data.finalBuildingTimeInSeconds = GetBuildingTimeSec();
     }
 
     private IEnumerator ContinueWorkOfProductionLine(float time)

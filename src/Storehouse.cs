@@ -199,7 +199,7 @@ public class Storehouse : Singleton<Storehouse>
     /// </summary>
     public int GetMaterialsNeeded(int standNumber)
     {
-        Stand stand = Singleton<ProductionController>.Instance.stands?.Find(x => x.number == standNumber);
+        Stand stand = Singleton<ProductionController>.Instance.GetStand(standNumber);
         if (stand != null && stand.materialsNeeded > 0)
         {
             return stand.materialsNeeded;
