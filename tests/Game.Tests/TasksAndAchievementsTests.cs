@@ -123,7 +123,8 @@ public class TasksAndAchievementsTests : System.IDisposable
 		Restart();
 		Assert.Equal(TasksState.Selected, tasks.state);
 		Assert.Equal(task.carId, tasks.selectedTask.carId);
-		Host.Program.Wait(3);
+		// The server's time comes in whole seconds, so the clock after the restart may stand up to one second back.
+		Host.Program.Wait(4);
 
 		Assert.Equal(TasksState.WaitingForNewTask, tasks.state);
 	}
