@@ -38,5 +38,10 @@ public static class TestServer
 		beforeTheSceneStarts?.Invoke();
 		Host.Program.Command("wait 1");
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		// The game clock starts from the machine's; it is set to a morning of the day shift, so that no
+		// test depends on the time of day.
+		Player player = Singleton<Player>.Instance;
+		player.dateTime = player.startOrCollectedOfDaysAchievementDateTime = new DateTime(2021, 3, 1, 9, 0, 0);
+		Singleton<ProductionController>.Instance.UpdateShift(player.dateTime);
 	}
 }
