@@ -130,7 +130,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
                 ? TimeSpan.FromSeconds(stand.upgradingTimeInSeconds - stand.upgradingTimePassed)
                 : TimeSpan.Zero;
             stands.Add(new OfflineStand(stand.number, stand.WasBuilt(), upgradeTimeRemaining, stand.GetAccuracy() / 100m,
-                stand.unitsProduced, stand.GetDurabilityMin()));
+                stand.unitsProduced, stand.GetDurabilityMax()));
         }
 
         var workers = new List<AssemblyWorker>();

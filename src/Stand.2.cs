@@ -12,9 +12,9 @@ public partial class Stand : MonoBehaviour
         yield return new WaitForSeconds(InTime);
 
         // A stand left in Production with no subassembly, or Broken while unitsProduced is still
-        // under durabilityMax, is put back to Ready or NoMaterials.
+        // under GetDurabilityMax(), is put back to Ready or NoMaterials.
         if ((subassembly == null && state == StandState.Production) ||
-            (data.state == StandState.Broken && unitsProduced < durabilityMax))
+            (data.state == StandState.Broken && unitsProduced < GetDurabilityMax()))
         {
             data.state = (Singleton<Storehouse>.Instance.IsThereEnoughMaterials(number) == true)
                             ? StandState.Ready : StandState.NoMaterials;

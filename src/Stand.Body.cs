@@ -133,6 +133,15 @@ public partial class Stand : MonoBehaviour
     }
 
     /// <summary>
+    /// The units a stand makes before it breaks: durabilityMax at level 0, rising with the level as
+    /// GetDurabilityMin() does, so that the warning always comes first.
+    /// </summary>
+    public int GetDurabilityMax()
+    {
+        return durabilityMax + level * durabilityMinAddedAfterUpgrade;
+    }
+
+    /// <summary>
     /// The building time with the bonus, as SetFinalBuildingTime will fix it when building starts.
     /// </summary>
     public float GetBuildingTimeSec()
@@ -348,7 +357,7 @@ public partial class Stand : MonoBehaviour
             {
                 StartCoroutine(appearance.PlayPerfectSubassemblyAnimation());
             }
-            if (unitsProduced >= durabilityMax)
+            if (unitsProduced >= GetDurabilityMax())
             {
                 data.state = StandState.Broken;
             }

@@ -224,4 +224,42 @@ public class BuildingTests : IDisposable
 		Assert.NotEqual(StandState.Broken, stand.state);
 		Assert.Equal(0, stand.unitsProduced);
 	}
+
+	/// <summary>The stand's part finished by taps, from a unit short of the given count.</summary>
+	static void ProducePartAt(Stand stand, int unitsProduced)
+	{
+		stand.data.unitsProduced = unitsProduced - 1;
+		while (stand.productionTaps < stand.productionTapsNeeded) stand.gameObject.SendMessage("OnMouseDown");
+		Wait(1f);
+		Assert.Equal(unitsProduced, stand.unitsProduced);
+	}
+
+	[Fact]
+	public void AStandAtLevelThreeWarnsIsRepairedAndBreaksWhereItsLevelsDurabilityRunsOut()
+	{
+		Stand stand = BuildFirstStand();
+		Player.SetCrystals(1000L);
+		for (int level = 1; level <= 3; level++)
+		{
+			stand.StartUpgrading();
+			Wait(1f);
+			TimerButton(stand.appearance.timerContainer, "Skip currency button").onClick.Invoke();
+			Wait(2f);
+		}
+		Assert.Equal(3, stand.level);
+		BuyRawMaterial(1, 50);
+		Wait(10f);
+
+		ProducePartAt(stand, stand.GetDurabilityMin());
+		Assert.True(stand.appearance.repairButton.activeSelf);
+		Assert.NotEqual(StandState.Broken, stand.state);
+		for (int i = 0; i < stand.clicksToRepair; i++) Host.Program.Command("call RepairButton.OnClick");
+		Assert.Equal(0, stand.unitsProduced);
+		Assert.False(stand.appearance.repairButton.activeSelf);
+
+		Wait(10f);
+		ProducePartAt(stand, stand.GetDurabilityMax());
+		Assert.Equal(StandState.Broken, stand.state);
+		Assert.True(stand.appearance.repairButton.activeSelf);
+	}
 }
