@@ -22,6 +22,7 @@ public class BonusesPanel : Singleton<BonusesPanel>
     public void ShowPanel()
     {
         Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Bonusy", Background.Large, Panel.Bonuses, true, Direction.Left, SetPanel, RefreshPanel, null, null, OnClosePanel, false, false);
+        Singleton<Tutorial>.Instance.TryToShow(TutorialStep.Bonuses, null, 0f);
     }
 
     private void SetPanel(GameObject _panel)

@@ -417,7 +417,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     /// </summary>
     private static void OnPanelClosed()
     {
-        Singleton<Tutorial>.Instance.TryToHide(TutorialStep.BuildingOfStand1);
+        // Delayed, as the build button's step is hidden only after the panel has closed.
+        Singleton<Tutorial>.Instance.StartCoroutine(Singleton<Tutorial>.Instance.TryToShowWithDelay(TutorialStep.BuildingOfStand1));
     }
 
 #if BB_OBFUSCATOR_DECOYS

@@ -142,6 +142,7 @@ public class ParkingCar : MonoBehaviour
         Singleton<Parking>.Instance.appearance.UpdateParkingIsFullLabel();
         Singleton<CarSeller>.Instance.StartSellingNextCar();
         Singleton<Player>.Instance.SaveParking(Singleton<Parking>.Instance.data);
+        Singleton<Tutorial>.Instance.TryToShow(TutorialStep.CarWasProduced, null, 0f);
         Singleton<Tutorial>.Instance.TryToShow(TutorialStep.CarParked, null, 0f);
     }
 

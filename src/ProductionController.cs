@@ -154,6 +154,14 @@ public class ProductionController : Singleton<ProductionController>
         {
             next.ChangeState(StandState.Available);
         }
+        if (stand.number == 2)
+        {
+            Singleton<Tutorial>.Instance.TryToShow(TutorialStep.BuildingOfStand2, null, 0f);
+        }
+        else if (stand.number == 3)
+        {
+            Singleton<Tutorial>.Instance.TryToShow(TutorialStep.BuildingOfStand3, null, 0f);
+        }
         if (!data.allStandsWereBuilt && stands.All(x => x.WasBuilt()))
         {
             data.allStandsWereBuilt = true;

@@ -32,6 +32,7 @@ public partial class ProductionPanel : Singleton<ProductionPanel>
 			Singleton<PanelManager>.Instance.TryToClosePanel(Panel.AllCars);
 			ShowAllCarsPanel(false);
 		}, null, null, null, false, false);
+		Singleton<Tutorial>.Instance.TryToShow(TutorialStep.Production, null, 0f);
 	}
 
 	private void OnAllCarsPanelOpen(GameObject panel)

@@ -213,6 +213,10 @@ public partial class Stand : MonoBehaviour
         UpdateProgressbar();
         Singleton<Player>.Instance.SaveStand(number, data);
         StartAnimationOfProductionLine();
+        if (worker == null)
+        {
+            Singleton<Tutorial>.Instance.TryToShow(TutorialStep.RawMaterialAtStand, () => StartCoroutine(Singleton<Tutorial>.Instance.ShowStandWorkAnimation(appearance)), 0f);
+        }
     }
 
     public void ContinueWorkOfProductionLine()
@@ -337,6 +341,7 @@ public partial class Stand : MonoBehaviour
                 appearance.workerAnimation.StopWorkingAnimation();
             }
             data.unitsProduced++;
+            Singleton<Tutorial>.Instance.TryToShow(TutorialStep.StandFinishedProduction, null, 0f);
             if (StandWillSoonRequireMaintenance())
             {
                 Singleton<MaintenancePerson>.Instance.TryToMoveToStand(this);

@@ -48,6 +48,7 @@ public class StandQuickButtons : MonoBehaviour
 
     public void OnClick(int amount)
     {
+        Singleton<Tutorial>.Instance.TryToHide(TutorialStep.BuildingOfStand1);
         Singleton<Tutorial>.Instance.TryToHide(TutorialStep.RawMaterialAtStand);
 
         // Hidden before buying so the panel is closed whatever the purchase events trigger.

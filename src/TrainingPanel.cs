@@ -16,6 +16,7 @@ public class TrainingPanel : Singleton<TrainingPanel>
 	{
 		workerInTraining = worker;
 		Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Szkolenie", Background.Small, Panel.Training, false, null, SetupPanel, RefreshPanel, null, null, null, false, false);
+		Singleton<Tutorial>.Instance.TryToShow(TutorialStep.TrainingOfWorker, null, 0f);
 	}
 
 	private void RefreshPanel(GameObject panel)

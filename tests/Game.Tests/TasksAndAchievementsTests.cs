@@ -190,4 +190,60 @@ public class TasksAndAchievementsTests : System.IDisposable
 		Singleton<Tutorial>.Instance.TryToShow(TutorialStep.BuildButton, () => shown = true);
 		Assert.False(shown);
 	}
+
+	static Stand Stand(int number) { return Singleton<ProductionController>.Instance.GetStand(number); }
+
+	static TutorialStep LastStepShown => Singleton<Player>.Instance.tutorialData.shownTutorials.Last();
+
+	/// <summary>The player closes the tutorial's assistant; the step it showed is saved as shown.</summary>
+	static TutorialStep CloseTheAssistant()
+	{
+		Host.Program.Wait(1);
+		GameObject.all.First(g => g.name == "Close" && g.activeInHierarchy && g.transform.parent.parent == Singleton<Tutorial>.Instance.transform)
+			.GetComponent<Button>().OnPointerClick(null);
+		return LastStepShown;
+	}
+
+	static void BuildStand(int number)
+	{
+		Host.Program.Command("call BuildOrUpgradeStandPanel.ShowBuildPanel " + (number - 1));
+		Host.Program.Wait(1);
+		Host.Program.Command("click Build button");
+		Host.Program.Wait(Stand(number).finalBuildingTimeInSeconds * 1.1f + 2f);
+	}
+
+	[Fact]
+	public void ANewPlayerMeetsEachTutorialStepOnceInItsOrder()
+	{
+		// The game clock at the start of the shift it is in, so no change of shift (a step of its own) comes.
+		Singleton<Player>.Instance.dateTime = new System.DateTime(2021, 3, 5, 6 + 8 * (int)Singleton<ProductionController>.Instance.shift, 0, 0);
+		Player.SetMoney(1000000L);
+		BuildStand(1);
+		Host.Program.Command("call QuickButtons#0.OnClick 1");
+		Assert.Equal(TutorialStep.BuildingOfStand1, LastStepShown);
+		Host.Program.Wait(10);
+		Stand(1).gameObject.SendMessage("OnMouseDown");
+		Assert.Equal(TutorialStep.RawMaterialAtStand, LastStepShown);
+		for (int i = 0; i < 200 && Stand(1).subassembly != null; i++) Stand(1).gameObject.SendMessage("OnMouseDown");
+		Assert.Equal(TutorialStep.StandFinishedProduction, CloseTheAssistant());
+		BuildStand(2);
+		Assert.Equal(TutorialStep.BuildingOfStand2, CloseTheAssistant());
+		BuildStand(3);
+		Assert.Equal(TutorialStep.BuildingOfStand3, CloseTheAssistant());
+		Singleton<Parking>.Instance.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar });
+		Host.Program.Wait(30);
+		Assert.Equal(TutorialStep.CarWasProduced, CloseTheAssistant());
+		// A worker is hired, through the steps of the workers' screens, to be sent to training.
+		Host.Program.Command("call AllWorkersPanel.ShowPanel true");
+		Assert.Equal(TutorialStep.HumanResources, CloseTheAssistant());
+		Host.Program.Command("click rama/No worker/Employ");
+		Assert.Equal(TutorialStep.SelectingWorker, CloseTheAssistant());
+		Host.Program.Command("click Workers/1/Employ");
+		Host.Program.Command("click rama/Worker employed/Buttons/Training");
+		Assert.Equal(TutorialStep.TrainingOfWorker, CloseTheAssistant());
+		Host.Program.Command("call ProductionPanel.ShowAllCarsPanel true");
+		Assert.Equal(TutorialStep.Production, CloseTheAssistant());
+		Host.Program.Command("call BonusesPanel.ShowPanel");
+		Assert.Equal(TutorialStep.Bonuses, CloseTheAssistant());
+	}
 }
