@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using I2.Loc;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -103,7 +104,8 @@ public class Achievement
 
 	public string GetTarget()
 	{
-		return LocalizationManager.GetTextTranslation(descriptions[type]).Replace(" x ", " " + DisplayedAmount.GetDisplayedAmount(GetTargetAmount()) + " ");
+		// The x stands alone, mid-text or at the end ("do poziomu x").
+		return Regex.Replace(LocalizationManager.GetTextTranslation(descriptions[type]), @"\bx\b", DisplayedAmount.GetDisplayedAmount(GetTargetAmount()));
 	}
 
 	public float GetProgress()

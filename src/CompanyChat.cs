@@ -67,6 +67,7 @@ public class CompanyChat : Singleton<CompanyChat>
 		Singleton<PanelManager>.Instance.ShowOnlyBackgroundForPanel(gameObject);
 		Singleton<ApiManager>.Instance.AddCompanyChatMessage(messageInputField.text, () =>
 		{
+			Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.Chat);
 			Singleton<PanelManager>.Instance.TryToRefreshPanel(Panel.CompanyChat);
 		}, OnNoInternetConnection, OnServerError);
 	}

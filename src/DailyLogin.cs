@@ -56,6 +56,7 @@ public class DailyLogin : Singleton<DailyLogin>
             if (reward.state==RewardState.CanCollect)
             {
                 reward.Collect();
+                Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.DailyLogin);
                 // Only the first collectable reward is claimed per call.
                 break;
             }

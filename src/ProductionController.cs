@@ -158,6 +158,7 @@ public class ProductionController : Singleton<ProductionController>
         {
             data.allStandsWereBuilt = true;
             Singleton<Player>.Instance.SaveProductionController(data);
+            Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.ProductionLine);
             Singleton<Tutorial>.Instance.TryToShow(TutorialStep.WholeProductionLineWasBuilt, null, 0f);
         }
     }

@@ -435,6 +435,8 @@ public partial class Stand : MonoBehaviour
         StartCoroutine(appearance.ShowParticlesOfCompleting());
         Singleton<Player>.Instance.SaveStand(number, data);
         Singleton<Sounds>.Instance.PlaySound(SoundName.BuildingOrUpgradingFinished);
+        // The highest stand counts, as levels are stored from 0.
+        Singleton<Achievements>.Instance.SetAmountForAchievement(System.Linq.Enumerable.Max(Singleton<ProductionController>.Instance.stands, x => x.level) + 1, AchievementType.Stand);
         AnalyticsEvents.EventsManagerMethods.OnUpgradeOfBuildingWasCompleted(GetStand(), level);
         ContinueWorkOfProductionLine();
         NextSubassembly();

@@ -266,6 +266,11 @@ public class Subassembly : MonoBehaviour
             if (NextStandIsFinal())
             {
                 Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.BuildCar);
+                // An ideal car: every part came out perfect, so it sells at the car's maximum price.
+                if (data.idealPoints == Singleton<ProductionController>.Instance.numberOfStands)
+                {
+                    Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.IdealCar);
+                }
                 AnalyticsEvents.EventsManagerMethods.OnCarWasConstructed(carInformation.carType);
             }
 

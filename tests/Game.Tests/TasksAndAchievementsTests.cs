@@ -152,6 +152,100 @@ public class TasksAndAchievementsTests : System.IDisposable
 		Assert.Equal(1, taps.level);
 	}
 
+	static long Amount(AchievementType type) { return Singleton<Achievements>.Instance.GetAchievement(type).amount; }
+
+	static void Press(Transform button)
+	{
+		button.GetComponent<Button>().OnPointerClick(null);
+		Host.Program.Wait(0.5f);
+	}
+
+	static Transform PanelObject(Panel panel)
+	{
+		return Singleton<PanelManager>.Instance.panelContainers.First(x => x.type == panel).panelGameObjectsContainer.panel.transform;
+	}
+
+	static void Upgrade(Stand stand)
+	{
+		stand.StartUpgrading();
+		Host.Program.Wait(1);
+		stand.SkipUpgradeTime();
+		Host.Program.Wait(2);
+	}
+
+	[Fact]
+	public void TheLineTheStandsIdealCarsDailyRewardsAndChatAreCountedWhereTheyHappen()
+	{
+		ProductionController line = Singleton<ProductionController>.Instance;
+		Player.SetMoney(100000000L);
+		Player.SetCrystals(1000L);
+
+		// The last stand never makes a perfect part at first, so no car is ideal.
+		foreach (Stand stand in line.stands)
+		{
+			stand.accuracy = 100;
+			stand.StartBuilding();
+		}
+		Stand last = line.stands[line.numberOfStands - 1];
+		last.accuracy = -1000;
+		Host.Program.Wait(line.stands.Max(x => x.finalBuildingTimeInSeconds) + 3f);
+		Assert.True(Singleton<Achievements>.Instance.GetAchievement(AchievementType.ProductionLine).rewardCanBeCollected);
+
+		// Four upgrades take the first stand to level 5; a lower stand upgraded after it keeps that count.
+		for (int i = 0; i < 4; i++) Upgrade(line.stands[0]);
+		Upgrade(line.stands[1]);
+		Assert.Equal(5, Amount(AchievementType.Stand));
+		Assert.True(Singleton<Achievements>.Instance.GetAchievement(AchievementType.Stand).rewardCanBeCollected);
+
+		for (int n = 1; n <= 5; n++) Singleton<Storehouse>.Instance.AddRawMaterialsToStand(n, 100, 0);
+		HumanResources hr = Singleton<HumanResources>.Instance;
+		hr.SelectShift((int)line.shift);
+		foreach (Stand stand in line.stands)
+		{
+			hr.RecruitmentDepartment(stand.standName);
+			hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
+		}
+		for (int i = 0; i < 400 && Amount(AchievementType.BuildCar) == 0; i++) Host.Program.Wait(5);
+		Assert.True(Amount(AchievementType.BuildCar) > 0);
+		Assert.Equal(0, Amount(AchievementType.IdealCar));
+		last.accuracy = 100;
+		for (int i = 0; i < 400 && Amount(AchievementType.IdealCar) == 0; i++) Host.Program.Wait(5);
+		Assert.Equal(1, Amount(AchievementType.IdealCar));
+
+		// A message sent in the company chat.
+		Host.Program.Command("call Company.ShowPanel");
+		Host.Program.Wait(0.5f);
+		Press(PanelObject(Panel.ListOfCompanies).Find("Establish a company"));
+		PanelObject(Panel.CompanyRegistration).Find("InputField").GetComponent<InputField>().text = "Garage";
+		Press(PanelObject(Panel.CompanyRegistration).Find("Create"));
+		Host.Program.Command("call Company.ShowPanel");
+		Host.Program.Wait(0.5f);
+		Press(Singleton<PanelManager>.Instance.GetCompanyPanelBackground().transform.Find("Tabs/Chat"));
+		PanelObject(Panel.CompanyChat).Find("InputField").GetComponent<InputField>().text = "Hello";
+		Press(PanelObject(Panel.CompanyChat).Find("Send"));
+		Assert.Equal(1, Amount(AchievementType.Chat));
+
+		// The first daily reward, claimed once the game's clock reaches its time.
+		DailyLogin daily = Singleton<DailyLogin>.Instance;
+		Player.serverTimeOffsetInSeconds = (daily.rewards[0].nearestTimeWhenPlayerCanCollectReward - System.DateTime.UtcNow).TotalSeconds + 1;
+		Host.Program.Command("call DailyLoginPanel.ShowPanel");
+		Press(PanelObject(Panel.DailyLogin).Find("Collect"));
+		Assert.Equal(1, Amount(AchievementType.DailyLogin));
+	}
+
+	[Fact]
+	public void EveryTargetTextShowsItsNumber()
+	{
+		Host.Program.Command("call AchievementsPanel.Show False");
+		string screen = Host.Program.Command("show");
+		Assert.Contains("Rozbuduj magazyn do poziomu 5", screen);
+		Assert.Contains("Rozbuduj stanowisko do poziomu 5", screen);
+		Assert.Contains("Rozbuduj parking do poziomu 5", screen);
+		Assert.Contains("Tapnij 100 razy", screen);
+		Assert.DoesNotContain(" x ", screen);
+		Assert.DoesNotMatch(@"(?m) x\r?$", screen);
+	}
+
 	[Fact]
 	public void MailsArriveAreCountedAndDeleted()
 	{
