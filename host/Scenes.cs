@@ -231,10 +231,18 @@ namespace Host
 
 		/// <summary>
 		/// Rows that the scene and the prefabs hold in lists of the game's scripts: an icon for each quick upgrade;
-		/// each era container of the quick upgrades panel holds as many upgrade cards as its name says.
+		/// each era container of the quick upgrades panel holds as many upgrade cards as its name says; the raw
+		/// materials panel and the offline income panel show the ten raw material boxes.
 		/// </summary>
 		public static void PrefabContent(Component c)
 		{
+			List<BoxUI> boxes = (c as RawMaterialsPanelUI)?.boxes ?? (c as OfflineIncomePanelUI)?.boxes;
+			for (int i = 1; boxes != null && i <= 10; i++)
+			{
+				GameObject box = new GameObject("Box " + i) { placeholder = true };
+				box.transform.SetParent(c.transform, false);
+				boxes.Add(box.AddComponent<BoxUI>());
+			}
 			if (c is QuickUpgrades upgrades)
 				foreach (QuickUpgradeType type in Enum.GetValues(typeof(QuickUpgradeType)))
 					upgrades.upgradeSprites.Add(new UpgradeSprite { upgrade = type, sprite = Resources.Load<Sprite>("Upgrades/" + type) });

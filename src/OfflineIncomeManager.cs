@@ -34,7 +34,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
         }
         else if (!data.incomeWasTaken)
         {
-            ShowPanel(data.offlineSeconds, 0, 0);
+            ShowPanel(0, 0, 0);
         }
         else
         {
@@ -58,6 +58,10 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
         Singleton<Parking>.Instance.OnOfflineIncomeWasCalculated(configuration.Parking);
         Singleton<CarSeller>.Instance.OnOfflineIncomeWasCalculated();
         StartCoroutine(Singleton<Parking>.Instance.TryToAddOfflineTimeForUpgrading(0f, offlineSeconds));
+        if (Singleton<Storehouse>.Instance.upgradingInProgress)
+        {
+            Singleton<Storehouse>.Instance.upgradingTimePassed += offlineSeconds;
+        }
         foreach (Stand stand in Singleton<ProductionController>.Instance.stands)
         {
             stand.StartCoroutine(stand.Online(0f, offlineSeconds));

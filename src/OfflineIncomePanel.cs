@@ -91,6 +91,7 @@ public class OfflineIncomePanel : Singleton<OfflineIncomePanel>
     private void OnPanelCreated(GameObject newMainPanel)
     {
         SetOfflineTime(newMainPanel);
+        Singleton<RawMaterials>.Instance.ShowBoxes(newMainPanel.GetComponent<OfflineIncomePanelUI>().boxes);
         SetAmounts();
         UpdateButtons();
     }

@@ -7,6 +7,7 @@ public class RawMaterials : Singleton<RawMaterials> {
         base.StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.RawMaterials, panelGO.transform.Find("Scroll rect").GetComponent<UnityEngine.UI.ScrollRect>(), true, this.scrollToTop));
         this.scrollToTop = false;
         UpdateStorehouseCapacityAndSelectedAmount(panelGO);
+        UpdateBoxes(panelGO);
         bool shouldDestroy = false;
         // Stands are taken in index order; after the first unbuilt stand shows the "can't buy or
         // sell" notice, every later row is destroyed, so only one locked row is ever visible.
@@ -60,8 +61,49 @@ public class RawMaterials : Singleton<RawMaterials> {
             }
         }
     }
+    /// <summary>
+    /// The boxes the player has, the time away they hold, the second box for money (the materials of one car
+    /// at this screen's prices) and all boxes through the store.
+    /// </summary>
+    private void UpdateBoxes(UnityEngine.GameObject panelGO) {
+        RawMaterialsPanelUI panelUI = panelGO.GetComponent<RawMaterialsPanelUI>();
+        ShowBoxes(panelUI.boxes);
+        panelUI.maxAwayTime.text = I2.Loc.LocalizationManager.GetTextTranslation("Maksymalny czas offline") + " " + GetMaxOfflineTimeInHours().ToString() + "h";
+        panelUI.buySecondBoxButton.gameObject.SetActive(GetState() == RawMaterialBoxes.One);
+        panelUI.buyAllBoxesButton.gameObject.SetActive(!AllBoxesWereBought());
+        int price = 0;
+        for (int n = 1; n <= Singleton<Storehouse>.Instance.rawMaterials.Count; n++) {
+            price += Singleton<Storehouse>.Instance.GetPriceForBuyingMaterials(n, Singleton<Storehouse>.Instance.GetMaterialsNeeded(n), false);
+        }
+        PayButton payButton = panelUI.buySecondBoxButton.GetComponent<PayButton>();
+        if (payButton == null) {
+            payButton = panelUI.buySecondBoxButton.gameObject.AddComponent<PayButton>();
+        }
+        payButton.SetTypeAndPrice(PayButtonType.Money, price);
+        panelUI.buySecondBoxButton.onClick.RemoveAllListeners();
+        panelUI.buySecondBoxButton.onClick.AddListener(() => {
+            Player.SubtractMoney(price);
+            Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes = RawMaterialBoxes.Two;
+            Singleton<Player>.Instance.SaveRawMaterials(Singleton<Player>.Instance.rawMaterialsData);
+            Singleton<PanelManager>.Instance.TryToRefreshInformationInPanel(Panel.RawMaterials);
+        });
+        panelUI.buyAllBoxesButton.onPurchaseComplete.RemoveAllListeners();
+        panelUI.buyAllBoxesButton.onPurchaseComplete.AddListener(product => {
+            BuyAllBoxes(product);
+            Singleton<PanelManager>.Instance.TryToRefreshInformationInPanel(Panel.RawMaterials);
+        });
+    }
+    /// <summary>
+    /// A box shows for each hour away the player's boxes hold.
+    /// </summary>
+    public void ShowBoxes(System.Collections.Generic.List<BoxUI> boxes) {
+        for (int i = 0; i < boxes.Count; i++) {
+            boxes[i].gameObject.SetActive(i < GetMaxOfflineTimeInHours());
+        }
+    }
     private void UpdatePanel(UnityEngine.GameObject panelGO) {
         UpdateStorehouseCapacityAndSelectedAmount(panelGO);
+        UpdateBoxes(panelGO);
         UpdateInformationInRawMaterialsContainers(panelGO);
     }
     private void OnPanelClosed(UnityEngine.GameObject panelGO) {

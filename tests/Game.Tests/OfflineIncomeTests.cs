@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using TMPro;
 using Assets.Scripts.Production_line.OfflineIncome;
 using Newtonsoft.Json;
 using Production_line.OfflineIncome;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
 using OfflineParking = Production_line.OfflineIncome.Parking;
@@ -35,8 +37,8 @@ public class OfflineIncomeTests : IDisposable
 		Host.Program.Wait(1);
 	}
 
-	/// <summary>A new player parks three cars (2000 each, sold in 60 s) and quits; the save's time is set back.</summary>
-	void PlayThenComeBackAfter(double seconds)
+	/// <summary>A new player parks three cars (2000 each, sold in 60 s), plays on, and quits; the save's time is set back.</summary>
+	void PlayThenComeBackAfter(double seconds, Action play = null)
 	{
 		server = TestServer.Start();
 		Host.Program.Start();
@@ -45,6 +47,13 @@ public class OfflineIncomeTests : IDisposable
 		WaitForTheGameScene();
 		for (int i = 0; i < 3; i++)
 			Singleton<global::Parking>.Instance.CreateParkingCar(new SubassemblyData { carInformation = Singleton<Production>.Instance.currentlyManufacturedCar });
+		play?.Invoke();
+		ComeBackAfter(seconds);
+	}
+
+	/// <summary>The game quits; the save's time is set back; the game starts again.</summary>
+	void ComeBackAfter(double seconds)
+	{
 		Host.Program.Quit();
 
 		string path = Path.Combine(folder, "savegame.dat");
@@ -79,6 +88,99 @@ public class OfflineIncomeTests : IDisposable
 		PlayThenComeBackAfter(5);
 		Assert.False(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.OfflineIncome));
 		Assert.Equal(3, Singleton<global::Parking>.Instance.parkingCars.Count);
+	}
+
+	static int ActiveBoxes(List<BoxUI> boxes) { return boxes.Count(b => b.gameObject.activeSelf); }
+
+	[Fact]
+	public void AnIncomeLeftOnTheScreenIsShownAgainWithItsOwnTime()
+	{
+		PlayThenComeBackAfter(3600);
+		// Closed with the panel open and started again at once.
+		ComeBackAfter(0);
+		// The digits roll for a few seconds before the buttons take a tap.
+		Host.Program.Wait(8);
+		Transform time = TournamentsTests.PanelObject(Panel.OfflineIncome).transform.Find("Container/Offline time container/Time container");
+		Assert.Equal("0100", string.Concat(new[] { "Hour 1", "Hour 2", "Minute 1", "Minute 2" }.Select(n => time.Find(n + "/Text").GetComponent<TextMeshProUGUI>().text)));
+		ulong money = Singleton<Player>.Instance.money;
+
+		Assert.Equal("ok", Host.Program.Command("click Buttons container/Take"));
+
+		Assert.Equal(money + 6000, Singleton<Player>.Instance.money);
+	}
+
+	[Fact]
+	public void AStorehouseUpgradeRunningWhenTheGameClosedGoesOnWithTheTimeAway()
+	{
+		PlayThenComeBackAfter(2 * 3600, () =>
+		{
+			Host.Program.Command("call UpgradeParkingOrStorehouse.ShowUpgradeStorehousePanel");
+			Assert.Equal("ok", Host.Program.Command("click Upgrade button"));
+			Assert.True(Singleton<Storehouse>.Instance.upgradingInProgress);
+		});
+		Host.Program.Wait(2);
+
+		Assert.False(Singleton<Storehouse>.Instance.upgradingInProgress);
+		Assert.Equal(1, Singleton<Storehouse>.Instance.level);
+	}
+
+	/// <summary>
+	/// Materials for 20 cars of about five minutes each (an hour's work is 14) on a line with morning workers, left
+	/// at the start of the morning shift: with the second box bought on the raw materials screen the line uses
+	/// them all in three hours away.
+	/// </summary>
+	[Fact]
+	public void TheSecondBoxKeepsTheLineWorkingTwoHoursAway()
+	{
+		PlayThenComeBackAfter(3 * 3600, () =>
+		{
+			Player.SetMoney(1000000L);
+			foreach (Stand stand in Singleton<ProductionController>.Instance.stands) stand.StartBuilding();
+			Host.Program.Wait(Singleton<ProductionController>.Instance.stands.Max(x => x.finalBuildingTimeInSeconds) + 3f);
+			for (int n = 1; n <= 5; n++) Singleton<Storehouse>.Instance.AddRawMaterialsToStand(n, 20, 0);
+			Singleton<Player>.Instance.dateTime = new DateTime(2021, 3, 5, 5, 59, 0);
+			Host.Program.Wait(16);
+			HumanResources hr = Singleton<HumanResources>.Instance;
+			hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
+			foreach (Stand stand in Singleton<ProductionController>.Instance.stands)
+			{
+				hr.RecruitmentDepartment(stand.standName);
+				hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
+			}
+
+			Host.Program.Command("call RawMaterials.ShowPanel True");
+			RawMaterialsPanelUI screen = TournamentsTests.PanelObject(Panel.RawMaterials).GetComponent<RawMaterialsPanelUI>();
+			Assert.Equal(1, ActiveBoxes(screen.boxes));
+			ulong money = Singleton<Player>.Instance.money;
+			Assert.Equal("ok", Host.Program.Command("click buySecondBoxButton"));
+			// The materials of one compact at the screen's prices.
+			Assert.Equal(money - 1000, Singleton<Player>.Instance.money);
+			Assert.Equal(2, ActiveBoxes(screen.boxes));
+			Assert.Contains("Maksymalny czas offline 2h", Host.Program.Show());
+			Assert.False(screen.buySecondBoxButton.gameObject.activeSelf);
+		});
+
+		Assert.Equal(2, ActiveBoxes(TournamentsTests.PanelObject(Panel.OfflineIncome).GetComponent<OfflineIncomePanelUI>().boxes));
+		// The storehouse ran out: the line worked past its first hour.
+		Assert.Equal(0, Enumerable.Range(1, 5).Min(n => Singleton<Storehouse>.Instance.GetRawMaterial(n).quantity));
+	}
+
+	[Fact]
+	public void TheRawMaterialsScreenSellsAllBoxesOnlyWhenTheStorePays()
+	{
+		server = TestServer.Start();
+		TestServer.Register("Shopper");
+		Host.Program.Command("call RawMaterials.ShowPanel True");
+		RawMaterialsPanelUI screen = TournamentsTests.PanelObject(Panel.RawMaterials).GetComponent<RawMaterialsPanelUI>();
+
+		Assert.Equal("ok", Host.Program.Command("click buyAllBoxesButton"));
+		Assert.Equal(1, Singleton<RawMaterials>.Instance.GetMaxOfflineTimeInHours());
+
+		UnityPurchasing.paid = true;
+		try { Host.Program.Command("click buyAllBoxesButton"); } finally { UnityPurchasing.paid = false; }
+		Assert.Equal(10, ActiveBoxes(screen.boxes));
+		Assert.Equal(10, Singleton<RawMaterials>.Instance.GetMaxOfflineTimeInHours());
+		Assert.False(screen.buyAllBoxesButton.gameObject.activeSelf);
 	}
 
 	static ProductionConfiguration Line(int carsOfMaterials, int parkingSize)
