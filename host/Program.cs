@@ -80,7 +80,7 @@ namespace Host
 			}
 		}
 
-		/// <summary>What a button's onClick does: the method on the live instance of the type (or a static one).
+		/// <summary>What a button's onClick does: the public method on the live instance of the type (or a static one).
 		/// An argument of a scene object's type names the object, or its place among the live ones; so does
 		/// Type#SELECTOR.Method for the instance the method runs on.</summary>
 		public static object Call(string target, string[] args)
@@ -95,10 +95,10 @@ namespace Host
 			Type type = Scenes.Script(typeName) ?? typeof(Application).Assembly.GetType(typeName);
 			if (type == null) throw new ArgumentException("no type " + typeName);
 			string name = target.Substring(dot + 1);
-			MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+			MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
 				.Where(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) <= args.Length && m.GetParameters().Length >= args.Length)
 				.OrderBy(m => m.GetParameters().Length).FirstOrDefault();
-			if (method == null) throw new ArgumentException("no method " + target + " for " + args.Length + " arguments");
+			if (method == null) throw new ArgumentException("no public method " + target + " for " + args.Length + " arguments");
 			object instance = null;
 			if (!method.IsStatic)
 			{
@@ -127,13 +127,20 @@ namespace Host
 		/// <summary>
 		/// A tap on the active button at the end of that path of object names (the last names of its path in the
 		/// scene, e.g. "RecruitmentDepartment/Workers/1/Employ"); a button that is not interactable refuses it.
+		/// An object with no button takes the tap as Unity's OnMouseDown.
 		/// </summary>
 		public static string Click(string path)
 		{
 			string[] names = path.Split('/');
 			GameObject target = GameObject.all.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, names));
 			if (target == null) throw new ArgumentException("no active object " + path);
-			UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>();
+			UnityEngine.UI.Button button = target.GetComponents<UnityEngine.UI.Button>().FirstOrDefault();
+			if (button == null)
+			{
+				// No button: a tap on the object itself, Unity's OnMouseDown on its scripts (the car park's bar, a stand).
+				target.SendMessage("OnMouseDown");
+				return "ok";
+			}
 			if (!button.interactable) return "refused: " + path + " is not interactable";
 			button.OnPointerClick(null);
 			return "ok";

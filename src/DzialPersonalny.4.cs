@@ -59,7 +59,7 @@ public partial class DzialPersonalny : MonoBehaviour
     }
 
     // Repeats DzialPersonalny.cs's WyswietlPracownikow (one copy per member); its body does PrzyciskiZatrudnij's job.
-#if DZIAL_PERSONALNY_REPEAT
+#if BB_OBFUSCATOR_DECOYS
     /// <summary>
     /// For inactive recruits the button is locked and the label shows the region-manager text; for
     /// active ones BABBB is hidden and AABBB shown.

@@ -314,7 +314,7 @@ public partial class Gra : MonoBehaviour
 		{
 			yield break;
 		}
-		string responseString = www.text.Replace("FunkcjeUnityAnalytics.Instance", "Gracz_Przykladowy_2000_2001");
+		string responseString = www.text.Replace("FunkcjeUnityAnalytics.cs", "Gracz_Przykladowy_2000_2001");
 		responseString = responseString.Remove(0, 1);
 		// Only the second field after the split is used. A response with no separator throws here.
 		string phpResponse = responseString.Split(new char[1] { Cipher.BB('Ñ') }).ToList()[1];
@@ -346,7 +346,7 @@ public partial class Gra : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("com/google/android/gms/games/Games", ABB);
 		PlayerPrefsManager.Save();
-		EventManager.TriggerEvent("crystalsAmountUpdated", ABB);
+		EventManager.TriggerEvent("UpdateCoSekunde", ABB);
 	}
 
 	/// <summary>

@@ -354,7 +354,7 @@ public partial class Gra : MonoBehaviour
 
 	private void ZapiszKraj()
 	{
-		StartCoroutine("PobierzKraje");
+		StartCoroutine("PobierzIP");
 	}
 
 	/// <summary>

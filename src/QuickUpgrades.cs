@@ -310,3 +310,33 @@ public class QuickUpgrades : Singleton<QuickUpgrades> {
         return upgrade.title;
     }
 }
+#if BB_OBFUSCATOR_DECOYS // repeats: QuickUpgradeType.cs and QuickUpgradeFeatureType.cs hold the built enums
+public enum QuickUpgradeType {
+    IncomeMultiplier,
+    PlayersTapingPower,
+    SellTime,
+    ProductionLine,
+    RawMaterialPrices,
+    FinalStandControlTime,
+    SuperPlaneMoney,
+    ComboTime,
+    ComboMultiplier,
+    StandUpgradeTime,
+    ParkingUpgradeTime,
+    StorehouseUpgradeTime,
+    StorehouseWorkTime,
+    SuperPlaneChances,
+    SellMultipleCarsAtOnce,
+    CarDevelopmentTime,
+    CarDevelopmentPrice,
+    Gnome,
+    StorehouseCapacity,
+    PrestigeMoney
+    
+}
+
+public enum QuickUpgradeFeatureType {
+    Integer,
+    Percent
+}
+#endif

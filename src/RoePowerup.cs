@@ -37,7 +37,7 @@ public class RoePowerup : DefaultPowerup
     private const float MinSellValue = 0.1f;
     private const float MaxSellValue = 0.3f;
 
-#if __BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
+#if BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
     protected override void __BB_OBFUSCATOR_ABABB()
     {
         if (roePowerupType == RoePowerupType.FasterCarsSelling)
@@ -157,7 +157,7 @@ public class RoePowerup : DefaultPowerup
         Singleton<Sounds>.Instance.PlaySound(SoundName.PowerUp);
     }
 
-#if __BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
+#if BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
     protected override void __BB_OBFUSCATOR_BAAAAB()
     {
         if (roePowerupType == RoePowerupType.MoreExpensiveCars)
@@ -214,7 +214,7 @@ public class RoePowerup : DefaultPowerup
         spawnPoints = PowerupsController.roePositions;
     }
 
-#if __BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
+#if BB_OBFUSCATOR_DECOYS // the obfuscator's decoys: no base method, nothing calls them
     protected override void __BB_OBFUSCATOR_ABAB()
     {
         if (roePowerupType == (RoePowerupType) 8)

@@ -99,12 +99,77 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
         return blueCup;
     }
 
+#if BB_OBFUSCATOR_DECOYS // a repeat: TournamentPanel.3.cs holds the built RefreshInformationInPanelWhenItsPossible
+    IEnumerator RefreshInformationInPanelWhenItsPossible()
+    {
+        // Polls every frame until tournament data exists, since refreshing before that has nothing
+        // to show.
+        while (!Singleton<Tournaments>.Instance.IsTournamentsDataAvailable())
+            yield return null;
+
+        float rankingInterval = 0.25f;
+        while (true)
+        {
+            yield return new WaitForSeconds(rankingInterval);
+            // Ends the loop for good when the refresh reports false; nothing in this method
+            // restarts it.
+            if (!Singleton<Tournaments>.Instance.RefreshInformationInPanel(true)) 
+                yield break;
+
+            // The ranking label fades in while progress is at or below the promotion points and
+            // fades out above them; BAB records the faded-out state so each fade starts only once
+            // per change.
+            if (Singleton<Tournaments>.Instance.GetPlayerProgress() <= Singleton<Tournaments>.Instance.GetPromotionPoints())
+            {
+                if (BAB)
+                {
+                    BAB = false;
+                    B.rankingLabel.DOFade(1, 0.15f);
+                }
+            }
+            else
+            {
+                if (!BAB)
+                {
+                    BAB = true;
+                    B.rankingLabel.DOFade(0, 0.15f);
+                }
+            }
+            
+            foreach (var player in B.entries)
+            {
+                // Sibling index 1 + position is the expected slot; any entry found elsewhere is
+                // moved to its ranking content.
+                if (player.root.transform.parent.GetSiblingIndex() != 1 + player.ugui_entryID_position)
+                    StartCoroutine(ChangeParentOfPromotionFallAndReward(player));
+            }
+
+            yield return null;
+        }
+    }
+#endif
     IEnumerator ChangeParentOfPromotionFallAndReward(TournamentPlayerUI player)
     {
+#if BB_OBFUSCATOR_DECOYS // the rows of another version (rankingContents, root, ugui_entryID_position exist nowhere)
+        var parent = B.rankingContents[player.ugui_entryID_position];
+
+        // The entry's parent object is moved, not the entry itself, so sibling indices refer to
+        // that parent.
+        player.root.transform.parent.SetParent(parent.transform);
+
+        // Steps through sibling indices 0, 1, 2 with pauses of 0.5 s and 0.55 s, ending at index
+        // 2.
+        player.root.transform.parent.SetSiblingIndex(0);
+        yield return new WaitForSeconds(0.5f);
+        player.root.transform.parent.SetSiblingIndex(1);
+        yield return new WaitForSeconds(0.55f);
+        player.root.transform.parent.SetSiblingIndex(2);
+#else
         // One frame passes so the row's parent is the results container before its fixed parts
         // are moved there.
         yield return null;
         player.ChangeParentOfNotAnimatingObjects();
+#endif
     }
 
     void Move(RectTransform target, int oldIndex, int newIndex)

@@ -131,6 +131,66 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
         AAAB = null;
     }
 
+#if BB_OBFUSCATOR_DECOYS // a repeat: TournamentPanel.4.cs holds the built UpdateTimeLeft
+    IEnumerator UpdateTimeLeft(TextMeshProUGUI timeLeft)
+    {
+        while (BAB)
+        {
+            // Seconds left before the tournament ends. Once it reaches zero the panel is reloaded
+            // and this loop stops.
+            float time = (float)(Singleton<Tournaments>.Instance.GetTimeLeft() - Singleton<Tournaments>.Instance.GetDateTime());
+
+            if (time <= 0)
+            {
+                ShowLoadingPanel();
+                ShowTournamentPanel();
+                yield break;
+            }
+
+            int timeInt = (int)time;
+
+            string displayedTime = "";
+
+            // Hours are shown alone when at least one is left, so 7265 s displays as "2h".
+            int hours = timeInt / 3600;
+
+            if (hours > 0)
+            {
+                displayedTime = hours + "h";
+            }
+            else
+            {
+
+                int minutes = timeInt / 60;
+
+                int seconds = timeInt % 60;
+
+                string secondsToDisplay = seconds < 10 ? ("0" + seconds) : seconds.ToString();
+                if (minutes > 0)
+                {
+                    displayedTime = minutes + "m " + secondsToDisplay + "s";
+                    // Inside this branch minutes is at least 1, so the tick sound plays only from
+                    // 1m 19s down to 1m 00s.
+                    if ((minutes == 0 && seconds == 0) || (minutes == 1 && seconds < 20))
+                    {
+                        Singleton<Sounds>.Instance.SpawnSound(SoundName.Analog0123FlapClock4);
+                    }
+                }
+                else
+                {
+                    displayedTime = "00m " + secondsToDisplay + "s";
+                    if (minutes == 0 && seconds >= 30 && seconds <= 59)
+                    {
+                        Singleton<Sounds>.Instance.SpawnSound(SoundName.Analog0123FlapClock4);
+                    }
+                }
+            }
+            timeLeft.text = displayedTime;
+            yield return new WaitForSeconds(1f);
+        }
+    }
+#endif
+
     IEnumerator UpdateNumber(TextMeshProUGUI points, long oldNumber, long desiredNumber, string additionalText = "")
     {
         while (oldNumber != desiredNumber)

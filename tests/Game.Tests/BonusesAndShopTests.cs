@@ -222,6 +222,8 @@ public class BonusesAndShopTests : System.IDisposable
 		panel.Find("InputField").GetComponent<InputField>().text = "WRONG";
 
 		Click(panel, "Confirm");
+		// Like a button's onClick, the host's call reaches no private method: the reward stays behind the code check.
+		Assert.StartsWith("error: no public method", Host.Program.Command("call RedeemCode.OnCodeIsCorrect"));
 
 		Assert.Equal(crystals, Player.crystals);
 		Assert.Contains("Kod jest nieprawidłowy.", Host.Program.Command("show"));

@@ -46,7 +46,7 @@ public class BuildingTests : IDisposable
 	{
 		Stand stand = Stand(1);
 		Object.FindObjectOfType<BuildOrUpgradeStandPanel>().ShowBuildPanel(stand);
-		PanelButton(Panel.BuildStand, "Build button").onClick.Invoke();
+		stand.payButton.GetComponent<Button>().onClick.Invoke();
 		WaitForTimer(stand.finalBuildingTimeInSeconds);
 		return stand;
 	}
@@ -64,7 +64,7 @@ public class BuildingTests : IDisposable
 		EventManager.AddListener("Stand:built", () => built = true);
 		Assert.StartsWith("ok", Host.Program.Command("call BuildOrUpgradeStandPanel.ShowBuildPanel 0"));
 		Assert.Contains(DisplayedAmount.GetDisplayedAmount(stand.buildingPrice), Host.Program.Command("show"));
-		PanelButton(Panel.BuildStand, "Build button").onClick.Invoke();
+		stand.payButton.GetComponent<Button>().onClick.Invoke();
 		Assert.False(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.BuildStand));
 		Assert.Equal(StandState.Building, stand.state);
 		WaitForTimer(stand.finalBuildingTimeInSeconds);
@@ -81,7 +81,7 @@ public class BuildingTests : IDisposable
 		long price = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(1);
 		Assert.StartsWith("ok", Host.Program.Command("call BuildOrUpgradeStandPanel.ShowUpgradePanel 0"));
 		Assert.Contains(DisplayedAmount.GetDisplayedAmount(price), Host.Program.Command("show"));
-		PanelButton(Panel.UpgradeStand, "Upgrade button").onClick.Invoke();
+		stand.payButton.GetComponent<Button>().onClick.Invoke();
 		Assert.Equal(before - (ulong)price, Money);
 		Assert.True(stand.upgradingInProgress);
 		WaitForTimer(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(1));
@@ -95,7 +95,7 @@ public class BuildingTests : IDisposable
 		Player.SetMoney(0L);
 		Stand stand = Stand(1);
 		Object.FindObjectOfType<BuildOrUpgradeStandPanel>().ShowBuildPanel(stand);
-		Button build = PanelButton(Panel.BuildStand, "Build button");
+		Button build = stand.payButton.GetComponent<Button>();
 		Assert.False(build.interactable);
 		build.OnPointerClick(null);
 		Assert.Equal(StandState.Available, stand.state);

@@ -66,8 +66,9 @@ public class OfflineIncomeTests : IDisposable
 		Assert.Empty(Singleton<global::Parking>.Instance.parkingCars);
 		ulong money = Singleton<Player>.Instance.money;
 
-		// The hour's 6000, taken twice over after the ad.
-		Assert.StartsWith("ok", Host.Program.Command("call OfflineIncomePanel.Take True"));
+		// The hour's 6000, taken twice over after the ad, once the digits have run.
+		Host.Program.Command("wait 5");
+		Assert.StartsWith("ok", Host.Program.Command("click Take x2"));
 
 		Assert.Equal(money + 12000, Singleton<Player>.Instance.money);
 		Assert.False(Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn());

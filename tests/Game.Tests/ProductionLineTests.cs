@@ -124,9 +124,8 @@ public class ProductionLineTests : IDisposable
 		float sellingTime = car.sellingTime;
 		long price = car.price;
 		ulong before = Money;
-		GameObject bar = Parking.appearance.progressbar.gameObject;
-		bar.SendMessage("OnMouseDown");
-		bar.SendMessage("OnMouseDown");
+		Assert.Equal("ok", Host.Program.Command("click Sale progressbar"));
+		Assert.Equal("ok", Host.Program.Command("click Sale progressbar"));
 		Wait(sellingTime * (1f - 0.06f) - 1f);
 		Assert.Equal(ParkingCarState.Parked, car.state);
 		Wait(1.5f);

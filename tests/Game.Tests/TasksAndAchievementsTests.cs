@@ -133,9 +133,9 @@ public class TasksAndAchievementsTests : System.IDisposable
 	public void AnAchievementRisesWithPlayAndItsRewardIsCollectedOnce()
 	{
 		Achievement taps = Singleton<Achievements>.Instance.GetAchievement(AchievementType.Tap);
-		for (int i = 0; i < 99; i++) Host.Program.Command("call ParkingProgressbar.OnMouseDown");
+		for (int i = 0; i < 99; i++) Singleton<Parking>.Instance.appearance.progressbar.gameObject.SendMessage("OnMouseDown");
 		Assert.False(taps.rewardCanBeCollected);
-		Host.Program.Command("call ParkingProgressbar.OnMouseDown");
+		Singleton<Parking>.Instance.appearance.progressbar.gameObject.SendMessage("OnMouseDown");
 		Assert.True(taps.rewardCanBeCollected);
 		long crystals = Singleton<Player>.Instance.crystals;
 

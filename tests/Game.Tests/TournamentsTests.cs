@@ -44,7 +44,7 @@ public class TournamentsTests
 		StartAs("Tina");
 		TournamentStartedAt(DateTime.UtcNow.AddHours(-1));
 
-		Host.Program.Command("call ParkingProgressbar.OnMouseDown");
+		Singleton<Parking>.Instance.appearance.progressbar.gameObject.SendMessage("OnMouseDown");
 		Player.AddMoney(250000L);
 		Assert.Equal(1L, Singleton<Tournaments>.Instance.GetTapPoints());
 		Assert.Equal(2, (int)Singleton<Tournaments>.Instance.GetMoneyPoints());

@@ -120,7 +120,7 @@ public class UpgradesAndPrestigeTests : System.IDisposable
 		Assert.True(Player.hasNegativeAmountOfMoney);
 		Assert.True(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.Bankruptcy));
 
-		Assert.StartsWith("ok", Host.Program.Command("call BankruptcyPanel.NewGame"));
+		Assert.StartsWith("ok", Host.Program.Command("click New game"));
 		Wait(1);
 
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
