@@ -302,15 +302,13 @@ public class TasksAndAchievementsTests : System.IDisposable
 	{
 		Host.Program.Command("call BuildOrUpgradeStandPanel.ShowBuildPanel " + (number - 1));
 		Host.Program.Wait(1);
-		Host.Program.Command("click Build button");
+		Stand(number).payButton.GetComponent<Button>().onClick.Invoke();
 		Host.Program.Wait(Stand(number).finalBuildingTimeInSeconds * 1.1f + 2f);
 	}
 
 	[Fact]
 	public void ANewPlayerMeetsEachTutorialStepOnceInItsOrder()
 	{
-		// The game clock at the start of the shift it is in, so no change of shift (a step of its own) comes.
-		Singleton<Player>.Instance.dateTime = new System.DateTime(2021, 3, 5, 6 + 8 * (int)Singleton<ProductionController>.Instance.shift, 0, 0);
 		Player.SetMoney(1000000L);
 		BuildStand(1);
 		Host.Program.Command("call QuickButtons#0.OnClick 1");
