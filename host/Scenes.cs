@@ -113,6 +113,8 @@ namespace Host
 					new[] { "Report problem", "ReportProblem", "ReportProblemResultPanel" },
 					new[] { "Detection of cheating", "DetectionOfCheating" },
 					new[] { "Notifications", "NotificationManager" },
+					// The button a tap lands on is the selected object of the scene's event system.
+					new[] { "EventSystem", "EventSystems.EventSystem" },
 				}
 			},
 		};
@@ -231,10 +233,30 @@ namespace Host
 
 		/// <summary>
 		/// Rows that the scene and the prefabs hold in lists of the game's scripts: an icon for each quick upgrade;
-		/// each era container of the quick upgrades panel holds as many upgrade cards as its name says.
+		/// each era container of the quick upgrades panel holds as many upgrade cards as its name says; the
+		/// company mini-game's board (nine picture buttons, seven pictures each with its odd one, three more odd
+		/// ones for the seventh) and the buttons' onClick.
 		/// </summary>
 		public static void PrefabContent(Component c)
 		{
+			if (c is Minigra game)
+			{
+				for (int i = 1; i <= 9; i++)
+				{
+					GameObject picture = new GameObject("Picture " + i) { placeholder = true };
+					picture.transform.SetParent(game.transform, false);
+					game.przyciski.Add(picture.AddComponent<UnityEngine.UI.Image>());
+					picture.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(game.WybranieGrafiki);
+				}
+				for (int i = 1; i <= 7; i++)
+				{
+					game.lista.Add(Resources.Load<Sprite>("Minigame/" + i));
+					game.lista2.Add(Resources.Load<Sprite>("Minigame/" + i + " odd"));
+				}
+				for (int i = 1; i <= 3; i++) game.lista3.Add(Resources.Load<Sprite>("Minigame/7 odd " + i));
+				game.przycisk_losowania.onClick.AddListener(game.RozpocznijMinigre);
+				game.wynik.transform.Find("OK").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(game.ZamknijKoniecCzasu);
+			}
 			if (c is QuickUpgrades upgrades)
 				foreach (QuickUpgradeType type in Enum.GetValues(typeof(QuickUpgradeType)))
 					upgrades.upgradeSprites.Add(new UpgradeSprite { upgrade = type, sprite = Resources.Load<Sprite>("Upgrades/" + type) });

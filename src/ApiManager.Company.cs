@@ -3,7 +3,7 @@ using UnityEngine.Networking;
 using Newtonsoft.Json.Linq;
 
 /// <summary>
-/// The company's chat and voting results.
+/// The company's chat, voting results and mini-game results.
 /// </summary>
 public partial class ApiManager : Singleton<ApiManager>
 {
@@ -25,5 +25,15 @@ public partial class ApiManager : Singleton<ApiManager>
 	public void GetVotingResults(UnityAction<JObject> onSuccess, UnityAction onNoInternetConnection, UnityAction onError)
 	{
 		Send(UnityWebRequest.kHttpVerbGET, ApiUrls.GetVotingResults(), null, Parsed(onSuccess), onNoInternetConnection, Ignored(onError));
+	}
+
+	public void GetMiniGameResults(bool yesterday, UnityAction<JObject> onSuccess, UnityAction onNoInternetConnection, UnityAction onError)
+	{
+		Send(UnityWebRequest.kHttpVerbGET, ApiUrls.GetMiniGameResults(Singleton<Player>.Instance.company, yesterday), null, Parsed(onSuccess), onNoInternetConnection, Ignored(onError));
+	}
+
+	public void SetMiniGameResults(long score, UnityAction onSuccess, UnityAction onNoInternetConnection, UnityAction onError)
+	{
+		Send(UnityWebRequest.kHttpVerbPOST, ApiUrls.SetMiniGameResults(Singleton<Player>.Instance.company), new JObject { { "score", score } }, Ignored(onSuccess), onNoInternetConnection, Ignored(onError));
 	}
 }

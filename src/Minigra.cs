@@ -60,28 +60,28 @@ public class Minigra : MonoBehaviour {
 
 	//Rozpoczęcie minigry.
 	public void RozpocznijMinigre() {
-		Spolka.instancja.przyciskZakladki1.GetComponent<Button> ().interactable = false;
-		Spolka.instancja.przyciskZakladki2.GetComponent<Button> ().interactable = false;
-		Spolka.instancja.przyciskZakladki3.GetComponent<Button> ().interactable = false;
-		Spolka.instancja.przyciskZakladki4.GetComponent<Button> ().interactable = false;
+		Singleton<PanelManager>.Instance.GetCompanyPanelBackground().transform.Find("Tabs/Members").GetComponent<Button> ().interactable = false;
+		Singleton<PanelManager>.Instance.GetCompanyPanelBackground().transform.Find("Tabs/Chat").GetComponent<Button> ().interactable = false;
+		Singleton<PanelManager>.Instance.GetCompanyPanelBackground().transform.Find("Tabs/Upgrades").GetComponent<Button> ().interactable = false;
+		Singleton<PanelManager>.Instance.GetCompanyPanelBackground().transform.Find("Tabs/Options").GetComponent<Button> ().interactable = false;
 		przyciski_cuafc.SetActive (false);
 		czas_slider.SetActive (true);
 		LosujGrafiki ();
-		endTime = DateTime.UtcNow.AddSeconds(30);
+		endTime = Player.DateTimeUtcNow().AddSeconds(30);
 
 		ilosc_punktow = 0;
 		txt_ilosc_punktow.text = Tlumaczenia.instancja.Tlumaczenie("Punkty:", null) + " " + ilosc_punktow;
 		mnoznik = 1;
 		suwak.value = 0;
 		wynik.SetActive (false);
-		Osiagniecia.instancja.DodajIlosc("Weź udział w x zadaniach spółki",1);
+		Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.CompanyTask);
 		przycisk_losowania.interactable = true;
 		reset_fargusa.interactable = true;
 		kontrolaAlarmu = false;
 		graTrwa = true;
 		nieDawajDzwiekiMnoznikow = false;
 
-		if (FunkcjeUnityAnalytics.Instance.WybudowanoOstatnieStanowisko())
+		if (Singleton<ProductionController>.Instance.GetStand(Singleton<ProductionController>.Instance.numberOfStands).WasBuilt())
 			Analytics.CustomEvent("Wzięcie udziału w zadaniu spółki");
 	}
 
@@ -107,7 +107,7 @@ public class Minigra : MonoBehaviour {
 			mnoznik = 1;
 			suwak.value = 0;
 			StartCoroutine (PulsowanieMnoznika ());
-			SoundManager.instance.PlayCompanyTaskError ();
+			Singleton<Sounds>.Instance.PlaySound(SoundName.CompanyTaskError);
 		}
 	}
 
@@ -265,7 +265,7 @@ public class Minigra : MonoBehaviour {
 					przesuwanie = false;
 				}
 			}
-			timeRemaining = endTime - DateTime.UtcNow;
+			timeRemaining = endTime - Player.DateTimeUtcNow();
 			//Wyświetlenie pozostałego czasu w minigrze oraz ustawienie odpowiedniego wyniku.
 			if (timeRemaining.TotalSeconds > 0) {
 				txt_czas.text = timeRemaining.Seconds + "s";
@@ -275,7 +275,7 @@ public class Minigra : MonoBehaviour {
 				wynik.SetActive (true);
 				txt_wynik.text = Tlumaczenia.instancja.Tlumaczenie("Koniec czasu.\nTwój wynik to:", null) + " " + ilosc_punktow;
 				if (nieDawajDzwiekiMnoznikow == false) {
-					SoundManager.instance.PlayCompanyTaskTimeIsOut ();
+					Singleton<Sounds>.Instance.PlaySound(SoundName.CompanyTaskTimeIsOut);
 					nieDawajDzwiekiMnoznikow = true;
 				}
 			}
@@ -287,7 +287,7 @@ public class Minigra : MonoBehaviour {
 				//Czas ucieka.
 				if (kontrolaAlarmu == false) {
 					kontrolaAlarmu = true;
-					SoundManager.instance.PlayLastSecondsOfCompanyTask ();
+					Singleton<Sounds>.Instance.PlaySound(SoundName.LastSecondsOfCompanyTask);
 				}
 				txt_czas.color = Color.red;
 			}
@@ -296,10 +296,9 @@ public class Minigra : MonoBehaviour {
 
 	//Ukończenie minigry i zapisanie zdobytych punktów.
 	public void ZamknijKoniecCzasu() {
-		StartCoroutine (ZapiszWynik ());
-		SpolkaZadania.B.BBB = DateTime.UtcNow;
-		PlayerPrefs.SetString ("Ostatnia data minigra", Gra.abs.ZamienDateNaString (DateTime.UtcNow));
-		PlayerPrefsManager.Save ();
+		Singleton<CompanyTasks>.Instance.SaveScore (ilosc_punktow);
+		Singleton<CompanyTasks>.Instance.data.timeWhenPlayerCanTakePart = Player.DateTimeUtcNow ().AddMinutes (60);
+		Singleton<Player>.Instance.SaveCompanyTasks (Singleton<CompanyTasks>.Instance.data);
 		przycisk_losowania.interactable = false;
 		reset_fargusa.interactable = false;
 	}

@@ -1,10 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using Newtonsoft.Json;
 
 public class WczorajszeZadania : MonoBehaviour {
 
@@ -43,23 +45,19 @@ B.SetActive(false);
 	[System.Diagnostics.DebuggerHiddenAttribute]
 	IEnumerator WyswietlWyniki(){string skrypt="PobierzWynikiMinigra.php?spolka=";
 
-		string adres = Gra.abs.BBBAB + skrypt + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
+		string adres = ApiUrls.GetMiniGameResults(Singleton<Player>.Instance.company, true);
 		WWW zapytanie = new WWW (adres);
 		yield return zapytanie;
-		string odpowiedz = zapytanie.text;
-		string[] czesci = odpowiedz.Split (new string[]{ "<br/>" },StringSplitOptions.None);
+		MiniGameResults odpowiedz = JsonConvert.DeserializeObject<MiniGameResults>(zapytanie.text);
         List<Wynik> wyniki = new List<Wynik>();
-        // Server reply is a flat "<br/>"-separated list read as triples: name, points, date. A
-        // field shorter than 3 characters is skipped, and "." ends the list.
-        for(int i = 0; i < czesci.Length; i += 3)
+        // The server's reply lists the scores of one day (yesterday's), each with its day.
+        foreach(MiniGameResult czesc in odpowiedz.scores)
         {
-            if(czesci[i].Length < 3) continue;
-			if(czesci[i] == ".") break;
-			DateTime data = Gra.abs.ZamienStringNaDate(czesci[i+2]);
-			// Only entries between one and two days old count, e.g. 30 hours old gives 1.25 and is
-			// kept.
-			double dni = (DateTime.UtcNow - data).TotalDays;
-			if(dni>=1 && dni < 2) wyniki.Add(new Wynik(czesci[i], Convert.ToInt32(czesci[i+1]), data));
+			DateTime data = DateTime.ParseExact(czesc.date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+			// Only entries of the day before today count: from the start of that day, one to two days
+			// have passed.
+			double dni = (Player.DateTimeUtcNow() - data).TotalDays;
+			if(dni>=1 && dni < 2) wyniki.Add(new Wynik(czesc.nick, (int)czesc.score, data));
 		}
 
 		// Merges duplicate names into the first occurrence, summing points; j is stepped back

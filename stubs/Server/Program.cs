@@ -27,6 +27,7 @@ namespace GameServer
 		public static RunningServer Start(string url, ServerState state = null)
 		{
 			state = state ?? new ServerState();
+			Routes.clock = TimeSpan.Zero;
 			WebApplication app = Build(new[] { "--urls", url }, state);
 			app.StartAsync().GetAwaiter().GetResult();
 			return new RunningServer(app, state);

@@ -273,7 +273,7 @@ namespace GameServer
 				lock (state.gate)
 				{
 					if (!state.companies.TryGetValue(name, out CompanyRecord c)) return Error(404, "Company " + name + " does not exist");
-					string date = DateTime.UtcNow.AddDays(yesterday == true ? -1 : 0).ToString("yyyy-MM-dd");
+					string date = UtcNow().AddDays(yesterday == true ? -1 : 0).ToString("yyyy-MM-dd");
 					return Results.Content(new JsonObject
 					{
 						["scores"] = new JsonArray(c.miniGameScores.Where(s => s["date"].GetValue<string>() == date)
@@ -282,7 +282,8 @@ namespace GameServer
 				}
 			});
 
-			// One score a member a day: a better score replaces the day's score.
+			// One score a member a day: a better score replaces the day's score. Each score sent earns the
+			// company one point (what the older game's SpolkaUlepszenia.DodajPunkt added).
 			v1.MapPost("/companies/{name}/mini_game", (string name, HttpContext context) =>
 			{
 				JsonObject body = Body(context);
@@ -299,7 +300,8 @@ namespace GameServer
 						c.miniGameScores.Add(new JsonObject { ["nick"] = caller.nick, ["score"] = score, ["date"] = Today(), ["created_at"] = Now() });
 					else if (today["score"].GetValue<long>() < score)
 						today["score"] = score;
-					return Results.Json(new { nick = caller.nick, score }, statusCode: 201);
+					c.points++;
+					return Results.Json(new { nick = caller.nick, score, company_points = c.points }, statusCode: 201);
 				}
 			});
 

@@ -37,7 +37,7 @@ namespace GameServer
 				}
 			});
 
-			v1.MapGet("/time", () => Results.Json(new { datetime = Now(), unixtime = DateTimeOffset.UtcNow.ToUnixTimeSeconds() }));
+			v1.MapGet("/time", () => Results.Json(new { datetime = Now(), unixtime = new DateTimeOffset(UtcNow()).ToUnixTimeSeconds() }));
 
 			v1.MapGet("/countries", () => Results.Json(state.countries.Select(c => new { country_code = c.code, country_name = c.name })));
 

@@ -51,7 +51,10 @@ namespace GameServer
 			return player != null && string.Equals(player.company_name, company, StringComparison.OrdinalIgnoreCase) && (player.rank == President || player.rank == RightHandMan);
 		}
 
-		public static string Now() { return DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.ffffff") + "+00:00"; }
-		public static string Today() { return DateTime.UtcNow.ToString("yyyy-MM-dd"); }
+		/// <summary>How far the server's clock is set from the machine's (Program.Start sets it back to 0).</summary>
+		public static TimeSpan clock;
+		public static DateTime UtcNow() { return DateTime.UtcNow + clock; }
+		public static string Now() { return UtcNow().ToString("yyyy-MM-ddTHH:mm:ss.ffffff") + "+00:00"; }
+		public static string Today() { return UtcNow().ToString("yyyy-MM-dd"); }
 	}
 }

@@ -92,7 +92,12 @@ namespace UnityEngine.UI
 		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 		/// <summary>What a tap on the button does: nothing when it is not interactable.</summary>
-		public virtual void OnPointerClick(PointerEventData eventData) { if (isActiveAndEnabled && interactable) onClick.Invoke(); }
+		public virtual void OnPointerClick(PointerEventData eventData)
+		{
+			if (!isActiveAndEnabled || !interactable) return;
+			if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
+			onClick.Invoke();
+		}
 	}
 
 	public class Slider : Selectable
@@ -327,6 +332,7 @@ namespace UnityEngine.EventSystems
 		static EventSystem currentSystem;
 		public static EventSystem current { get { return currentSystem != null ? currentSystem : (currentSystem = FindObjectOfType<EventSystem>()); } set { currentSystem = value; } }
 		public GameObject currentSelectedGameObject { get; private set; }
+		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
 		public bool IsPointerOverGameObject() { return false; }
 		public bool IsPointerOverGameObject(int pointerId) { return false; }
 	}

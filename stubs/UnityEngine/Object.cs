@@ -161,6 +161,7 @@ namespace UnityEngine
 			{
 				RectTransform rt = new RectTransform();
 				rt.CopyFrom(transform);
+				rt.TakePlaceOf(transform);
 				components[0] = rt;
 				rt.owner = this;
 				return rt;

@@ -102,6 +102,16 @@ namespace UnityEngine
 				r.anchorMax = o.anchorMax; r.pivot = o.pivot; r.offsetMin = o.offsetMin; r.offsetMax = o.offsetMax;
 			}
 		}
+
+		/// <summary>This transform in the other's place in the hierarchy (an object's Transform turned RectTransform).</summary>
+		internal void TakePlaceOf(Transform other)
+		{
+			parentTransform = other.parentTransform;
+			if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(other)] = this;
+			foreach (Transform child in other.children) { child.parentTransform = this; children.Add(child); }
+			other.children.Clear();
+			other.parentTransform = null;
+		}
 	}
 
 	public enum Space { World, Self }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using GameServer;
 using TMPro;
@@ -5,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The company: create, find and join, members and ranks, options, upgrades, leave, kick, dissolve, chat, fans battle.</summary>
+/// <summary>The company: create, find and join, members and ranks, options, upgrades, tasks (the mini-game), leave, kick, dissolve, chat, fans battle.</summary>
 [Collection("engine")]
 public class CompanyTests
 {
@@ -212,6 +213,107 @@ public class CompanyTests
 			Assert.Equal(4, server.State.companies["Garage"].points);
 		}
 		Assert.Contains("Dostępne punkty: 4", Host.Program.Command("show"));
+	}
+
+	static void ShowTheTasksTab()
+	{
+		Call("Company.ShowPanel");
+		Press(Singleton<PanelManager>.Instance.GetCompanyPanelBackground().transform.Find("Tabs/Tasks"));
+	}
+
+	/// <summary>The mini-game from the Tasks tab: its start, a tap on the odd picture of each round, its 30 seconds
+	/// run out on the game clock, the score sent. Gives the score the game shows at its end.</summary>
+	static int PlayTheMiniGame(int taps)
+	{
+		ShowTheTasksTab();
+		Press(Panel.CompanyTasks, "Play");
+		Minigra game = PanelObject(Panel.Minigame).GetComponent<Minigra>();
+		Press(game.przycisk_losowania.transform);
+		for (int i = 0; i < taps; i++)
+		{
+			// A round's pictures show 0.85 s after the draw.
+			Wait(0.5f);
+			Press(game.przyciski.First(p => game.lista2.Contains(p.sprite) || game.lista3.Contains(p.sprite)).transform);
+		}
+		Player.serverTimeOffsetInSeconds += 31;
+		Wait(0.5f);
+		int score = int.Parse(game.txt_wynik.text.Split(' ').Last());
+		Press(game.wynik.transform.Find("OK"));
+		return score;
+	}
+
+	[Fact]
+	public void TwoMembersPlayTheMiniGameAndTheLeaderBuysAnUpgradeWithTheCompanyPoints()
+	{
+		using RunningServer server = TestServer.Start();
+		// Noon on the server's clock; the game's clock follows it from the start.
+		Routes.clock = new DateTime(2021, 3, 5, 12, 0, 0) - DateTime.UtcNow;
+		TournamentsTests.StartAs("Carl");
+		string carl = Application.persistentDataPath;
+		Establish("Garage");
+		int carlScore = PlayTheMiniGame(6);
+		Assert.True(carlScore > 0);
+		Assert.Equal(1, Singleton<Achievements>.Instance.GetAchievement(AchievementType.CompanyTask).amount);
+		Host.Program.Quit();
+
+		Engine.Fresh();
+		TournamentsTests.StartAs("Olga");
+		Join("Garage");
+		int olgaScore = PlayTheMiniGame(10);
+		string screen = Host.Program.Command("show");
+		Assert.Contains("Carl " + carlScore, screen);
+		Assert.Contains("Olga " + olgaScore, screen);
+		lock (server.State.gate) Assert.Equal(2, server.State.companies["Garage"].points);
+		Host.Program.Quit();
+
+		// The president, back in his game, buys an upgrade with them.
+		Engine.Fresh();
+		Application.persistentDataPath = carl;
+		Host.Program.Start();
+		Wait(2);
+		Call("Company.ShowPanel");
+		Call("CompanyUpgradesTab.ShowTab");
+		Assert.Contains("Dostępne punkty: 2", Host.Program.Command("show"));
+		Press(Panel.CompanyUpgrades, "Mask/Content/" + PanelObject(Panel.CompanyUpgrades).transform.Find("Mask/Content").GetChild(0).name + "/Buy");
+		lock (server.State.gate) Assert.Equal(1, server.State.companies["Garage"].points);
+
+		// A day later on both clocks the tab has no results yet, and yesterday's are those two.
+		Routes.clock += TimeSpan.FromDays(1);
+		Player.serverTimeOffsetInSeconds += TimeSpan.FromDays(1).TotalSeconds;
+		ShowTheTasksTab();
+		Assert.DoesNotContain("Carl " + carlScore, Host.Program.Command("show"));
+		Press(Panel.CompanyTasks, "Yesterday");
+		Assert.Equal(new[] { "Carl " + carlScore, "Olga " + olgaScore }, PanelObject(Panel.YesterdaysTasks).transform.Find("AAB").Cast<Transform>()
+			.Select(row => row.GetChild(1).GetComponent<Text>().text + " " + row.GetChild(2).GetComponent<Text>().text).OrderBy(row => row));
+	}
+
+	[Fact]
+	public void ASecondTryBeforeTheHourIsOutIsRefused()
+	{
+		using RunningServer server = TestServer.Start();
+		TournamentsTests.StartAs("Carl");
+		Establish("Garage");
+		PlayTheMiniGame(3);
+		Assert.False(PanelObject(Panel.CompanyTasks).transform.Find("Play").GetComponent<Button>().interactable);
+		Assert.Contains("Kolejne zadanie spółki za", Host.Program.Command("show"));
+		Call("CompanyTasks.ShowMinigame");
+		Assert.False(Visible(Panel.Minigame));
+
+		// The wait is in the save: the game started again refuses too, until the hour is out.
+		Host.Program.Quit();
+		Host.Program.Start();
+		Wait(2);
+		ShowTheTasksTab();
+		Call("CompanyTasks.ShowMinigame");
+		Assert.False(Visible(Panel.Minigame));
+		Player.serverTimeOffsetInSeconds += 61 * 60;
+		Call("CompanyTasks.ShowMinigame");
+		Assert.True(Visible(Panel.Minigame));
+		lock (server.State.gate)
+		{
+			Assert.Single(server.State.companies["Garage"].miniGameScores);
+			Assert.Equal(1, server.State.companies["Garage"].points);
+		}
 	}
 
 	[Fact]
