@@ -301,7 +301,7 @@ namespace GameServer
 					else if (today["score"].GetValue<long>() < score)
 						today["score"] = score;
 					c.points++;
-					return Results.Json(new { nick = caller.nick, score, company_points = c.points }, statusCode: 201);
+					return Results.Json(new { nick = caller.nick, score }, statusCode: 201);
 				}
 			});
 
