@@ -41,7 +41,8 @@ namespace UnityEngine
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
-			if (p == this) return;
+			// By reference: a destroyed object detaching itself (p null) is equal to null by Unity's rule.
+			if (ReferenceEquals(p, this)) return;
 			Vector3 world = position;
 			bool wasActive = gameObject != null && gameObject.activeInHierarchy;
 			parentTransform?.children.Remove(this);

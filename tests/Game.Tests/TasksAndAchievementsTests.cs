@@ -163,9 +163,20 @@ public class TasksAndAchievementsTests : System.IDisposable
 		Assert.Contains("Zostałeś wyrzucony ze spółki.", Host.Program.Command("show"));
 		Assert.Equal(string.Empty, Singleton<MailboxPanel>.Instance.numberOfUnseenMessagesText.text);
 
-		ButtonOf("Delete").onClick.Invoke();
-		Assert.Single(Singleton<Mailbox>.Instance.messages);
-		Assert.Equal("Spółka ABC została rozwiązana.", Singleton<Mailbox>.Instance.messages[0].text);
+		System.Collections.Generic.List<System.Exception> thrown = new System.Collections.Generic.List<System.Exception>();
+		System.Action<System.Exception> log = Scheduler.onException;
+		Scheduler.onException = thrown.Add;
+		try
+		{
+			ButtonOf("Delete").onClick.Invoke();
+			Assert.Single(Singleton<Mailbox>.Instance.messages);
+			Assert.Equal("Spółka ABC została rozwiązana.", Singleton<Mailbox>.Instance.messages[0].text);
+			// The rows below the deleted one move up, then the panel is built again with the one left.
+			Host.Program.Command("wait 2");
+			Assert.Empty(thrown.Select(e => e.ToString()));
+			Assert.Single(GameObject.all, g => g.name == "Delete" && g.activeInHierarchy);
+		}
+		finally { Scheduler.onException = log; }
 	}
 
 	[Fact]
