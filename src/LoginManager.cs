@@ -25,6 +25,22 @@ public class LoginManager : Singleton<LoginManager>
 		{
 			return;
 		}
+		// The nick rule of RegexConstantsAndFunction (3 to 16 characters), checked as CompanyRegistration checks a name.
+		if (nick.Length < RegexConstantsAndFunction.MIN_LENGTH)
+		{
+			information.text = LocalizationManager.GetTextTranslation("Nick powinien składać się przynajmniej z 3 znaków.");
+			return;
+		}
+		if (nick.Length > RegexConstantsAndFunction.MAX_LENGTH)
+		{
+			information.text = LocalizationManager.GetTextTranslation("Nick może mieć najwyżej 16 znaków.");
+			return;
+		}
+		if (!RegexConstantsAndFunction.NameIsCorrect(nick))
+		{
+			information.text = LocalizationManager.GetTextTranslation("Nick może zawierać tylko litery i cyfry.");
+			return;
+		}
 
 		Singleton<ApiManager>.Instance.Register(nick, false, response =>
 		{

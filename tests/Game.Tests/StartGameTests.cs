@@ -88,7 +88,7 @@ public class StartGameTests
 	{
 		using (RunningServer first = TestServer.Start())
 		{
-			StartAndRegister("Cy");
+			StartAndRegister("Cyd");
 			Host.Program.Quit();
 		}
 
@@ -108,6 +108,22 @@ public class StartGameTests
 	{
 		using RunningServer server = TestServer.Start();
 		StartAndRegister("\"\"");
+
+		Assert.Equal("Register", SceneManager.GetActiveScene().name);
+		lock (server.State.gate) Assert.Empty(server.State.players);
+	}
+
+	[Fact]
+	public void ANickTooShortTooLongOrWithOtherCharactersIsRefused()
+	{
+		using RunningServer server = TestServer.Start();
+		StartAndRegister("Q");
+		Assert.Contains("przynajmniej z 3 znaków", Host.Program.Command("show"));
+		Host.Program.Command("call LoginManager.Register " + new string('N', 36));
+		Assert.Contains("najwyżej 16 znaków", Host.Program.Command("show"));
+		Host.Program.Command("call LoginManager.Register A/B");
+		Assert.Contains("tylko litery i cyfry", Host.Program.Command("show"));
+		Host.Program.Command("wait 1");
 
 		Assert.Equal("Register", SceneManager.GetActiveScene().name);
 		lock (server.State.gate) Assert.Empty(server.State.players);
