@@ -50,6 +50,9 @@ public partial class PanelManager : Singleton<PanelManager> {
 		objects.panelBackground = Instantiate(Resources.Load<GameObject>("Panels/Backgrounds/" + background), parent);
 		Text header = objects.panelBackground.transform.Find("Title").GetComponent<Text>();
 		header.text = string.IsNullOrEmpty(title) ? string.Empty : LocalizationManager.GetTextTranslation(title);
+		// The header's number (the tournament panel's league) stands in for the number the title ends with.
+		if (headerNumber.HasValue)
+			header.text = header.text.TrimEnd("0123456789".ToCharArray()) + headerNumber.Value;
 		container.closeButton = objects.panelBackground.transform.Find("Close").GetComponent<Button>();
 		container.closeButton.onClick.AddListener(() => TryToClosePanel(panel));
 		if (headerButtonAction != null)

@@ -57,6 +57,18 @@ public class TournamentsTests
 	}
 
 	[Fact]
+	public void ThePanelsTitleNamesThePlayersLeague()
+	{
+		using RunningServer server = TestServer.Start();
+		StartAs("Tina");
+		TournamentStartedAt(DateTime.UtcNow.AddHours(-1));
+		Data.league = 3;
+
+		Host.Program.Command("call Tournaments.TryToShowPanel");
+		Assert.Contains("Turnieje - liga 3", Host.Program.Command("show"));
+	}
+
+	[Fact]
 	public void AfterTheEndCollectPaysTheRewardAndPromotesToTheNextLeague()
 	{
 		using RunningServer server = TestServer.Start();
