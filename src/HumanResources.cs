@@ -65,6 +65,11 @@ public class HumanResources : Singleton<HumanResources>
 				FinishTraining(worker);
 			}
 		}
+		// Energy changes every frame: saved with it, so a restart keeps how tired the workers are.
+		if (data.workers.Count > 0)
+		{
+			Save();
+		}
 		int wages = TakeWagesUntil(Player.Instance.dateTime);
 		if (wages > 0)
 		{

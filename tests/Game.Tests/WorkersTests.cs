@@ -186,6 +186,22 @@ public class WorkersTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AWorkersEnergyIsKeptOverARestart()
+	{
+		Worker worker = Hire("rama", 0, CurrentShift);
+		// Most of a shift worked.
+		worker.energy = 0.25f;
+		Host.Program.Command("wait 2");
+		float energy = worker.energy;
+		Host.Program.Quit();
+
+		Host.Program.Start();
+		Host.Program.Command("wait 1");
+		Assert.Equal("Game", SceneManager.GetActiveScene().name);
+		Assert.InRange(HumanResources.data.workers.Single().energy, energy - 0.001f, energy + 0.001f);
+	}
+
+	[Fact]
 	public void WagesArePaidEveryMondayTheFirstInProportion()
 	{
 		Worker worker = Hire("rama", 0, CurrentShift);
