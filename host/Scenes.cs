@@ -238,6 +238,9 @@ namespace Host
 			if (c is QuickUpgrades upgrades)
 				foreach (QuickUpgradeType type in Enum.GetValues(typeof(QuickUpgradeType)))
 					upgrades.upgradeSprites.Add(new UpgradeSprite { upgrade = type, sprite = Resources.Load<Sprite>("Upgrades/" + type) });
+			// The country panel's Choose Country button starts not interactable: a pick enables it (ChoosingCountry).
+			if (c is UnityEngine.UI.Button choose && c.name == "Choose Country" && c.transform.parent?.name == nameof(Panel.ChoosingCountry))
+				choose.interactable = false;
 			if (!(c is QuickUpgradePanelUI panel)) return;
 			for (int count = 3; count <= 6; count++)
 			{

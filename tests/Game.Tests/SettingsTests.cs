@@ -120,6 +120,8 @@ public class SettingsTests
 		StartAndRegister("Pia");
 		Assert.True(PanelManager.Instance.IsPanelVisible(Panel.ChoosingCountry));
 		Dropdown countries = PanelOf(Panel.ChoosingCountry).transform.Find("Countries").GetComponent<Dropdown>();
+		Click(Panel.ChoosingCountry, "Choose Country");
+		Assert.True(string.IsNullOrEmpty(Player.Instance.countryCode));
 		countries.value = countries.options.FindIndex(o => o.text == "Poland");
 		Click(Panel.ChoosingCountry, "Choose Country");
 
