@@ -19,6 +19,7 @@ namespace Host
 		public static int Main(string[] args)
 		{
 			Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
+			GooglePlayGames.PlayGamesPlatform.savedGamesFolder = Environment.GetEnvironmentVariable("CLOUD_SAVE") ?? Path.Combine(Directory.GetCurrentDirectory(), "cloud");
 			Start();
 			Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
 			string line;

@@ -269,6 +269,7 @@ public class SaveGame : Singleton<SaveGame>
 		{
 			timePlayed = Convert.ToDouble(value, CultureInfo.InvariantCulture);
 		}
+		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllBytes(FilePath, encryptedData);
 		changed = false;
 	}

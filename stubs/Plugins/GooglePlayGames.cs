@@ -1,5 +1,6 @@
 // Stand-in for Google Play Games (GooglePlayGames, .BasicApi, .BasicApi.SavedGame): sign-in always succeeds
-// as a local player; saved games are kept in local files under Application.persistentDataPath/SavedGames.
+// as a local player; saved games are kept in local files in the cloud's own folder (PlayGamesPlatform.savedGamesFolder),
+// outside the save folder, so another save folder (a new device) finds them.
 using System;
 using System.IO;
 using UnityEngine;
@@ -77,7 +78,7 @@ namespace GooglePlayGames
 
 	class LocalSavedGameClient : ISavedGameClient
 	{
-		static string Folder { get { return Path.Combine(Application.persistentDataPath, "SavedGames"); } }
+		static string Folder { get { return PlayGamesPlatform.savedGamesFolder; } }
 		static string DataPath(string filename) { return Path.Combine(Folder, filename); }
 		static string MetaPath(string filename) { return Path.Combine(Folder, filename + ".meta"); }
 
@@ -137,6 +138,8 @@ namespace GooglePlayGames
 		readonly ISavedGameClient savedGameClient = new LocalSavedGameClient();
 
 		public static bool DebugLogEnabled { get; set; }
+		/// <summary>The stand-in's cloud: the folder the saved games are kept in (the host sets it from CLOUD_SAVE).</summary>
+		public static string savedGamesFolder { get; set; } = Path.Combine(Path.GetTempPath(), "game-cloud");
 		public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
 
 		/// <summary>As the plug-in: a second call is ignored, so the platform (and its sign-in) lives on across scenes.</summary>

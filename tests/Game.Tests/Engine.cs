@@ -17,6 +17,7 @@ public static class Engine
 		string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		Application.persistentDataPath = folder;
+		GooglePlayGames.PlayGamesPlatform.savedGamesFolder = folder + "-cloud";
 		return folder;
 	}
 }

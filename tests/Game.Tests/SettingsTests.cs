@@ -114,6 +114,39 @@ public class SettingsTests
 	}
 
 	[Fact]
+	public void ACloudSaveIsLoadedIntoAFreshSaveFolder()
+	{
+		using RunningServer server = TestServer.Start();
+		Application.platform = RuntimePlatform.Android;
+		try
+		{
+			StartAndRegister("Nomad");
+			Player.SetFans(700);
+			Host.Program.Command("call SettingsPanel.ShowPanel");
+			Click(Panel.Settings, "Save");
+			Click(Panel.LoadSaveFromCloudQuestion, "Yes");
+			Host.Program.Quit();
+
+			// A new device: a save folder of its own, the same cloud.
+			Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N"));
+			Host.Program.Start();
+			Host.Program.Command("wait 1");
+			Assert.Equal("Register", SceneManager.GetActiveScene().name);
+			// The sign-in's read of the cloud (the platform stays signed in within this process).
+			Host.Program.Command("call SaveGameCloud.OnSignIn");
+			Click(Panel.LoadSaveFromCloudQuestion, "Yes");
+
+			Assert.Equal("Game", SceneManager.GetActiveScene().name);
+			Assert.Equal("Nomad", Player.Instance.nick);
+			Assert.Equal(700L, Player.Instance.fans);
+		}
+		finally
+		{
+			Application.platform = RuntimePlatform.LinuxPlayer;
+		}
+	}
+
+	[Fact]
 	public void TheCountryChosenAtTheFirstStartIsSavedOnTheServer()
 	{
 		using RunningServer server = TestServer.Start();
