@@ -74,7 +74,11 @@ public class Minigra : MonoBehaviour {
 		mnoznik = 1;
 		suwak.value = 0;
 		wynik.SetActive (false);
+#if BB_OBFUSCATOR_DECOYS
+		Osiagniecia.instancja.DodajIlosc("Weź udział w x zadaniach spółki",1);
+#else
 		Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.CompanyTask);
+#endif
 		przycisk_losowania.interactable = true;
 		reset_fargusa.interactable = true;
 		kontrolaAlarmu = false;
@@ -296,9 +300,16 @@ public class Minigra : MonoBehaviour {
 
 	//Ukończenie minigry i zapisanie zdobytych punktów.
 	public void ZamknijKoniecCzasu() {
+#if BB_OBFUSCATOR_DECOYS
+		StartCoroutine (ZapiszWynik ());
+		SpolkaZadania.B.BBB = DateTime.UtcNow;
+		PlayerPrefs.SetString ("Ostatnia data minigra", Gra.abs.ZamienDateNaString (DateTime.UtcNow));
+		PlayerPrefsManager.Save ();
+#else
 		Singleton<CompanyTasks>.Instance.SaveScore (ilosc_punktow);
 		Singleton<CompanyTasks>.Instance.data.timeWhenPlayerCanTakePart = Player.DateTimeUtcNow ().AddMinutes (60);
 		Singleton<Player>.Instance.SaveCompanyTasks (Singleton<CompanyTasks>.Instance.data);
+#endif
 		przycisk_losowania.interactable = false;
 		reset_fargusa.interactable = false;
 	}

@@ -45,6 +45,26 @@ B.SetActive(false);
 	[System.Diagnostics.DebuggerHiddenAttribute]
 	IEnumerator WyswietlWyniki(){string skrypt="PobierzWynikiMinigra.php?spolka=";
 
+#if BB_OBFUSCATOR_DECOYS
+		string adres = Gra.abs.BBBAB + skrypt + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
+		WWW zapytanie = new WWW (adres);
+		yield return zapytanie;
+		string odpowiedz = zapytanie.text;
+		string[] czesci = odpowiedz.Split (new string[]{ "<br/>" },StringSplitOptions.None);
+        List<Wynik> wyniki = new List<Wynik>();
+        // Server reply is a flat "<br/>"-separated list read as triples: name, points, date. A
+        // field shorter than 3 characters is skipped, and "." ends the list.
+        for(int i = 0; i < czesci.Length; i += 3)
+        {
+            if(czesci[i].Length < 3) continue;
+			if(czesci[i] == ".") break;
+			DateTime data = Gra.abs.ZamienStringNaDate(czesci[i+2]);
+			// Only entries between one and two days old count, e.g. 30 hours old gives 1.25 and is
+			// kept.
+			double dni = (DateTime.UtcNow - data).TotalDays;
+			if(dni>=1 && dni < 2) wyniki.Add(new Wynik(czesci[i], Convert.ToInt32(czesci[i+1]), data));
+		}
+#else
 		string adres = ApiUrls.GetMiniGameResults(Singleton<Player>.Instance.company, true);
 		WWW zapytanie = new WWW (adres);
 		yield return zapytanie;
@@ -59,6 +79,7 @@ B.SetActive(false);
 			double dni = (Player.DateTimeUtcNow() - data).TotalDays;
 			if(dni>=1 && dni < 2) wyniki.Add(new Wynik(czesc.nick, (int)czesc.score, data));
 		}
+#endif
 
 		// Merges duplicate names into the first occurrence, summing points; j is stepped back
 		// after RemoveAt so the shifted entry is not skipped.
