@@ -13,7 +13,7 @@ public class CarSeller : Singleton<CarSeller>
     CarSellerData data = new CarSellerData();
     
     ParkingCar nextCar;
-    int speedingUpLevel;
+    float speedingUpLevel;
     ParkingAppearance appearance;
     
     public void Start()
@@ -133,6 +133,11 @@ public class CarSeller : Singleton<CarSeller>
         data.sellingTimeWasReduced = false;
         appearance.HideProgressbar();
         SellCar(car);  
+        // Each bought slot sells one more parked car with it.
+        for (int i = 0; i < Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.SellMultipleCarsAtOnce) && Singleton<Parking>.Instance.GetRandomCar() != null; i++)
+        {
+            SellCar(Singleton<Parking>.Instance.GetRandomCar());
+        }
         Singleton<Player>.Instance.SaveParking(Singleton<Parking>.Instance.data);
         Singleton<Player>.Instance.SaveCarSeller(data);
     }
@@ -155,6 +160,7 @@ public class CarSeller : Singleton<CarSeller>
         speedingUpLevel += 1;
         // Tap power from power-ups adds extra levels on top of the single tap.
         speedingUpLevel += Convert.ToInt32(Singleton<PowerupsController>.Instance.GetHigherTapPowerFactor());
+        speedingUpLevel += Singleton<Bonuses>.Instance.GetPlayersTapingPower() + Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.PlayersTapingPower);
     }
     
     public long GetCarOrSubassemblyPrice(long originalPrice) 

@@ -35,7 +35,7 @@ public class Combo : Singleton<Combo>
         // The timestamp is refreshed before the cap check, so kills at the cap still keep the
         // combo alive.
         _comboUpdateTime = Player.DateTimeUtcNow();
-        if (_combo >= MaxCombo)
+        if (_combo >= MaxCombo + Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.ComboMultiplier))
             return;
 
         _combo += ComboPerKill;
@@ -54,9 +54,10 @@ public class Combo : Singleton<Combo>
             // Before the first kill the timestamp is its default, so the delta is huge and the
             // combo stays zero.
             var delta = (float)(Player.DateTimeUtcNow() - _comboUpdateTime).TotalSeconds;
-            timeLeft.fillAmount = 1 - delta / TimeHoldCombo;
+            var timeHoldCombo = TimeHoldCombo + Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.ComboTime);
+            timeLeft.fillAmount = 1 - delta / timeHoldCombo;
 
-            if (delta >= TimeHoldCombo)
+            if (delta >= timeHoldCombo)
             {
                 // This runs on every tick once lapsed, not just once.
                 _combo = 0;

@@ -8,7 +8,9 @@ public class DefaultPowerup : Powerup {
 
 	protected override float RandomizeTimeout()
 	{
-		return PowerupsController.isTestingMode ? PowerupsController.GetRandomTestingTimeout() : Random.Range(frequencyMin, frequencyMax);
+		// A bought chance of the plane (in percent) or of the gnome makes it come that much more often.
+		return (PowerupsController.isTestingMode ? PowerupsController.GetRandomTestingTimeout() : Random.Range(frequencyMin, frequencyMax))
+			/ (this is PlanePowerup ? 1f + Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.SuperPlaneChances) / 100f : this is GnomePowerup ? Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.Gnome) : 1f);
 	}
 
 	protected override void OnHidden()

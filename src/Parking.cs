@@ -560,7 +560,7 @@ public class Parking : Singleton<Parking>
         data.upgradingTimePassed = 0;
         countOfUpgradeTimeReducesForAds = 0;
         // Duration is looked up for the level being upgraded to.
-        data.upgradingTimeInSeconds = UpgradeTimeAndPrice.Instance.GetParkingAndStorehouseUpgradeTime(level + 1);
+        data.upgradingTimeInSeconds = UpgradeTimeAndPrice.Instance.GetParkingAndStorehouseUpgradeTime(level + 1) * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.ParkingUpgradeTime);
         data.upgradingInProgress = true;
         StartCoroutine(UpdateUpgrading());
         appearance.OnStartUpgrading();

@@ -141,7 +141,7 @@ public class PlanePowerup : DefaultPowerup
     protected override void OnActivateBonus()
     {
         var bonus = Production.Instance.currentlyManufacturedCar.MaxPrice();
-        Player.AddMoney(bonus * _bonusMultiplier);
+        Player.AddMoney(System.Convert.ToInt64(bonus * _bonusMultiplier * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.SuperPlaneMoney)));
         PrepareNext();
         Sounds.Instance.PlaySound(SoundName.PowerUp);
     }

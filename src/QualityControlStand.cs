@@ -18,7 +18,7 @@ public class QualityControlStand : Singleton<QualityControlStand>
     public IEnumerator StartWork(Subassembly car)
     {
         subassembly = car;
-        yield return new WaitForSeconds(workTimeInSeconds * Singleton<Bonuses>.Instance.GetReduceQualityControlTime() / OfflineIncomeManager.timeScale);
+        yield return new WaitForSeconds(workTimeInSeconds * Singleton<Bonuses>.Instance.GetReduceQualityControlTime() * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.FinalStandControlTime) / OfflineIncomeManager.timeScale);
         subassembly = null;
         car.MoveToNextWaypoint(false);
         // A car finished on the last stand meanwhile waits for this place.

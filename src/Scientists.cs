@@ -129,7 +129,7 @@ public class Scientists : Singleton<Scientists>
 
     private int GetPointsRequired(int id)
     {
-        return carsPointsRequired[id - 1];
+        return Convert.ToInt32(carsPointsRequired[id - 1] * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.CarDevelopmentPrice));
     }
 
 
@@ -158,9 +158,9 @@ public class Scientists : Singleton<Scientists>
         while (data.unlockingIsInProgress)
         {
             startTimeUnlockingInDateTime = Player.DateTimeUtcNow();
-            endTimeUnlockingInDateTime = Player.DateTimeUtcNow().AddSeconds(data.time);
+            endTimeUnlockingInDateTime = Player.DateTimeUtcNow().AddSeconds(data.time * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.CarDevelopmentTime));
 
-            var timer = data.time;
+            var timer = data.time * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.CarDevelopmentTime);
 
             // Exits early when GetAndAddPointsInOfflineTime sets developmentIsInProgress; that
             // pass then skips the animation and only redraws the bars, because offline points were

@@ -47,6 +47,7 @@ public partial class Stand : MonoBehaviour
     bool isCompleteUpgradingCalled;
     bool workerIsWorking;
     long materialsPriceOfSubassembly;
+    float tapPower;
 
     [HideInInspector]
     public StandState state => data.state;
@@ -93,7 +94,11 @@ public partial class Stand : MonoBehaviour
         if (state == StandState.Production && subassembly != null && productionTaps < productionTapsNeeded)
         {
             Singleton<EarningsAnimatorManager>.Instance.AddTapBonusIncome(subassembly.carInformation.MinPrice());
-            InstantTap(false);
+            // The player's tap counts one and the bought tap power; a fraction of it waits for the next tap.
+            for (tapPower += 1 + Singleton<Bonuses>.Instance.GetPlayersTapingPower() + Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.PlayersTapingPower); tapPower >= 1; tapPower--)
+            {
+                InstantTap(false);
+            }
             Singleton<Tutorial>.Instance.TryToHide(TutorialStep.RawMaterialAtStand);
             Singleton<Achievements>.Instance.AddAmountToAchievement(1, AchievementType.Tap);
         }
@@ -124,7 +129,7 @@ public partial class Stand : MonoBehaviour
 
     public int GetAccuracy()
     {
-        return accuracy + level * accuracyAddedAfterUpgrade;
+        return accuracy + level * accuracyAddedAfterUpgrade + Singleton<Bonuses>.Instance.GetAddedWorkStationQuality();
     }
 
     public int GetDurabilityMin()
@@ -244,7 +249,7 @@ public partial class Stand : MonoBehaviour
         workerIsWorking = true;
         while (subassembly != null && productionTaps < productionTapsNeeded && worker != null && !worker.trains)
         {
-            float tapDuration = oneTapDuration * EnergyMultiplier() * PerkSpeedAtOneShiftMultiplier() * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.ProductionLine);
+            float tapDuration = oneTapDuration * EnergyMultiplier() * PerkSpeedAtOneShiftMultiplier() * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.ProductionLine) * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.StorehouseWorkTime) * Singleton<Bonuses>.Instance.GetReduceTimeOfProductPreparationInStorehouse();
             if (Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn())
             {
                 yield return new WaitForSeconds((productionTapsNeeded - productionTaps) * tapDuration / OfflineIncomeManager.timeScale);
@@ -409,7 +414,7 @@ public partial class Stand : MonoBehaviour
     {
         data.upgradingInProgress = true;
         data.upgradingTimePassed = 0f;
-        data.upgradingTimeInSeconds = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(level + 1);
+        data.upgradingTimeInSeconds = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(level + 1) * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.StandUpgradeTime);
         Player.SubtractMoney(upgradingPrice);
         ChangeState(StandState.Upgrading);
         ContinueUpgrading();

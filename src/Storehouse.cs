@@ -64,7 +64,7 @@ public class Storehouse : Singleton<Storehouse>
     /// </summary>
     public int GetCapacity()
     {
-        return capacity + Singleton<Bonuses>.Instance.GetAddedStorehouseUpgrade();
+        return capacity + Singleton<Bonuses>.Instance.GetAddedStorehouseUpgrade() + (int)Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.StorehouseCapacity);
     }
 
     /// <summary>
@@ -256,7 +256,7 @@ public class Storehouse : Singleton<Storehouse>
     public void StartUpgrading()
     {
         data.upgradingTimePassed = 0;
-        data.upgradingTimeInSeconds = UpgradeTimeAndPrice.Instance.GetParkingAndStorehouseUpgradeTime(level + 1);
+        data.upgradingTimeInSeconds = UpgradeTimeAndPrice.Instance.GetParkingAndStorehouseUpgradeTime(level + 1) * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.StorehouseUpgradeTime);
         data.upgradingInProgress = true;
         StartCoroutine(UpdateUpgrading());
         appearance.OnStartUpgrading();
