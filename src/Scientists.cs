@@ -370,7 +370,7 @@ public class Scientists : Singleton<Scientists>
         // Offline earnings are whole cycles' worth pro rata: 70 s offline with a 7 s cycle and 1.2
         // points per cycle gives 12 points. The float result is rounded to an int.
         int addedPointsDuringOfflineTime =
-            Convert.ToInt32(sessionTimeInSeconds / data.time * GetPointsAdded());
+            Convert.ToInt32(sessionTimeInSeconds / (data.time * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.CarDevelopmentTime)) * GetPointsAdded());
         data.points += addedPointsDuringOfflineTime;
 
         // Makes the running cycle in AddPoints end at once without adding its own points, so the

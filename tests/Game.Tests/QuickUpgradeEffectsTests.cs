@@ -209,11 +209,11 @@ public class QuickUpgradeEffectsTests : IDisposable
 		Buy(QuickUpgradeType.CarDevelopmentTime, 10);
 		Assert.InRange(TimeBetweenChanges(() => scientists.data.points), 5.5f, 6f);
 
-		// -22.5%: the second car needs 598 points, not 771.
+		// -22.5%: the second car needs 598 points, not 771; away, a point comes every 5.6 s as well.
 		Buy(QuickUpgradeType.CarDevelopmentPrice, 15);
-		scientists.GetAndAddPointsInOfflineTime(1260);
+		scientists.GetAndAddPointsInOfflineTime(180 * 28 / 5);
 		Wait(8);
-		scientists.GetAndAddPointsInOfflineTime(4200);
+		scientists.GetAndAddPointsInOfflineTime(600 * 28 / 5);
 		Wait(8);
 		Assert.Equal(CarStatus.Developed, Singleton<Production>.Instance.cars.First(x => x.id == 2).carStatus);
 	}
