@@ -155,9 +155,19 @@ public class QuickUpgradeEffectsTests : IDisposable
 	}
 
 	[Fact]
-	public void TheCarParkSellsTwoCarsAtOnceAndIsUpgradedFaster()
+	public void ASaleBarTapCountsWithTheBoughtTapPowerAndTheCarParkSellsTwoCarsAtOnceAndIsUpgradedFaster()
 	{
 		Parking parking = Singleton<Parking>.Instance;
+		// A tap on the sale bar with a bought tap takes 6% of the selling time, not 3%.
+		BuyBonus("Siła kliknięć gracza", 1);
+		ParkingCar tapped = ParkACar();
+		for (int i = 0; i < 300 && tapped.state != ParkingCarState.Parked; i++) Wait(0.1f);
+		Wait(0.2f);
+		parking.appearance.progressbar.gameObject.SendMessage("OnMouseDown");
+		Wait(tapped.sellingTime * 0.95f);
+		Assert.True(tapped.isMovingAway);
+
+		for (int i = 0; i < 600 && parking.parkingCars.Any(); i++) Wait(0.1f);
 		Buy(QuickUpgradeType.SellMultipleCarsAtOnce, 1);
 		for (int i = 0; i < 3; i++) ParkACar();
 		for (int i = 0; i < 1200 && !parking.parkingCars.Any(x => x.isMovingAway); i++) Wait(0.1f);
