@@ -265,6 +265,14 @@ namespace Host
 				game.przycisk_losowania.onClick.AddListener(game.RozpocznijMinigre);
 				game.wynik.transform.Find("OK").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(game.ZamknijKoniecCzasu);
 			}
+			// The icon prefab the coins and crystals fly as; the kinds of icon the earnings animator holds, a step of 10
+			// and five icons at most, as the scripts' comments count them.
+			if (c is EarningsAnimatorManager || c is QuickUpgrades)
+				c.GetType().GetField("_currencyAnimationImagePrefab", BindingFlags.Instance | BindingFlags.NonPublic)
+					.SetValue(c, Resources.Load<GameObject>("Currency icon").AddComponent<CurrencyAnimationImage>());
+			if (c is EarningsAnimatorManager)
+				c.GetType().GetField("_currencyAnimDataList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, Enum.GetValues(typeof(CurrencyAnimType)).Cast<CurrencyAnimType>()
+					.Select(type => new CurrencyAnimData { typeOfAnimation = type, sprite = Resources.Load<Sprite>("Currency/" + type), animationDestination = c.transform, currencyPerStep = 10, maxCurrencyImages = 5 }).ToList());
 			if (c is QuickUpgrades upgrades)
 				foreach (QuickUpgradeType type in Enum.GetValues(typeof(QuickUpgradeType)))
 					upgrades.upgradeSprites.Add(new UpgradeSprite { upgrade = type, sprite = Resources.Load<Sprite>("Upgrades/" + type) });
