@@ -9,6 +9,8 @@ using System.Collections.Generic;
 /// </summary>
 public class InternetConnectionChecker : Singleton<InternetConnectionChecker> 
 {
+    // The game server (API_URL) is asked, not a fixed address: any answer from it counts as online.
+    private static string PingAddress => ApiUrls.time;
     private const int DefaultTimeout = 5; 
     private const float SecondsBetweenChecks = 5f; 
 
@@ -77,8 +79,7 @@ public class InternetConnectionChecker : Singleton<InternetConnectionChecker>
             yield break;
         }
         
-        // The game server is asked, not a fixed address: any answer from it counts as online.
-        UnityWebRequest request = UnityWebRequest.Get(ApiUrls.time);
+        UnityWebRequest request = UnityWebRequest.Get(PingAddress);
         request.timeout = DefaultTimeout;
 
         yield return request.SendWebRequest();
