@@ -95,6 +95,7 @@ namespace Host
 					new[] { "Bonuses", "Bonuses", "BonusesPanel" },
 					new[] { "Powerups", "PowerupsController", "PowerupBonuses", "DoublePowerup" },
 					new[] { "Plane", "PlanePowerup powerupId=plane displayDuration=10 frequencyMin=60 frequencyMax=120 _bonusMultiplier=1" },
+					new[] { "Gnome", "GnomePowerup powerupId=gnome displayDuration=10 frequencyMin=90 frequencyMax=180" },
 					new[] { "Kite", "KitePowerup powerupId=kite kitePowerupType=MoreFans displayDuration=10 frequencyMin=90 frequencyMax=180" },
 					new[] { "Kite cheaper upgrades", "KitePowerup powerupId=kiteCheaperBuildingsUpgrade kitePowerupType=CheaperBuildingsUpgrade duration=60 bonusFactor=0.8 displayDuration=10 frequencyMin=120 frequencyMax=240" },
 					new[] { "Roe", "RoePowerup powerupId=roe roePowerupType=InstantSellCars displayDuration=10 frequencyMin=90 frequencyMax=180" },
@@ -130,6 +131,7 @@ namespace Host
 			{ "MaintenancePerson.pathContainers", new[] { "Office", "Stand 1", "Stand 2", "Stand 3", "Stand 4", "Stand 5" }
 				.SelectMany((a, i) => new[] { "Office", "Stand 1", "Stand 2", "Stand 3", "Stand 4", "Stand 5" }.Skip(i + 1).Select(b => a + " - " + b)).ToArray() },
 			{ "Menu.leftMenuButtons", new[] { "Company button" } },
+			{ "GnomePowerup.spawnPoints", new[] { "Gnome position 1", "Gnome position 2", "Gnome position 3" } },
 			{ "PowerupsController._kitePositions", new[] { "Kite position 1", "Kite position 2", "Kite position 3" } },
 			{ "PowerupsController._roePositions", new[] { "Roe position 1", "Roe position 2", "Roe position 3" } },
 			{ "Scientists.cars", Enumerable.Range(1, 10).Select(i => "Scientist " + i).ToArray() },
