@@ -112,7 +112,7 @@ public class RawMaterials : Singleton<RawMaterials> {
     }
     /// <summary>
     /// The boxes of raw materials hold the line's work while the player is away: an hour a box, one box at first,
-    /// a second one, then all ten (the great offer sells the last nine).
+    /// a second one, then all ten (the store sells the last nine: the great offer and this screen's button).
     /// </summary>
     public int GetMaxOfflineTimeInHours() {
         RawMaterialBoxes boxes = Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes;
@@ -125,7 +125,7 @@ public class RawMaterials : Singleton<RawMaterials> {
         return Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes;
     }
     /// <summary>
-    /// The great offer's purchase: every box at once.
+    /// A store purchase (the great offer's or this screen's): every box at once.
     /// </summary>
     public void BuyAllBoxes(UnityEngine.Purchasing.Product product) {
         Singleton<Player>.Instance.rawMaterialsData.rawMaterialBoxes = RawMaterialBoxes.All;

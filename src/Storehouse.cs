@@ -60,7 +60,7 @@ public class Storehouse : Singleton<Storehouse>
     }
 
     /// <summary>
-    /// The capacity with the bought storehouse bonus.
+    /// The capacity with the bought storehouse bonus and quick upgrade.
     /// </summary>
     public int GetCapacity()
     {
