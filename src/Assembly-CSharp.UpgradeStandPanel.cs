@@ -110,7 +110,7 @@ public class UpgradeStandPanel : BasePanel
 		{
 			stand.GetDurabilityMin(),
 			" - ",
-			stand.durabilityMax,
+			stand.GetDurabilityMax(),
 			" > ",
 			num2,
 			" - ",
