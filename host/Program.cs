@@ -63,7 +63,7 @@ namespace Host
 						Scheduler.Frame(FrameSeconds);
 						return result == null ? "ok" : "ok " + result;
 					case "click":
-						string clicked = Click(line.Trim().Substring(words[0].Length).Trim());
+						string clicked = Click(line.TrimStart().Substring(words[0].Length + 1));
 						Scheduler.Frame(FrameSeconds);
 						return clicked;
 					case "show":
@@ -133,7 +133,8 @@ namespace Host
 		public static string Click(string path)
 		{
 			string[] names = path.Split('/');
-			GameObject target = GameObject.all.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, names));
+			GameObject target = GameObject.all.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, names))
+				?? GameObject.all.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, path.Trim().Split('/')));
 			if (target == null) throw new ArgumentException("no active object " + path);
 			UnityEngine.UI.Button button = target.GetComponents<UnityEngine.UI.Button>().FirstOrDefault();
 			if (button == null)

@@ -313,7 +313,8 @@ public class TasksAndAchievementsTests : System.IDisposable
 	{
 		Host.Program.Command("call BuildOrUpgradeStandPanel.ShowBuildPanel " + (number - 1));
 		Host.Program.Wait(1);
-		Stand(number).payButton.GetComponent<Button>().onClick.Invoke();
+		// The build button's name ends in a space, typed with it.
+		Assert.Equal("ok", Host.Program.Command("click Attempted to retrieve unknown participant "));
 		Host.Program.Wait(Stand(number).finalBuildingTimeInSeconds * 1.1f + 2f);
 	}
 
