@@ -50,7 +50,9 @@ namespace Host
 				GameObject quickButtons = Child(go, "Quick buttons", go.transform.position);
 				quickButtons.AddComponent<RectTransform>();
 				Set(appearance, "quickButtons", Add(quickButtons, "QuickButtons", ("rawMaterial", RawMaterial(n))));
-				if (Get(appearance, "repairButton") is GameObject repairButton) Add(repairButton, "RepairButton", ("stand", stand), ("Hits", 1));
+				// The repair button: ten taps on it make the stand's one repair.
+				if (Get(appearance, "repairButton") is GameObject repairButton && Add(repairButton, "RepairButton", ("stand", stand), ("Hits", 10)) is RepairButton repair)
+					repairButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(repair.OnClick);
 				IList lamps = Get(appearance, "lampPositions") as IList;
 				for (int i = 0; lamps != null && i <= 4; i++) lamps.Add(Child(go, "Lamp position " + i, go.transform.position));
 			}

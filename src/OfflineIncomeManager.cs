@@ -66,6 +66,16 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
         {
             stand.StartCoroutine(stand.Online(0f, offlineSeconds));
         }
+        // The stands wore out as the model made their units (a maintenance man repaired them there).
+        foreach (OfflineStand worn in configuration.Stands)
+        {
+            Stand stand = Singleton<ProductionController>.Instance.GetStand(worn.Id);
+            if (stand != null && worn.GetUnitsProduced() != stand.unitsProduced)
+            {
+                stand.data.unitsProduced = worn.GetUnitsProduced();
+                stand.ChangeState(stand.unitsProduced >= stand.GetDurabilityMax() ? StandState.Broken : stand.state);
+            }
+        }
         SaveRawMaterials(configuration.Storehouse);
         CarInformation producedCar = Singleton<Production>.Instance.currentlyManufacturedCar;
         for (int i = 0; i < offlineIncome.ProducedCarsForTask; i++)

@@ -17,7 +17,7 @@ public partial class Stand : MonoBehaviour
     public float buildingTimeInSeconds;
     public int maxLevel = 20;
     public float oneTapDuration = 3f;
-    public int clicksToRepair = 10;
+    public int clicksToRepair = 1;
     public int durablityMin = 40;
     public int durabilityMax = 50;
     public int durabilityMinAddedAfterUpgrade = 5;
@@ -260,13 +260,13 @@ public partial class Stand : MonoBehaviour
     IEnumerator WorkOfWorker()
     {
         workerIsWorking = true;
-        while (subassembly != null && productionTaps < productionTapsNeeded && worker != null && !worker.trains)
+        while (subassembly != null && state == StandState.Production && productionTaps < productionTapsNeeded && worker != null && !worker.trains)
         {
             float tapDuration = oneTapDuration * EnergyMultiplier() * PerkSpeedAtOneShiftMultiplier() * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.ProductionLine) * Singleton<QuickUpgrades>.Instance.GetUpgrade(QuickUpgradeType.StorehouseWorkTime) * Singleton<Bonuses>.Instance.GetReduceTimeOfProductPreparationInStorehouse();
             if (Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn())
             {
                 yield return new WaitForSeconds((productionTapsNeeded - productionTaps) * tapDuration / OfflineIncomeManager.timeScale);
-                while (subassembly != null && productionTaps < productionTapsNeeded)
+                while (subassembly != null && state == StandState.Production && productionTaps < productionTapsNeeded)
                 {
                     InstantTap(true);
                 }
@@ -274,7 +274,7 @@ public partial class Stand : MonoBehaviour
             else
             {
                 yield return new WaitForSeconds(tapDuration);
-                if (worker != null && !worker.trains && subassembly != null)
+                if (worker != null && !worker.trains && subassembly != null && state == StandState.Production)
                 {
                     InstantTap(true);
                 }
@@ -388,7 +388,7 @@ public partial class Stand : MonoBehaviour
         subassembly = null;
         data.productionTaps = 0;
         appearance.HideProgressbar();
-        if (state != StandState.Broken)
+        if (state != StandState.Broken && state != StandState.Upgrading)
         {
             data.state = Singleton<Storehouse>.Instance.IsThereEnoughMaterials(number) ? StandState.Ready : StandState.NoMaterials;
         }

@@ -212,17 +212,24 @@ public class BuildingTests : IDisposable
 	}
 
 	[Fact]
-	public void RepairingABrokenStandPutsItBackToWork()
+	public void AStandMakesNoPartWhileItIsUpgradedAndWorksAgainAfter()
 	{
 		Stand stand = BuildFirstStand();
 		BuyRawMaterial(1, 50);
-		stand.ChangeState(StandState.Broken);
-		for (int i = 0; i < stand.clicksToRepair; i++)
-		{
-			Host.Program.Command("call RepairButton.OnClick");
-		}
-		Assert.NotEqual(StandState.Broken, stand.state);
-		Assert.Equal(0, stand.unitsProduced);
+		HumanResources hr = Singleton<HumanResources>.Instance;
+		hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
+		hr.RecruitmentDepartment(stand.standName);
+		hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
+		Wait(10f);
+		Assert.Equal(StandState.Production, stand.state);
+		stand.StartUpgrading();
+		int units = stand.unitsProduced;
+		Wait(stand.upgradingTimeInSeconds - 5f);
+		Assert.Equal(StandState.Upgrading, stand.state);
+		Assert.Equal(units, stand.unitsProduced);
+		Wait(60f);
+		Assert.Equal(1, stand.level);
+		Assert.True(stand.unitsProduced > units);
 	}
 
 	/// <summary>The stand's part finished by taps, from a unit short of the given count.</summary>
@@ -251,15 +258,24 @@ public class BuildingTests : IDisposable
 		Wait(10f);
 
 		ProducePartAt(stand, stand.GetDurabilityMin());
-		Assert.True(stand.appearance.repairButton.activeSelf);
 		Assert.NotEqual(StandState.Broken, stand.state);
-		for (int i = 0; i < stand.clicksToRepair; i++) Host.Program.Command("call RepairButton.OnClick");
-		Assert.Equal(0, stand.unitsProduced);
-		Assert.False(stand.appearance.repairButton.activeSelf);
+		TapRepairButton(stand);
 
 		Wait(10f);
 		ProducePartAt(stand, stand.GetDurabilityMax());
 		Assert.Equal(StandState.Broken, stand.state);
-		Assert.True(stand.appearance.repairButton.activeSelf);
+		TapRepairButton(stand);
+		Assert.NotEqual(StandState.Broken, stand.state);
+	}
+
+	/// <summary>The shown repair button tapped until the stand is repaired: a tap short of its count repairs nothing.</summary>
+	static void TapRepairButton(Stand stand)
+	{
+		int taps = stand.appearance.repairButton.GetComponent<RepairButton>().Hits;
+		for (int i = 1; i < taps; i++) Assert.Equal("ok", Host.Program.Command("click Stand 1/repairButton"));
+		Assert.NotEqual(0, stand.unitsProduced);
+		Assert.Equal("ok", Host.Program.Command("click Stand 1/repairButton"));
+		Assert.Equal(0, stand.unitsProduced);
+		Assert.False(stand.appearance.repairButton.activeSelf);
 	}
 }

@@ -135,20 +135,7 @@ public class OfflineIncomeTests : IDisposable
 	{
 		PlayThenComeBackAfter(3 * 3600, () =>
 		{
-			Player.SetMoney(1000000L);
-			foreach (Stand stand in Singleton<ProductionController>.Instance.stands) stand.StartBuilding();
-			Host.Program.Wait(Singleton<ProductionController>.Instance.stands.Max(x => x.finalBuildingTimeInSeconds) + 3f);
-			for (int n = 1; n <= 5; n++) Singleton<Storehouse>.Instance.AddRawMaterialsToStand(n, 20, 0);
-			Singleton<Player>.Instance.dateTime = new DateTime(2021, 3, 5, 5, 59, 0);
-			Host.Program.Wait(16);
-			HumanResources hr = Singleton<HumanResources>.Instance;
-			hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
-			foreach (Stand stand in Singleton<ProductionController>.Instance.stands)
-			{
-				hr.RecruitmentDepartment(stand.standName);
-				hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
-			}
-
+			BuildTheLineForTheMorning(20);
 			Host.Program.Command("call RawMaterials.ShowPanel True");
 			RawMaterialsPanelUI screen = TournamentsTests.PanelObject(Panel.RawMaterials).GetComponent<RawMaterialsPanelUI>();
 			Assert.Equal(1, ActiveBoxes(screen.boxes));
@@ -164,6 +151,45 @@ public class OfflineIncomeTests : IDisposable
 		Assert.Equal(2, ActiveBoxes(TournamentsTests.PanelObject(Panel.OfflineIncome).GetComponent<OfflineIncomePanelUI>().boxes));
 		// The storehouse ran out: the line worked past its first hour.
 		Assert.Equal(0, Enumerable.Range(1, 5).Min(n => Singleton<Storehouse>.Instance.GetRawMaterial(n).quantity));
+	}
+
+	/// <summary>All five stands built with materials for that many cars, a worker at each, at the start of the morning shift.</summary>
+	static void BuildTheLineForTheMorning(int cars)
+	{
+		Player.SetMoney(1000000L);
+		foreach (Stand stand in Singleton<ProductionController>.Instance.stands) stand.StartBuilding();
+		Host.Program.Wait(Singleton<ProductionController>.Instance.stands.Max(x => x.finalBuildingTimeInSeconds) + 3f);
+		for (int n = 1; n <= 5; n++) Singleton<Storehouse>.Instance.AddRawMaterialsToStand(n, cars, 0);
+		Singleton<Player>.Instance.dateTime = new DateTime(2021, 3, 5, 5, 59, 0);
+		Host.Program.Wait(16);
+		HumanResources hr = Singleton<HumanResources>.Instance;
+		hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
+		foreach (Stand stand in Singleton<ProductionController>.Instance.stands)
+		{
+			hr.RecruitmentDepartment(stand.standName);
+			hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
+		}
+	}
+
+	/// <summary>The stands wear with the cars the line built away: one that reached its breaking point is broken.</summary>
+	[Fact]
+	public void TheStandsWearWithTheCarsBuiltAway()
+	{
+		int[] units = null;
+		PlayThenComeBackAfter(3600, () =>
+		{
+			BuildTheLineForTheMorning(10);
+			Stand first = Singleton<ProductionController>.Instance.GetStand(1);
+			first.data.unitsProduced = first.GetDurabilityMax() - 1;
+			Singleton<Player>.Instance.SaveStand(1, first.data);
+			units = Singleton<ProductionController>.Instance.stands.Select(x => x.unitsProduced).ToArray();
+		});
+		int built = Singleton<OfflineIncome>.Instance.ProducedCars;
+		Assert.True(built > 1, "cars built away: " + built);
+		Stand[] stands = Singleton<ProductionController>.Instance.stands.ToArray();
+		Assert.Equal(units.Select(x => x + built), stands.Select(x => x.unitsProduced));
+		Assert.Equal(StandState.Broken, stands[0].state);
+		Assert.NotEqual(StandState.Broken, stands[1].state);
 	}
 
 	[Fact]
