@@ -128,13 +128,16 @@ namespace Host
 		/// <summary>
 		/// A tap on the active button at the end of that path of object names (the last names of its path in the
 		/// scene, e.g. "RecruitmentDepartment/Workers/1/Employ"); a button that is not interactable refuses it.
-		/// An object with no button takes the tap as Unity's OnMouseDown.
+		/// An object with no button takes the tap as Unity's OnMouseDown. PATH#X taps the X-th active object at that path (from 0).
 		/// </summary>
 		public static string Click(string path)
 		{
+			int hash = path.LastIndexOf('#'), index = 0;
+			if (hash >= 0 && int.TryParse(path.Substring(hash + 1), out index)) path = path.Substring(0, hash);
+			else index = 0;
 			string[] names = path.Split('/');
-			GameObject target = GameObject.all.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, names))
-				?? GameObject.all.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, path.Trim().Split('/')));
+			GameObject target = GameObject.all.Where(g => g.activeInHierarchy && EndsWith(g.transform, names)).ElementAtOrDefault(index)
+				?? GameObject.all.Where(g => g.activeInHierarchy && EndsWith(g.transform, path.Trim().Split('/'))).ElementAtOrDefault(index);
 			if (target == null) throw new ArgumentException("no active object " + path);
 			UnityEngine.UI.Button button = target.GetComponents<UnityEngine.UI.Button>().FirstOrDefault();
 			if (button == null)

@@ -282,8 +282,8 @@ namespace GameServer
 				}
 			});
 
-			// One score a member a day: a better score replaces the day's score. Each score sent earns the
-			// company one point (what the older game's SpolkaUlepszenia.DodajPunkt added).
+			// Every score sent is kept, a member's scores of a day side by side. Each score earns the company
+			// one point: the stand-in's own rule.
 			v1.MapPost("/companies/{name}/mini_game", (string name, HttpContext context) =>
 			{
 				JsonObject body = Body(context);
@@ -295,11 +295,7 @@ namespace GameServer
 						return Error(403, "Only members play the company's mini game");
 					if (body["score"] == null) return Error(400, "No score");
 					long score = body["score"].GetValue<long>();
-					JsonObject today = c.miniGameScores.FirstOrDefault(s => s["nick"].GetValue<string>() == caller.nick && s["date"].GetValue<string>() == Today());
-					if (today == null)
-						c.miniGameScores.Add(new JsonObject { ["nick"] = caller.nick, ["score"] = score, ["date"] = Today(), ["created_at"] = Now() });
-					else if (today["score"].GetValue<long>() < score)
-						today["score"] = score;
+					c.miniGameScores.Add(new JsonObject { ["nick"] = caller.nick, ["score"] = score, ["date"] = Today(), ["created_at"] = Now() });
 					c.points++;
 					return Results.Json(new { nick = caller.nick, score }, statusCode: 201);
 				}

@@ -254,6 +254,9 @@ public class CompanyTests
 		int carlScore = PlayTheMiniGame(6);
 		Assert.True(carlScore > 0);
 		Assert.Equal(1, Singleton<Achievements>.Instance.GetAchievement(AchievementType.CompanyTask).amount);
+		// After the hour's wait he plays again the same day.
+		Player.serverTimeOffsetInSeconds += 61 * 60;
+		int carlSecondScore = PlayTheMiniGame(2);
 		Host.Program.Quit();
 
 		Engine.Fresh();
@@ -262,8 +265,9 @@ public class CompanyTests
 		int olgaScore = PlayTheMiniGame(10);
 		string screen = Host.Program.Command("show");
 		Assert.Contains("Carl " + carlScore, screen);
+		Assert.Contains("Carl " + carlSecondScore, screen);
 		Assert.Contains("Olga " + olgaScore, screen);
-		lock (server.State.gate) Assert.Equal(2, server.State.companies["Garage"].points);
+		lock (server.State.gate) Assert.Equal(3, server.State.companies["Garage"].points);
 		Host.Program.Quit();
 
 		// The president, back in his game, buys an upgrade with them.
@@ -273,17 +277,17 @@ public class CompanyTests
 		Wait(2);
 		Call("Company.ShowPanel");
 		Call("CompanyUpgradesTab.ShowTab");
-		Assert.Contains("Dostępne punkty: 2", Host.Program.Command("show"));
+		Assert.Contains("Dostępne punkty: 3", Host.Program.Command("show"));
 		Press(Panel.CompanyUpgrades, "Mask/Content/" + PanelObject(Panel.CompanyUpgrades).transform.Find("Mask/Content").GetChild(0).name + "/Buy");
-		lock (server.State.gate) Assert.Equal(1, server.State.companies["Garage"].points);
+		lock (server.State.gate) Assert.Equal(2, server.State.companies["Garage"].points);
 
-		// A day later on both clocks the tab has no results yet, and yesterday's are those two.
+		// A day later on both clocks the tab has no results yet, and yesterday's are those, a member's scores added up.
 		Routes.clock += TimeSpan.FromDays(1);
 		Player.serverTimeOffsetInSeconds += TimeSpan.FromDays(1).TotalSeconds;
 		ShowTheTasksTab();
 		Assert.DoesNotContain("Carl " + carlScore, Host.Program.Command("show"));
 		Press(Panel.CompanyTasks, "Yesterday");
-		Assert.Equal(new[] { "Carl " + carlScore, "Olga " + olgaScore }, PanelObject(Panel.YesterdaysTasks).transform.Find("AAB").Cast<Transform>()
+		Assert.Equal(new[] { "Carl " + (carlScore + carlSecondScore), "Olga " + olgaScore }, PanelObject(Panel.YesterdaysTasks).transform.Find("AAB").Cast<Transform>()
 			.Select(row => row.GetChild(1).GetComponent<Text>().text + " " + row.GetChild(2).GetComponent<Text>().text).OrderBy(row => row));
 	}
 
