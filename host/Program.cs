@@ -134,7 +134,6 @@ namespace Host
 		{
 			int hash = path.LastIndexOf('#'), index = 0;
 			if (hash >= 0 && int.TryParse(path.Substring(hash + 1), out index)) path = path.Substring(0, hash);
-			else index = 0;
 			string[] names = path.Split('/');
 			GameObject target = GameObject.all.Where(g => g.activeInHierarchy && EndsWith(g.transform, names)).ElementAtOrDefault(index)
 				?? GameObject.all.Where(g => g.activeInHierarchy && EndsWith(g.transform, path.Trim().Split('/'))).ElementAtOrDefault(index);
