@@ -57,7 +57,7 @@ public class ProductionLineTests : IDisposable
 	}
 
 	/// <summary>A car enters a waypoint only 0.1 s of the machine's clock after the last one left it, so each frame lets some of that time pass too.</summary>
-	static void WaitUntilParked(ParkingCar car)
+	internal static void WaitUntilParked(ParkingCar car)
 	{
 		for (int i = 0; i < 300 && car.state != ParkingCarState.Parked; i++) { Wait(0.1f); System.Threading.Thread.Sleep(1); }
 		Assert.Equal(ParkingCarState.Parked, car.state);

@@ -161,7 +161,7 @@ public class QuickUpgradeEffectsTests : IDisposable
 		// A tap on the sale bar with a bought tap takes 6% of the selling time, not 3%.
 		BuyBonus("Siła kliknięć gracza", 1);
 		ParkingCar tapped = ParkACar();
-		for (int i = 0; i < 300 && tapped.state != ParkingCarState.Parked; i++) Wait(0.1f);
+		ProductionLineTests.WaitUntilParked(tapped);
 		Wait(0.2f);
 		parking.appearance.progressbar.gameObject.SendMessage("OnMouseDown");
 		Wait(tapped.sellingTime * 0.95f);
@@ -169,7 +169,7 @@ public class QuickUpgradeEffectsTests : IDisposable
 
 		for (int i = 0; i < 600 && parking.parkingCars.Any(); i++) Wait(0.1f);
 		Buy(QuickUpgradeType.SellMultipleCarsAtOnce, 1);
-		for (int i = 0; i < 3; i++) ParkACar();
+		foreach (ParkingCar car in Enumerable.Range(0, 3).Select(i => ParkACar()).ToList()) ProductionLineTests.WaitUntilParked(car);
 		for (int i = 0; i < 1200 && !parking.parkingCars.Any(x => x.isMovingAway); i++) Wait(0.1f);
 		Assert.Equal(2, parking.parkingCars.Count(x => x.isMovingAway));
 
