@@ -134,9 +134,8 @@ namespace Host
 		{
 			int hash = path.LastIndexOf('#'), index = 0;
 			if (hash >= 0 && int.TryParse(path.Substring(hash + 1), out index)) path = path.Substring(0, hash);
-			string[] names = path.Split('/');
-			GameObject target = GameObject.all.Where(g => g.activeInHierarchy && EndsWith(g.transform, names)).ElementAtOrDefault(index)
-				?? GameObject.all.Where(g => g.activeInHierarchy && EndsWith(g.transform, path.Trim().Split('/'))).ElementAtOrDefault(index);
+			GameObject At(string[] names) => GameObject.all.Where(g => g.activeInHierarchy && EndsWith(g.transform, names)).ElementAtOrDefault(index);
+			GameObject target = At(path.Split('/')) ?? At(path.Trim().Split('/'));
 			if (target == null) throw new ArgumentException("no active object " + path);
 			UnityEngine.UI.Button button = target.GetComponents<UnityEngine.UI.Button>().FirstOrDefault();
 			if (button == null)

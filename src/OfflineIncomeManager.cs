@@ -70,7 +70,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager>
         foreach (OfflineStand worn in configuration.Stands)
         {
             Stand stand = Singleton<ProductionController>.Instance.GetStand(worn.Id);
-            if (stand != null && worn.GetUnitsProduced() != stand.unitsProduced)
+            if (worn.GetUnitsProduced() != stand.unitsProduced)
             {
                 stand.data.unitsProduced = worn.GetUnitsProduced();
                 stand.ChangeState(stand.unitsProduced >= stand.GetDurabilityMax() ? StandState.Broken : stand.state);

@@ -216,10 +216,7 @@ public class BuildingTests : IDisposable
 	{
 		Stand stand = BuildFirstStand();
 		BuyRawMaterial(1, 50);
-		HumanResources hr = Singleton<HumanResources>.Instance;
-		hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
-		hr.RecruitmentDepartment(stand.standName);
-		hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
+		ProductionLineTests.EmployWorkerAt(stand);
 		Wait(10f);
 		Assert.Equal(StandState.Production, stand.state);
 		stand.StartUpgrading();

@@ -162,13 +162,7 @@ public class OfflineIncomeTests : IDisposable
 		for (int n = 1; n <= 5; n++) Singleton<Storehouse>.Instance.AddRawMaterialsToStand(n, cars, 0);
 		Singleton<Player>.Instance.dateTime = new DateTime(2021, 3, 5, 5, 59, 0);
 		Host.Program.Wait(16);
-		HumanResources hr = Singleton<HumanResources>.Instance;
-		hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
-		foreach (Stand stand in Singleton<ProductionController>.Instance.stands)
-		{
-			hr.RecruitmentDepartment(stand.standName);
-			hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
-		}
+		foreach (Stand stand in Singleton<ProductionController>.Instance.stands) ProductionLineTests.EmployWorkerAt(stand);
 	}
 
 	/// <summary>The stands wear with the cars the line built away: one that reached its breaking point is broken.</summary>

@@ -38,14 +38,17 @@ public class ProductionLineTests : IDisposable
 		foreach (Stand stand in Singleton<ProductionController>.Instance.stands) stand.StartBuilding();
 		Wait(Singleton<ProductionController>.Instance.stands.Max(x => x.finalBuildingTimeInSeconds) + 3f);
 		for (int n = 1; n <= 5; n++) Singleton<Storehouse>.Instance.AddRawMaterialsToStand(n, 100, 0);
+		foreach (Stand stand in Singleton<ProductionController>.Instance.stands) EmployWorkerAt(stand);
+		Wait(1);
+	}
+
+	/// <summary>The first worker offered for the stand on the current shift, hired.</summary>
+	internal static void EmployWorkerAt(Stand stand)
+	{
 		HumanResources hr = Singleton<HumanResources>.Instance;
 		hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
-		foreach (Stand stand in Singleton<ProductionController>.Instance.stands)
-		{
-			hr.RecruitmentDepartment(stand.standName);
-			hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
-		}
-		Wait(1);
+		hr.RecruitmentDepartment(stand.standName);
+		hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
 	}
 
 	/// <summary>A finished car driven into the car park, as the end of the line hands it on.</summary>

@@ -63,13 +63,7 @@ public class QuickUpgradeEffectsTests : IDisposable
 		Wait(stand.finalBuildingTimeInSeconds + 2f);
 		stand.SetProductionTapsNeeded(1000);
 		Singleton<Storehouse>.Instance.AddRawMaterialsToStand(1, 100, 0);
-		if (withWorker)
-		{
-			HumanResources hr = Singleton<HumanResources>.Instance;
-			hr.SelectShift((int)Singleton<ProductionController>.Instance.shift);
-			hr.RecruitmentDepartment(stand.standName);
-			hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
-		}
+		if (withWorker) ProductionLineTests.EmployWorkerAt(stand);
 		Wait(10);
 		Assert.Equal(StandState.Production, stand.state);
 		return stand;

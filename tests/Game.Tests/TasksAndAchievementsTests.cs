@@ -198,13 +198,7 @@ public class TasksAndAchievementsTests : System.IDisposable
 		Assert.True(Singleton<Achievements>.Instance.GetAchievement(AchievementType.Stand).rewardCanBeCollected);
 
 		for (int n = 1; n <= 5; n++) Singleton<Storehouse>.Instance.AddRawMaterialsToStand(n, 100, 0);
-		HumanResources hr = Singleton<HumanResources>.Instance;
-		hr.SelectShift((int)line.shift);
-		foreach (Stand stand in line.stands)
-		{
-			hr.RecruitmentDepartment(stand.standName);
-			hr.EmployWorker(hr.GetWorkersForStandAndShift()[0]);
-		}
+		foreach (Stand stand in line.stands) ProductionLineTests.EmployWorkerAt(stand);
 		for (int i = 0; i < 400 && Amount(AchievementType.BuildCar) == 0; i++) Host.Program.Wait(5);
 		Assert.True(Amount(AchievementType.BuildCar) > 0);
 		Assert.Equal(0, Amount(AchievementType.IdealCar));
