@@ -411,6 +411,7 @@ public partial class Stand : MonoBehaviour
         {
             TryToPassOnSubassembly();
         }
+        ContinueWorkOfProductionLine();
         NextSubassembly();
     }
 

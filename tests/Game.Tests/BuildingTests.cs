@@ -266,7 +266,7 @@ public class BuildingTests : IDisposable
 	}
 
 	/// <summary>The shown repair button tapped until the stand is repaired: a tap short of its count repairs nothing.</summary>
-	static void TapRepairButton(Stand stand)
+	internal static void TapRepairButton(Stand stand)
 	{
 		int taps = stand.appearance.repairButton.GetComponent<RepairButton>().Hits;
 		for (int i = 1; i < taps; i++) Assert.Equal("ok", Host.Program.Command("click Stand 1/repairButton"));

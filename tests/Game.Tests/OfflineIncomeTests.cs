@@ -165,7 +165,7 @@ public class OfflineIncomeTests : IDisposable
 		foreach (Stand stand in Singleton<ProductionController>.Instance.stands) ProductionLineTests.EmployWorkerAt(stand);
 	}
 
-	/// <summary>The stands wear with the cars the line built away: one that reached its breaking point is broken.</summary>
+	/// <summary>The stands wear with the cars the line built away: one that reached its breaking point is broken until it is repaired.</summary>
 	[Fact]
 	public void TheStandsWearWithTheCarsBuiltAway()
 	{
@@ -184,6 +184,12 @@ public class OfflineIncomeTests : IDisposable
 		Assert.Equal(units.Select(x => x + built), stands.Select(x => x.unitsProduced));
 		Assert.Equal(StandState.Broken, stands[0].state);
 		Assert.NotEqual(StandState.Broken, stands[1].state);
+
+		// Repaired by taps, the stand's worker goes on with the part it came back holding.
+		Assert.True(stands[0].subassembly != null && stands[0].productionTaps < stands[0].productionTapsNeeded);
+		BuildingTests.TapRepairButton(stands[0]);
+		Host.Program.Wait(60);
+		Assert.True(stands[0].unitsProduced > 0);
 	}
 
 	[Fact]
