@@ -22,4 +22,8 @@ public class AdButton : MonoBehaviour {
 	void UpdateButton(){
 		btn_main.interactable = Ads.Instance.IsAdAvailable();
 	}
+
+	void OnDestroy(){
+		EventManager.RemoveListener ("adAvailabilityChanged", UpdateButton);
+	}
 }
