@@ -18,10 +18,11 @@ public class AnimacjaPlatnosci : MonoBehaviour
 
     public IEnumerator WlaczAnimacjePlatnosciWorldSpace(string ammount, bool moneta = true)
     {
-        // Waits briefly before reading XYZ, so the spawn uses the pointer position from a later
-        // frame.
+        // Reads XYZ before waiting briefly, so the spawn uses the pointer position from the
+        // calling frame.
+        Vector3 pozycja = XYZ;
         yield return new WaitForSeconds(0.1f);
-        GameObject zaplata = Instantiate(zaplata_3D_prefab, new Vector3(XYZ.x, XYZ.y, 0), Quaternion.identity);
+        GameObject zaplata = Instantiate(zaplata_3D_prefab, new Vector3(pozycja.x, pozycja.y, 0), Quaternion.identity);
         Text kw = zaplata.transform.GetChild(0).GetChild(1).GetComponent<Text>();
         kw.text = ammount;
         if (!moneta)
