@@ -33,6 +33,7 @@ public class AnimacjaSprzedazy : MonoBehaviour
     {
         TextMeshProUGUI textUI = transform.GetChild(0).GetChild(0).GetComponent<TextMeshProUGUI>();
         textUI.text = text;
+        textUI.color = new Color(textUI.color.r, textUI.color.g, textUI.color.b, 1f);
 
         for (int i = 0; i < 10; i++)
         {
