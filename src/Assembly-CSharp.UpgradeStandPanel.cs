@@ -40,6 +40,11 @@ public class UpgradeStandPanel : BasePanel
 		EventManager.AddListener<long>("coinsAmountUpdated", new UnityAction<long>(checkCoinsAmount));
 	}
 
+	private void OnDisable()
+	{
+		EventManager.RemoveListener<long>("coinsAmountUpdated", new UnityAction<long>(checkCoinsAmount));
+	}
+
 	public void ShowStandUpgradePanel(Stand stand)
 	{
 		// Only the stand number is kept; Upgrade and checkCoinsAmount look the stand up again by
@@ -161,6 +166,7 @@ public class UpgradeStandPanel : BasePanel
 
 	public void Close()
 	{
+		AnimacjaOkien.B.A.enabled = true;
 		base.gameObject.SetActive(false);
 	}
 
