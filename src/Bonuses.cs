@@ -191,7 +191,7 @@ public class Bonuses : Singleton<Bonuses>
 			return delegate
 			{
 				// Hours are divided by secInHour when the Testing shorterTime flag is set.
-				double hours = 2.0;
+				double hours = 4.0;
 				if (Singleton<Testing>.Instance != null && Singleton<Testing>.Instance.shorterTime)
 				{
 					hours /= secInHour;
