@@ -198,9 +198,8 @@ public class Bonusy : MonoBehaviour
 
         // Sums the remaining time of the ad boost and all three crystal boosts onto now, so the
         // combined countdown covers them back to back. Update clamps the three crystal end times
-        // to now first, so an expired one adds zero; the ad end time is not clamped, so a
-        // long-expired one subtracts from the total.
-        this.BBBBB = DateTime.UtcNow + (this.BB - DateTime.UtcNow) + (this.BABB - DateTime.UtcNow) + (this.ABBB - DateTime.UtcNow) + (this.BBBB - DateTime.UtcNow);
+        // to now first, so an expired one adds zero; an expired ad end time also adds zero.
+        this.BBBBB = DateTime.UtcNow + (this.BB > DateTime.UtcNow ? this.BB - DateTime.UtcNow : TimeSpan.Zero) + (this.BABB - DateTime.UtcNow) + (this.ABBB - DateTime.UtcNow) + (this.BBBB - DateTime.UtcNow);
 
         if (this.BBBBB >= DateTime.UtcNow)
         {
