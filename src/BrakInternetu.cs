@@ -75,6 +75,12 @@ public class BrakInternetu : MonoBehaviour
                     + "&krysztaly=" + WWW.EscapeURL(Gra.abs.B.ToString(), System.Text.Encoding.UTF8);
                 www2 = new WWW(adres);
                 yield return www2;
+                if (!string.IsNullOrEmpty(www2.error))
+                {
+                    PlayerPrefs.SetString("ZapiszGracza", string.Join(" ", daneGracza, i, daneGracza.Length - i) + " ");
+                    PlayerPrefs.Save();
+                    yield break;
+                }
                 yield return new WaitForSeconds(1f);
             }
             PlayerPrefs.SetString("ZapiszGracza", string.Empty);
@@ -96,6 +102,12 @@ public class BrakInternetu : MonoBehaviour
                     + "&data=" + WWW.EscapeURL(daneFanow[i + 1], System.Text.Encoding.UTF8);
                 www2 = new WWW(adres);
                 yield return www2;
+                if (!string.IsNullOrEmpty(www2.error))
+                {
+                    PlayerPrefs.SetString("ZapiszIloscFanowGraczyFabryka", string.Join(" ", daneFanow, i, daneFanow.Length - i) + " ");
+                    PlayerPrefs.Save();
+                    yield break;
+                }
                 yield return new WaitForSeconds(1f);
             }
             PlayerPrefs.SetString("ZapiszIloscFanowGraczyFabryka", string.Empty);
