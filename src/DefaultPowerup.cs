@@ -81,8 +81,8 @@ public class DefaultPowerup : Powerup {
 		// fails on the indexer.
 		int a = Random.Range(0, basesFreeBuildingAreasCount);
         Transform bfaItem = spawnPoints[a];
-        // While the assistant is visible, a RoePowerup rerolls instead of taking the first spot.
-        if (Tutorial.Instance.assistantIsVisible && this is RoePowerup && a == 0) {
+        // While the assistant is visible, a RoePowerup rerolls instead of taking the first spot, unless it is the only one.
+        if (Tutorial.Instance.assistantIsVisible && this is RoePowerup && a == 0 && basesFreeBuildingAreasCount > 1) {
 			SetRandomPosition();
 		} else {
             transform.position = bfaItem.position;
