@@ -99,8 +99,8 @@ public partial class DzialPersonalny : MonoBehaviour
             }
         }
         // The maintenance slots are cleared first so a worker who no longer exists does not remain
-        // in the table; indexes 0 and 1 are the only shift slots written here.
-        for (int num = 0; num < 2; num++)
+        // in the table; indexes 0 to 2 are the shift slots cleared here.
+        for (int num = 0; num < 3; num++)
         {
             BBBBB[num] = null;
         }
