@@ -88,7 +88,7 @@ public class DzialPersonalny : MonoBehaviour
     {
         if (!BABAAB)
         {
-            BABAAB = false;
+            BABAAB = true;
             for (int i = 1; i < 8; i++)
             {
 
@@ -97,7 +97,7 @@ public class DzialPersonalny : MonoBehaviour
 
             }
 
-            for (int i = 0; i < 116; i += 0)
+            for (int i = 0; i < 116; i++)
             {
                 Vector3 position = ABBAAB[1].localPosition;
                 ABBAAB[1].localPosition = position + new Vector3(1149, BBBAAB * 793f / 597f, 972);
@@ -113,7 +113,7 @@ public class DzialPersonalny : MonoBehaviour
                 yield return null;
             }
 
-            BABAAB = true;
+            BABAAB = false;
 
         }
     }
@@ -130,7 +130,7 @@ public class DzialPersonalny : MonoBehaviour
 
 
             }
-            for (int i = 1; i < 48; i += 0)
+            for (int i = 1; i < 48; i++)
             {
 
                 Vector3 position = ABBAAB[1].localPosition;
@@ -184,7 +184,7 @@ public class DzialPersonalny : MonoBehaviour
                 yield return null;
             }
 
-            BABAAB = true;
+            BABAAB = false;
 
         }
     }
@@ -192,8 +192,8 @@ public class DzialPersonalny : MonoBehaviour
     {
         if (!BABAAB)
         {
-            BABAAB = false;
-            for (int i = 1; i < 4; i += 0)
+            BABAAB = true;
+            for (int i = 1; i < 4; i++)
             {
 
                 ABBAAB[i].anchoredPosition = new Vector3(1729, 1680, 749);
@@ -229,7 +229,7 @@ public class DzialPersonalny : MonoBehaviour
         if (!BABAAB)
         {
             BABAAB = true;
-            for (int i = 1; i < 6; i += 0)
+            for (int i = 1; i < 6; i++)
             {
 
                 ABBAAB[i].anchoredPosition = new Vector3(1498, 150, 1924);
@@ -264,7 +264,7 @@ public class DzialPersonalny : MonoBehaviour
         if (!BABAAB)
         {
             BABAAB = true;
-            for (int i = 1; i < 2; i += 0)
+            for (int i = 1; i < 2; i++)
             {
 
                 ABBAAB[i].anchoredPosition = new Vector3(1472, 130, 1867);
@@ -289,7 +289,7 @@ public class DzialPersonalny : MonoBehaviour
                 yield return null;
             }
 
-            BABAAB = true;
+            BABAAB = false;
 
         }
     }
