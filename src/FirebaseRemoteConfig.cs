@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using UnityEngine;
 using Firebase;
@@ -59,7 +60,7 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig> {
       new Dictionary<string, object>();
 
     defaults[greatOfferKey] = greatOfferDefaultValue;
-    defaults[greatOfferDateKey] = Player.DateTimeUtcNow();
+    defaults[greatOfferDateKey] = Player.DateTimeUtcNow().ToString("yyyy'/'MM'/'dd'/'HH'/'mm", CultureInfo.InvariantCulture);
 
     Firebase.RemoteConfig.FirebaseRemoteConfig.SetDefaults(defaults);
     init = true;
