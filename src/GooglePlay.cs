@@ -84,6 +84,10 @@ public partial class GooglePlay : MonoBehaviour {
             // local progress untouched.
             xmlDoc.LoadXml(XmlString);
 
+            // A snapshot that lacks any element read below is not applied, and local progress stays.
+            if (BrakujeElementow(xmlDoc))
+                return;
+
             // Everything stored locally is wiped before the snapshot is applied, so no key from
             // the current progress survives. Any value the snapshot leaves empty or at zero below
             // is simply not written, and the game then sees that key as absent.
@@ -94,8 +98,8 @@ public partial class GooglePlay : MonoBehaviour {
             PlayerPrefs.SetString("pominSamouczek", "tak");
             PlayerPrefs.SetInt("Gre rozpoczeto", 1);
 
-            // Every element read from here on must exist in the snapshot. A missing one makes the
-            // node null and throws after the wipe, so it interrupts the restore partway through.
+            // Every element read from here on was confirmed present in the snapshot before the
+            // wipe.
             XmlNode node = xmlDoc.SelectSingleNode("/fabryka/nick");
             Gra.abs.abt = node.InnerText;
             PlayerPrefs.SetString("Nick", Gra.abs.abt);
@@ -357,6 +361,32 @@ public partial class GooglePlay : MonoBehaviour {
             PlayerPrefs.Save();
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
+    }
+
+    private static bool BrakujeElementow(XmlDocument xmlDoc)
+    {
+        string[] wymagane = { "nick", "spolka", "monety", "totalCoins", "totalCoinsSpent", "totalCoinsCurrentPrestige",
+            "waluta", "prestigeLevel", "developmentLevel", "fani", "kraj", "pelnaNazwaKraju", "wybranyJezyk",
+            "Produkowany", "WybranoKraj", "dataZakonczeniaBonusDoZarobkow", "dataZakonczeniaProfit4",
+            "dataZakonczeniaProfit8", "dataZakonczeniaProfit12", "wybraneZadanie",
+            "codziennelogowanie/datyOdebranNagrody", "codziennelogowanie/datyLogowan",
+            "codziennelogowanie/OtworzylemOknoDzisiaj", "codziennelogowanie/Wyczyscwyniki", "plik" };
+        foreach (string s in wymagane)
+            if (xmlDoc.SelectSingleNode("/fabryka/" + s) == null)
+                return true;
+
+        string[] niekompletne = {
+            "pracownicy/pracownik[not(danePracownika) or not(KoniecBadania) or not(Szkolenie)]",
+            "bonusy/bonus[not(nazwa) or not(poziom)]",
+            "wybraneZadanie[string(.) != '' and (not(iloscWyprodukowanychSamochodow) or not(obecnieWyswietlaneOkno) or not(dataKoncaZadania) or not(czasWyswietleniaNastepnychZadan) or not(iloscSamochodow) or not(iloscPieniedzyNagroda) or not(iloscFanowNagroda) or not(czas) or not(iloscKrysztalow) or not(typ))]",
+            "osiagniecia/osiagniecie[not(opis) or not(ilosc) or not(poziom)]",
+            "samochody/samochod[not(typ) or not(stan) or not(KoniecBadania) or not(zmniejszenieKosztuProdukcji) or not(podniesienieWartosciSamochodu) or not(dopracowanieProjektu) or not(SkrocenieCzasuBudowySamochodu) or not(ObnizonaCena)]",
+            "poczta/wiadomosc[not(tresc) or not(data)]" };
+        foreach (string s in niekompletne)
+            if (xmlDoc.SelectSingleNode("/fabryka/" + s) != null)
+                return true;
+
+        return false;
     }
 
     public void WyslijDane()
