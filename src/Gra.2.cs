@@ -73,9 +73,9 @@ public partial class Gra : MonoBehaviour
 		responseString = responseString.Remove(0, 1);
 		List<string> zwrotCalegoPlikuDocelowego = responseString.Split(new char[1] { '\uff85' }).ToList();
 		zwrotCalegoPlikuDocelowego.RemoveAt(zwrotCalegoPlikuDocelowego.Count - 1);
-		// Each entry is checked against the one after it, so the final entry is compared out of
-		// range.
-		for (int i = 1; i < zwrotCalegoPlikuDocelowego.Count; i++)
+		// Each entry is checked against the one after it, so the loop stops before the final
+		// entry.
+		for (int i = 1; i < zwrotCalegoPlikuDocelowego.Count - 1; i++)
 		{
 			if (zwrotCalegoPlikuDocelowego[i + 1] == "underground_turn_1" && abt == zwrotCalegoPlikuDocelowego[i])
 			{
