@@ -28,7 +28,7 @@ public partial class Gra : MonoBehaviour
         {
             if (list[i] == abt)
             {
-                break;
+                continue;
             }
             if (list[i+1] == "Wyszedl")
             {
