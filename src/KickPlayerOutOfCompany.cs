@@ -19,12 +19,14 @@ public class KickPlayerOutOfCompany : Singleton<KickPlayerOutOfCompany>
                 if (!Singleton<Company>.Instance.player.IsRightHandMan() || (!member.IsPresident() && !member.IsRightHandMan()))
                     dropdownNick.options.Add(new Dropdown.OptionData() { text = member.nick });
         }
-        // The dropdown only fires on a change, so the first listed nick is never chosen until the
-        // selection moves; the button is left for the panel to start disabled.
+        // The dropdown only fires on a change, so the initially shown nick is chosen here once the
+        // button is known; with no listed nick the button is left for the panel to start disabled.
         dropdownNick.onValueChanged.AddListener(delegate { OnPlayerToKickWasSelected(dropdownNick.options[dropdownNick.value].text); });
 
         buttonDelete = panel.transform.Find("Kick").GetComponent<Button>();
         buttonDelete.onClick.AddListener(KickingPlayerOutOfCompany);
+        if (dropdownNick.options.Count > 0)
+            OnPlayerToKickWasSelected(dropdownNick.options[dropdownNick.value].text);
     }
 
     void KickingPlayerOutOfCompany()
