@@ -41,6 +41,7 @@ public class ListaSpolek : MonoBehaviour {
 
 		if (www.text.Length == 0) {
 			TextBrakuSpolek.SetActive (true);
+			content.transform.localPosition -= new Vector3 (0, 1000, 0);
 		} else {
 			// Dots are removed from the whole response, so a name containing a dot is shown and
 			// matched without it.
