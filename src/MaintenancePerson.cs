@@ -136,6 +136,7 @@ public class MaintenancePerson : Singleton<MaintenancePerson>
         var stand = ProductionController.Instance.GetStandWhichRequiresRepair();
         if (stand != null)
         {
+            _goingBackToOffice = false;
             MoveToStand(stand.number);
         }
         else
