@@ -90,6 +90,8 @@ public class Minigra : MonoBehaviour {
 	}
 
 	public void WybranieGrafiki() {
+		if (!graTrwa)
+			return;
 		Sprite grafika = EventSystem.current.currentSelectedGameObject.GetComponent<Image>().sprite;
 		if (lista2.Contains (grafika) || lista3.Contains (grafika)) {
 			ilosc_punktow += 2 * mnoznik;
@@ -277,6 +279,7 @@ public class Minigra : MonoBehaviour {
 			} else {
 				txt_czas.text = "0s";
 				wynik.SetActive (true);
+				graTrwa = false;
 				txt_wynik.text = Tlumaczenia.instancja.Tlumaczenie("Koniec czasu.\nTwój wynik to:", null) + " " + ilosc_punktow;
 				if (nieDawajDzwiekiMnoznikow == false) {
 					Singleton<Sounds>.Instance.PlaySound(SoundName.CompanyTaskTimeIsOut);
