@@ -197,11 +197,11 @@ public class OfflineIncomeCalculator : MonoBehaviour
         BBBB = false;
 
         // Broken stands are repaired only after at least 10 minutes away, and only if one of the
-        // two DzialPersonalny slots is filled.
+        // three DzialPersonalny shift slots is filled.
         if (offlineTime >= new TimeSpan(0, 10, 0))
         {
             bool CzyKupione = false;
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
                 if (DzialPersonalny.BBAB.BBBBB[i] != null)
                 {
@@ -246,10 +246,11 @@ public class OfflineIncomeCalculator : MonoBehaviour
             for (int i = 0; i < limit; i++)
             {
                 RawMaterialPosition++;
+                if (RawMaterials.Count == 0)
+                    break;
                 if (RawMaterialPosition >= RawMaterials.Count)
                 {
-                    RawMaterialPosition = -1;
-                    continue;
+                    RawMaterialPosition = 0;
                 }
 
                 RawMaterial R = RawMaterials[RawMaterialPosition];
