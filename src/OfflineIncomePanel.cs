@@ -213,7 +213,7 @@ public class OfflineIncomePanel : Singleton<OfflineIncomePanel>
 
         while (Char.IsLetter(displayedAmount[displayedAmount.Length - 1]))
         {
-            suffix += displayedAmount[displayedAmount.Length - 1];
+            suffix = displayedAmount[displayedAmount.Length - 1] + suffix;
 
             displayedAmount = displayedAmount.Remove(displayedAmount.Length - 1);
         }
