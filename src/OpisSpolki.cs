@@ -20,6 +20,8 @@ public class OpisSpolki : MonoBehaviour
         string url = Gra.abs.BBBAB + "PobierzOpis.php?spolka=" + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
         WWW dataLogin = new WWW(url);
         yield return dataLogin;
+        if (!string.IsNullOrEmpty(dataLogin.error))
+            yield break;
         // The server wraps the text in Opis tags; both are stripped before showing it for editing.
         TekstInput.text = dataLogin.text.Replace("<Opis>", "").Replace("</Opis>", "");
         Ramka.SetActive(true);
