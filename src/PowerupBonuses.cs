@@ -24,6 +24,8 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
     private PowerupInfoPanel powerupInfoPanel;
     private string currentKitePowerupId;
     private string currentRoePowerupId;
+    private Coroutine kiteBonusCoroutine;
+    private Coroutine roeBonusCoroutine;
 
     private float offlineTime;
 
@@ -74,9 +76,13 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
         {
             KitePowerup.higherTapPowerPowerupIsOn = true;
         }
-        // Activating again while a bonus runs starts a second coroutine; both read the same time
-        // field. Flags already on from another type are not cleared here.
-        StartCoroutine(KiteBonusCoroutine());
+        // Activating again while a bonus runs stops the earlier countdown, so only one coroutine
+        // drives the time field. Flags already on from another type are not cleared here.
+        if (kiteBonusCoroutine != null)
+        {
+            StopCoroutine(kiteBonusCoroutine);
+        }
+        kiteBonusCoroutine = StartCoroutine(KiteBonusCoroutine());
     }
 
     public void ActivateRoeBonus(RoePowerup roePowerup)
@@ -98,7 +104,11 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
         {
             RoePowerup.moreExpensiveCarsPowerupIsOn = true;
         }
-        StartCoroutine(RoeBonusCoroutine());
+        if (roeBonusCoroutine != null)
+        {
+            StopCoroutine(roeBonusCoroutine);
+        }
+        roeBonusCoroutine = StartCoroutine(RoeBonusCoroutine());
     }
 
     /// <summary>
@@ -249,12 +259,12 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
 
         if (kiteBonusIsActive == true)
         {
-            StartCoroutine(KiteBonusCoroutine());
+            kiteBonusCoroutine = StartCoroutine(KiteBonusCoroutine());
         }
 
         if (roeBonusIsActive == true)
         {
-            StartCoroutine(RoeBonusCoroutine());
+            roeBonusCoroutine = StartCoroutine(RoeBonusCoroutine());
         }
     }
 
