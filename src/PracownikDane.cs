@@ -152,7 +152,7 @@ public class PracownikDane
 	public void ZapiszPracownikaDoPlayerPrefs()
 	{
 		//Tworzenie ciagu znakowego z danych danego pracownika
-		string danePracownika = this.imie.Replace(" ",".") + " " + this.wiedza + " " + this.sumaWiedzy + " " + this.noTime + " " + this.dokladnosc + " " + this.efektywnosc + " " + this.typ + " " + this.cecha.Replace(" ",".") + " " + this.potencjal + " " + Gra.abs.ZamienDateNaString(this.dataRozpoczecia) + " " + Gra.abs.ZamienDateNaString(this.dataZakonczenia) + " " + this.premiaOdczyt + " " + this.premiaWartosc + " " + this.premiaSzybkosc + " " + this.doswiadczenie.ToString("R") + " ";
+		string danePracownika = this.imie.Replace(" ",".") + " " + this.wiedza + " " + this.sumaWiedzy + " " + this.noTime + " " + this.dokladnosc + " " + this.efektywnosc + " " + this.typ + " " + this.cecha.Replace(" ",".") + " " + this.potencjal + " " + Gra.abs.ZamienDateNaString(this.dataRozpoczecia) + " " + Gra.abs.ZamienDateNaString(this.dataZakonczenia) + " " + this.premiaOdczyt + " " + this.premiaWartosc + " " + this.premiaSzybkosc + " " + this.doswiadczenie.ToString("R", CultureInfo.InvariantCulture) + " ";
 		if (this.zatrudniony == true)
 			danePracownika += "tak";
 		else
