@@ -223,17 +223,19 @@ namespace Production_line.OfflineIncome
 
     public decimal GetWorkersPerTapSecondsImprovement(WorkerShift shift)
     {
-      // With no workers, this returns zero here, which also keeps the average below from dividing
-      // by zero.
+      // With no workers, or none on this shift, this returns zero, which also keeps the average
+      // below from dividing by zero.
       if (Workers.Count == 0)
         return new decimal(0);
 
-      var speed = Workers.Where(i => i.Shift == shift)
+      var shiftWorkers = Workers.Where(i => i.Shift == shift).ToList();
+      if (shiftWorkers.Count == 0)
+        return new decimal(0);
+      var speed = shiftWorkers
         .Sum(i => i.SpeedStat);
-      // Only the given shift's speed is summed, but it is divided by the headcount of every shift.
-      // For example, five morning workers with speed 1 out of fifteen workers in total give an
-      // average of 1/3 and a bonus of about 0.033.
-      var averageSpeed = (double)speed / Workers.Count;
+      // Only the given shift's speed is summed, and it is divided by that shift's headcount.
+      // For example, five morning workers with speed 1 give an average of 1 and a bonus of 0.1.
+      var averageSpeed = (double)speed / shiftWorkers.Count;
       var percentBonus = averageSpeed / 10;
 
       return Convert.ToDecimal(percentBonus);
