@@ -217,7 +217,7 @@ public class QuickUpgrades : Singleton<QuickUpgrades> {
             AddUpgrade(new QuickUpgradeData(QuickUpgradeType.IncomeMultiplier, 10, "Zwiększ zarobek o: /1/", "+4%", 20, 1, 1f, PayButtonType.Crystals));
 
             // This replaces the saved list outright. Levels carry over only through AddUpgrade, so
-            // a saved entry with no matching era and pay type in the new table loses its level.
+            // a saved entry with no matching era, type and pay type in the new table loses its level.
             _quickUpgradesData.upgrades = _upgradesToAdd;
         }
 
@@ -246,16 +246,14 @@ public class QuickUpgrades : Singleton<QuickUpgrades> {
     private readonly List<QuickUpgradeData> _upgradesToAdd = new List<QuickUpgradeData>();
 
     /// <summary>
-    /// The level carried over is copied from the first saved entry with the same era and pay type.
-    /// Entries of different types in one era are not told apart, so every money upgrade in an era
-    /// takes one shared level. For example, if the saved era-2 income upgrade was level 5, the new
-    /// era-2 combo-time entry also starts at 5.
+    /// The level carried over is copied from the first saved entry with the same era, type and pay
+    /// type. Entries of different types in one era keep their own levels.
     /// </summary>
     private void AddUpgrade(QuickUpgradeData upgradeToAdd) {
-        bool containsUpgrades = _quickUpgradesData.upgrades.Any(f => f.era == upgradeToAdd.era && f.payButtonType == upgradeToAdd.payButtonType);
+        bool containsUpgrades = _quickUpgradesData.upgrades.Any(f => f.era == upgradeToAdd.era && f.type == upgradeToAdd.type && f.payButtonType == upgradeToAdd.payButtonType);
 
         if (containsUpgrades) {
-            QuickUpgradeData firstUpgradeWithThisEra = _quickUpgradesData.upgrades.First(a => a.era == upgradeToAdd.era && a.payButtonType == upgradeToAdd.payButtonType);
+            QuickUpgradeData firstUpgradeWithThisEra = _quickUpgradesData.upgrades.First(a => a.era == upgradeToAdd.era && a.type == upgradeToAdd.type && a.payButtonType == upgradeToAdd.payButtonType);
             upgradeToAdd.level = firstUpgradeWithThisEra.level;
         }
 
