@@ -259,10 +259,10 @@ public class Samochod : MonoBehaviour
         get
         {
             int suma = 0;
-            for (int i = 1; i <= 5; i++)
+            for (int i = 1; i <= 5 && i <= ABBB.Count; i++)
             {
-                // Entries 0 to 4 of ABBB are paired with raw materials 1 to 5, so ABBB must hold
-                // at least five entries.
+                // Entries 0 to 4 of ABBB are paired with raw materials 1 to 5. Materials missing
+                // from ABBB add nothing.
                 int A = ABBB[i - 1];//aktualna wartość produkcji dla danego surowca
                 int C = Singleton<Storehouse>.Instance.GetRawMaterial(i).GetPrice();//cena surowca
                 suma += C * A;
