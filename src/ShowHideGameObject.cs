@@ -11,6 +11,8 @@ public class ShowHideGameObject : Singleton<ShowHideGameObject>
 
 		canvasGroup = gameobject.AddComponent<CanvasGroup>();
 		canvasGroup.alpha = 0;
+		canvasGroup.blocksRaycasts = false;
+		canvasGroup.interactable = false;
 	}
 
 	public void ShowGameObject(GameObject gameobject)
