@@ -76,6 +76,10 @@ public class SpolkaUlepszenia : MonoBehaviour
 			WWW www = new WWW(url);
 			yield return www;
 
+			// A failed request says nothing of the stored points, so they are neither read nor written.
+			if(!string.IsNullOrEmpty(www.error))
+				yield break;
+
 			try
 			{
 				B = Convert.ToInt32(www.text);
@@ -159,6 +163,10 @@ public class SpolkaUlepszenia : MonoBehaviour
 			string url = Gra.abs.BBBAB + "PobierzPunkty.php?spolka=" + WWW.EscapeURL(Gra.abs.AAB, Encoding.UTF8);
 			WWW www = new WWW(url);
 			yield return www;
+
+			// A failed request says nothing of the stored points, so they are neither read nor written.
+			if(!string.IsNullOrEmpty(www.error))
+				yield break;
 
 			try
 			{
