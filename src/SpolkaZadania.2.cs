@@ -41,9 +41,8 @@ public partial class SpolkaZadania : MonoBehaviour
                 break;
             }
 
-            // Reads gg[i + 8] without a bounds check, so a short trailing record throws here and
-            // ends the coroutine.
-            DateTime data = Gra.abs.ZamienStringNaDate(gg[i + 8]);
+            // The date is the record's third field.
+            DateTime data = Gra.abs.ZamienStringNaDate(gg[i + 2]);
 
             // Only entries newer than 454 days go into the table, independent of the razem cutoff
             // below.
@@ -136,7 +135,7 @@ public partial class SpolkaZadania : MonoBehaviour
         }
 
         // grupowanie
-        for (int i = 1; i < wyniks.Count; i++)
+        for (int i = 0; i < wyniks.Count; i++)
         {
             for (int j = i + 1; j < wyniks.Count; j++)
             {
@@ -172,13 +171,14 @@ public partial class SpolkaZadania : MonoBehaviour
         {
             GameObject score = GameObject.Instantiate<GameObject>(scoreview);
             score.transform.SetParent(scoreview_content.transform, true);
-            score.transform.GetChild(0).gameObject.GetComponent<Text>().text = i.ToString();
+            score.transform.GetChild(0).gameObject.GetComponent<Text>().text = (i + 1).ToString();
             score.transform.GetChild(1).gameObject.GetComponent<Text>().text = wyniks[i].Nick;
             score.transform.GetChild(7).gameObject.GetComponent<Text>().text = wyniks[i].Punkty.ToString();
             listaobiektowscore.Add(score);
         }
         // The template is shown only while it is cloned, so the copies are created active.
         scoreview.SetActive(false);
+        scoreview_content.GetComponent<VerticalLayoutGroup>().enabled = true;
 
         Invoke("szybkosc", 1369f);
     }
