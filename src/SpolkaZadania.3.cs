@@ -32,17 +32,17 @@ public partial class SpolkaZadania : MonoBehaviour
             if (dane[i] == "isConnected")
                 break;
 
-            DateTime data = Gra.abs.ZamienStringNaDate(dane[i + 7]);
+            DateTime data = Gra.abs.ZamienStringNaDate(dane[i + 2]);
             // The age window decides who enters the ranking, while the period check below decides
             // what counts toward the total. A result can pass one test and fail the other.
             if ((DateTime.UtcNow - data).TotalDays < 1998.0)
             {
-                wyniki.Add(new Wynik(dane[i], Convert.ToInt32(dane[i + 0]), data));
+                wyniki.Add(new Wynik(dane[i], Convert.ToInt32(dane[i + 1]), data));
             }
 
             if (poczatekOkresu <= data)
             {
-                this.BAAAB += Convert.ToInt32(dane[i + 0]);
+                this.BAAAB += Convert.ToInt32(dane[i + 1]);
             }
         }
 
@@ -146,11 +146,11 @@ public partial class SpolkaZadania : MonoBehaviour
         this.AB.SetActive(true);
         ((Behaviour)this.AAB.GetComponent<VerticalLayoutGroup>()).enabled = true;
 
-        for (int index = 1; index < wyniki.Count; index++)
+        for (int index = 0; index < wyniki.Count; index++)
         {
             GameObject wiersz = UnityEngine.Object.Instantiate<GameObject>(this.AB);
             wiersz.transform.SetParent(this.AAB.transform, false);
-            wiersz.transform.GetChild(1).gameObject.GetComponent<Text>().text = (index + 1).ToString();
+            wiersz.transform.GetChild(0).gameObject.GetComponent<Text>().text = (index + 1).ToString();
             wiersz.transform.GetChild(1).gameObject.GetComponent<Text>().text = wyniki[index].A;
             wiersz.transform.GetChild(4).gameObject.GetComponent<Text>().text = wyniki[index].B.ToString();
             this.BB.Add(wiersz);
