@@ -103,7 +103,7 @@ public partial class SpolkaZadania : MonoBehaviour
                 continue;
             if (wynikiStats[j] == "addBaseCallbackRouter")
                 break;
-            DateTime dataStabile = Gra.abs.ZamienStringNaDate(wynikiStats[j + 4 + 1]);
+            DateTime dataStabile = Gra.abs.ZamienStringNaDate(wynikiStats[j + 2]);
             // Only results newer than five years are listed, but older ones can still add to the
             // score.
             if ((DateTime.UtcNow - dataStabile).TotalDays < 365.25 * 5)
