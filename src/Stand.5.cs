@@ -326,9 +326,10 @@ public partial class Stand : MonoBehaviour
                 yield return new WaitForSeconds(speedUp);
                 if (worker != null && !worker.trains)
                 {
-                    // Taps until the counter reaches the target. Tap resets the counter when it
-                    // gets there, so this loop ends on that reset.
-                    while (productionTaps < productionTapsNeeded)
+                    // Taps once for each tap left, so the counter reaches the target. Tap resets
+                    // the counter when it gets there.
+                    int tapsLeft = productionTapsNeeded - productionTaps;
+                    for (int t = 0; t < tapsLeft; t++)
                         Tap(true);
                 }
             }
@@ -572,11 +573,11 @@ public partial class Stand : MonoBehaviour
 		{
 			// Visibility is tested against the bought base sprite, or against the locked sprite
 			// before purchase. Tap and CheckStandInfo depend on this flag.
-			isOnScreen = baseSprite.bounds.max.x > 0.0 && baseSprite.bounds.min.x < Screen.width && baseSprite.bounds.max.y > 0.0 && baseSprite.bounds.min.y < Screen.height;
+			isOnScreen = BoundsOnScreen(baseSprite.bounds);
 		}
 		else
 		{
-			isOnScreen = lockedSprite.bounds.max.x > 0.0 && lockedSprite.bounds.min.x < Screen.width && lockedSprite.bounds.max.y > 0.0 && lockedSprite.bounds.min.y < Screen.height;
+			isOnScreen = BoundsOnScreen(lockedSprite.bounds);
 		}
 
 		if (isOnScreen && ID == 3)
@@ -653,6 +654,13 @@ public partial class Stand : MonoBehaviour
 
     bool isOnScreen;
     float lastStandInfoUpdateTime;
+
+    private static bool BoundsOnScreen(Bounds bounds)
+    {
+        Vector3 min = Camera.main.WorldToScreenPoint(bounds.min);
+        Vector3 max = Camera.main.WorldToScreenPoint(bounds.max);
+        return max.x > 0.0 && min.x < Screen.width && max.y > 0.0 && min.y < Screen.height;
+    }
     private void CheckStandInfo()
     {
         // Throttles the window refresh to at most once per 0.2 s and skips it entirely while the
@@ -688,7 +696,7 @@ public partial class Stand : MonoBehaviour
             // production period after that.
             if (Time.time - clickPos.y <= productionProgressTime)
             {
-                progressBar.fillAmount = (Time.time) / (clickPos.y + productionProgressTime);
+                progressBar.fillAmount = (Time.time - clickPos.y) / productionProgressTime;
             }
         }
         else
@@ -738,7 +746,7 @@ public partial class Stand : MonoBehaviour
             if ((screenPos.x > 0.0) && (screenPos.x < Screen.width) &&
             (screenPos.y > 0.0) && (screenPos.y < Screen.height))
             {
-                RaycastHit2D hit = Physics2D.Raycast(mouseScreenPos, Vector2.zero, clickMask);
+                RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(mouseScreenPos), Vector2.zero, Mathf.Infinity, clickMask);
 
                 if (punchingActive)
                 {
@@ -1188,14 +1196,14 @@ public partial class Stand : MonoBehaviour
             clickOffset = true;
             // On a bought stand a click only marks the tap. FixedUpdate then hides the animator
             // once and clears the flag.
-            clickPos = Camera.main.WorldToScreenPoint(Input.mousePosition);
+            clickPos.x = Input.mousePosition.x;
         }
         else
         {
-            // Building may start only when offline progress is ready and no build or upgrade is
-            // running. The coins are spent right away, and completion is recorded by
-            // BuildingTimer.
-            if ((Singleton<OfflineIncomeManager>.Instance.IsOfflineProgressReady()) && (!upgradingInProgress) && (!buildingInProgress))
+            // Building may start only when offline progress is ready, the coins cover the cost and
+            // no build or upgrade is running. The coins are spent right away, and completion is
+            // recorded by BuildingTimer.
+            if ((Singleton<OfflineIncomeManager>.Instance.IsOfflineProgressReady()) && (!upgradingInProgress) && (!buildingInProgress) && (gameManager.playerCoins >= data.BuyCost))
             {
                 Debug.Log("ONCLICK (! OBUY && ! BIN PROG) - BIN PROG = UPGRADING IN PROG");
                 if (data.ID == 5)
