@@ -80,17 +80,17 @@ public partial class Stand : MonoBehaviour
             StartCoroutine(Singleton<Subassemblies>.Instance.ContinueBuildingOfSubassembly(1453f));
         }
 
-        // Without enough materials the stand is marked broken, and the return skips passing a part
+        // Without enough materials the stand waits for them, and the return skips passing a part
         // down the line.
         if (!Singleton<Storehouse>.Instance.IsThereEnoughMaterials(number))
         {
-            ChangeState(StandState.Broken);
+            ChangeState(StandState.NoMaterials);
             return;
         }
 
         var stand = Singleton<ProductionController>.Instance.FindNextStandInProductionLine(number);
-        // The first stand never pulls a component from a previous stand.
-        if (!IsFirstStand() && stand != null && Singleton<ProductionController>.Instance.SubassemblyCanBeMoved(stand))
+        // The next stand takes this stand's part, the first stand's too.
+        if (stand != null && Singleton<ProductionController>.Instance.SubassemblyCanBeMoved(stand))
         {
             stand.MoveComponentFromPreviousStand();
 		}
