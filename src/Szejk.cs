@@ -192,5 +192,7 @@ public class Szejk : MonoBehaviour
 			this.animStart.SetBool("walk", true);
 		}
 		this.animStart.SetBool("hey", false);
+		this.animStart.SetBool("idle", false);
+		this.animStart.SetBool("backIdle", false);
 	}
 }
