@@ -804,7 +804,10 @@ public class Tournaments : Singleton<Tournaments>
         for (int i = 0; i < otherPlayers.Count; ++i)
         {
             TournamentPlayerData playerData = otherPlayers[i];
-            results.Add(playerData.nick, playerData.GetSumOfPoints(time));
+            string rivalNick = playerData.nick;
+            while (results.ContainsKey(rivalNick))
+                rivalNick += " ";
+            results.Add(rivalNick, playerData.GetSumOfPoints(time));
         }
         results = results.OrderByDescending(_ => _.Value).ToDictionary(_ => _.Key, _ => _.Value);
         return results;
