@@ -181,6 +181,11 @@ public class ParkingCar : MonoBehaviour
         UpdateVisiblityOfSprite();
     }
 
+    private void OnDestroy()
+    {
+        EventManager.RemoveListener("speedUpOnChanged", UpdateVisiblityOfSprite);
+    }
+
     private void UpdateVisiblityOfSprite()
     {
         // The sprite is hidden through alpha alone, so the car keeps moving while speed-up is on.
