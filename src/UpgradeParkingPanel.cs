@@ -83,6 +83,7 @@ public class UpgradeParkingPanel : BasePanel
 
 	public void Hide()
 	{
+		AnimacjaOkien.B.A.enabled = true;
 		this.gameObject.SetActive(false);
 	}
 
