@@ -95,6 +95,7 @@ public class UpgradeStorehousePanel : BasePanel
 
 	public void Hide()
 	{
+		AnimacjaOkien.B.A.enabled = true;
 		base.gameObject.SetActive(value: false);
 	}
 
