@@ -88,6 +88,7 @@ public class StorehousePanel : MonoBehaviour {
     }
 
     public void Close() {
+        AnimacjaOkien.B.A.enabled = true;
         gameObject.SetActive(false);
         // Closing always fires this event, whether or not anything was bought.
         EventManager.TriggerEvent("StorehousePanel:rawMaterialsBought");
