@@ -22,6 +22,7 @@ public class BuildStandPanel : BasePanel {
 
 	public void Close()
 	{
+		AnimacjaOkien.B.A.enabled = true;
 		gameObject.SetActive(false);
 	}
 
@@ -73,5 +74,10 @@ public class BuildStandPanel : BasePanel {
 	private void OnEnable()
     {
         EventManager.AddListener<long>("coinsAmountUpdated", checkCoinsAmount);
+    }
+
+	private void OnDisable()
+    {
+        EventManager.RemoveListener<long>("coinsAmountUpdated", checkCoinsAmount);
     }
 }
