@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -138,7 +139,7 @@ public partial class DzialPersonalny : MonoBehaviour
 		// Fields are joined with single spaces, so spaces inside the two text fields become dots.
 		// The field order is the record format and must match whatever reads it back. The final
 		// token is "tak" or "nie" for zatrudniony.
-		string text = A.imie.Replace(" ", ".") + " " + A.wiedza.ToString() + " " + A.sumaWiedzy.ToString() + " " + A.noTime.ToString() + " " + A.dokladnosc.ToString() + " " + A.efektywnosc.ToString() + " " + A.typ.ToString() + " " + A.cecha.Replace(" ", ".") + " " + A.potencjal.ToString() + " " + Gra.abs.ZamienDateNaString(A.dataRozpoczecia) + " " + Gra.abs.ZamienDateNaString(A.dataZakonczenia) + " " + A.premiaOdczyt.ToString() + " " + A.premiaWartosc.ToString() + " " + A.premiaSzybkosc.ToString() + " " + A.doswiadczenie.ToString() + " ";
+		string text = A.imie.Replace(" ", ".") + " " + A.wiedza.ToString() + " " + A.sumaWiedzy.ToString() + " " + A.noTime.ToString() + " " + A.dokladnosc.ToString() + " " + A.efektywnosc.ToString() + " " + A.typ.ToString() + " " + A.cecha.Replace(" ", ".") + " " + A.potencjal.ToString() + " " + Gra.abs.ZamienDateNaString(A.dataRozpoczecia) + " " + Gra.abs.ZamienDateNaString(A.dataZakonczenia) + " " + A.premiaOdczyt.ToString() + " " + A.premiaWartosc.ToString() + " " + A.premiaSzybkosc.ToString() + " " + A.doswiadczenie.ToString(CultureInfo.InvariantCulture) + " ";
 		if (A.zatrudniony)
 		{
 			text += "tak";
