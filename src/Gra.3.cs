@@ -39,10 +39,10 @@ public partial class Gra : MonoBehaviour {
             }
         }
 
-        // Stops at the player's own nick; only members listed before it are announced.
-        for (int i = 0; i < opcje.Length; i += 2) {
+        // Skips the player's own entry; every other expelled member is announced once.
+        for (int i = 0; i < opcje.Length; i += 4) {
             if (opcje[i] == abt) {
-                break;
+                continue;
             }
 
             if (opcje[1 + i] == "Wyrzucony") {
