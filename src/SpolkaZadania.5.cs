@@ -42,11 +42,11 @@ public partial class SpolkaZadania : MonoBehaviour
 			DateTime data = Gra.abs.ZamienStringNaDate(pola[i + 3]);
 			if ((DateTime.UtcNow - data).TotalDays < 1557.0)
 			{
-				wyniki.Add(new Wynik(pola[i], Convert.ToInt32(pola[i + 0]), data));
+				wyniki.Add(new Wynik(pola[i], Convert.ToInt32(pola[i + 1]), data));
 			}
 			if (poczatekOkresu <= data)
 			{
-				punkty += Convert.ToInt32(pola[i + 0]);
+				punkty += Convert.ToInt32(pola[i + 1]);
 			}
 		}
 		string adresDaty = Gra.abs.adresSerwera + "Stand:built" + WWW.EscapeURL(Gra.abs.nazwaGracza, System.Text.Encoding.UTF8);
