@@ -80,6 +80,17 @@ public class BonusesAndShopTests : System.IDisposable
 	}
 
 	[Fact]
+	public void TheEarningsBonusForAnAdLastsTheFourHoursItPromises()
+	{
+		StartGame();
+		Host.Program.Command("call BonusesPanel.ShowPanel");
+
+		Click(PanelObject(Panel.Bonuses), "Bonuses/0/Buy");
+
+		Assert.InRange((Singleton<Bonuses>.Instance.timeWhenBonusToEarningsWillFinish - System.DateTime.UtcNow).TotalHours, 3.9, 4);
+	}
+
+	[Fact]
 	public void ATappedKiteGivesFansAndATimedKiteDoubledByAnAdRunsTwiceAsLong()
 	{
 		StartGame(true);
@@ -102,6 +113,13 @@ public class BonusesAndShopTests : System.IDisposable
 		Assert.Equal(timed.bonusFactor, Singleton<PowerupsController>.Instance.GetCheaperBuildingsUpgradeFactor());
 		Wait(timed.duration);
 		Assert.Equal(1f, Singleton<PowerupsController>.Instance.GetCheaperBuildingsUpgradeFactor());
+
+		// A kite taken again while its bonus runs starts its time anew.
+		Singleton<PowerupBonuses>.Instance.ActivateKiteBonus(timed);
+		Wait(timed.duration / 2);
+		Singleton<PowerupBonuses>.Instance.ActivateKiteBonus(timed);
+		Wait(timed.duration * 3 / 4);
+		Assert.Equal(timed.bonusFactor, Singleton<PowerupsController>.Instance.GetCheaperBuildingsUpgradeFactor());
 	}
 
 	[Fact]

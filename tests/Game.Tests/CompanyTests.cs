@@ -238,6 +238,10 @@ public class CompanyTests
 		Player.serverTimeOffsetInSeconds += 31;
 		Wait(0.5f);
 		int score = int.Parse(game.txt_wynik.text.Split(' ').Last());
+		// A tap after the time is out scores nothing.
+		Press(game.przyciski.First(p => game.lista2.Contains(p.sprite) || game.lista3.Contains(p.sprite)).transform);
+		Wait(0.5f);
+		Assert.Equal(score, int.Parse(game.txt_wynik.text.Split(' ').Last()));
 		Press(game.wynik.transform.Find("OK"));
 		return score;
 	}
@@ -350,6 +354,10 @@ public class CompanyTests
 		Press(Panel.KickPlayerOutOfCompany, "Kick");
 		Assert.Equal("", OnServer(server, "Piotr").company_name);
 		Assert.Equal("Garage", OnServer(server, "Olga").company_name);
+		// The one member left is the first choice: kicked without touching the list.
+		Call("KickPlayerOutOfCompany.ShowPanel");
+		Press(Panel.KickPlayerOutOfCompany, "Kick");
+		Assert.Equal("", OnServer(server, "Olga").company_name);
 
 		Call("DissolveCompany.ShowPanel");
 		Press(Panel.DissolveCompanyQuestion, "Dissolve");

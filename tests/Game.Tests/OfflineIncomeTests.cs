@@ -243,6 +243,14 @@ public class OfflineIncomeTests : IDisposable
 	}
 
 	[Fact]
+	public void TheWorkersOfAShiftSpeedItUpByTheirOwnAverageSpeed()
+	{
+		StartGame();
+		// Five morning workers of speed 1: a tenth of a tap each car part.
+		Assert.Equal(0.1m, Line(0, 10).GetWorkersPerTapSecondsImprovement(WorkerShift.Morning));
+	}
+
+	[Fact]
 	public void TheLineStopsWhenTheParkingIsFull()
 	{
 		StartGame();

@@ -57,6 +57,19 @@ public class TournamentsTests
 	}
 
 	[Fact]
+	public void ARivalWithThePlayersNickLeavesThePanelWhole()
+	{
+		using RunningServer server = TestServer.Start();
+		StartAs("Tina");
+		TournamentStartedAt(DateTime.UtcNow.AddHours(-1));
+		Singleton<Player>.Instance.tournamentsOtherPlayersData.otherPlayers[0].nick = "Tina";
+
+		Assert.Equal("ok", Host.Program.Command("call Tournaments.TryToShowPanel"));
+		Assert.True(Singleton<PanelManager>.Instance.IsPanelVisible(Panel.Tournament));
+		Assert.Contains("Tina", Host.Program.Command("show"));
+	}
+
+	[Fact]
 	public void ThePanelsTitleNamesThePlayersLeague()
 	{
 		using RunningServer server = TestServer.Start();

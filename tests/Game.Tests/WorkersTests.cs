@@ -227,6 +227,22 @@ public class WorkersTests : System.IDisposable
 	}
 
 	[Fact]
+	public void TheMaintenanceManBackOnHisShiftGoesToAStandThatBrokeMeanwhile()
+	{
+		int shift = CurrentShift;
+		Hire("Konserwator", 0, shift);
+		// Nothing to repair: he walks about his office.
+		Host.Program.Command("wait 5");
+		ClockTo((shift + 1) % 3);
+		Stand stand = Stand(1);
+		stand.data.state = StandState.Broken;
+		stand.data.unitsProduced = stand.GetDurabilityMin();
+		ClockTo(shift);
+		Host.Program.Command("wait 10");
+		Assert.NotEqual(StandState.Broken, stand.state);
+	}
+
+	[Fact]
 	public void ThePerksAreExplainedAndAWorkerShowsHisPerk()
 	{
 		Assert.StartsWith("ok", Host.Program.Command("call ExplanationOfPerksPanel.ShowPanel"));
