@@ -17,7 +17,7 @@ public class AllWorkersPanel : Singleton<AllWorkersPanel>
 
     public void ShowPanel(bool animate)
     {
-        Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Dział personalny", Background.Dark, Panel.AllWorkers, animate, Direction.Left, OnShowPanel, OnClosePanel, null, null, SaveHumanResources, false, false);
+        Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Dział personalny", Background.Dark, Panel.AllWorkers, animate, Direction.Left, OnShowPanel, RefreshPanel, null, null, SaveHumanResources, false, false);
         Singleton<Tutorial>.Instance.TryToHide(TutorialStep.BuildingOfStand3);
         Singleton<Tutorial>.Instance.TryToHide(TutorialStep.RepairOfStand);
         StartCoroutine(Singleton<Tutorial>.Instance.TryToShowWithDelay(TutorialStep.HumanResources));
@@ -53,7 +53,7 @@ public class AllWorkersPanel : Singleton<AllWorkersPanel>
         InformationPanel(panel);
     }
 
-    private void OnClosePanel(GameObject panel)
+    private void RefreshPanel(GameObject panel)
     {
         Singleton<PanelManager>.Instance.TryToClosePanel(Panel.AllWorkers);
         // The panel is reshown without animation, so its rows and listeners are built again from

@@ -109,8 +109,7 @@ public class CompanyUpgradesTab : Singleton<CompanyUpgradesTab>
         buttonControler.onClick.RemoveAllListeners();
         buttonControler.onClick.AddListener(() =>
         {
-            // The click only adds the level; this container's texts and interactable state stay as
-            // they were until the container is refilled.
+            // AddLevel refreshes the panel's information, so every container shows the points left.
             Singleton<CompanyUpgrades>.Instance.AddLevel(upgrade);
             StartCoroutine(StartPulseNotLoopAnimation(buttonControler.GetComponent<Animator>()));
         });

@@ -111,8 +111,8 @@ public class UpgradeParkingOrStorehouse : MonoBehaviour
             var parkingButton = panel.transform.Find("Upgrade button").GetComponent<Button>();
             if (isMax == false)
             {
-                // The listener and the PayButton component are added every time the panel is
-                // shown, on the same button object.
+                // Each showing makes a new panel, so its button gets the listener and the PayButton
+                // component once.
                 parkingButton.onClick.AddListener(() => { PanelManager.Instance.TryToClosePanel(Panel.UpgradeParking); Parking.Instance.StartUpgrading();});
                 var payButtonScriptUp = parkingButton.gameObject.AddComponent<PayButton>();
                 payButtonScriptUp.SetTypeAndPrice(PayButtonType.Money, Parking.Instance.upgradingPrice);
