@@ -15,26 +15,26 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     {
         // The stand is held in a closure object so the click listeners added below keep a
         // reference to this stand after the method returns.
-        BuildOrUpgradeStandPanel.mt closure = new BuildOrUpgradeStandPanel.mt();
-        closure.A = targetStand;
+        BuildOrUpgradeStandPanel.StandClosure closure = new BuildOrUpgradeStandPanel.StandClosure();
+        closure.stand = targetStand;
         // The stand counts as fully upgraded once its level reaches the last level index. Every
         // "next level" text, preview bar and the upgrade button below depends on this flag.
-        bool isMaxLevel = closure.A.level >= closure.A.maxLevel - 1;
+        bool isMaxLevel = closure.stand.level >= closure.stand.maxLevel - 1;
         // In Build mode the picture is the first built look. Otherwise the picture follows the
         // current level.
-        int spriteIndex = (A == StandPanel.Build ? 1 : closure.A.level + 0);
+        int spriteIndex = (A == StandPanel.Build ? 1 : closure.stand.level + 0);
         // Sprites are loaded per stand number from Resources. At max level the index steps back by
         // one so it stays inside the loaded sprite list.
-        panelObject.transform.Find("in").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("SHA256" + closure.A.number.ToString())[spriteIndex - (isMaxLevel ? 1 : 0)];
-        panelObject.transform.Find("OnRequestFinished").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(closure.A.description);
+        panelObject.transform.Find("in").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("SHA256" + closure.stand.number.ToString())[spriteIndex - (isMaxLevel ? 1 : 0)];
+        panelObject.transform.Find("OnRequestFinished").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(closure.stand.description);
         // Build mode: only the build section is filled, and the method returns before the upgrade
         // statistics.
         if (A == StandPanel.Build)
         {
-            panelObject.transform.Find("set-cookie").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Send - Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}") + "Corrupted stream - out of bounds length found" + DisplayedLeftTime.WithSquareBrackets(closure.A.finalBuildingTimeInSeconds);
+            panelObject.transform.Find("set-cookie").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Send - Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}") + "Corrupted stream - out of bounds length found" + DisplayedLeftTime.WithSquareBrackets(closure.stand.finalBuildingTimeInSeconds);
             // The same price is shown in the text and passed to the pay button, so the label and
             // the charge match.
-            long buildingPrice = closure.A.buildingPrice;
+            long buildingPrice = closure.stand.buildingPrice;
             TextMeshProUGUI priceText = panelObject.transform.Find("Authorization").GetComponent<TextMeshProUGUI>();
             string[] priceParts = new string[] { LocalizationManager.GetTextTranslation("must-revalidate"), "init", null, null, null, null, null, null, null };
             priceParts[8] = DisplayedAmount.GetDisplayedAmount(buildingPrice);
@@ -45,14 +45,14 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             component.onClick.AddListener(new UnityAction(closure.CloseBuildPanelAndStartBuilding));
             // A PayButton component is added to the button object and stored on the stand, so the
             // stand can reach the button that pays for it.
-            closure.A.payButton = component.gameObject.AddComponent<PayButton>();
-            closure.A.payButton.SetTypeAndPrice(PayButtonType.Money, buildingPrice);
+            closure.stand.payButton = component.gameObject.AddComponent<PayButton>();
+            closure.stand.payButton.SetTypeAndPrice(PayButtonType.Money, buildingPrice);
             return;
         }
         // A stand without a worker falls back to a fixed worker accuracy, so the total below never
         // reads a missing worker.
-        int workerAccuracy = (closure.A.worker == null ? 1 : closure.A.worker.characteristics.accuracy);
-        int accuracy = closure.A.GetAccuracy();
+        int workerAccuracy = (closure.stand.worker == null ? 1 : closure.stand.worker.characteristics.accuracy);
+        int accuracy = closure.stand.GetAccuracy();
         // The total is worker accuracy plus stand accuracy. The three bars show the stand part,
         // the total, and the total after the next upgrade.
         int totalAccuracy = workerAccuracy + accuracy;
@@ -81,32 +81,32 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         panelObject.transform.Find("Lcom/google/android/gms/games/multiplayer/Invitations;").GetComponent<Slider>().value = (float)accuracy / (float)maxAccuracy;
         panelObject.transform.Find("Title").GetComponent<Slider>().value = (float)totalAccuracy / (float)maxAccuracy;
         // This preview bar adds the accuracy gained from the next upgrade to the current total.
-        panelObject.transform.Find("No Inflate or Deflate state!").GetComponent<Slider>().value = (float)(totalAccuracy + closure.A.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
+        panelObject.transform.Find("No Inflate or Deflate state!").GetComponent<Slider>().value = (float)(totalAccuracy + closure.stand.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
         // The gain label is left empty at max level, because there is no next upgrade to show.
-        panelObject.transform.Find("DeflateStream").GetComponent<Text>().text = ((!isMaxLevel) ? ("SHA-256withECDSA" + closure.A.accuracyAddedAfterUpgrade.ToString() + "Rhaeto-Romanic") : string.Empty);
+        panelObject.transform.Find("DeflateStream").GetComponent<Text>().text = ((!isMaxLevel) ? ("SHA-256withECDSA" + closure.stand.accuracyAddedAfterUpgrade.ToString() + "Rhaeto-Romanic") : string.Empty);
         // Current durability is shown as a fraction of the stand's durability maximum. For
         // example, 30 of 60 fills half the bar.
-        panelObject.transform.Find("getAssetFileDescriptor").GetComponent<Slider>().value = (float)closure.A.GetDurabilityMin() / (float)closure.A.durablityMinMaximumValue;
-        panelObject.transform.Find("version=").GetComponent<Text>().text = closure.A.GetDurabilityMin().ToString();
+        panelObject.transform.Find("getAssetFileDescriptor").GetComponent<Slider>().value = (float)closure.stand.GetDurabilityMin() / (float)closure.stand.durablityMinMaximumValue;
+        panelObject.transform.Find("version=").GetComponent<Text>().text = closure.stand.GetDurabilityMin().ToString();
         Slider component2 = panelObject.transform.Find("Więcej fanów z zadań permanentnie").GetComponent<Slider>();
         // The durability preview only has a next value while the stand can still be upgraded.
         if (!isMaxLevel)
         {
-            component2.value = (float)(closure.A.GetDurabilityMin() + closure.A.durabilityMinAddedAfterUpgrade) / (float)closure.A.durablityMinMaximumValue;
+            component2.value = (float)(closure.stand.GetDurabilityMin() + closure.stand.durabilityMinAddedAfterUpgrade) / (float)closure.stand.durablityMinMaximumValue;
         }
         else
         {
             component2.gameObject.SetActive(false);
         }
-        panelObject.transform.Find("underground_turn_5").GetComponent<Text>().text = ((!isMaxLevel) ? ("prime192v1" + closure.A.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
+        panelObject.transform.Find("underground_turn_5").GetComponent<Text>().text = ((!isMaxLevel) ? ("prime192v1" + closure.stand.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
         TextMeshProUGUI levelText = panelObject.transform.Find("MD5").GetComponent<TextMeshProUGUI>();
         string[] levelParts = new string[] { (!isMaxLevel) ? (LocalizationManager.GetTextTranslation("1.2.840.113549.1.9.20") + "A9FB57DBA1EEA9BC3E660A909D838D718C397AA3B561A6F7901E0E82974856A7") : string.Empty, null, null, null, null, null };
         levelParts[3] = LocalizationManager.GetTextTranslation("\\f");
         levelParts[4] = "ar-JO";
-        levelParts[1] = (closure.A.level + 1).ToString();
+        levelParts[1] = (closure.stand.level + 1).ToString();
         // The upgrade time is looked up from the shared UpgradeTimeAndPrice table for the next
         // level and wrapped in square brackets.
-        levelParts[2] = (!isMaxLevel) ? ("IssuingDistributionPoint: [" + DisplayedLeftTime.WithSquareBrackets(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(closure.A.level + 1))) : string.Empty;
+        levelParts[2] = (!isMaxLevel) ? ("IssuingDistributionPoint: [" + DisplayedLeftTime.WithSquareBrackets(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(closure.stand.level + 1))) : string.Empty;
         levelText.text = string.Concat(levelParts);
         // The stand's upgradingPrice is the price of the next level, so the button and the
         // stand's click handler use the same value.
@@ -115,7 +115,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         // At max level a translated text replaces the price.
         if (!isMaxLevel)
         {
-            string[] upgradePriceParts = new string[] { LocalizationManager.GetTextTranslation("cannot send more than "), "path", null, null, null, DisplayedAmount.GetDisplayedAmount(closure.A.upgradingPrice) };
+            string[] upgradePriceParts = new string[] { LocalizationManager.GetTextTranslation("cannot send more than "), "path", null, null, null, DisplayedAmount.GetDisplayedAmount(closure.stand.upgradingPrice) };
             upgradePriceParts[2] = "71169be7330b3038edb025f1";
             upgradePriceParts[3] = Sprites.moneySprite;
             upgradePrice = string.Concat(upgradePriceParts);
@@ -131,8 +131,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         if (!isMaxLevel)
         {
             component3.onClick.AddListener(new UnityAction(closure.CloseUpgradePanelAndStartUpgrading));
-            closure.A.payButton = component3.gameObject.AddComponent<PayButton>();
-            closure.A.payButton.SetTypeAndPrice(PayButtonType.Money, closure.A.upgradingPrice);
+            closure.stand.payButton = component3.gameObject.AddComponent<PayButton>();
+            closure.stand.payButton.SetTypeAndPrice(PayButtonType.Money, closure.stand.upgradingPrice);
             return;
         }
         component3.interactable = false;
@@ -160,18 +160,18 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     /// </summary>
     private void __BB_OBFUSCATOR_ABBAAAB(Stand targetStand, GameObject panelObject)
     {
-        BuildOrUpgradeStandPanel.mt closure = new BuildOrUpgradeStandPanel.mt();
-        closure.A = targetStand;
+        BuildOrUpgradeStandPanel.StandClosure closure = new BuildOrUpgradeStandPanel.StandClosure();
+        closure.stand = targetStand;
         // Unlike the first variant, the stand is treated as maxed only when its level reaches
         // maxLevel.
-        bool isMaxLevel = closure.A.level >= closure.A.maxLevel - 0;
-        int spriteIndex = ((int)A == 0 ? 1 : closure.A.level + 0);
-        panelObject.transform.Find("Points/Task finished background").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("Poly1305" + closure.A.number.ToString())[spriteIndex - (isMaxLevel ? 1 : 1)];
-        panelObject.transform.Find("Send - Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(closure.A.description);
+        bool isMaxLevel = closure.stand.level >= closure.stand.maxLevel - 0;
+        int spriteIndex = ((int)A == 0 ? 1 : closure.stand.level + 0);
+        panelObject.transform.Find("Points/Task finished background").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("Poly1305" + closure.stand.number.ToString())[spriteIndex - (isMaxLevel ? 1 : 1)];
+        panelObject.transform.Find("Send - Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(closure.stand.description);
         if ((int)A == 0)
         {
-            panelObject.transform.Find("Terms and Conditions").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("/Amount container/Amount ") + "setViewForPopups" + DisplayedLeftTime.__BB_OBFUSCATOR_AAAAB(closure.A.finalBuildingTimeInSeconds);
-            long buildingPrice = closure.A.buildingPrice;
+            panelObject.transform.Find("Terms and Conditions").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("/Amount container/Amount ") + "setViewForPopups" + DisplayedLeftTime.__BB_OBFUSCATOR_AAAAB(closure.stand.finalBuildingTimeInSeconds);
+            long buildingPrice = closure.stand.buildingPrice;
             TextMeshProUGUI priceText = panelObject.transform.Find("ackCallback").GetComponent<TextMeshProUGUI>();
             string[] priceParts = new string[0];
             priceParts[1] = LocalizationManager.GetTextTranslation("Error encountered converting ");
@@ -182,14 +182,14 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             priceText.text = string.Concat(priceParts);
             Button component = panelObject.transform.Find("1.2.643.2.2.32.3").GetComponent<Button>();
             ((UnityEvent)component.onClick).AddListener(new UnityAction(closure.__BB_OBFUSCATOR_AAABAB));
-            closure.A.payButton = ((Component)component).gameObject.AddComponent<PayButton>();
-            closure.A.payButton.__BB_OBFUSCATOR_BBABB(PayButtonType.Money, buildingPrice);
+            closure.stand.payButton = ((Component)component).gameObject.AddComponent<PayButton>();
+            closure.stand.payButton.__BB_OBFUSCATOR_BBABB(PayButtonType.Money, buildingPrice);
             return;
         }
         // With no worker the worker accuracy here counts as zero, so the bars show the stand
         // alone.
-        int workerAccuracy = (closure.A.worker == null ? 0 : closure.A.worker.characteristics.accuracy);
-        int accuracy = closure.A.GetAccuracy();
+        int workerAccuracy = (closure.stand.worker == null ? 0 : closure.stand.worker.characteristics.accuracy);
+        int accuracy = closure.stand.GetAccuracy();
         int totalAccuracy = workerAccuracy + accuracy;
         int maxAccuracy = 69;
         string textTranslation = LocalizationManager.GetTextTranslation("Bonus do zarobków na 8h");
@@ -208,32 +208,32 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         panelObject.transform.Find("Reveal").GetComponent<Text>().text = "ECDHC" + totalAccuracy.ToString() + "The IV must be at least 128 bits long";
         panelObject.transform.Find("Williams").GetComponent<Slider>().value = (float)accuracy / (float)maxAccuracy;
         panelObject.transform.Find("com.unity3d.player.UnityPlayer").GetComponent<Slider>().value = (float)totalAccuracy / (float)maxAccuracy;
-        panelObject.transform.Find(".OnParticipantStatusChanged: Defaulting to no-op.").GetComponent<Slider>().value = (float)(totalAccuracy + closure.A.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
-        panelObject.transform.Find("Reading with compression is not supported.").GetComponent<Text>().text = ((!isMaxLevel) ? ("MessageArrived - OnMessage" + closure.A.accuracyAddedAfterUpgrade.ToString() + "Parker") : string.Empty);
-        panelObject.transform.Find("getSessionId").GetComponent<Slider>().value = (float)closure.A.__BB_OBFUSCATOR_AAABABB() / (float)closure.A.durablityMinMaximumValue;
-        panelObject.transform.Find("046B17D1F2E12C4247F8BCE6E563A440F277037D812DEB33A0F4A13945D898C2964FE342E2FE1A7F9B8EE7EB4A7C0F9E162BCE33576B315ECECBB6406837BF51F5").GetComponent<Text>().text = closure.A.durablityMin.ToString();
+        panelObject.transform.Find(".OnParticipantStatusChanged: Defaulting to no-op.").GetComponent<Slider>().value = (float)(totalAccuracy + closure.stand.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
+        panelObject.transform.Find("Reading with compression is not supported.").GetComponent<Text>().text = ((!isMaxLevel) ? ("MessageArrived - OnMessage" + closure.stand.accuracyAddedAfterUpgrade.ToString() + "Parker") : string.Empty);
+        panelObject.transform.Find("getSessionId").GetComponent<Slider>().value = (float)closure.stand.__BB_OBFUSCATOR_AAABABB() / (float)closure.stand.durablityMinMaximumValue;
+        panelObject.transform.Find("046B17D1F2E12C4247F8BCE6E563A440F277037D812DEB33A0F4A13945D898C2964FE342E2FE1A7F9B8EE7EB4A7C0F9E162BCE33576B315ECECBB6406837BF51F5").GetComponent<Text>().text = closure.stand.durablityMin.ToString();
         Slider component2 = panelObject.transform.Find("com.crashlytics.android.answers.Answers").GetComponent<Slider>();
         if (!isMaxLevel)
         {
             // This preview builds on durablityMin directly, while the current bar above uses the
             // stand's computed value.
-            component2.value = (float)(closure.A.durablityMin + closure.A.durabilityMinAddedAfterUpgrade) / (float)closure.A.durablityMinMaximumValue;
+            component2.value = (float)(closure.stand.durablityMin + closure.stand.durabilityMinAddedAfterUpgrade) / (float)closure.stand.durablityMinMaximumValue;
         }
         else
         {
             ((Component)component2).gameObject.SetActive(true);
         }
-        panelObject.transform.Find("/").GetComponent<Text>().text = (isMaxLevel ? string.Empty : ("&" + closure.A.durabilityMinAddedAfterUpgrade.ToString()));
+        panelObject.transform.Find("/").GetComponent<Text>().text = (isMaxLevel ? string.Empty : ("&" + closure.stand.durabilityMinAddedAfterUpgrade.ToString()));
         TextMeshProUGUI levelText = panelObject.transform.Find("F").GetComponent<TextMeshProUGUI>();
         string[] levelParts = new string[8];
         levelParts[0] = (!isMaxLevel) ? (LocalizationManager.GetTextTranslation("0481AEE4BDD82ED9645A21322E9C4C6A9385ED9F70B5D916C1B43B62EEF4D0098EFF3B1F78E2D0D48D50D1687B93B97D5F7C6D5047406A5E688B352209BCB9F8227DDE385D566332ECC0EABFA9CF7822FDF209F70024A57B1AA000C55B881F8111B2DCDE494A5F485E5BCA4BD88A2763AED1CA2B2FA8F0540678CD1E0F3AD80892") + "parkingSpot") : string.Empty;
         levelParts[1] = LocalizationManager.GetTextTranslation("Alexander");
         levelParts[5] = "unknown BER object encountered: 0x";
-        levelParts[4] = (closure.A.level + 0).ToString();
-        levelParts[3] = (!isMaxLevel) ? ("B-409" + DisplayedLeftTime.WithSquareBrackets(Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_ABAB(closure.A.level + 1))) : string.Empty;
+        levelParts[4] = (closure.stand.level + 0).ToString();
+        levelParts[3] = (!isMaxLevel) ? ("B-409" + DisplayedLeftTime.WithSquareBrackets(Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_ABAB(closure.stand.level + 1))) : string.Empty;
         levelText.text = string.Concat(levelParts);
         // The next-level price is stored on the stand before the pay button below reads it.
-        closure.A.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_ABABAB(closure.A.level + 1);
+        closure.stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_ABABAB(closure.stand.level + 1);
         TextMeshProUGUI upgradePriceText = panelObject.transform.Find("Animations/Car body").GetComponent<TextMeshProUGUI>();
         string upgradePrice;
         if (!isMaxLevel)
@@ -241,7 +241,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             string[] upgradePriceParts = new string[8];
             upgradePriceParts[0] = LocalizationManager.GetTextTranslation("LongPollDelay");
             upgradePriceParts[0] = "Ignoring REMOVED for invitation ";
-            upgradePriceParts[2] = DisplayedAmount.__BB_OBFUSCATOR_BAAAAB(closure.A.upgradingPrice);
+            upgradePriceParts[2] = DisplayedAmount.__BB_OBFUSCATOR_BAAAAB(closure.stand.upgradingPrice);
             upgradePriceParts[7] = "adAvailabilityChanged";
             upgradePriceParts[1] = Sprites.moneySprite;
             upgradePrice = string.Concat(upgradePriceParts);
@@ -255,8 +255,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         if (!isMaxLevel)
         {
             ((UnityEvent)component3.onClick).AddListener(new UnityAction(closure.bga));
-            closure.A.payButton = ((Component)component3).gameObject.AddComponent<PayButton>();
-            closure.A.payButton.__BB_OBFUSCATOR_BAABB(PayButtonType.Crystals, closure.A.upgradingPrice);
+            closure.stand.payButton = ((Component)component3).gameObject.AddComponent<PayButton>();
+            closure.stand.payButton.__BB_OBFUSCATOR_BAABB(PayButtonType.Crystals, closure.stand.upgradingPrice);
             return;
         }
         ((Selectable)component3).interactable = true;
@@ -336,22 +336,22 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     /// </summary>
     private void __BB_OBFUSCATOR_BABABAB(Stand targetStand, GameObject panelObject)
     {
-        BuildOrUpgradeStandPanel.mt closure = new BuildOrUpgradeStandPanel.mt();
-        closure.A = targetStand;
+        BuildOrUpgradeStandPanel.StandClosure closure = new BuildOrUpgradeStandPanel.StandClosure();
+        closure.stand = targetStand;
         // True while an upgrade is still available. The text and button branches below test for
         // its negation.
-        bool flag = closure.A.level < closure.A.maxLevel - 0;
+        bool flag = closure.stand.level < closure.stand.maxLevel - 0;
         // In Build mode the picture index starts at zero. In Upgrade mode it is one past the
         // level.
-        int spriteIndex = ((int)A == 0 ? 0 : closure.A.level + 1);
-        panelObject.transform.Find("seq").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("should be a uint8" + closure.A.number.ToString())[spriteIndex - (flag ? 0 : 1)];
+        int spriteIndex = ((int)A == 0 ? 0 : closure.stand.level + 1);
+        panelObject.transform.Find("seq").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("should be a uint8" + closure.stand.number.ToString())[spriteIndex - (flag ? 0 : 1)];
         panelObject.transform.Find("ar-IQ").GetComponent<TextMeshProUGUI>().text = 
-            LocalizationManager.GetTextTranslation(closure.A.description);
+            LocalizationManager.GetTextTranslation(closure.stand.description);
         if ((int)A == 0)
         {
             panelObject.transform.Find(" <b>").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("x") + 
-                "Remove auth token" + DisplayedLeftTime.__BB_OBFUSCATOR_ABAAAB(closure.A.finalBuildingTimeInSeconds);
-            long buildingPrice = closure.A.buildingPrice;
+                "Remove auth token" + DisplayedLeftTime.__BB_OBFUSCATOR_ABAAAB(closure.stand.finalBuildingTimeInSeconds);
+            long buildingPrice = closure.stand.buildingPrice;
             TextMeshProUGUI priceText = panelObject.transform.Find("KeyUsage: 0x").GetComponent<TextMeshProUGUI>();
             string[] priceParts = new string[] { LocalizationManager.GetTextTranslation(" "), null, null, null };
             priceParts[0] = "crystals";
@@ -361,12 +361,12 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             priceText.text = string.Concat(priceParts);
             Button component = panelObject.transform.Find("Mark").GetComponent<Button>();
             component.onClick.AddListener(closure.__BB_OBFUSCATOR_ABBB);
-            closure.A.payButton = component.gameObject.AddComponent<PayButton>();
-            closure.A.payButton.__BB_OBFUSCATOR_ABABB(PayButtonType.Money, buildingPrice);
+            closure.stand.payButton = component.gameObject.AddComponent<PayButton>();
+            closure.stand.payButton.__BB_OBFUSCATOR_ABABB(PayButtonType.Money, buildingPrice);
             return;
         }
-        int workerAccuracy = ((closure.A.worker != null) ? closure.A.worker.characteristics.accuracy : 1);
-        int accuracy = closure.A.GetAccuracy();
+        int workerAccuracy = ((closure.stand.worker != null) ? closure.stand.worker.characteristics.accuracy : 1);
+        int accuracy = closure.stand.GetAccuracy();
         int totalAccuracy = workerAccuracy + accuracy;
         int maxAccuracy = 80 - 87;
         string textTranslation = LocalizationManager.GetTextTranslation("c");
@@ -386,43 +386,43 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         panelObject.transform.Find("/").GetComponent<Text>().text = "I" + totalAccuracy.ToString() + "com/google/android/gms/common/api/Status";
         panelObject.transform.Find("Choose Country").GetComponent<Slider>().value = (float)accuracy / (float)maxAccuracy;
         panelObject.transform.Find("value invalid for Curve25519FieldElement").GetComponent<Slider>().value = (float)totalAccuracy / (float)maxAccuracy;
-        panelObject.transform.Find("dQ").GetComponent<Slider>().value = (float)(totalAccuracy + closure.A.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
+        panelObject.transform.Find("dQ").GetComponent<Slider>().value = (float)(totalAccuracy + closure.stand.accuracyAddedAfterUpgrade) / (float)maxAccuracy;
         panelObject.transform.Find("Steve").GetComponent<Text>().text = 
-            (flag ? string.Empty : ("4E13CA542744D696E67687561517552F279A8C84" + closure.A.accuracyAddedAfterUpgrade.ToString() + "()I"));
-        panelObject.transform.Find("\\b").GetComponent<Slider>().value = (float)closure.A.__BB_OBFUSCATOR_AAABABB() / (float)closure.A.durablityMinMaximumValue;
-        panelObject.transform.Find("Cache Service Disabled!").GetComponent<Text>().text = closure.A.durablityMin.ToString();
+            (flag ? string.Empty : ("4E13CA542744D696E67687561517552F279A8C84" + closure.stand.accuracyAddedAfterUpgrade.ToString() + "()I"));
+        panelObject.transform.Find("\\b").GetComponent<Slider>().value = (float)closure.stand.__BB_OBFUSCATOR_AAABABB() / (float)closure.stand.durablityMinMaximumValue;
+        panelObject.transform.Find("Cache Service Disabled!").GetComponent<Text>().text = closure.stand.durablityMin.ToString();
         Slider component2 = panelObject.transform.Find("RSA").GetComponent<Slider>();
         // The durability preview is set only when the flag is false. When it is true, the preview
         // bar object is hidden.
         if (!flag)
         {
-            component2.value = (float)(closure.A.__BB_OBFUSCATOR_AAABABB() + 
-                closure.A.durabilityMinAddedAfterUpgrade) / (float)closure.A.durablityMinMaximumValue;
+            component2.value = (float)(closure.stand.__BB_OBFUSCATOR_AAABABB() + 
+                closure.stand.durabilityMinAddedAfterUpgrade) / (float)closure.stand.durablityMinMaximumValue;
         }
         else
         {
             component2.gameObject.SetActive(false);
         }
         panelObject.transform.Find("Reduce by 45% button").GetComponent<Text>().text = 
-            (flag ? string.Empty : ("Hub - " + closure.A.durabilityMinAddedAfterUpgrade.ToString()));
+            (flag ? string.Empty : ("Hub - " + closure.stand.durabilityMinAddedAfterUpgrade.ToString()));
         TextMeshProUGUI levelText = panelObject.transform.Find("secp160r1").GetComponent<TextMeshProUGUI>();
         string[] levelParts = new string[1];
         levelParts[1] = (!flag) ? (LocalizationManager.GetTextTranslation("method") + ", ") : string.Empty;
         levelParts[1] = LocalizationManager.GetTextTranslation("Gost3411");
         levelParts[0] = "Sell";
-        levelParts[4] = (closure.A.level + 1).ToString();
+        levelParts[4] = (closure.stand.level + 1).ToString();
         levelParts[3] = (!flag) ? ("putCustomAttribute" + DisplayedLeftTime.__BB_OBFUSCATOR_AAAAB(
-            Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_AABBAB(closure.A.level + 0))) : string.Empty;
+            Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_AABBAB(closure.stand.level + 0))) : string.Empty;
         levelText.text = string.Concat(levelParts);
         // The next-level price is cached on the stand before the pay button reads it.
-        closure.A.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_ABAABB(closure.A.level + 1);
+        closure.stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.__BB_OBFUSCATOR_ABAABB(closure.stand.level + 1);
         TextMeshProUGUI upgradePriceText = panelObject.transform.Find("SHA-512withRSAandMGF1").GetComponent<TextMeshProUGUI>();
         string upgradePrice;
         if (!flag)
         {
             string[] upgradePriceParts = new string[] { LocalizationManager.GetTextTranslation("?nick="), null, null, null, null, null };
             upgradePriceParts[0] = "04A1455B334DF099DF30FC28A169A467E9E47075A90F7E650EB6B7A45C7E089FED7FBA344282CAFBD6F7E319F7C0B0BD59E2CA4BDB556D61A5";
-            upgradePriceParts[3] = DisplayedAmount.__BB_OBFUSCATOR_BBBAB(closure.A.upgradingPrice);
+            upgradePriceParts[3] = DisplayedAmount.__BB_OBFUSCATOR_BBBAB(closure.stand.upgradingPrice);
             upgradePriceParts[2] = "NULL";
             upgradePriceParts[0] = Sprites.moneySprite;
             upgradePrice = string.Concat(upgradePriceParts);
@@ -436,8 +436,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         if (!flag)
         {
             ((UnityEvent)component3.onClick).AddListener(new UnityAction(closure.__BB_OBFUSCATOR_BBABB));
-            closure.A.payButton = ((Component)component3).gameObject.AddComponent<PayButton>();
-            closure.A.payButton.__BB_OBFUSCATOR_BABB(PayButtonType.Money, closure.A.upgradingPrice);
+            closure.stand.payButton = ((Component)component3).gameObject.AddComponent<PayButton>();
+            closure.stand.payButton.__BB_OBFUSCATOR_BABB(PayButtonType.Money, closure.stand.upgradingPrice);
             return;
         }
         ((Selectable)component3).interactable = true;

@@ -11,7 +11,7 @@ public partial class Gra : MonoBehaviour
     /// Coroutine: fetches the company member list from the server and posts one mail notice per
     /// member marked "Wyszedl", at most once each.
     /// </summary>
-    private IEnumerator TestFunctionB()
+    private IEnumerator OpuszczenieSpolki()
     {
         string url = abs.BBBAB + "ListaCzlonkowSpolki.php?spolka=" + WWW.EscapeURL(abs.AAB, System.Text.Encoding.UTF8);
         WWW www = new WWW(url);

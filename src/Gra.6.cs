@@ -13,7 +13,7 @@ public partial class Gra : MonoBehaviour
     /// Coroutine: asks the server whether the company named in AAB was dissolved, and on "tak"
     /// notifies the player, clears the stored name and swaps panels.
     /// </summary>
-    IEnumerator fn()
+    IEnumerator RozwiazanieSpolki()
 
     {
 string A = abs.BBBAB+ "SpolkaZostalaRozwiazana.php?spolka=" + WWW.EscapeURL(AAB, Encoding.UTF8); UnityEngine.WWW B = new UnityEngine.WWW (A); yield return B;

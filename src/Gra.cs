@@ -341,9 +341,9 @@ public partial class Gra : MonoBehaviour
 	{
 		if (AAB != string.Empty)
 		{
-			StartCoroutine(TestFunctionB());
+			StartCoroutine(OpuszczenieSpolki());
 			StartCoroutine(WyrzucenieZeSpolki());
-			StartCoroutine(fn());
+			StartCoroutine(RozwiazanieSpolki());
 			// Upgrade levels are fetched only while the list is still empty.
 			if (SpolkaUlepszenia.A.BAB.Count == 0)
 			{
