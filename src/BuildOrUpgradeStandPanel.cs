@@ -181,8 +181,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             priceParts[0] = Sprites.moneySprite;
             priceText.text = string.Concat(priceParts);
             Button component = panelObject.transform.Find("1.2.643.2.2.32.3").GetComponent<Button>();
-            ((UnityEvent)component.onClick).AddListener(new UnityAction(closure.__BB_OBFUSCATOR_AAABAB));
-            closure.stand.payButton = ((Component)component).gameObject.AddComponent<PayButton>();
+            component.onClick.AddListener(new UnityAction(closure.__BB_OBFUSCATOR_AAABAB));
+            closure.stand.payButton = component.gameObject.AddComponent<PayButton>();
             closure.stand.payButton.__BB_OBFUSCATOR_BBABB(PayButtonType.Money, buildingPrice);
             return;
         }
@@ -221,7 +221,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         }
         else
         {
-            ((Component)component2).gameObject.SetActive(true);
+            component2.gameObject.SetActive(true);
         }
         panelObject.transform.Find("/").GetComponent<Text>().text = (isMaxLevel ? string.Empty : ("&" + closure.stand.durabilityMinAddedAfterUpgrade.ToString()));
         TextMeshProUGUI levelText = panelObject.transform.Find("F").GetComponent<TextMeshProUGUI>();
@@ -254,8 +254,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         Button component3 = panelObject.transform.Find("VMPC-MAC Init parameters must include a key").GetComponent<Button>();
         if (!isMaxLevel)
         {
-            ((UnityEvent)component3.onClick).AddListener(new UnityAction(closure.bga));
-            closure.stand.payButton = ((Component)component3).gameObject.AddComponent<PayButton>();
+            component3.onClick.AddListener(new UnityAction(closure.bga));
+            closure.stand.payButton = component3.gameObject.AddComponent<PayButton>();
             closure.stand.payButton.__BB_OBFUSCATOR_BAABB(PayButtonType.Crystals, closure.stand.upgradingPrice);
             return;
         }
@@ -435,8 +435,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         Button component3 = panelObject.transform.Find("Lcom/google/android/gms/games/leaderboard/Leaderboards;").GetComponent<Button>();
         if (!flag)
         {
-            ((UnityEvent)component3.onClick).AddListener(new UnityAction(closure.__BB_OBFUSCATOR_BBABB));
-            closure.stand.payButton = ((Component)component3).gameObject.AddComponent<PayButton>();
+            component3.onClick.AddListener(new UnityAction(closure.__BB_OBFUSCATOR_BBABB));
+            closure.stand.payButton = component3.gameObject.AddComponent<PayButton>();
             closure.stand.payButton.__BB_OBFUSCATOR_BABB(PayButtonType.Money, closure.stand.upgradingPrice);
             return;
         }

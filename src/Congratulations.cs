@@ -12,7 +12,7 @@ public class Congratulations : Singleton<Congratulations>
     {
         Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Gratulacje!", Background.MediumOrange, Panel.Congratulations, true, Direction.Left, delegate(GameObject panel)
         {
-            ((TMP_Text)panel.transform.Find("Information").GetComponent<TextMeshProUGUI>()).text = ((type == CongratulationsType.WholeProductionLine) ? LocalizationManager.GetTextTranslation("Wybudowałeś całą linię produkcyjną!") : LocalizationManager.GetTextTranslation("Gratuluje, właśnie założyłeś spółkę!"));
+            panel.transform.Find("Information").GetComponent<TextMeshProUGUI>().text = ((type == CongratulationsType.WholeProductionLine) ? LocalizationManager.GetTextTranslation("Wybudowałeś całą linię produkcyjną!") : LocalizationManager.GetTextTranslation("Gratuluje, właśnie założyłeś spółkę!"));
             // The listener is added each time the panel is set up, so it closes the panel through
             // PanelManager.
             panel.transform.Find("OK button").GetComponent<Button>().onClick.AddListener(delegate

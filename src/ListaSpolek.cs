@@ -232,7 +232,7 @@ public class ListaSpolek : MonoBehaviour {
 		if (tempSpolkiObj.Count > 0) {
 			// The height comes from the last row's local y plus a fixed 475; with no rows a fixed
 			// -100 is used.
-			return ((Transform)tempSpolkiObj.Last ().GetComponent<RectTransform> ()).localPosition.y +475;
+			return tempSpolkiObj.Last ().GetComponent<RectTransform> ().localPosition.y +475;
 		}else
 			return -100;
 	}

@@ -144,7 +144,7 @@ public partial class SpolkaZadania : MonoBehaviour
         // The template is active while it is cloned so the rows start active, then it is hidden
         // again below.
         this.AB.SetActive(true);
-        ((Behaviour)this.AAB.GetComponent<VerticalLayoutGroup>()).enabled = true;
+        this.AAB.GetComponent<VerticalLayoutGroup>().enabled = true;
 
         for (int index = 0; index < wyniki.Count; index++)
         {

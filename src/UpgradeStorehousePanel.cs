@@ -109,7 +109,7 @@ public class UpgradeStorehousePanel : BasePanel
 			base.gameObject.SetActive(value: true);
 		}
 		Samouczek.Instance.WlaczSamouczek("W tym miejscu możesz modernizować swoje budynki. Dzięki temu będą stawać się lepsze.", 6);
-		base.StartCoroutine(AnimacjaOkien.B.Okno(((Component)base.gameObject.transform.GetChild(1)).GetComponent<RectTransform>(), zPrawej: false));
+		base.StartCoroutine(AnimacjaOkien.B.Okno(base.gameObject.transform.GetChild(1).GetComponent<RectTransform>(), zPrawej: false));
 		this.checkCoinsAmount();
 	}
 }
