@@ -100,7 +100,7 @@ public partial class DzialPersonalny : MonoBehaviour
         }
         // The maintenance slots are cleared first so a worker who no longer exists does not remain
         // in the table; indexes 0 to 2 are the shift slots cleared here.
-        for (int num = 0; num < 3; num++)
+        for (int num = 0; num < BBBBB.Length; num++)
         {
             BBBBB[num] = null;
         }

@@ -201,7 +201,7 @@ public class OfflineIncomeCalculator : MonoBehaviour
         if (offlineTime >= new TimeSpan(0, 10, 0))
         {
             bool CzyKupione = false;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < DzialPersonalny.BBAB.BBBBB.Length; i++)
             {
                 if (DzialPersonalny.BBAB.BBBBB[i] != null)
                 {

@@ -84,7 +84,7 @@ public partial class SpolkaZadania : MonoBehaviour
         StartCoroutine(PobierzWykonianieDziennegoZadaniaSpolka());
     }
 
-#if BB_OBFUSCATOR_DECOYS // a decoy of SpolkaZadania.6.cs's PobierzWykonianieDziennegoZadaniaSpolka: the build declares no Gra.GameIDIstniejeTest, Gra.path or AABB here
+#if BB_OBFUSCATOR_DECOYS // a decoy of SpolkaZadania.DailyResults.cs's PobierzWykonianieDziennegoZadaniaSpolka: the build declares no Gra.GameIDIstniejeTest, Gra.path or AABB here
     public IEnumerator WyswietlWyniki()
     {
         string parameters = Gra.abs.GameIDIstniejeTest + "Proszę czekać" + WWW.EscapeURL(Gra.abs.path, Encoding.UTF8);

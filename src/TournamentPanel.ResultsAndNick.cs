@@ -99,7 +99,7 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
         return blueCup;
     }
 
-#if BB_OBFUSCATOR_DECOYS // a repeat: TournamentPanel.3.cs holds the built RefreshInformationInPanelWhenItsPossible
+#if BB_OBFUSCATOR_DECOYS // a repeat: TournamentPanel.Refresh.cs holds the built RefreshInformationInPanelWhenItsPossible
     IEnumerator RefreshInformationInPanelWhenItsPossible()
     {
         // Polls every frame until tournament data exists, since refreshing before that has nothing

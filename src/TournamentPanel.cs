@@ -131,7 +131,7 @@ public partial class TournamentPanel : Singleton<TournamentPanel>
         AAAB = null;
     }
 
-#if BB_OBFUSCATOR_DECOYS // a repeat: TournamentPanel.4.cs holds the built UpdateTimeLeft
+#if BB_OBFUSCATOR_DECOYS // a repeat: TournamentPanel.Animations.cs holds the built UpdateTimeLeft
     IEnumerator UpdateTimeLeft(TextMeshProUGUI timeLeft)
     {
         while (BAB)
