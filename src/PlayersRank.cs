@@ -24,8 +24,8 @@ public class PlayersRank : Singleton<PlayersRank>
         PanelManager.Instance.ShowPanel(gameObject, string.Empty, Background.MediumOrange, Panel.PlayersRank, false, null,
             mainGameObject =>
             {
-                // Reset on every show, so Save becomes interactable only after both a player and a
-                // rank are picked in this session.
+                // Reset on every show. The dropdowns fire only on a change, so the player and rank
+                // shown first are picked at the end of this setup.
                 isPlayerSelected = false;
                 isRankSelected = false;
                 
@@ -69,6 +69,9 @@ public class PlayersRank : Singleton<PlayersRank>
                     firstTabGameObject.SetActive(true);
                     secondTabGameObject.SetActive(false);
                 });
+                if (playerDropDown.options.Count > 0)
+                    OnPlayerWasSelected(playerDropDown.options[playerDropDown.value].text);
+                OnRankWasSelected(rankDropDown.options[rankDropDown.value].text);
             });
     }
     private void OnPlayerWasSelected (string value)
