@@ -223,11 +223,8 @@ namespace Production_line.OfflineIncome
 
     public decimal GetWorkersPerTapSecondsImprovement(WorkerShift shift)
     {
-      // With no workers, or none on this shift, this returns zero, which also keeps the average
-      // below from dividing by zero.
-      if (Workers.Count == 0)
-        return new decimal(0);
-
+      // With no workers on this shift, this returns zero, which also keeps the average below
+      // from dividing by zero.
       var shiftWorkers = Workers.Where(i => i.Shift == shift).ToList();
       if (shiftWorkers.Count == 0)
         return new decimal(0);
