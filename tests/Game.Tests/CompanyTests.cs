@@ -228,20 +228,22 @@ public class CompanyTests
 		ShowTheTasksTab();
 		Press(Panel.CompanyTasks, "Play");
 		Minigra game = PanelObject(Panel.Minigame).GetComponent<Minigra>();
+		void TapTheOddPicture() { Press(game.przyciski.First(p => game.lista2.Contains(p.sprite) || game.lista3.Contains(p.sprite)).transform); }
+		int Shown() { return int.Parse(game.txt_wynik.text.Split(' ').Last()); }
 		Press(game.przycisk_losowania.transform);
 		for (int i = 0; i < taps; i++)
 		{
 			// A round's pictures show 0.85 s after the draw.
 			Wait(0.5f);
-			Press(game.przyciski.First(p => game.lista2.Contains(p.sprite) || game.lista3.Contains(p.sprite)).transform);
+			TapTheOddPicture();
 		}
 		Player.serverTimeOffsetInSeconds += 31;
 		Wait(0.5f);
-		int score = int.Parse(game.txt_wynik.text.Split(' ').Last());
+		int score = Shown();
 		// A tap after the time is out scores nothing.
-		Press(game.przyciski.First(p => game.lista2.Contains(p.sprite) || game.lista3.Contains(p.sprite)).transform);
+		TapTheOddPicture();
 		Wait(0.5f);
-		Assert.Equal(score, int.Parse(game.txt_wynik.text.Split(' ').Last()));
+		Assert.Equal(score, Shown());
 		Press(game.wynik.transform.Find("OK"));
 		return score;
 	}

@@ -213,12 +213,19 @@ public class WorkersTests : System.IDisposable
 		Assert.Equal(System.DayOfWeek.Monday, worker.dates.dateOfReceiptOfSalary.DayOfWeek);
 	}
 
-	[Fact]
-	public void TheMaintenanceManRepairsAStandThatNeedsItByHimself()
+	/// <summary>Stand 1 broken at its breaking point.</summary>
+	static Stand BrokenStand()
 	{
 		Stand stand = Stand(1);
 		stand.data.state = StandState.Broken;
 		stand.data.unitsProduced = stand.GetDurabilityMin();
+		return stand;
+	}
+
+	[Fact]
+	public void TheMaintenanceManRepairsAStandThatNeedsItByHimself()
+	{
+		Stand stand = BrokenStand();
 		Hire("Konserwator", 0, CurrentShift);
 		Assert.True(HR.MaintenancePersonIsHiredOnCurrentShift());
 		Host.Program.Command("wait 10");
@@ -234,9 +241,7 @@ public class WorkersTests : System.IDisposable
 		// Nothing to repair: he walks about his office.
 		Host.Program.Command("wait 5");
 		ClockTo((shift + 1) % 3);
-		Stand stand = Stand(1);
-		stand.data.state = StandState.Broken;
-		stand.data.unitsProduced = stand.GetDurabilityMin();
+		Stand stand = BrokenStand();
 		ClockTo(shift);
 		Host.Program.Command("wait 10");
 		Assert.NotEqual(StandState.Broken, stand.state);
