@@ -18,7 +18,7 @@ public partial class Gra : MonoBehaviour
             PlayerPrefsManager.Save();
             if (AAAAB.activeInHierarchy)
             {
-                AAAAB.SetActive(true);
+                AAAAB.SetActive(false);
                 BBBB.SetActive(true);
             }
         }

@@ -34,7 +34,7 @@ public partial class Gra : MonoBehaviour {
 					PlayerPrefsManager.Save();
 					if(AAAAB.activeInHierarchy) 
 					{
-						AAAAB.SetActive(true);
+						AAAAB.SetActive(false);
 						BBBB.SetActive(false);
 					}
 				}

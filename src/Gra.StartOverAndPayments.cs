@@ -33,7 +33,7 @@ public partial class Gra : MonoBehaviour
 				PlayerPrefsManager.Save();
 				if (AAAAB.activeInHierarchy)
 				{
-					AAAAB.SetActive(true);
+					AAAAB.SetActive(false);
 					BBBB.SetActive(true);
 				}
 			}
@@ -85,7 +85,7 @@ public partial class Gra : MonoBehaviour
 				PlayerPrefsManager.Save();
 				if (AAAAB.activeInHierarchy)
 				{
-					AAAAB.SetActive(true);
+					AAAAB.SetActive(false);
 					BBBB.SetActive(false);
 				}
 			}
