@@ -86,12 +86,12 @@ public class Opcje : MonoBehaviour
         if (PlayerPrefs.GetString("wylaczonaMuzyka") == "tak")
         {
             IkonaWylaczonejMuzyki.SetActive(false);
-            MuzykaWlaczona = true;
+            MuzykaWlaczona = false;
         }
         else
         {
             IkonaWylaczonejMuzyki.SetActive(true);
-            MuzykaWlaczona = false;
+            MuzykaWlaczona = true;
         }
     }
 
