@@ -145,6 +145,10 @@ public partial class PrzejmowanieSpolki : MonoBehaviour
         string text = Gra.abs.BBBAB + "ListaCzlonkowSpolki.php?spolka=" + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
         WWW www = new WWW(text);
         yield return (object)www;
+        if (www.text == string.Empty) {
+            BrakInternetu.AB.NieMaInternetu();
+            yield break;
+        }
         string text2 = www.text.Replace("<br/>", "\n");
         text2 = text2.Remove(0, 1);
         List<string> list = text2.Split('\n').ToList();

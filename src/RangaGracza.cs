@@ -128,10 +128,13 @@ public class RangaGracza : MonoBehaviour {
         string url = Gra.abs.BBBAB + "ListaCzlonkowSpolki.php?spolka=" + WWW.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8);
         WWW www = new WWW(url);
         yield return www;
+        if (www.text == string.Empty) {
+            BrakInternetu.AB.NieMaInternetu();
+            yield break;
+        }
 
         string degraded = www.text.Replace("<br/>", "\n");
-        // Drops the first character of the response before splitting. An empty response makes
-        // Remove throw here.
+        // Drops the first character of the response before splitting.
         degraded = degraded.Remove(0, 1);
 
         List<string> lines = degraded.Split('\n').ToList();
@@ -240,7 +243,7 @@ public class RangaGracza : MonoBehaviour {
         yield return www;
 
         // Prezes, który przekazał rangę prezesa, zostaje zwykłym graczem
-        if (Gra.abs.ABBB == Ranga.Prezes && ranga == "Prezes" && this.A.activeInHierarchy) {
+        if (Gra.abs.ABBB == Ranga.Prezes && ranga == "Prezes") {
             yield return new WaitForSeconds(0.25f);
             StartCoroutine(ZapiszRangeWWW(Gra.abs.abt, "Zwykla"));
             // The local rank and the company panel buttons are changed right away, without waiting

@@ -61,6 +61,11 @@ public class WyrzucanieGracza : MonoBehaviour
 
         WWW www = new WWW(url);
         yield return www;
+        if (www.text == string.Empty)
+        {
+            BrakInternetu.AB.NieMaInternetu();
+            yield break;
+        }
 
         string WWWString = www.text;
 
