@@ -76,15 +76,14 @@ public class SoundManager : MonoBehaviour
 
     public void PlayPanelClosed()
     {
+        // Re-enables the window animator before the sound check, so it comes back with sounds off.
+        AnimacjaOkien.B.animator.enabled = true;
         if (!Opcje.Instancja.DzwiekWlaczony) return;
         AndroidNativeAudio.play(dzwieki[3], Zwiekszenie, Zwiekszenie, 1, 0, 1f);
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
             PlaySingle(loadClip("3"));
         }
-        // Re-enables the window animator only when sounds are on, because the early return above
-        // also skips this line.
-        AnimacjaOkien.B.animator.enabled = true;
     }
 
     public void PlayDisabledButtonPressed()
