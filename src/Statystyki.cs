@@ -344,17 +344,17 @@ public class Statystyki : MonoBehaviour
             WlaczStrzalki();
 
             koniecSzkolenia = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " + BBB.indeks + "-KoniecBadania"));
+            liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
         }
         else
         {
+            trwaSzkolenie = false;
             AABAB.SetActive(true);
             BABAB.SetActive(false);
             liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
         }
 
         CzyMozeSieSzkolicDalej();
-        // liczbaSzkolen is only refreshed in the branch with no training running. If a training is
-        // running, the value left from the previous use of the panel is used.
         TimeSpan czas = new TimeSpan(0, Convert.ToInt32(CzasSzkolenia(liczbaSzkolen + 1) * 60f), 0);
         ABBAAB.text = Tlumaczenia.instancja.Tlumaczenie("Szkól", null) + " [ " + czas.Hours + "h " + czas.Minutes.ToString("D2") + "m  ]";
 
@@ -477,8 +477,6 @@ public class Statystyki : MonoBehaviour
 
         AB.text = BBB.dokladnoscWartosc + " " + Gra.abs.AABAB;
         CzyMozeSieSzkolicDalej();
-
-        Osiagniecia.instancja.DodajIlosc("Przeszkól pracowników x razy", 1);
 
         DzialPersonalny.BBAB.ZmienPracownikowNaStanowiskach();
 
