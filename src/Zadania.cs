@@ -107,7 +107,7 @@ public class Zadania : MonoBehaviour
             // Leaving this window runs KoniecZadania, which checks the produced count against
             // ABABB.iloscSamochodow again to choose reward or failure; both the deadline passing and reaching
             // the count end up here.
-            if (TS.TotalHours < 0 || (ABABB != null && ABAAB >= ABABB.iloscSamochodow)) //minął czas zadania lub ilość wyprodukowanych samochodów osiągnęła wymaganą
+            if (ABABB != null && (TS.TotalHours < 0 || ABAAB >= ABABB.iloscSamochodow)) //minął czas zadania lub ilość wyprodukowanych samochodów osiągnęła wymaganą
             {
                 BBABB = true;
                 ZapiszObecnieWyswietlaneOkno("ZadanieWykonaneLubNie");
