@@ -87,9 +87,9 @@ void Update()
                 Statystyki.AAAAAB.CzyMozeSieSzkolicDalej();
             }
 
-            // The reference date moves forward by only half of the credited days (b * BBAB / 2),
-            // so the next increment arrives sooner than a full period.
-            A.pracownikDane.dataRozpoczecia = A.pracownikDane.dataRozpoczecia.AddDays((b * PanelLiczniki.BAB.BBAB) / 2d);
+            // The reference date moves forward by the credited days (b * BBAB), so the next
+            // increment comes a full period later.
+            A.pracownikDane.dataRozpoczecia = A.pracownikDane.dataRozpoczecia.AddDays(b * PanelLiczniki.BAB.BBAB);
             A.pracownikDane.ZapiszPracownikaDoPlayerPrefs();
         }
     }
