@@ -89,7 +89,7 @@ public class SpolkaListaCzlonkow : MonoBehaviour {
                 else DatyOstatniejWiadomosci.Add(DaneLista[b], DaneLista[b + 3]);
             }
 
-            if (Mojarank == false && PlayerPrefs.GetString("ZostalemPrezesem" + Gra.abs.AAB) == "tak") {
+            if (Mojarank == false && PlayerPrefs.GetString("ZostalemPrezesem" + Gra.abs.AAB) == "tak" && Gra.abs.ABBB != Ranga.Prezes) {
                 string dane = Gra.abs.BBBAB + "ZapiszRangeGracza.php?spolka=" +
                     UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.AAB, System.Text.Encoding.UTF8) +
                     "&Nick=" + UnityEngine.Networking.UnityWebRequest.EscapeURL(Gra.abs.abt, System.Text.Encoding.UTF8) +
