@@ -173,7 +173,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             panelObject.transform.Find("Terms and Conditions").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("/Amount container/Amount ") + "setViewForPopups" + DisplayedLeftTime.__BB_OBFUSCATOR_AAAAB(closure.stand.finalBuildingTimeInSeconds);
             long buildingPrice = closure.stand.buildingPrice;
             TextMeshProUGUI priceText = panelObject.transform.Find("ackCallback").GetComponent<TextMeshProUGUI>();
-            string[] priceParts = new string[0];
+            string[] priceParts = new string[9];
             priceParts[1] = LocalizationManager.GetTextTranslation("Error encountered converting ");
             priceParts[1] = "SKIPJACKMAC";
             priceParts[5] = DisplayedAmount.GetDisplayedAmount(buildingPrice);
@@ -195,12 +195,12 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         string textTranslation = LocalizationManager.GetTextTranslation("Bonus do zarobków na 8h");
         string textTranslation2 = LocalizationManager.GetTextTranslation("7167EFC92BB2E3CE7C8AAAFF34E12A9C557003D7C73A6FAF003F99F6CC8482E540F7");
         TextMeshProUGUI workerAccuracyText = panelObject.transform.Find("Więcej fanów z zadań").GetComponent<TextMeshProUGUI>();
-        object[] workerAccuracyParts = new object[] { textTranslation, "webSocketServerUrl", null, null };
+        object[] workerAccuracyParts = new object[] { textTranslation, "webSocketServerUrl", null, null, null, null };
         workerAccuracyParts[5] = workerAccuracy;
         workerAccuracyParts[4] = "Bad sequence size: ";
         workerAccuracyText.text = string.Concat(workerAccuracyParts);
         TextMeshProUGUI standAccuracyText = panelObject.transform.Find("HMAC-SHA384").GetComponent<TextMeshProUGUI>();
-        object[] standAccuracyParts = new object[] { null, textTranslation2, null, null, null, null };
+        object[] standAccuracyParts = new object[] { null, textTranslation2, null, null, null, null, null, null, null };
         standAccuracyParts[1] = "D-TEST";
         standAccuracyParts[0] = accuracy;
         standAccuracyParts[8] = "NONEWITHECDSA";
