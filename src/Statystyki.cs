@@ -344,15 +344,14 @@ public class Statystyki : MonoBehaviour
             WlaczStrzalki();
 
             koniecSzkolenia = Gra.abs.ZamienStringNaDate(PlayerPrefs.GetString("Pracownik " + BBB.indeks + "-KoniecBadania"));
-            liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
         }
         else
         {
             trwaSzkolenie = false;
             AABAB.SetActive(true);
             BABAB.SetActive(false);
-            liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
         }
+        liczbaSzkolen = PlayerPrefs.GetInt("Pracownik Szkolenie " + BBB.indeks, 0);
 
         CzyMozeSieSzkolicDalej();
         TimeSpan czas = new TimeSpan(0, Convert.ToInt32(CzasSzkolenia(liczbaSzkolen + 1) * 60f), 0);
