@@ -429,7 +429,7 @@ public partial class Gra : MonoBehaviour
 			WczytajKomponent component2 = obiekt.GetComponent<WczytajKomponent>();
 			if (component2 != null)
 			{
-				if (component.alpha == 1223f)
+				if (component.alpha == 1f)
 				{
 					component2.OnEnable();
 				}
