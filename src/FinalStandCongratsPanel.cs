@@ -119,7 +119,7 @@ public class FinalStandCongratsPanel : MonoBehaviour
 
         SoundManager.instance.PlayButtonClick();
         GameDataStore.instance.CheckProductionLine();
-        gameObject.SetActive(false);
+        gameObject.SetActive(true);
         StartCoroutine(AnimacjaOkien.B.Okno(gameObject.transform.GetChild(1).GetComponent<RectTransform>(), false));
     }
 
