@@ -273,8 +273,9 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
         kiteBonusIsActive = true;
         kitePanel.SetActive(true);
 
-        // Offline seconds are added here and subtracted on every tick, so they cancel out and the
-        // countdown runs on game time alone. Example: 90 s left, 30 s offline, Time.time 100 gives
+        // Offline seconds known at the start are added here and subtracted on every tick, so they
+        // cancel out for a bonus taken after them. The saved bonus, started by Prepare a frame
+        // before AddOfflineTime, loses them. Example: 90 s left, 30 s offline, Time.time 100 gives
         // 220; at Time.time 110 the bonus has 220 - 110 - 30 = 80 s left.
         float countdown = Time.time + kiteBonustimeToLive + offlineTime;
 
@@ -328,8 +329,8 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
 
     public void AddOfflineTime(int timeInSec)
     {
-        // This replaces rather than adds to the earlier value; it applies to countdowns started
-        // after the call.
+        // This replaces rather than adds to the earlier value; it shortens countdowns already
+        // running at the call, not those started after it.
         offlineTime = timeInSec;
     }
 
